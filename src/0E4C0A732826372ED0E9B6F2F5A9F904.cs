@@ -1,0 +1,195 @@
+namespace ColorPickerUi
+{
+    using System;
+    using System.Drawing;
+    using System.Windows.Forms;
+
+    internal partial class ColorPickerForm : Form
+    {
+        internal void PopulateControls(PackedRecord OptionValues, byte listKind, byte listValue, Color firstColor, Color secondColor, int strategyIndex)
+        {
+            DateTime anchor = new DateTime(1980, 1, 1);
+            this.MainTabs.TabPages[1].Controls.Clear();
+            this.MainTabs.TabPages[1].Controls.Add(this.Details);
+            FillStudyList(this.Details.FirstStudy, 0, strategyIndex);
+            FillStudyList(this.Details.FirstField, 0, strategyIndex);
+            FillStudyList(this.Details.FirstAlign, 0, strategyIndex);
+            FillStudyList(this.Details.FirstSpacing, 0, strategyIndex);
+            DateTime now;
+            string str;
+            if (ChartControl.StrategyList[strategyIndex].Strategy_Id > 0)
+            {
+                if (OptionValues.Header47.SecondIndex < 5)
+                {
+                    str = EmbeddedStringTable.ReadString(15969);
+                }
+                else
+                {
+                    str = DescribeStudy(OptionValues.Header47.SecondIndex - 4, OptionValues.Header108.SecondIndex);
+                }
+                this.Details.FirstStudy.SelectedIndex = this.Details.FirstStudy.Items.IndexOf(str);
+                this.Details.FirstField.SelectedIndex = (int)OptionValues.Header47.FourthIndex;
+                this.Details.FirstAlign.SelectedIndex = (int)OptionValues.Header47.AlignSelector;
+                if (OptionValues.Header108.BarSpacing <= 0)
+                {
+                    this.Details.FirstSpacing.SelectedIndex = (int)OptionValues.Header47.BarSpacing;
+                }
+                else
+                {
+                    this.Details.FirstSpacing.SelectedIndex = OptionValues.Header47.BarSpacing + 1;
+                }
+                this.Details.Window.SelectedIndex = (int)OptionValues.Header47.FirstIndex;
+                this.Details.Comparison.SelectedIndex = (int)OptionValues.Header47.ThirdIndex;
+                this.Details.Decision.SelectedIndex = (int)OptionValues.Header47.FifthComboIndex;
+            }
+            FillStudyList(this.Details.SecondStudy, 0, strategyIndex);
+            FillStudyList(this.Details.SecondField, 0, strategyIndex);
+            FillStudyList(this.Details.SecondChannel, 0, strategyIndex);
+            FillStudyList(this.Details.SecondSpacing, 0, strategyIndex);
+            if (ChartControl.StrategyList[strategyIndex].Strategy_Id > 0)
+            {
+                if (OptionValues.Header47.ChoiceNine < 5)
+                {
+                    str = EmbeddedStringTable.ReadString(15969);
+                }
+                else
+                {
+                    str = DescribeStudy(OptionValues.Header47.ChoiceNine - 4, OptionValues.Header108.ChoiceNine);
+                }
+                this.Details.SecondStudy.SelectedIndex = this.Details.SecondStudy.Items.IndexOf(str);
+                this.Details.SecondField.SelectedIndex = (int)OptionValues.Header47.ActionSelector;
+                this.Details.SecondChannel.SelectedIndex = (int)OptionValues.Header47.ChannelIndex;
+                if (OptionValues.Header108.NinthIndex <= 0)
+                {
+                    this.Details.SecondSpacing.SelectedIndex = (int)OptionValues.Header47.NinthIndex;
+                }
+                else
+                {
+                    this.Details.SecondSpacing.SelectedIndex = OptionValues.Header47.NinthIndex + 1;
+                }
+                this.Details.ExpressionEntry.SelectedIndex = (int)OptionValues.Header47.ChoiceEight;
+                this.Details.DateCounter.SelectedIndex = (int)OptionValues.Header47.ChoiceTen;
+                this.Details.SecondColor.SelectedIndex = (int)OptionValues.Header47.ColorIndex;
+            }
+            this.Details.PriceSource.SelectedIndex = (int)OptionValues.Variant243H.PriceScript;
+            this.Details.HRel.Value = (decimal)(float)OptionValues.Variant243H.HorizontalOffset;
+            this.Details.VRel.Value = (decimal)(float)OptionValues.Variant243H.VerticalOffset;
+            this.Details.PriceVit.Value = (decimal)(float)OptionValues.Variant243H.SuperiorIncrement;
+            this.Details.PriceVini.Value = (decimal)(float)OptionValues.Variant243H.InferiorIncrement;
+            this.Details.PriceHit.Value = (decimal)(float)OptionValues.Variant243H.UpperPriceOverlap;
+            this.Details.PriceHini.Value = (decimal)(float)OptionValues.Variant243H.LowerPriceOverlap;
+            this.Details.LenSI.SelectedIndex = (int)OptionValues.Variant243H.PriceDataAssembly;
+            FillStudyList(this.Details.ScriptSignals, 0, strategyIndex);
+            if (ChartControl.StrategyList[strategyIndex].Strategy_Id > 0)
+            {
+                this.Details.ScriptSignals.SelectedIndex = (int)OptionValues.Header47.SignalIndex;
+            }
+            FillStudyList(this.Details.TradeFilter, 0, strategyIndex);
+            if (ChartControl.StrategyList[strategyIndex].Strategy_Id > 0)
+            {
+                this.Details.TradeFilter.SelectedIndex = (int)OptionValues.Header47.OutputIndex;
+            }
+            this.Details.LengthInput.Value = (decimal)OptionValues.Variant243H.Length;
+            this.Details.PeriodInput.Value = (decimal)OptionValues.Variant243H.Period;
+            this.Details.ThresholdInput.Value = (decimal)(float)OptionValues.Variant243H.Threshold;
+            this.Details.ShowLabels.Checked = Convert.ToBoolean(OptionValues.Variant243H.ShowLabels);
+            this.Details.ShowLines.Checked = Convert.ToBoolean(OptionValues.Variant243H.ShowLines);
+            this.Details.ShowMarkers.Checked = Convert.ToBoolean(OptionValues.Variant243H.ShowMarkers);
+            this.Details.Priority.Value = (decimal)(float)OptionValues.Variant243H.Priority;
+            this.Details.StrategyPanel.StrategySettings.Long_Postn_Size.Value = Convert.ToInt32(OptionValues.Variant243H.LongPositionSize);
+            this.Details.StrategyPanel.StrategySettings.Short_Postn_Size.Value = Convert.ToInt32(OptionValues.Variant243H.ShortPositionSize);
+            try
+            {
+                if (!(StrategySettings.Startdate_radioButton.Checked || StrategySettings.endDate_radioButton.Checked))
+                {
+                    this.Details.StrategyPanel.StrategySettings.StartBar.Value = Convert.ToInt32(OptionValues.Variant243H.StartBar);
+                    this.Details.StrategyPanel.StrategySettings.EndBar.Value = Convert.ToInt32(OptionValues.Variant243H.EndBar);
+                }
+            }
+            catch (Exception x)
+            {
+                ErrorLogger.LogError(x);
+            }
+            this.Details.StrategyPanel.StrategySettings.MaxHoldBars.Value = Convert.ToInt32(OptionValues.Variant243H.MaxHoldBars);
+            this.Details.StrategyPanel.StrategySettings.Qty_Near.Value = Convert.ToInt32(OptionValues.Variant243H.QuantityNear);
+            this.Details.StrategyPanel.StrategySettings.Long_Postn_Risk.Value = Convert.ToInt32(OptionValues.Variant243H.LongPositionRisk);
+            this.Details.StrategyPanel.StrategySettings.Short_Postn_Risk.Value = Convert.ToInt32(OptionValues.Variant243H.ShortPositionRisk);
+            this.Details.StrategyPanel.StrategySettings.Fixed_Posn_Risk.Checked = Convert.ToBoolean(OptionValues.Variant243H.FixedPositionRisk);
+            this.Details.StrategyPanel.StrategySettings.Fixed_Quantity.Checked = Convert.ToBoolean(OptionValues.Variant243H.FixedQuantity);
+            if (OptionValues.Variant243H.FixedPositionRisk == 0 && OptionValues.Variant243H.FixedQuantity == 0)
+            {
+                this.Details.StrategyPanel.StrategySettings.Fixd_Posn_Size.Checked = true;
+            }
+            this.Details.StrategyPanel.StrategySettings.Quantity_Lots.Value = Convert.ToInt32(OptionValues.Variant243H.QuantityLots);
+            this.Details.StrategyPanel.StrategySettings.Rnd_Trip_Transactn_Cost.Value = Convert.ToDecimal(OptionValues.Variant243H.RoundTripCost);
+            this.Details.StrategyPanel.StrategySettings.ChkBoxAddPL.Checked = Convert.ToBoolean(OptionValues.Variant243H.AddProfitLoss);
+            this.Details.StrategyPanel.StrategySettings.Cosec_Loss_Trade.Checked = Convert.ToBoolean(OptionValues.Variant243H.ConsecutiveLossTrade);
+            this.Details.StrategyPanel.StrategySettings.StopAfterNoTrades.Value = Convert.ToInt32(OptionValues.Variant243H.StopAfterNoTrades);
+            this.Details.StrategyPanel.StrategySettings.conservativetrail_checkBox.Checked = Convert.ToBoolean(OptionValues.Variant243H.ConservativeTrail);
+            this.Details.StrategyPanel.StrategySettings.Agressivestop_checkBox.Checked = Convert.ToBoolean(OptionValues.Variant243H.AggressiveStop);
+            this.Details.StrategyPanel.StrategySettings.Mentalstop.Checked = Convert.ToBoolean(OptionValues.Variant243H.MentalStop);
+            this.Details.StrategyPanel.StrategySettings.ignoreOppSig_checkBox.Checked = Convert.ToBoolean(OptionValues.Variant243H.IgnoreOppositeSignal);
+            this.Details.StrategyPanel.StrategySettings.afterstoptargethit_checkBox.Checked = Convert.ToBoolean(OptionValues.Variant243H.AfterStopTargetHit);
+            this.Details.StrategyPanel.StrategySettings.BreakevenTrigger.Value = Convert.ToDecimal(OptionValues.Variant243H.BreakevenTrigger);
+            this.Details.StrategyPanel.StrategySettings.BreakevenStop.Value = Convert.ToDecimal(OptionValues.Variant243H.BreakevenStop);
+            this.Details.StrategyPanel.StrategySettings.brkEven_checkBox.Checked = Convert.ToBoolean(OptionValues.Variant243H.BreakevenEnabled);
+            this.Details.StrategyPanel.StrategySettings.startstoptrail_checkBox.Checked = Convert.ToBoolean(OptionValues.Variant243H.StartStopTrail);
+            this.Details.StrategyPanel.StrategySettings.Ignoreindicator_checkBox.Checked = Convert.ToBoolean(OptionValues.Variant243H.IgnoreIndicator);
+            this.Details.StrategyPanel.StrategySettings.Net_Loss.Checked = Convert.ToBoolean(OptionValues.Variant243H.NetLossEnabled);
+            this.Details.StrategyPanel.StrategySettings.NetLoss.Value = (decimal)OptionValues.Variant243H.NetLoss;
+            this.Details.StrategyPanel.StrategySettings.Pricelow_comboBox.SelectedIndex = (int)OptionValues.Variant243H.PriceLow;
+            this.Details.StrategyPanel.StrategySettings.PriceHigh_comboBox.SelectedIndex = (int)OptionValues.Variant243H.PriceHigh;
+            if (OptionValues.Variant243H.NoNewPositionBefore == 1)
+            {
+                this.Details.StrategyPanel.StrategySettings.nonewposbefr_checkBox.Checked = Convert.ToBoolean(OptionValues.Variant243H.NoNewPositionBefore);
+                if (ChartControl.FChartPeriod == 'D' || ChartControl.FChartPeriod == 'W' || ChartControl.FChartPeriod == 'Q' || ChartControl.FChartPeriod == 'M' || ChartControl.FChartPeriod == 'H' || ChartControl.FChartPeriod == 'Y')
+                {
+                    this.Details.StrategyPanel.StrategySettings.nonewposbfr_Time.Value = DateTime.FromOADate((double)OptionValues.Variant243H.NoNewPositionBeforeTime);
+                }
+                now = anchor.AddSeconds((double)OptionValues.Variant243H.NoNewPositionBeforeTime);
+                this.Details.StrategyPanel.StrategySettings.nonewposbfr_Time.Value = now;
+            }
+            else
+            {
+                this.Details.StrategyPanel.StrategySettings.nonewposbefr_checkBox.Checked = Convert.ToBoolean(OptionValues.Variant243H.NoNewPositionBefore);
+                this.Details.StrategyPanel.StrategySettings.nonewposbfr_Time.Text = EmbeddedStringTable.ReadString(44461);
+            }
+            if (OptionValues.Variant243H.NoNewPositionAfter == 1)
+            {
+                this.Details.StrategyPanel.StrategySettings.nonewposaftr_checkBox.Checked = Convert.ToBoolean(OptionValues.Variant243H.NoNewPositionAfter);
+                if (ChartControl.FChartPeriod == 'D' || ChartControl.FChartPeriod == 'W' || ChartControl.FChartPeriod == 'Q' || ChartControl.FChartPeriod == 'M' || ChartControl.FChartPeriod == 'H' || ChartControl.FChartPeriod == 'Y')
+                {
+                    this.Details.StrategyPanel.StrategySettings.nonewposaftr_Time.Value = DateTime.FromOADate((double)OptionValues.Variant243H.NoNewPositionAfterTime);
+                }
+                now = anchor.AddSeconds((double)OptionValues.Variant243H.NoNewPositionAfterTime);
+                this.Details.StrategyPanel.StrategySettings.nonewposaftr_Time.Value = now;
+            }
+            else
+            {
+                this.Details.StrategyPanel.StrategySettings.nonewposaftr_checkBox.Checked = Convert.ToBoolean(OptionValues.Variant243H.NoNewPositionAfter);
+                this.Details.StrategyPanel.StrategySettings.nonewposaftr_Time.Text = EmbeddedStringTable.ReadString(44494);
+            }
+            if (OptionValues.Variant243H.ClosePosition == 1)
+            {
+                this.Details.StrategyPanel.StrategySettings.closePos_checkBox.Checked = Convert.ToBoolean(OptionValues.Variant243H.ClosePosition);
+                if (ChartControl.FChartPeriod == 'D' || ChartControl.FChartPeriod == 'W' || ChartControl.FChartPeriod == 'Q' || ChartControl.FChartPeriod == 'M' || ChartControl.FChartPeriod == 'H' || ChartControl.FChartPeriod == 'Y')
+                {
+                    this.Details.StrategyPanel.StrategySettings.closeat_Time.Value = DateTime.FromOADate((double)OptionValues.Variant243H.ClosePositionTime);
+                }
+                now = anchor.AddSeconds((double)OptionValues.Variant243H.ClosePositionTime);
+                this.Details.StrategyPanel.StrategySettings.closeat_Time.Value = now;
+            }
+            else
+            {
+                this.Details.StrategyPanel.StrategySettings.closePos_checkBox.Checked = Convert.ToBoolean(OptionValues.Variant243H.ClosePosition);
+                this.Details.StrategyPanel.StrategySettings.closeat_Time.Text = EmbeddedStringTable.ReadString(44527);
+            }
+            PopulateEnumList(listKind, listValue);
+            StudyInputForm.ColorCombo.Items.Clear();
+            StudyInputForm.ColorCombo.Items.Insert(0, new TestColorPicker.ColorPicker.ColorInfo(EmbeddedStringTable.ReadString(43762), firstColor));
+            StudyInputForm.ColorCombo.Items.Insert(1, new TestColorPicker.ColorPicker.ColorInfo(EmbeddedStringTable.ReadString(43779), secondColor));
+            StudyInputForm.ColorCombo.SelectedIndex = 0;
+            CheckRadioByIndex(StudyInputForm.DefaultGroup, OptionValues.Byte8);
+        }
+    }
+}

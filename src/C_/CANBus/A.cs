@@ -1,0 +1,345 @@
+using System;
+using System.IO;
+using System.Runtime.InteropServices;
+using System.Text;
+using ColorPickerUi;
+
+namespace CalmeTra
+{
+    public partial class BroadCastConverterObj
+    {
+        #region msg parse
+
+        private void ProcessReceivedRecord()
+        {
+            while (openBuffer.Count >= Marshal.SizeOf(typeof(OrderRecord)))
+            {
+                byte[] HeaderData = new byte[Marshal.SizeOf(typeof(OrderRecord))];
+
+                openBuffer.Peek(HeaderData, Marshal.SizeOf(typeof(OrderRecord)));
+
+                OrderRecord tMsgHeader = ErrorLogger.RawMemoryToStructure<OrderRecord>(HeaderData);
+
+                if (openBuffer.Count < Marshal.SizeOf(tMsgHeader) + tMsgHeader.Quantity)
+                    break;
+
+                //清除已讀出header的部分
+                openBuffer.Dequeue(HeaderData, Marshal.SizeOf(tMsgHeader));
+
+                if (tMsgHeader.Meta.Compression == 1)
+                {
+                    byte[] ZipData = new byte[tMsgHeader.Quantity];
+                    openBuffer.Dequeue(ZipData, tMsgHeader.Quantity);
+                    byte[] CmdData = DecompressBz2(ZipData);
+
+                    tMsgHeader.Meta.Compression = 0;
+                    tMsgHeader.Quantity = CmdData.Length;
+                    openBuffer.Enqueue(ErrorLogger.StructureToRawMemory(tMsgHeader), Marshal.SizeOf(typeof(OrderRecord)));
+                    openBuffer.Enqueue(CmdData, CmdData.Length);
+                    Array.Clear(ZipData, 0, ZipData.Length);
+                    Array.Clear(CmdData, 0, CmdData.Length);
+                    continue;
+                }
+
+                switch (tMsgHeader.Route)
+                {
+                    case 1:
+                        {
+                            byte[] temp = new byte[Marshal.SizeOf(typeof(CompactSample))];
+                            BarRecords = new CompositeRecord[(int)tMsgHeader.Tier];
+                            for (int i = 0; i < tMsgHeader.Tier; i++)
+                            {
+                                openBuffer.Dequeue(temp, tMsgHeader.Depth);
+                                BarRecords[i].Price = ErrorLogger.RawMemoryToStructure<CompactSample>(temp);
+                            }
+                        }
+                        break;
+                    case 2:
+                        {
+                            byte[] temp = new byte[Marshal.SizeOf(typeof(TickRecord))];
+                            BarRecords = new CompositeRecord[(int)tMsgHeader.Tier];
+                            for (int i = 0; i < tMsgHeader.Tier; i++)
+                            {
+                                openBuffer.Dequeue(temp, tMsgHeader.Depth);
+                                BarRecords[i].Quote = ErrorLogger.RawMemoryToStructure<TickRecord>(temp);
+                            }
+                        }
+                        break;
+                    case 3:
+                        {
+                            byte[] temp = new byte[Marshal.SizeOf(typeof(FlagPair))];
+                            BarRecords = new CompositeRecord[(int)tMsgHeader.Tier];
+                            for (int i = 0; i < tMsgHeader.Tier; i++)
+                            {
+                                openBuffer.Dequeue(temp, tMsgHeader.Depth);
+                                BarRecords[i].Flags = ErrorLogger.RawMemoryToStructure<FlagPair>(temp);
+                            }
+                            LastDate = BarRecords[0].Flags.Rank;
+                        }
+                        break;
+                    case 5:
+                        {
+                            byte[] temp = new byte[Marshal.SizeOf(typeof(SizedQuote))];
+                            BarRecords = new CompositeRecord[(int)tMsgHeader.Tier];
+                            for (int i = 0; i < tMsgHeader.Tier; i++)
+                            {
+                                openBuffer.Dequeue(temp, tMsgHeader.Depth);
+                                BarRecords[i].Metrics = ErrorLogger.RawMemoryToStructure<SizedQuote>(temp);
+                            }
+                        }
+                        break;
+                    case 20:
+                        {
+                            byte[] temp = new byte[Marshal.SizeOf(typeof(TEODHandshakeRecord))];
+                            openBuffer.Dequeue(temp, Marshal.SizeOf(typeof(TEODHandshakeRecord)));
+                            LastHandshakeRecTime = DateTime.Now;
+                            break;
+                        }
+                    case 101:
+                        {
+                            byte[] temp = new byte[Marshal.SizeOf(typeof(SubscriptionRecord))];
+                            openBuffer.Dequeue(temp, Marshal.SizeOf(typeof(SubscriptionRecord)));
+                            CompositeRecord[] a = new CompositeRecord[1];
+                            a[0].Header = ErrorLogger.RawMemoryToStructure<SubscriptionRecord>(temp);
+                            for (int k = 0; k < QuoteRecords.Length; k++)
+                            {
+                                if (QuoteRecords[k] != null)
+                                    try { QuoteRecords[k](tMsgHeader, a); }
+                                    catch (Exception e) { ErrorLogger.MessageError(e); }
+                            }
+                            DataFeed.Refresh();
+                        }
+                        break;
+                    case 102:
+                        {
+                            byte[] temp = new byte[Marshal.SizeOf(typeof(NameRecord2))];
+                            CompositeRecord[] a = new CompositeRecord[(int)tMsgHeader.Tier];
+                            for (int i = 0; i < tMsgHeader.Tier; i++)
+                            {
+                                openBuffer.Dequeue(temp, Marshal.SizeOf(typeof(NameRecord2)));
+                                a[i].Name = ErrorLogger.RawMemoryToStructure<NameRecord2>(temp);
+                                switch (a[i].Name.Id)
+                                {
+                                    case 100:
+                                        AlertCount = a[i].Name.Tag;
+                                        break;
+                                    case 101:
+                                        BarCount = a[i].Name.Tag;
+                                        break;
+                                    case 102:
+                                        SeriesCount = a[i].Name.Tag;
+                                        break;
+                                    case 103:
+                                        TickCount = a[i].Name.Tag;
+                                        break;
+                                    case 104:
+                                        QuoteCount = a[i].Name.Tag;
+                                        break;
+                                    case 105:
+                                        TradeCount = a[i].Name.Tag;
+                                        break;
+                                    case 106:
+                                        OrderCount = a[i].Name.Tag;
+                                        break;
+                                }
+                            }
+                            for (int k = 0; k < QuoteRecords.Length; k++)
+                            {
+                                if (QuoteRecords[k] != null)
+                                    try { QuoteRecords[k](tMsgHeader, a); }
+                                    catch (Exception e) { ErrorLogger.MessageError(e); }
+                            }
+                        }
+                        break;
+                    case 61:
+                        for (int i = 0; i < tMsgHeader.Tier; i++)
+                        {
+                            byte[] temp = new byte[Marshal.SizeOf(typeof(SessionRecord))];
+                            openBuffer.Dequeue(temp, Marshal.SizeOf(typeof(SessionRecord)));
+                        }
+                        break;
+                    case 62:
+                        {
+                            byte[] temp = new byte[Marshal.SizeOf(typeof(ExtendedBlock))];
+                            openBuffer.Dequeue(temp, Marshal.SizeOf(typeof(ExtendedBlock)));
+                            ExtendedBlock block = ErrorLogger.RawMemoryToStructure<ExtendedBlock>(temp);
+                            CompositeRecord[] a = new CompositeRecord[1];
+                            a[0].Extended = block;
+                            for (int k = 0; k < QuoteRecords.Length; k++)
+                            {
+                                if (QuoteRecords[k] != null)
+                                    try { QuoteRecords[k](tMsgHeader, a); }
+                                    catch (Exception e) { ErrorLogger.MessageError(e); }
+                            }
+                            string msg = block.Flag1.ToString() + EmbeddedStringTable.ReadString(339) + block.Code.ToString() + EmbeddedStringTable.ReadString(339) + block.Index.ToString() + EmbeddedStringTable.ReadString(339) + new string(block.Comment, 0, (int)block.Flag2).Trim() + EmbeddedStringTable.ReadString(339) + block.Scale.ToString() + EmbeddedStringTable.ReadString(339) + new string(block.Notes, 0, (int)block.Mode).Trim();
+                            //20060605 AWACS訊號記錄
+                            File.AppendAllText(EmbeddedStringTable.ReadString(75401), EmbeddedStringTable.ReadString(30457) + msg + EmbeddedStringTable.ReadString(75426) + DateTime.Now);
+                            if (MsgOut != null)
+                                MsgOut(TNewMsgTypeOut.AWACS_MESSAGE, msg);
+                        }
+                        break;
+                    case 63:
+                    case 64:
+                    case 65:
+                        {
+                            byte[] temp = new byte[(int)tMsgHeader.Depth];
+                            CompositeRecord[] a = new CompositeRecord[(int)tMsgHeader.Tier];
+                            for (int i = 0; i < tMsgHeader.Tier; i++)
+                            {
+                                openBuffer.Dequeue(temp, tMsgHeader.Depth);
+                                a[i].TradeSignal = ErrorLogger.RawMemoryToStructure<LanmeNixSignalRecord>(temp);
+                            }
+                            for (int k = 0; k < QuoteRecords.Length; k++)
+                            {
+                                if (QuoteRecords[k] != null)
+                                    try { QuoteRecords[k](tMsgHeader, a); }
+                                    catch (Exception e) { ErrorLogger.MessageError(e); }
+                            }
+                        }
+                        break;
+                    case 66:
+                        {
+                            byte[] temp = new byte[Marshal.SizeOf(typeof(ExtendedBlock))];
+                            openBuffer.Dequeue(temp, Marshal.SizeOf(typeof(ExtendedBlock)));
+                            CompositeRecord[] a = new CompositeRecord[1];
+                            a[0].Extended = ErrorLogger.RawMemoryToStructure<ExtendedBlock>(temp);
+                            for (int k = 0; k < QuoteRecords.Length; k++)
+                            {
+                                if (QuoteRecords[k] != null)
+                                    try { QuoteRecords[k].BeginInvoke(tMsgHeader, a, null, null); }
+                                    catch (Exception e) { ErrorLogger.MessageError(e); }
+                            }
+                        }
+                        break;
+                    case 67:
+                        {
+                            byte[] temp = new byte[(int)tMsgHeader.Depth];
+                            CompositeRecord[] a = new CompositeRecord[(int)tMsgHeader.Tier];
+                            for (int i = 0; i < tMsgHeader.Tier; i++)
+                            {
+                                openBuffer.Dequeue(temp, tMsgHeader.Depth);
+                                a[i].Extended = ErrorLogger.RawMemoryToStructure<ExtendedBlock>(temp);
+                            }
+                            for (int k = 0; k < QuoteRecords.Length; k++)
+                            {
+                                if (QuoteRecords[k] != null)
+                                    try { QuoteRecords[k](tMsgHeader, a); }
+                                    catch (Exception e) { ErrorLogger.MessageError(e); }
+                            }
+                        }
+                        break;
+                    case 68:
+                        try
+                        {
+                            byte[] temp = new byte[(int)tMsgHeader.Depth];
+                            CompositeRecord[] a = new CompositeRecord[(int)tMsgHeader.Tier];
+                            for (int i = 0; i < tMsgHeader.Tier; i++)
+                            {
+                                openBuffer.Dequeue(temp, tMsgHeader.Depth);
+                                a[i].TradeSignal = ErrorLogger.RawMemoryToStructure<LanmeNixSignalRecord>(temp);
+                            }
+                            for (int k = 0; k < QuoteRecords.Length; k++)
+                            {
+                                if (QuoteRecords[k] != null)
+                                    try { QuoteRecords[k](tMsgHeader, a); }
+                                    catch (Exception e) { ErrorLogger.MessageError(e); }
+                            }
+                            TrackedObjects.Add(tMsgHeader);
+                            TrackedObjects.Add(a);
+                        }
+                        catch (Exception e) { ErrorLogger.MessageError(e); }
+                        break;
+                    case 69:
+                        {
+                            byte[] FileName = new byte[20];
+                            openBuffer.Dequeue(FileName, 20);
+                            string s = Encoding.ASCII.GetString(FileName);
+                            int SizeOfFile = tMsgHeader.Quantity - 20;
+                            byte[] FileData = new byte[SizeOfFile];
+                            openBuffer.Dequeue(FileData, SizeOfFile);
+                            FileStream aFile = new FileStream(PluginDirectory + s, FileMode.OpenOrCreate, FileAccess.Write);
+                            aFile.Write(FileData, 0, SizeOfFile);
+                            aFile.Close();
+                            break;
+                        }
+                    case 74:
+                        try
+                        {
+                            byte[] temp = new byte[(int)tMsgHeader.Depth];
+                            CompositeRecord[] a = new CompositeRecord[(int)tMsgHeader.Tier];
+                            for (int i = 0; i < tMsgHeader.Tier; i++)
+                            {
+                                openBuffer.Dequeue(temp, tMsgHeader.Depth);
+                                a[i].Marker = ErrorLogger.RawMemoryToStructure<IndexedFlag>(temp);
+                                byte[] comment = new byte[(int)a[i].Marker.Flag];
+                                openBuffer.Dequeue(comment, a[i].Marker.Flag);
+                                a[i].Comment = Encoding.ASCII.GetString(comment);
+                            }
+                            for (int k = 0; k < QuoteRecords.Length; k++)
+                            {
+                                if (QuoteRecords[k] != null)
+                                    try { QuoteRecords[k](tMsgHeader, a); }
+                                    catch (Exception e) { ErrorLogger.MessageError(e); }
+                            }
+                        }
+                        catch (Exception e) { ErrorLogger.MessageError(e); }
+                        break;
+                    default:
+                        openBuffer.Clear();
+                        break;
+                }
+
+                switch (tMsgHeader.Route)
+                {
+                    case 5:
+                        if (tMsgHeader.Meta.Code == CurrentExchange && tMsgHeader.Meta.Number == CurrentScripCode)
+                        {
+                            string path = ErrorLogger.IntradayFilePath(tMsgHeader.Meta.Code, tMsgHeader.Meta.Number);
+                            FileStream aFile;
+                            if (File.Exists(path))
+                            {
+                                aFile = new FileStream(path, FileMode.Open, FileAccess.ReadWrite);
+                                aFile.Seek(0L, SeekOrigin.End);
+                            }
+                            else
+                            {
+                                aFile = new FileStream(path, FileMode.Create, FileAccess.ReadWrite);
+                            }
+                            for (int i = 0; i < tMsgHeader.Tier; i++)
+                                aFile.Write(ErrorLogger.StructureToRawMemory(BarRecords[i].Metrics), 0, Marshal.SizeOf(typeof(RawQuote)));
+                            aFile.Close();
+                            RefreshIntradayCharts(tMsgHeader.Meta.Code, tMsgHeader.Meta.Number, ChannelKey);
+                        }
+                        break;
+                    case 1:
+                        if (tMsgHeader.Meta.Code == CurrentExchange && tMsgHeader.Meta.Number == CurrentScripCode)
+                        {
+                            string path = ErrorLogger.DailyFilePath(tMsgHeader.Meta.Code, tMsgHeader.Meta.Number);
+                            FileStream aFile;
+                            if (File.Exists(path))
+                            {
+                                aFile = new FileStream(path, FileMode.Open, FileAccess.ReadWrite);
+                                aFile.Seek(0L, SeekOrigin.End);
+                            }
+                            else
+                            {
+                                aFile = new FileStream(path, FileMode.Create, FileAccess.ReadWrite);
+                            }
+                            for (int i = 0; i < tMsgHeader.Tier; i++)
+                                aFile.Write(ErrorLogger.StructureToRawMemory(BarRecords[i].Price), 0, Marshal.SizeOf(typeof(CompactSample)));
+                            aFile.Close();
+                            RefreshCharts(tMsgHeader.Meta.Code, tMsgHeader.Meta.Number, ChannelKey);
+                        }
+                        break;
+                    case 2:
+                        for (int i = 0; i < tMsgHeader.Tier; i++)
+                            UpsertCorpAct(BarRecords[i].Quote);
+                        SaveCorpActs();
+                        break;
+                }
+            }
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,207 @@
+using System;
+using System.Windows.Forms;
+namespace CalmeTra
+{
+    public partial class FrmChartNew : Form
+    {
+        private void ComputeHeikinAshi(int argFunctionNum, int pGraphIndex)
+        {
+            int nextRHSBarTick = FNextRHSBarTick + 1;
+            this.Indicators[argFunctionNum].fUDLines[pGraphIndex].value = new float[this.Bars.Length];
+            this.Indicators[argFunctionNum].fUDLines[pGraphIndex + 1].value = new float[this.Bars.Length];
+            this.Indicators[argFunctionNum].fUDLines[pGraphIndex + 2].value = new float[this.Bars.Length];
+            this.Indicators[argFunctionNum].fUDLines[pGraphIndex + 3].value = new float[this.Bars.Length];
+            this.Indicators[argFunctionNum].fUDLines[pGraphIndex].value[0] = this.Bars[0].Open;
+            this.Indicators[argFunctionNum].fUDLines[pGraphIndex + 1].value[0] = this.Bars[0].High;
+            this.Indicators[argFunctionNum].fUDLines[pGraphIndex + 2].value[0] = this.Bars[0].Low;
+            this.Indicators[argFunctionNum].fUDLines[pGraphIndex + 3].value[0] = this.Bars[0].Close;
+            for (int i = 1; i < nextRHSBarTick; i++)
+            {
+                this.Indicators[argFunctionNum].fUDLines[pGraphIndex].value[i] = (this.Indicators[argFunctionNum].fUDLines[pGraphIndex].value[i - 1] + this.Indicators[argFunctionNum].fUDLines[pGraphIndex + 3].value[i - 1]) / 2f;
+                this.Indicators[argFunctionNum].fUDLines[pGraphIndex + 3].value[i] = (this.Bars[i].Open + this.Bars[i].High + this.Bars[i].Low + this.Bars[i].Close) / 4f;
+                this.Indicators[argFunctionNum].fUDLines[pGraphIndex + 1].value[i] = Math.Max(this.Bars[i].High, Math.Max(this.Indicators[argFunctionNum].fUDLines[pGraphIndex].value[i], this.Indicators[argFunctionNum].fUDLines[pGraphIndex + 3].value[i]));
+                this.Indicators[argFunctionNum].fUDLines[pGraphIndex + 2].value[i] = Math.Min(this.Bars[i].Low, Math.Min(this.Indicators[argFunctionNum].fUDLines[pGraphIndex].value[i], this.Indicators[argFunctionNum].fUDLines[pGraphIndex + 3].value[i]));
+            }
+        }
+        private void ComputeDoubleEma(int argFunctionNum, int pGraphIndex, float[] vValue)
+        {
+            float[] value;
+            float[] array;
+            int nextRHSBarTick = FNextRHSBarTick + 1;
+            if (FNextRHSBarTick >= this.Series[argFunctionNum].defIndicators.period)
+            {
+                value = new float[vValue.Length];
+                this.CalculateEMA(argFunctionNum, pGraphIndex, this.Series[argFunctionNum].defIndicators.period, 0, vValue);
+                Array.Copy(this.Indicators[argFunctionNum].fUDLines[pGraphIndex].value, value, vValue.Length);
+                array = new float[vValue.Length];
+                this.CalculateEMA(argFunctionNum, pGraphIndex, this.Series[argFunctionNum].defIndicators.period, 0, value);
+                Array.Copy(this.Indicators[argFunctionNum].fUDLines[pGraphIndex].value, array, vValue.Length);
+                for (int i = 0; i < nextRHSBarTick; i++)
+                {
+                    this.Indicators[argFunctionNum].fUDLines[pGraphIndex].value[i] = 2f * value[i] - array[i];
+                }
+            }
+        }
+        private void ComputeRollingMax(int argFunctionNum, int pGraphIndex, int period, float[] vValue)
+        {
+            if (FNextRHSBarTick >= period)
+            {
+                try
+                {
+                    int num = period - 1;
+                    int num2 = 0;
+                    bool flag = this.Series[argFunctionNum].defIndicators.trimming == 0;
+                    if (flag)
+                    {
+                        num2 = 1;
+                    }
+                    this.Indicators[argFunctionNum].fUDLines[pGraphIndex].value = new float[vValue.Length + period];
+                    for (int i = num; i < this.Bars.Length; i++)
+                    {
+                        float num3 = 0f;
+                        int num4 = i - period + 1;
+                        while (num4 <= i)
+                        {
+                            flag = (vValue[num4] > num3);
+                            if (flag)
+                            {
+                                num3 = vValue[num4];
+                            }
+                            num4++;
+                        }
+                        this.Indicators[argFunctionNum].fUDLines[pGraphIndex].value[i + num2] = num3;
+                    }
+                }
+                catch (Exception)
+                {
+                }
+            }
+        }
+        private void ComputePercentChange(int argFunctionNum, int pGraphIndex, float[] vValue, float[] vAtr)
+        {
+            int nextRHSBarTick = FNextRHSBarTick + 1;
+            this.Indicators[argFunctionNum].fUDLines[pGraphIndex].value = new float[this.Bars.Length];
+            for (int i = 0; i < nextRHSBarTick; i++)
+            {
+                if (i - this.Series[argFunctionNum].rocParams.cycle >= 0 && i - this.Series[argFunctionNum].rocParams.viewOffset >= 0)
+                {
+                    bool flag = vValue[i - this.Series[argFunctionNum].rocParams.viewOffset] == 0f;
+                    if (!flag)
+                    {
+                        try
+                        {
+                            this.Indicators[argFunctionNum].fUDLines[pGraphIndex].value[i] = (vAtr[i - this.Series[argFunctionNum].rocParams.cycle] - vValue[i - this.Series[argFunctionNum].rocParams.viewOffset]) / vValue[i - this.Series[argFunctionNum].rocParams.viewOffset] * 100f;
+                        }
+                        catch (Exception argEx)
+                        {
+                            ErrorLogger.HandleRelatedExceptionInformation(argEx);
+                        }
+                    }
+                }
+            }
+        }
+        private void ComputeWeightedAverage(int argFunctionNum, int pGraphIndex, float[] vValue)
+        {
+            float[] array;
+            float[] array2;
+            float[] array3;
+            float[] array4;
+            float[] array5;
+            float[] array6;
+            int nextRHSBarTick;
+            bool flag = this.FNextRHSBarTick < 10;
+            if (!flag)
+            {
+                nextRHSBarTick = this.FNextRHSBarTick + 1;
+                array = new float[this.Bars.Length];
+                array2 = new float[this.Bars.Length];
+                array3 = new float[this.Bars.Length];
+                array4 = new float[this.Bars.Length];
+                array5 = new float[this.Bars.Length];
+                array6 = new float[this.Bars.Length];
+                this.ComputeStandardDeviation(argFunctionNum, pGraphIndex, vValue, 5, 'S');
+                Array.Copy(this.Indicators[argFunctionNum].fUDLines[pGraphIndex].value, array, vValue.Length);
+                this.CalculateMomentumOscillator(argFunctionNum, pGraphIndex, vValue, 5);
+                Array.Copy(this.Indicators[argFunctionNum].fUDLines[pGraphIndex].value, array2, vValue.Length);
+                this.ComputeStandardDeviation(argFunctionNum, pGraphIndex, vValue, 10, 'S');
+                Array.Copy(this.Indicators[argFunctionNum].fUDLines[pGraphIndex].value, array3, vValue.Length);
+                this.CalculateMomentumOscillator(argFunctionNum, pGraphIndex, vValue, 10);
+                Array.Copy(this.Indicators[argFunctionNum].fUDLines[pGraphIndex].value, array4, vValue.Length);
+                this.ComputeStandardDeviation(argFunctionNum, pGraphIndex, vValue, 20, 'S');
+                Array.Copy(this.Indicators[argFunctionNum].fUDLines[pGraphIndex].value, array5, vValue.Length);
+                this.CalculateMomentumOscillator(argFunctionNum, pGraphIndex, vValue, 20);
+                Array.Copy(this.Indicators[argFunctionNum].fUDLines[pGraphIndex].value, array6, vValue.Length);
+                for (int i = 0; i < nextRHSBarTick; i++)
+                {
+                    this.Indicators[argFunctionNum].fUDLines[pGraphIndex].value[i] = (array[i] * array2[i] + array3[i] * array4[i] + array5[i] * array6[i]) / (array[i] + array3[i] + array5[i]);
+                }
+            }
+        }
+        private float ComputeSumOfDifferences(int newValue, int oldValue, float[] _value)
+        {
+            float num = 0f;
+            for (int i = newValue; i < oldValue; i++)
+            {
+                num += _value[oldValue] - _value[i];
+            }
+            return num;
+        }
+        private void ComputeRelativeSeries(int argFunctionNum, int pGraphIndex, float[] vValue)
+        {
+            float[] value;
+            int nextRHSBarTick = FNextRHSBarTick + 1;
+            bool flag = this.FNextRHSBarTick >= this.Series[argFunctionNum].defIndicators.period;
+            if (flag)
+            {
+                value = new float[this.Bars.Length];
+                this.ComputePercentChange(argFunctionNum, pGraphIndex, vValue, this.Series[argFunctionNum].defIndicators.period, '%');
+                Array.Copy(this.Indicators[argFunctionNum].fUDLines[pGraphIndex].value, value, vValue.Length);
+                this.ComputeStandardDeviation(argFunctionNum, pGraphIndex, value, this.Series[argFunctionNum].defIndicators.period, (char)this.Series[argFunctionNum].defIndicators.avgMode);
+                for (int i = 0; i < nextRHSBarTick; i++)
+                {
+                    this.Indicators[argFunctionNum].fUDLines[pGraphIndex].value[i] = (float)(100 * this.Series[argFunctionNum].defIndicators.period) * this.Indicators[argFunctionNum].fUDLines[pGraphIndex].value[i];
+                }
+            }
+        }
+        private void ComputeVolumeProduct(int argFunctionNum, int pGraphIndex, float[] vValue)
+        {
+            int nextRHSBarTick = FNextRHSBarTick + 1;
+            this.Indicators[argFunctionNum].fUDLines[pGraphIndex].value = new float[this.Bars.Length];
+            for (int i = 0; i < nextRHSBarTick; i++)
+            {
+                this.Indicators[argFunctionNum].fUDLines[pGraphIndex].value[i] = this.Bars[i].Volume * vValue[i];
+            }
+        }
+        private void InitializeSeries(int argFunctionNum, int pGraphIndex)
+        {
+            this.Indicators[argFunctionNum].fUDLines[pGraphIndex].value = new float[this.Bars.Length];
+        }
+        private void ComputeRangeBands(int argFunctionNum, int pGraphIndex, float[] vHigh, float[] vLow)
+        {
+            bool flag = FNextRHSBarTick >= this.Series[argFunctionNum].bandParams.period;
+            if (flag)
+            {
+                this.Indicators[argFunctionNum].fUDLines[pGraphIndex].value = new float[vHigh.Length];
+                this.Indicators[argFunctionNum].fUDLines[pGraphIndex + 1].value = new float[vHigh.Length];
+                for (int i = this.Series[argFunctionNum].bandParams.period - 1; i < vHigh.Length; i++)
+                {
+                    float highest = 0f;
+                    float lowest = 0f;
+                    for (int j = i - this.Series[argFunctionNum].bandParams.period + 1; j <= i; j++)
+                    {
+                        if (vHigh[j] > highest)
+                        {
+                            highest = vHigh[j];
+                        }
+                        if (vLow[j] < lowest || lowest == 0f)
+                        {
+                            lowest = vLow[j];
+                        }
+                    }
+                    this.Indicators[argFunctionNum].fUDLines[pGraphIndex].value[i] = highest;
+                    this.Indicators[argFunctionNum].fUDLines[pGraphIndex + 1].value[i] = lowest;
+                }
+            }
+        }
+    }
+}

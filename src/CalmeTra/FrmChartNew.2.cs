@@ -1,0 +1,544 @@
+using System;
+using System.Linq;
+using System.IO.Compression;
+using WeifenLuo.WinFormsUI.Docking;
+using System.Windows.Forms;
+using System.Drawing;
+using nsoftware;
+
+namespace CalmeTra
+{
+	public partial class FrmChartNew : Form
+	{
+		private void DrawChartElements (Graphics mychartgraph)
+		{
+			int tx;
+			int ty;
+			int tx1;
+			int ty1;
+			int tx2;
+			int ty2;
+			int tx3;
+			int ty3;
+			int lvl1;
+			int lvl2;
+			int lvl3;
+			int lvl4;
+			int lvl5;
+			int rightEdge;
+			int i = 0;		
+			DateTime TempDate;
+			int cntr = -1;
+			int [] valid_arr = {13011, 13012, 13003, 13004, 13005, 13006, 13013, 13014};
+			Size mysize = TextRenderer.MeasureText("d/M/yyyy", Font);
+			
+			
+			if (isDragging == true)
+			{
+				mychartgraph.DrawLine (gridPen, new PointF (dragOrigin.X, axes[0].MyArea.Top), new PointF (dragOrigin.X, chartPanel.Height - PeriodDisplayHeight));
+				mychartgraph.DrawLine (gridPen, new PointF (0, dragOrigin.Y), new PointF (chartPanel.Width - rightMargin, dragOrigin.Y));
+				int thisarea = -1; 
+				for (int cntr2 = 0; cntr2 < studyCount; cntr2++)
+				{
+					if (axes [cntr2].HasBeenSet && IsPointInBar (dragOrigin.X, dragOrigin.Y, cntr2))
+					{
+						thisarea = cntr2;
+						break;
+					}
+				}
+				if (thisarea != -1)
+				{
+					float gap = ConvertToPrice (dragOrigin.Y, thisarea);
+					mychartgraph.DrawString (gap.ToString ("0.00"), Font, Brushes.Yellow, new PointF (0, dragOrigin.Y - 20));
+					chartSize = TextRenderer.MeasureText (gap.ToString ("0.00"), Font);
+					polygonPoints [0].X = 0;
+					polygonPoints [0].Y = dragOrigin.Y;
+					polygonPoints [1].X = chartSize.Width;
+					polygonPoints [1].Y = dragOrigin.Y;
+					polygonPoints [2].X = chartSize.Width;
+					polygonPoints [2].Y = dragOrigin.Y - 20;
+					polygonPoints [3].X = 0;
+					polygonPoints [3].Y = dragOrigin.Y - 20;
+					
+					mychartgraph.DrawPolygon (gridPen, polygonPoints);
+					
+					int i1 = XToVisibleIndex (dragOrigin.X);
+					if (i1 < FirstVisibleRecord)
+					{
+						i1 = FirstVisibleRecord;
+					}
+					if (i1 > FNextRHSBarTick)
+					{
+						i1 = FNextRHSBarTick;
+					}
+					
+					try
+					{
+						if (FChartPeriod == 'D' || FChartPeriod == 'W' || FChartPeriod == 'M' || FChartPeriod == 'Q' || FChartPeriod == 'H' || FChartPeriod == 'Y')
+						{
+							TempDate = DateTime.FromOADate (Bars [i1].BarTimes);
+							mychartgraph.DrawString (TempDate.ToString ("d/M/yyyy"), Font, Brushes.Yellow, new PointF (dragOrigin.X, 30));
+						} else
+						{
+							TempDate = BaseDate.AddSeconds (Bars [i1].BarTimes);
+							if (FChartPeriod == 'I' || FChartPeriod == '7')
+							{
+								mychartgraph.DrawString (TempDate.ToString ("HH:mm"), Font, Brushes.Yellow, new PointF (dragOrigin.X, 30));
+							} else
+							{
+								mychartgraph.DrawString (TempDate.ToString ("d/M/yyyy"), Font, Brushes.Yellow, new PointF (dragOrigin.X, 30));
+							}
+						}
+					} catch (Exception e)
+					{
+						StringLookup.ErrorLogger.HandleException (e);
+					}
+					chartSize = TextRenderer.MeasureText (Bars [i1].BarTimes.ToString ("d/M/yyyy"), Font);
+					polygonPoints [0].X = dragOrigin.X;
+					polygonPoints [0].Y = chartSize.Height + 30;
+					polygonPoints [1].X = dragOrigin.X + chartSize.Width;
+					polygonPoints [1].Y = chartSize.Height + 30;
+					polygonPoints [2].X = dragOrigin.X + chartSize.Width;
+					polygonPoints [2].Y = 30;
+					polygonPoints [3].X = dragOrigin.X;
+					polygonPoints [3].Y = 30;
+					mychartgraph.DrawPolygon (gridPen, polygonPoints);
+					if (floatingDataWindow == true)
+					{
+						float price = ConvertToPrice (dragOrigin.Y, thisarea);
+						mychartgraph.DrawString (price.ToString ("0.00"), Font, Brushes.Yellow, new PointF (dragOrigin.X + 10, dragOrigin.Y + 10));
+						mychartgraph.DrawString ("Open  : " + Bars [i1].openValues.ToString ("0.00"), Font, Brushes.LimeGreen, new PointF (dragOrigin.X + 10, dragOrigin.Y + 25));
+						mychartgraph.DrawString ("High  : " + Bars [i1].highPrices.ToString ("0.00"), Font, Brushes.Red, new PointF (dragOrigin.X + 10, dragOrigin.Y + 40));
+						mychartgraph.DrawString ("Low   : " + Bars [i1].lowPrices.ToString ("0.00"), Font, textBrush, new PointF (dragOrigin.X + 10, dragOrigin.Y + 55));
+						mychartgraph.DrawString ("Close : " + Bars [i1].closePrices.ToString ("0.00"), Font, textBrush, new PointF (dragOrigin.X + 10, dragOrigin.Y + 70));
+						if ((FChartPeriod == 'I') || (FChartPeriod == '7'))
+						{
+							mychartgraph.DrawString ("Stop Loss : " + Exchanges [FExchPos].myscrip [FScripPos].mystoploss.ToString ("0.00"), Font, Brushes.Yellow, new PointF (dragOrigin.X + 10, dragOrigin.Y + 85));
+							axes [0].legendHeight = axes [0].legendHeight + TextRenderer.MeasureText ("0.00", Font).Height;
+						}
+						if (optionsPanel.chkVolume.Checked)
+						{
+							mychartgraph.DrawString ("Volume : " + Bars [i1].Volumes, Font, Brushes.LimeGreen, new PointF (dragOrigin.X + 10, dragOrigin.Y + 100));
+							axes [1].legendHeight = TextRenderer.MeasureText ("0.00", Font).Height;
+						}
+						int myctr = 100;
+						for (int myctr1 = 2; myctr1 < Series.Length; myctr1++)
+						{
+							if (Series [myctr1].visible == false)
+							{
+								continue;
+							}
+							if (Series [myctr1].enabled == false)
+							{
+								continue;
+							}
+							if (Indicators [myctr1].equation == null)
+							{
+								continue;
+							}
+							var desc = MakeStudyDesc (myctr1);
+							
+							for (int myctr2 = 0; myctr2 < Indicators [myctr1].equation.Length; myctr2++)
+							{
+								if (Indicators [myctr1].equation [myctr2].eq_array == null)
+								{
+									break;
+								}
+								SolidBrush myb = new SolidBrush ((Indicators [myctr1].equation [myctr2].mycolor));
+								if (valid_arr.Contains (Series [myctr1].study_name))
+								{
+									if (Indicators [myctr1].equation [myctr2].eq_array [i1] > 0)
+									{
+										mychartgraph.DrawString (desc [0].ToString () + desc [1].ToString () + ":", Font, myb, new PointF (dragOrigin.X + 10, dragOrigin.Y + myctr + 15));
+										myctr = myctr + 15;
+									} else
+									{
+										mychartgraph.DrawString (desc [0].ToString () + desc [1].ToString () + ": ", Font, myb, new PointF (dragOrigin.X + 10, dragOrigin.Y + myctr + 15));
+										myctr = myctr + 15;
+									}
+								} else
+								{
+									if (Series [myctr1].study_name == 32002)
+									{
+										cntr++;
+										switch (cntr)
+										{
+										case 0		:
+											break;
+										case 1		:
+											break;
+										case 6		:
+											if (strategyDisplayForm.StudyMenu_DataWin_Extra.Checked == false)
+											{
+												chartSize = TextRenderer.MeasureText (StringLookup.TextResources.ReadString (9338), Font);
+												mychartgraph.DrawString (StringLookup.TextResources.ReadString (9338), Font, Brushes.Red, new PointF (dragOrigin.X + 10, dragOrigin.Y + myctr + 15));
+												axes [(int)Series [myctr1].areano].legendHeight = axes [(int)Series [myctr1].areano].legendHeight + mysize.Height;
+												mychartgraph.DrawString (Indicators [myctr1].equation [myctr2].eq_array [i1].ToString ("0.00"), Font, Brushes.Red, new PointF (dragOrigin.X + 10 + chartSize.Width, dragOrigin.Y + myctr + 15));
+												myctr = myctr + 15;
+											}
+											break;
+										case 3		:
+											if (strategyDisplayForm.StudyMenu_DataWin_HASP.Checked == false)
+											{
+												chartSize = TextRenderer.MeasureText ("HASP", Font);
+												mychartgraph.DrawString ("HASP", Font, Brushes.LimeGreen, new PointF (dragOrigin.X + 10, dragOrigin.Y + myctr + 15));
+												axes [(int)Series [myctr1].areano].legendHeight = axes [(int)Series [myctr1].areano].legendHeight + mysize.Height;
+												mychartgraph.DrawString (Indicators [myctr1].equation [myctr2].eq_array [i1].ToString ("0.00"), Font, Brushes.LimeGreen, new PointF (dragOrigin.X + 10 + chartSize.Width, dragOrigin.Y + myctr + 15));
+												myctr = myctr + 15;
+											}
+											break;
+										case 4		:
+											if (strategyDisplayForm.StudyMenu_DataWin_LASP.Checked == false)
+											{
+												string s1;
+												if (Series [myctr1].myparam.ParameterValue == 1)
+												{
+													s1 = "  LASP";
+												} else
+												{
+													s1 = "  CLLASP";
+												}
+												
+												chartSize = TextRenderer.MeasureText (s1, Font);
+												mychartgraph.DrawString (s1, Font, Brushes.DeepSkyBlue, new PointF (dragOrigin.X + 10, dragOrigin.Y + myctr + 15));
+												axes [(int)Series [myctr1].areano].legendHeight = axes [(int)Series [myctr1].areano].legendHeight + mysize.Height;
+												mychartgraph.DrawString (Indicators [myctr1].equation [myctr2].eq_array [i1].ToString ("0.00"), Font, Brushes.DeepSkyBlue, new PointF (dragOrigin.X + 10 + chartSize.Width, dragOrigin.Y + myctr + 15));
+												myctr = myctr + 15;
+											}
+											break;
+										}
+									} else
+									{
+										mychartgraph.DrawString (desc [0].ToString () + desc [1].ToString () + ": " + Indicators [myctr1].equation [myctr2].eq_array [i1].ToString ("0.00"), Font, myb, new PointF (dragOrigin.X + 10, dragOrigin.Y + myctr + 15));
+										myctr = myctr + 15;
+									}
+								}
+								
+								axes [(int)Series [myctr1].areano].legendHeight = axes [(int)Series [myctr1].areano].legendHeight + TextRenderer.MeasureText ("0.00", Font).Height;
+							}
+						}
+						chartSize = TextRenderer.MeasureText (Bars [i1].BarTimes.ToString ("d/M/yyyy"), Font);
+						polygonPoints [0].X = dragOrigin.X;
+						polygonPoints [0].Y = dragOrigin.Y;
+						polygonPoints [1].X = dragOrigin.X + 120;
+						polygonPoints [1].Y = dragOrigin.Y;
+						polygonPoints [2].X = dragOrigin.X + 120;
+						polygonPoints [2].Y = dragOrigin.Y + myctr + 15;
+						polygonPoints [3].X = dragOrigin.X;
+						polygonPoints [3].Y = dragOrigin.Y + myctr + 15;
+					}
+				}
+			}
+
+
+			int icntr1;
+			for (icntr1 = 0; icntr1 < series.Length; icntr1++)
+			{
+				if (series [icntr1].enabled == false)
+				{
+					continue;
+				}
+				if (series [icntr1].mystock != FCode)
+				{
+					continue;
+				}
+				if (series [icntr1].period != FChartPeriod)
+				{
+					continue;
+				}
+				if (!(autoScale || series [icntr1].mydrawingspecific))
+				{
+					continue;
+				}
+				Pen apen = new Pen (Color.FromArgb ((int)series [icntr1].pcolR, (int)series [icntr1].pcolG, (int)series [icntr1].pcolB));
+				switch ((char)series [icntr1].mygroup)
+				{
+				case 'A'		:
+					tx1 = (RecordToX (FindBarIndex2 (series [icntr1].pitchfork.Bid.day_no)));
+					ty1 = (PriceToY (series [icntr1].pitchfork.Bid.price, series [icntr1].areano));
+					tx2 = (RecordToX (FindBarIndex2 (series [icntr1].pitchfork.Offer.day_no)));
+					ty2 = (PriceToY (series [icntr1].pitchfork.Offer.price, series [icntr1].areano));
+					
+					if (series [icntr1].pitchfork.Levels == 1)
+					{
+						mychartgraph.DrawLine (apen, tx1, ty1, tx2, ty2);
+					} else
+					{
+						tx3 = (RecordToX (FindBarIndex2 (series [icntr1].pitchfork.BidDeep.day_no)));
+						ty3 = (PriceToY (series [icntr1].pitchfork.BidDeep.price, series [icntr1].areano));
+						
+						mychartgraph.DrawLine (apen, tx2, ty2, tx3, ty3);
+						
+						tx = (int)Math.Truncate ((double) ((tx2 + tx3) / 2.0));
+						ty = (int)Math.Truncate ((double) ((ty2 + ty3) / 2.0));
+						
+						DrawTrendLine (tx1, ty1, tx, ty, mychartgraph, series [icntr1].areano, apen);
+						float tslope = (float)(ty - ty1) / (float)(tx - tx1);
+						float tconst = ty2 - tslope * tx2;
+						DrawTrendLineClipped (tx2, ty2, tslope, tconst, mychartgraph, series [icntr1].areano, apen);
+						tconst = ty3 - tslope * tx3;
+						DrawTrendLineClipped (tx3, ty3, tslope, tconst, mychartgraph, series [icntr1].areano, apen);
+						mychartgraph.DrawString (i.ToString (), Font, textBrush, tx1, ty1 + 3);
+					}
+					break;
+				case 'C'		:
+					
+					tx = 0;
+					ty = 0;
+					tx1 = 0;
+					ty1 = 0;
+					tx2 = (RecordToX (FindBarIndex2 (series [icntr1].channel.Bid.day_no)));
+					ty2 = (PriceToY (series [icntr1].channel.Bid.price, series [icntr1].areano));
+					tx3 = (RecordToX (FindBarIndex2 (series [icntr1].channel.Offer.day_no)));
+					ty3 = (PriceToY (series [icntr1].channel.Offer.price, series [icntr1].areano));
+					mychartgraph.DrawLine (apen, tx2, ty2, tx3, ty3);
+					if (series [icntr1].channel.Levels == 2)
+					{
+						series [icntr1].channel.Levels++;
+						tx = tx3;
+						ty = ty3;
+						tx1 = tx3 + (tx3 - tx2);
+						ty1 = ty3 + (ty3 - ty2);
+						mychartgraph.DrawLine (apen, tx, ty, tx1, ty1);
+					} else
+					{
+						tx = (RecordToX (FindBarIndex2 (series [icntr1].channel.BidDeep.day_no)));
+						ty = (PriceToY (series [icntr1].channel.BidDeep.price, series [icntr1].areano));
+						tx1 = (RecordToX (FindBarIndex2 (series [icntr1].channel.OfferDeep.day_no)));
+						ty1 = (PriceToY (series [icntr1].channel.OfferDeep.price, series [icntr1].areano));
+						mychartgraph.DrawLine (apen, tx, ty, tx1, ty1);
+						if (series [icntr1].channel.Levels == 4)
+						{
+							DrawTrendLine (tx2, ty2, tx3, ty3, mychartgraph, series [icntr1].areano, apen);
+							DrawTrendLine (tx, ty, tx1, ty1, mychartgraph, series [icntr1].areano, apen);
+						}
+					}
+					mychartgraph.DrawString (i.ToString (), Font, textBrush, tx2, ty2 + 3);
+					break;
+				case 'D'		:
+					
+					tx1 = (RecordToX (FindBarIndex2 (series [icntr1].arrow.Bid.day_no)));
+					ty1 = (PriceToY (series [icntr1].arrow.Bid.price, series [icntr1].areano));
+					apen = new Pen (Color.FromArgb ((int)series [icntr1].arrow.pcolR, (int)series [icntr1].arrow.pcolG, (int)series [icntr1].arrow.pcolB), 2);
+					mychartgraph.DrawLine (apen, tx1, ty1, tx1 - 5, ty1 - 5);
+					mychartgraph.DrawLine (apen, tx1, ty1, tx1 + 5, ty1 - 5);
+					mychartgraph.DrawLine (apen, tx1, ty1 - 10, tx1, ty1);
+					break;
+				case 'E'		:
+					
+					tx = 0;
+					ty = 0;
+					tx1 = 0;
+					ty1 = 0;
+					tx2 = (RecordToX (FindBarIndex2 (series [icntr1].wave.Bid.day_no)));
+					ty2 = (PriceToY (series [icntr1].wave.Bid.price, series [icntr1].areano));
+					tx3 = (RecordToX (FindBarIndex2 (series [icntr1].wave.Offer.day_no)));
+					ty3 = (PriceToY (series [icntr1].wave.Offer.price, series [icntr1].areano));
+					mychartgraph.DrawLine (apen, tx2, ty2, tx3, ty3);
+					if (series [icntr1].wave.mycritchannel == 2)
+					{
+						tx = (RecordToX (FindBarIndex2 (series [icntr1].wave.BidDeep.day_no)));
+						ty = (PriceToY (series [icntr1].wave.BidDeep.price, series [icntr1].areano));
+						mychartgraph.DrawLine (apen, tx3, ty3, tx, ty);
+					} else
+					{
+						if (series [icntr1].wave.mycritchannel > 2)
+						{
+							tx = (RecordToX (FindBarIndex2 (series [icntr1].wave.BidDeep.day_no)));
+							ty = (PriceToY (series [icntr1].wave.BidDeep.price, series [icntr1].areano));
+							tx1 = (RecordToX (FindBarIndex2 (series [icntr1].wave.OfferDeep.day_no)));
+							ty1 = (PriceToY (series [icntr1].wave.OfferDeep.price, series [icntr1].areano));
+							mychartgraph.DrawLine (apen, tx2, ty2, tx3, ty3);
+							mychartgraph.DrawLine (apen, tx3, ty3, tx, ty);
+							mychartgraph.DrawLine (apen, tx, ty, tx1, ty1);
+							lvl1 = (PriceToY (series [icntr1].wave.fibo1.price, series [icntr1].areano));
+							rightEdge = axes [series [icntr1].areano].MyArea.Right;
+							lvl2 = (PriceToY (series [icntr1].wave.fibo2.price, series [icntr1].areano));
+							lvl3 = (PriceToY (series [icntr1].wave.fibo3.price, series [icntr1].areano));
+							lvl4 = (PriceToY (series [icntr1].wave.fibo4.price, series [icntr1].areano));
+							lvl5 = (PriceToY (series [icntr1].wave.fibo5.price, series [icntr1].areano));
+							mychartgraph.DrawLine (apen, tx2, lvl1, rightEdge, lvl1);
+							mychartgraph.DrawString (series [icntr1].wave.fibo1.price.ToString ("0.00"), Font, textBrush, tx2, lvl1);
+							mychartgraph.DrawString (series [icntr1].wave.incpoint.ToString () + "%", Font, textBrush, tx2, lvl1 - 15);
+							mychartgraph.DrawLine (apen, tx2, lvl2, rightEdge, lvl2);
+							mychartgraph.DrawString (series [icntr1].wave.fibo2.price.ToString ("0.00"), Font, textBrush, tx2, lvl2);
+							mychartgraph.DrawString (series [icntr1].wave.decpoint.ToString () + "%", Font, textBrush, tx2, lvl2 - 15);
+							mychartgraph.DrawLine (apen, tx2, lvl3, rightEdge, lvl3);
+							mychartgraph.DrawString (series [icntr1].wave.fibo3.price.ToString ("0.00"), Font, textBrush, tx2, lvl3);
+							mychartgraph.DrawString (series [icntr1].wave.halfpoint.ToString () + "%", Font, textBrush, tx2, lvl3 - 15);
+							mychartgraph.DrawLine (apen, tx2, lvl4, rightEdge, lvl4);
+							mychartgraph.DrawString (series [icntr1].wave.fibo4.price.ToString ("0.00"), Font, textBrush, tx2, lvl4);
+							mychartgraph.DrawString (series [icntr1].wave.hundredpoint.ToString () + "%", Font, textBrush, tx2, lvl4 - 15);
+							mychartgraph.DrawLine (apen, tx2, lvl5, rightEdge, lvl5);
+							mychartgraph.DrawString (series [icntr1].wave.fibo5.price.ToString ("0.00"), Font, textBrush, tx2, lvl5);
+							mychartgraph.DrawString (series [icntr1].wave.onefourpoint.ToString () + "%", Font, textBrush, tx2, lvl5 - 15);
+						}
+					}
+					mychartgraph.DrawString (i.ToString (), Font, textBrush, tx2 + 3, ty2 + 3);
+					break;
+				case 'F'		:
+					for (int cntr1 = 0; cntr1 < fiboSequence.Count; cntr1++)
+					{
+						tx = (IndexToPaneX (series [icntr1].fibonacci.Bid.day_no + 1 + fiboSequence [cntr1]));
+						if (cntr1 == 0 || cntr1 == 1)
+						{
+							mychartgraph.DrawLine (Pens.Yellow, tx, axes [series [icntr1].areano].MyArea.Bottom, tx, axes [series [icntr1].areano].MyArea.Top);
+						} else
+						{
+							if (tx <= axes [series [icntr1].areano].MyArea.Right && tx >= axes [series [icntr1].areano].MyArea.Left)
+							{
+								mychartgraph.DrawLine (apen, tx, axes [series [icntr1].areano].MyArea.Bottom, tx, axes [series [icntr1].areano].MyArea.Top);
+							}
+						}
+					}
+					tx = (IndexToPaneX (series [icntr1].fibonacci.Bid.day_no));
+					mychartgraph.DrawString (i.ToString (), Font, textBrush, tx, axes [series [icntr1].areano].MyArea.Bottom - 20);
+					break;
+				case 'G'		:
+					
+					tx1 = (RecordToX (FindBarIndex2 (series [icntr1].gann.Bid.day_no)));
+					ty1 = (PriceToY (series [icntr1].gann.Bid.price, series [icntr1].areano));
+					tx2 = (RecordToX (FindBarIndex2 (series [icntr1].gann.Offer.day_no)));
+					ty2 = (PriceToY (series [icntr1].gann.Offer.price, series [icntr1].areano));
+					DrawTrendLine (tx1, ty1, tx2, ty2, mychartgraph, series [icntr1].areano, apen);
+					
+					mychartgraph.DrawString (i.ToString (), Font, textBrush, tx1, ty1 + 3);
+					if (series [icntr1].gann.BidDeep.price != 0)
+					{
+						tx2 = (RecordToX (FindBarIndex2 (series [icntr1].gann.BidDeep.day_no)));
+						ty2 = (PriceToY (series [icntr1].gann.BidDeep.price, series [icntr1].areano));
+						DrawTrendLine (tx1, ty1, tx2, ty2, mychartgraph, series [icntr1].areano, apen);
+						
+						ty2 = (PriceToY (series [icntr1].gann.OfferDeep.price, series [icntr1].areano));
+						DrawTrendLine (tx1, ty1, tx2, ty2, mychartgraph, series [icntr1].areano, apen);
+						
+						ty2 = (PriceToY (series [icntr1].gann.fan5.price, series [icntr1].areano));
+						DrawTrendLine (tx1, ty1, tx2, ty2, mychartgraph, series [icntr1].areano, apen);
+						
+						ty2 = (PriceToY (series [icntr1].gann.fan6.price, series [icntr1].areano));
+						DrawTrendLine (tx1, ty1, tx2, ty2, mychartgraph, series [icntr1].areano, apen);
+						
+						ty2 = (PriceToY (series [icntr1].gann.fan7.price, series [icntr1].areano));
+						DrawTrendLine (tx1, ty1, tx2, ty2, mychartgraph, series [icntr1].areano, apen);
+						
+						ty2 = (PriceToY (series [icntr1].gann.fan8.price, series [icntr1].areano));
+						DrawTrendLine (tx1, ty1, tx2, ty2, mychartgraph, series [icntr1].areano, apen);
+						
+						ty2 = (PriceToY (series [icntr1].gann.fan9.price, series [icntr1].areano));
+						DrawTrendLine (tx1, ty1, tx2, ty2, mychartgraph, series [icntr1].areano, apen);
+						
+						ty2 = (PriceToY (series [icntr1].gann.fan10.price, series [icntr1].areano));
+						DrawTrendLine (tx1, ty1, tx2, ty2, mychartgraph, series [icntr1].areano, apen);
+					}
+					break;
+					
+				case 'R'		:
+					tx1 = (RecordToX (FindBarIndex2 (series [icntr1].fibonacci.Bid.day_no)));
+					ty1 = (PriceToY (series [icntr1].fibonacci.Bid.price, series [icntr1].areano));
+					tx2 = (RecordToX (FindBarIndex2 (series [icntr1].fibonacci.Offer.day_no)));
+					ty2 = (PriceToY (series [icntr1].fibonacci.Offer.price, series [icntr1].areano));
+					lvl1 = (PriceToY (series [icntr1].fibonacci.fibo1.price, series [icntr1].areano));
+					rightEdge = axes [series [icntr1].areano].MyArea.Right;
+					lvl2 = (PriceToY (series [icntr1].fibonacci.fibo2.price, series [icntr1].areano));
+					lvl3 = (PriceToY (series [icntr1].fibonacci.fibo3.price, series [icntr1].areano));
+					lvl4 = (PriceToY (series [icntr1].fibonacci.fibo4.price, series [icntr1].areano));
+					lvl5 = (PriceToY (series [icntr1].fibonacci.fibo5.price, series [icntr1].areano));
+					mychartgraph.DrawLine (apen, tx1, ty1, tx2, ty2);
+					mychartgraph.DrawLine (apen, tx1, lvl1, rightEdge, lvl1);
+					mychartgraph.DrawString (series [icntr1].fibonacci.incpoint.ToString () + "%", Font, textBrush, tx1, lvl1 - 15);
+					mychartgraph.DrawString (series [icntr1].fibonacci.fibo1.price.ToString ("0.00"), Font, textBrush, tx1, lvl1);
+					mychartgraph.DrawLine (apen, tx1, lvl2, rightEdge, lvl2);
+					mychartgraph.DrawString (series [icntr1].fibonacci.fibo2.price.ToString ("0.00"), Font, textBrush, tx1, lvl2);
+					mychartgraph.DrawString (series [icntr1].fibonacci.decpoint.ToString () + "%", Font, textBrush, tx1, lvl2 - 15);
+					mychartgraph.DrawLine (apen, tx1, lvl3, rightEdge, lvl3);
+					mychartgraph.DrawString (series [icntr1].fibonacci.fibo3.price.ToString ("0.00"), Font, textBrush, tx1, lvl3);
+					mychartgraph.DrawString (series [icntr1].fibonacci.halfpoint.ToString () + "%", Font, textBrush, tx1, lvl3 - 15);
+					mychartgraph.DrawLine (apen, tx1, lvl4, rightEdge, lvl4);
+					mychartgraph.DrawString (series [icntr1].fibonacci.fibo4.price.ToString ("0.00"), Font, textBrush, tx1, lvl4);
+					mychartgraph.DrawString (series [icntr1].fibonacci.hundredpoint.ToString () + "%", Font, textBrush, tx1, lvl4 - 15);
+					mychartgraph.DrawLine (apen, tx1, lvl5, rightEdge, lvl5);
+					mychartgraph.DrawString (series [icntr1].fibonacci.fibo5.price.ToString ("0.00"), Font, textBrush, tx1, lvl5);
+					mychartgraph.DrawString (series [icntr1].fibonacci.onefourpoint.ToString () + "%", Font, textBrush, tx1, lvl5 - 15);
+					mychartgraph.DrawString (i.ToString (), Font, textBrush, tx1 - 20, ty1);
+					break;
+				case 's'		:
+					
+					tx1 = (RecordToX (FindBarIndex2 (series [icntr1].line.Bid.day_no)));
+					ty1 = (PriceToY (series [icntr1].line.Bid.price, series [icntr1].areano));
+					tx2 = (RecordToX (FindBarIndex2 (series [icntr1].line.Offer.day_no)));
+					ty2 = (PriceToY (series [icntr1].line.Offer.price, series [icntr1].areano));
+					DrawTrendLine (tx1, ty1, tx2, ty2, mychartgraph, series [icntr1].areano, apen);
+					var dif = series [icntr1].line.Bid.price - series [icntr1].line.Offer.price;
+					float xchng = series [icntr1].line.Offer.price + dif * 0.333f;
+					ty2 = (PriceToY (xchng, series [icntr1].areano));
+					DrawTrendLine (tx1, ty1, tx2, ty2, mychartgraph, series [icntr1].areano, apen);
+					dif = series [icntr1].line.Bid.price - series [icntr1].line.Offer.price;
+					xchng = series [icntr1].line.Offer.price + dif * 0.5f;
+					ty2 = (PriceToY (xchng, series [icntr1].areano));
+					DrawTrendLine (tx1, ty1, tx2, ty2, mychartgraph, series [icntr1].areano, apen);
+					dif = series [icntr1].line.Bid.price - series [icntr1].line.Offer.price;
+					xchng = series [icntr1].line.Offer.price + dif * 0.667f;
+					ty2 = (PriceToY (xchng, series [icntr1].areano));
+					DrawTrendLine (tx1, ty1, tx2, ty2, mychartgraph, series [icntr1].areano, apen);
+					mychartgraph.DrawString (i.ToString (), Font, textBrush, tx1, ty1 + 3);
+					break;
+				case 'T'		:
+					tx1 = (RecordToX (FindBarIndex2 (series [icntr1].line.Bid.day_no)));
+					ty1 = (PriceToY (series [icntr1].line.Bid.price, series [icntr1].areano));
+					tx2 = (RecordToX (FindBarIndex2 (series [icntr1].line.Offer.day_no)));
+					ty2 = (PriceToY (series [icntr1].line.Offer.price, series [icntr1].areano));
+					DrawTrendLine (tx1, ty1, tx2, ty2, mychartgraph, series [icntr1].areano, apen);
+					mychartgraph.DrawString (i.ToString (), Font, textBrush, tx1, ty1 + 3);
+					break;
+				case 'N'		:
+					tx1 = (RecordToX (FindBarIndex2 (series [icntr1].line.Bid.day_no)));
+					ty1 = (PriceToY (series [icntr1].line.Bid.price, series [icntr1].areano));
+					tx2 = (RecordToX (FindBarIndex2 (series [icntr1].line.Offer.day_no)));
+					ty2 = (PriceToY (series [icntr1].line.Offer.price, series [icntr1].areano));
+					mychartgraph.DrawLine (apen, tx1, ty1, tx2, ty2);
+					break;
+				case 'S'		:
+					tx2 = axes [series [icntr1].areano].MyArea.Left;
+					tx3 = axes [series [icntr1].areano].MyArea.Right;
+					ty1 = (PriceToY (series [icntr1].line.Offer.price, series [icntr1].areano));
+					mychartgraph.DrawLine (apen, tx2, ty1, tx3, ty1);
+					mychartgraph.DrawString (series [icntr1].line.Bid.price.ToString ("0.00"), Font, textBrush, tx2, ty1 + 10);
+					mychartgraph.DrawString (i.ToString (), Font, textBrush, tx3 - 15, ty1);
+					
+					break;
+				case 'U'		:
+					tx1 = (RecordToX (FindBarIndex2 (series [icntr1].arrow.Bid.day_no)));
+					ty1 = (PriceToY (series [icntr1].arrow.Bid.price, series [icntr1].areano));
+					apen = new Pen (Color.FromArgb ((int)series [icntr1].arrow.pcolR, (int)series [icntr1].arrow.pcolG, (int)series [icntr1].arrow.pcolB), 2);
+					mychartgraph.DrawLine (apen, tx1, ty1, tx1 - 5, ty1 + 5);
+					mychartgraph.DrawLine (apen, tx1, ty1, tx1 + 5, ty1 + 5);
+					mychartgraph.DrawLine (apen, tx1, ty1 + 10, tx1, ty1);
+					break;
+				case 'B'		:
+					break;
+				case 'H'		:
+					break;
+				case 'I'		:
+					break;
+				case 'J'		:
+					break;
+				case 'K'		:
+					break;
+				case 'L'		:
+					break;
+				case 'M'		:
+					break;
+				case 'O'		:
+					break;
+				case 'P'		:
+					break;
+				case 'Q'		:
+					break;
+				}
+				
+				
+				i++;
+			}
+		}
+	}
+}

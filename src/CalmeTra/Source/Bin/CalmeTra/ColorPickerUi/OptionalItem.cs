@@ -1,0 +1,13 @@
+using WeifenLuo.WinFormsUI.Docking;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using CalmeTra.Properties;
+namespace ColorPickerUi
+{
+	[StructLayoutAttribute(LayoutKind.Sequential, Pack=1)]
+	internal struct OptionalItem
+	{
+		public bool IsEnabled;
+		public PackedRecord Info;
+	}
+}

@@ -1,0 +1,199 @@
+using System;
+using System.Windows.Forms;
+using System.Data.OleDb;
+using System.Linq;
+using WeifenLuo.WinFormsUI.Docking;
+using System.IO;
+using ICSharpCode.SharpZipLib.Zip;
+
+namespace CalmeTra
+{
+	public partial class StrategyForm : DockContent
+	{
+
+		#region RefreshReport
+
+		private void RefreshReport()
+		{
+			int iRowCount = 0;
+			char cCallPut;
+			float dNetProfitLoss;
+			float dNetProfitLoss2;
+			float dTradedRate;
+			int nFilterTypeSelect = ColorPickerUi.ErrorLogger.GetSelectedRadioIndex(DateRangeGroup);
+			DateTime dFilterDate;
+			DateTime dFilterDateSelect = DatePicker.Value;
+			for (int m_RepIndx = 0; m_RepIndx < Groups.Length; m_RepIndx++)
+			{
+				if (Groups[m_RepIndx].Trades[0].Entries != null)
+				{
+					for (int J = 0; J < Groups[m_RepIndx].Trades[0].Entries.Length; J++)
+					{
+						dFilterDate = BaseTime.AddSeconds(Groups[m_RepIndx].Trades[0].Entries[J].TradeTime);
+						switch (nFilterTypeSelect)
+						{
+							case 1:
+								if (BaseTime.AddSeconds(Groups[m_RepIndx].Trades[0].Entries[J].ExitTime).Date < DateTime.Today.Date && new string(Groups[m_RepIndx].Trades[0].Entries[J].TransactionId, 0, Groups[m_RepIndx].Trades[0].Entries[J].TransactionIdLength) != "4614") continue;
+								break;
+							case 2:
+								if (dFilterDate.Date != dFilterDateSelect.Date) continue;
+								break;
+							case 3:
+								if (dFilterDate.Date < dFilterDateSelect.Date) continue;
+								break;
+						}
+
+						if (ExportLines.Contains(m_RepIndx + "-" + 0 + "-" + J)) continue;
+
+						dNetProfitLoss = (Groups[m_RepIndx].Trades[0].Entries[J].ExitRate - Groups[m_RepIndx].Trades[0].Entries[J].EntryRate) * Groups[m_RepIndx].Trades[0].Entries[J].MatchedQuantity;
+						dNetProfitLoss2 = (Groups[m_RepIndx].Trades[0].Entries[J].EntryRate - Groups[m_RepIndx].Trades[0].Entries[J].ExitRate) * Groups[m_RepIndx].Trades[0].Entries[J].MatchedQuantity;
+
+						GridSignalReport.Rows.Insert(0, 1);
+						GridSignalReport[0, iRowCount].Value = Groups[m_RepIndx].Trades[0].ScripName;
+						GridSignalReport[1, iRowCount].Value = Groups[m_RepIndx].Trades[0].ScripCode;
+						GridSignalReport[2, iRowCount].Value = Groups[m_RepIndx].Trades[0].NatureCaption;
+						GridSignalReport[3, iRowCount].Value = Groups[m_RepIndx].Trades[0].Entries[J].OrderQuantity;
+						GridSignalReport[4, iRowCount].Value = GetSideText(Groups[m_RepIndx].Trades[0].Entries[J].Side);
+						GridSignalReport[5, iRowCount].Value = Groups[m_RepIndx].Trades[0].Entries[J].MatchedQuantity;
+						GridSignalReport[6, iRowCount].Value = BaseTime.AddSeconds(Groups[m_RepIndx].Trades[0].Entries[J].TradeTime);
+						GridSignalReport[7, iRowCount].Value = Groups[m_RepIndx].Trades[0].Entries[J].EntryRate.ToString("0.00");
+						string m_TxIDCNT = new string(Groups[m_RepIndx].Trades[0].Entries[J].TransactionId, 0, Groups[m_RepIndx].Trades[0].Entries[J].TransactionIdLength);
+						if (m_TxIDCNT.Trim() != "4614")
+						{
+							GridSignalReport[8, iRowCount].Value = BaseTime.AddSeconds(Groups[m_RepIndx].Trades[0].Entries[J].ExitTime);
+							GridSignalReport[9, iRowCount].Value = Groups[m_RepIndx].Trades[0].Entries[J].ExitRate.ToString("0.00");
+						}
+						GridSignalReport[10, iRowCount].Value = new string(Groups[m_RepIndx].Trades[0].Entries[J].TransactionId, 0, Groups[m_RepIndx].Trades[0].Entries[J].TransactionIdLength);
+						if (Groups[m_RepIndx].Trades[0].Entries[J].Side == 0)
+						{
+							GridSignalReport[11, iRowCount].Value = dNetProfitLoss;
+							GridSignalReport[12, iRowCount].Value = 0.ToString("0.00");
+							GridSignalReport[13, iRowCount].Value = 0.ToString("0.00");
+							dTradedRate = Groups[m_RepIndx].Trades[0].Entries[J].LastBuyRate;
+							cCallPut = 'B';
+						}
+						else
+						{
+							GridSignalReport[11, iRowCount].Value = dNetProfitLoss2.ToString("0.00");
+							GridSignalReport[12, iRowCount].Value = 0.ToString("0.00");
+							GridSignalReport[13, iRowCount].Value = 0.ToString("0.00");
+							dTradedRate = Groups[m_RepIndx].Trades[0].Entries[J].LastSellRate;
+							cCallPut = 'S';
+						}
+						GridSignalReport[14, iRowCount].Value = 0.ToString("0.00");
+						GridSignalReport[15, iRowCount].Value = (dTradedRate - Groups[m_RepIndx].Trades[0].Entries[J].EntryRate) * Groups[m_RepIndx].Trades[0].Entries[J].MatchedQuantity;
+						GridSignalReport[16, iRowCount].Value = 0.ToString("0.00");
+						GridSignalReport[17, iRowCount].Value = (Groups[m_RepIndx].Trades[0].Entries[J].EntryRate - Groups[m_RepIndx].Trades[0].Entries[J].LastSellRate) * Groups[m_RepIndx].Trades[0].Entries[J].MatchedQuantity;
+
+						GridSignalReport[18, iRowCount].Value = 0.ToString("0.00");
+
+						GridSignalReport[19, iRowCount].Value = (GetStatusLabel(Groups[m_RepIndx].Series));
+
+						GridSignalReport[20, iRowCount].Value = Groups[m_RepIndx].Trades[0].Entries[J].LastPrice.ToString("0.00");
+
+						GridSignalReport[23, iRowCount].Value = dTradedRate.ToString("0.00");
+						GridSignalReport[16, iRowCount].Value = 0.ToString("0.00");
+						GridSignalReport[21, iRowCount].Value = (ComputeReturnPercent(Groups[m_RepIndx].Trades[0].Entries[J].TargetRate, Groups[m_RepIndx].Trades[0].Entries[J].EntryRate, cCallPut)).ToString("0.00");
+						GridSignalReport[25, iRowCount].Value = 0.ToString("0.00");
+
+						if (Groups[m_RepIndx].Trades[0].PriceChange == 0f)
+							GridSignalReport[22, iRowCount].Value = converter.Exchanges[Groups[m_RepIndx].Trades[0].ExchangeIndex].Scrips[Groups[m_RepIndx].Trades[0].ScripIndex].CommodityType;
+						else
+							GridSignalReport[22, iRowCount].Value = Groups[m_RepIndx].Trades[0].PriceChange.ToString("0.00");
+						GridSignalReport[12, iRowCount].Value = 0.ToString("0.00");
+						GridSignalReport[24, iRowCount].Value = 0.ToString("0.00");
+						GridSignalReport[27, iRowCount].Value = m_RepIndx;
+						GridSignalReport[28, iRowCount].Value = 0;
+						GridSignalReport[29, iRowCount].Value = J;
+						ExportLines.Add(m_RepIndx + "-" + 0 + "-" + J);
+						ErrorLogEntries.Add(Groups[m_RepIndx].Trades[0].ScripName + "," +
+							Groups[m_RepIndx].Trades[0].NatureCaption + "," +
+							BaseTime.AddSeconds(Groups[m_RepIndx].Trades[0].Entries[J].TradeTime) + "," +
+							BaseTime.AddSeconds(Groups[m_RepIndx].Trades[0].Entries[J].ExitTime) + "," + m_RepIndx + "," + 0 + "," + J);
+						File.AppendAllLines(BroadCastConverterObj.LayoutDirectory + @"\LibDataBase" + DateTime.Today.ToString("ddMMyy") + ".txt", ErrorLogEntries);
+						ErrorLogEntries.Clear();
+					}
+
+				}
+			}
+			AlertTitleLabel.Text = "Record Count : " + GridSignalReport.Rows.Count;
+		}
+
+		#endregion
+
+		internal float ComputeChangePercent(float TradeRate, float EntryRate, char side)
+		{
+			float percent;
+			if (TradeRate == 0 || EntryRate == 0) return 0;
+			if (side == 'B') percent = ((TradeRate - EntryRate) / EntryRate) * 100;
+			else percent = ((EntryRate - TradeRate) / EntryRate) * 100;
+			return percent;
+		}
+
+		internal float ComputeSignedPercent(float SellRT, float RT, char side)
+		{
+			float percent = 0;
+			if (SellRT == 0 || RT == 0) return 0;
+			if (side == 'B') percent = ((SellRT - RT) / RT) * 100;
+			else percent = ((RT - SellRT) / RT) * 100;
+			return percent;
+		}
+
+		internal float ComputeReturnPercent(float targetRate, float EntryRate, char side)
+		{
+			float percent;
+			if (targetRate == 0 || EntryRate == 0) return 0;
+			if (side == 'B') percent = ((EntryRate - targetRate) / EntryRate) * 100;
+			else percent = ((targetRate - EntryRate) / EntryRate) * 100;
+			return percent;
+		}
+
+		internal float DivideOrZero(float ProfitLoss, float LotSize)
+		{
+			if (ProfitLoss == 0 || LotSize == 0) return 0;
+			float result = ProfitLoss / LotSize;
+			return result;
+		}
+
+		internal float SafeDivide(float value, float LotSize)
+		{
+			if (value == 0 || LotSize == 0) return 0;
+			float result = value / LotSize;
+			return result;
+		}
+
+		private string GetStatusLabel(byte status)
+		{
+			string label = "";
+			switch (status)
+			{
+				case 63:
+					label = "Buy";
+					break;
+				case 64:
+					label = "Sell";
+					break;
+				case 65:
+					label = "Auto Sq";
+					break;
+			}
+			return label;
+		}
+
+		private string GetSideText(byte side)
+		{
+			string text = "";
+			if (side == 0)
+				text = "";
+			else
+				text = "";
+			return text;
+		}
+
+		internal int SecondsFromBase(DateTime time)
+		{
+			int seconds = (int)(time - BaseTime).TotalSeconds;
+			return seconds;
+		}
+	}
+}
