@@ -2298,7 +2298,7 @@ namespace CalmeTra
 			}
 			catch (Exception ex)
 			{
-				ErrorLogger.Log(ex);
+				ErrorLogger.LogError(ex);
 			}
 		}
 	}

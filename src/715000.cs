@@ -2,7 +2,7 @@ using System.Drawing;
 using st = System.Threading;
 using System.Windows.Forms;
 using dock = WeifenLuo.WinFormsUI.Docking;
-using TestColorPicker.ColorPicker;
+using static TestColorPicker.ColorPicker;
 using WeifenLuo.WinFormsUI.Docking;
 
 namespace ColorPickerUi

@@ -20,7 +20,7 @@ namespace CalmeTra
                             for (int i = 0; i < log.Tier; i++)
                             {
                                 pendingMessages.Add(EmbeddedStringTable.ReadString(56484) + log.Route + " : " + baseTime.AddSeconds(signalArray[i].TradeSignal.SignalTime) + " - " + signalArray[i].TradeSignal.Action + " : " + signalArray[i].TradeSignal.Code.ToString() + " - " + new string(signalArray[i].TradeSignal.Status).Trim() + "-" + (Char)(signalArray[i].TradeSignal.Exch));
-                                int exch = ErrorLogger.CharToInt((Char)(signalArray[i].TradeSignal.Exch), signalArray[i].TradeSignal.Code);
+                                int exch = ErrorLogger.GetExchangeIndex((Char)(signalArray[i].TradeSignal.Exch), signalArray[i].TradeSignal.Code);
                                 string exch_String = ((Char)(signalArray[i].TradeSignal.Exch)).ToString();
                                 string code_String = signalArray[i].TradeSignal.Code.ToString();
                                 string lastrate_String = Convert.ToString(TradeSymbols[exch].DataDictionaryMaster(signalArray[i].TradeSignal.Code));
@@ -112,7 +112,7 @@ namespace CalmeTra
             }
             catch (Exception ex)
             {
-                ErrorLogger.Analyse(ex);
+                ErrorLogger.LogError(ex);
             }
         }
         internal void ShowPendingAlert()
@@ -297,7 +297,7 @@ namespace CalmeTra
             }
             catch (Exception ex)
             {
-                ErrorLogger.Analyse(ex);
+                ErrorLogger.LogError(ex);
             }
         }
     }

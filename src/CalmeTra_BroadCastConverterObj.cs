@@ -32,7 +32,7 @@ namespace CalmeTra
             {
                 if (DataFeed.IsPrimaryLinked)
                 {
-                    int iExchange = ErrorLogger.ExchangeNumber(Exch, Code);
+                    int iExchange = ErrorLogger.GetExchangeIndex(Exch, Code);
 
                     int compCodeindex = -1;
 
@@ -90,12 +90,12 @@ namespace CalmeTra
                     ent.Code = Code;
                     if (AddToList) ent.Status = 1;
                     else ent.Status = 0;
-                    DataFeed.SendPrimary(ErrorLogger.GetBytes(ent));
+                    DataFeed.SendPrimary(ErrorLogger.ToBytes(ent));
                 }
             }
             catch (Exception ex)
             {
-                ErrorLogger.GenExcep(ex);
+                ErrorLogger.LogError(ex);
             }
         }
         public void SendScripCodeToIQSIfSelective(TNewExchangesMO Exch_Mo, int Code, bool AddToList)
@@ -108,9 +108,9 @@ namespace CalmeTra
                 {
                     int iExchange, compCodeindex;
 
-                    char Exch = ErrorLogger.ExchangeChar(Exch_Mo);
+                    char Exch = ErrorLogger.GetExchCodeFromMo(Exch_Mo);
 
-                    iExchange = ErrorLogger.ExchangeNumber(Exch, Code);
+                    iExchange = ErrorLogger.GetExchangeIndex(Exch, Code);
 
                     compCodeindex = -1;
 
@@ -174,13 +174,13 @@ namespace CalmeTra
                     if (AddToList) ent.Status = 1;
                     else ent.Status = 0;
 
-                    DataFeed.SendPrimary(ErrorLogger.GetBytes(ent));
+                    DataFeed.SendPrimary(ErrorLogger.ToBytes(ent));
                     
                 }
             }
             catch (Exception ex)
             {
-                ErrorLogger.GenExcep(ex);
+                ErrorLogger.LogError(ex);
             }
         }
         public void ShowChartFor(char Exch, int Code, string Name, char ChartPeriod, int Tag)
@@ -191,7 +191,7 @@ namespace CalmeTra
             ExtendedHeader q2 = new ExtendedHeader();
             HeaderedStatusRecord ch = new HeaderedStatusRecord();
 
-            int exchInd = ErrorLogger.ExchangeNumber(Exch, Code);
+            int exchInd = ErrorLogger.GetExchangeIndex(Exch, Code);
 
             int CodeInd = Exchanges[exchInd].FindScripIndex(Code);
 
@@ -242,7 +242,7 @@ namespace CalmeTra
                 ch.Count = tm;
                 ch.Code = Code;
 
-                if (DataFeed.IsPrimaryLinked) DataFeed.SendPrimary(ErrorLogger.GetBytes(ch));
+                if (DataFeed.IsPrimaryLinked) DataFeed.SendPrimary(ErrorLogger.ToBytes(ch));
                 Exchanges[exchInd].PendingIndex = CodeInd;
                 Exchanges[exchInd].RetryCount = 0;
 
@@ -266,7 +266,7 @@ namespace CalmeTra
                     q2.Offset = Code;
                     Exchanges[exchInd].ScripRecords[CodeInd].RequestFlag = 0;
 
-                    if (q2.Checksum > 0) DataFeed.SendPrimary(ErrorLogger.GetBytes(q2));
+                    if (q2.Checksum > 0) DataFeed.SendPrimary(ErrorLogger.ToBytes(q2));
                 }
             }
 
@@ -280,9 +280,9 @@ namespace CalmeTra
             ExtendedHeader q2 = new ExtendedHeader();
             HeaderedStatusRecord ch = new HeaderedStatusRecord();
 
-            char Exch = ErrorLogger.ExchangeChar(Exch_Mo);
+            char Exch = ErrorLogger.GetExchCodeFromMo(Exch_Mo);
 
-            int exchInd = ErrorLogger.ExchangeNumber(Exch, Code);
+            int exchInd = ErrorLogger.GetExchangeIndex(Exch, Code);
 
             int CodeInd = Exchanges[exchInd].FindScripIndex(Code);
 
@@ -333,7 +333,7 @@ namespace CalmeTra
                 ch.Count = tm;
                 ch.Code = Code;
 
-                if (DataFeed.IsPrimaryLinked) DataFeed.SendPrimary(ErrorLogger.GetBytes(ch));
+                if (DataFeed.IsPrimaryLinked) DataFeed.SendPrimary(ErrorLogger.ToBytes(ch));
                 Exchanges[exchInd].PendingIndex = CodeInd;
                 Exchanges[exchInd].RetryCount = 0;
             }
@@ -356,7 +356,7 @@ namespace CalmeTra
                     q2.Offset = Code;
                     Exchanges[exchInd].ScripRecords[CodeInd].RequestFlag = 0;
 
-                    if (DataFeed.IsPrimaryLinked && q2.Checksum > 0) DataFeed.SendPrimary(ErrorLogger.GetBytes(q2));
+                    if (DataFeed.IsPrimaryLinked && q2.Checksum > 0) DataFeed.SendPrimary(ErrorLogger.ToBytes(q2));
                 }
             }
 
@@ -396,11 +396,11 @@ namespace CalmeTra
 
                 q1.IsSecondary = GroupId;
 
-                DataFeed.SendPrimary(ErrorLogger.GetBytes(q1));
+                DataFeed.SendPrimary(ErrorLogger.ToBytes(q1));
             }
             catch (Exception ex)
             {
-                ErrorLogger.GenExcep(ex);
+                ErrorLogger.LogError(ex);
             }
         }
     }

@@ -1,6 +1,6 @@
 namespace ColorPickerUi
 {
-	using TestColorPicker.ColorPicker;
+	using static TestColorPicker.ColorPicker;
 	using System.Drawing;
 	using System.Drawing.Drawing2D;
 	using System.Runtime.InteropServices;

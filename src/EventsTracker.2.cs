@@ -69,7 +69,7 @@ namespace CalmeTra
             }
             catch (Exception ex)
             {
-                ErrorLogger.HandleErrorForLogs(ex);
+                ErrorLogger.LogError(ex);
             }
         }
         #region ALL RELATED TO REPORT DATA
@@ -110,7 +110,7 @@ namespace CalmeTra
                 for (j = 0; j < dataFeed.MemberResults.Length; j++)
                 {
 
-                    int Ind = ErrorLogger.InfoIndex(dataFeed.MemberResults[j].Exch, dataFeed.MemberResults[j].Code);
+                    int Ind = ErrorLogger.GetExchangeIndex(dataFeed.MemberResults[j].Exch, dataFeed.MemberResults[j].Code);
 
                     int k1 = exchangeBooks[Ind].FindScripIndex(dataFeed.MemberResults[j].Code);
 
@@ -141,7 +141,7 @@ namespace CalmeTra
                 GrpMemRetVal = broadCastConverter.GrpMemShortlistMemberOnTypeCode((char)frmGroupSelect.FType, frmGroupSelect.FGrCode);
                 for (j = 0; j < GrpMemRetVal.Length; j++)
                 {
-                    int Ind = ErrorLogger.InfoIndex(GrpMemRetVal[j].Exch, GrpMemRetVal[j].Code);
+                    int Ind = ErrorLogger.GetExchangeIndex(GrpMemRetVal[j].Exch, GrpMemRetVal[j].Code);
 
                     int k1 = exchangeBooks[Ind].FindScripIndex(GrpMemRetVal[j].Code);
 
@@ -248,7 +248,7 @@ namespace CalmeTra
             }
             catch (Exception ex)
             {
-                ErrorLogger.HandleErrorForLogs(ex);
+                ErrorLogger.LogError(ex);
             }
         }
 

@@ -194,7 +194,7 @@ namespace CalmeTra
             }
             catch (Exception ek)
             {
-                ErrorLogger.CreateLogFile(ek);
+                ErrorLogger.LogError(ek);
             }
 
         }//GetBuySellSignals
@@ -221,7 +221,7 @@ namespace CalmeTra
             }
             catch (Exception ek)
             {
-                ErrorLogger.CreateLogFile(ek);
+                ErrorLogger.LogError(ek);
             }
         }//GetConditionsSignals
 

@@ -1,3 +1,5 @@
+using StringLookup = ColorPickerUi;
+using AppResources = ColorPickerUi;
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -34,7 +36,7 @@ namespace CalmeTra
 
         private void LoadIntradayBars(char exchange, int code)
         {
-            string text = StringLookup.ErrorLogger.GetIntradayFilePath(exchange, code);
+            string text = StringLookup.ErrorLogger._EODFilePath(exchange, code);
             bool flag = File.Exists(text);
             if (!flag) return;
             byte[] array = new byte[Marshal.SizeOf(this.primarySeries)];
@@ -45,7 +47,7 @@ namespace CalmeTra
             int num = 0;
             while (num < this.drawingIndex){
                 int length = binaryReader.Read(array, 0, array.Length);
-                this.seriesList[num] = StringLookup.ErrorLogger.ByteArrayToStruct<AppResources.QuoteFloats>(array);
+                this.seriesList[num] = StringLookup.ErrorLogger.RawMemoryToStructure<AppResources.QuoteFloats>(array);
                 num++;
             }
             binaryReader.Close();
@@ -54,7 +56,7 @@ namespace CalmeTra
 
         private void LoadWeeklyBars(char exchange, int code)
         {
-            string text = StringLookup.ErrorLogger.GetWeeklyFilePath(exchange, code);
+            string text = StringLookup.ErrorLogger._FilePath(exchange, code);
             bool flag = File.Exists(text);
             if (flag)
             {
@@ -66,7 +68,7 @@ namespace CalmeTra
                 int num = 0;
                 while (num < this.drawingIndex){
                     int length = binaryReader.Read(array, 0, array.Length);
-                    this.tradeMarkers[num] = StringLookup.ErrorLogger.ByteArrayToStruct<AppResources.RawQuote>(array);
+                    this.tradeMarkers[num] = StringLookup.ErrorLogger.RawMemoryToStructure<AppResources.RawQuote>(array);
                     num++;
                 }
                 binaryReader.Close();
@@ -104,11 +106,11 @@ namespace CalmeTra
                     int year = dateTime.Year;
                     int xpos = this.RecordToX(this.FirstVisibleRecord);
                     int num = this.chartPanel.Height - this.PeriodDisplayHeight;
-                    string text = dateTime.ToString(StringLookup.TextResources.ReadString(12603));
-                    string text2 = dateTime.ToString(StringLookup.TextResources.ReadString(9721)).ToCharArray()[0].ToString();
+                    string text = dateTime.ToString(StringLookup.EmbeddedStringTable.ReadString(12603));
+                    string text2 = dateTime.ToString(StringLookup.EmbeddedStringTable.ReadString(9721)).ToCharArray()[0].ToString();
                     graphics.DrawLine(this.gridPen, xpos, num, xpos, num + 3);
-                    graphics.DrawString(text + StringLookup.TextResources.ReadString(333) + text2, this.Font, this.textBrush, (float)xpos, (float)num);
-                    Size size = TextRenderer.MeasureText(StringLookup.TextResources.ReadString(12608), this.Font) + TextRenderer.MeasureText(StringLookup.TextResources.ReadString(333), this.Font) + TextRenderer.MeasureText(text2, this.Font);
+                    graphics.DrawString(text + StringLookup.EmbeddedStringTable.ReadString(333) + text2, this.Font, this.textBrush, (float)xpos, (float)num);
+                    Size size = TextRenderer.MeasureText(StringLookup.EmbeddedStringTable.ReadString(12608), this.Font) + TextRenderer.MeasureText(StringLookup.EmbeddedStringTable.ReadString(333), this.Font) + TextRenderer.MeasureText(text2, this.Font);
                     for (int num2 = this.FirstVisibleRecord + 1; num2 < this.LastVisibleRecord; num2++){
                         xpos = this.RecordToX(num2);
                         bool flag7 = xpos < size.Width;
@@ -125,16 +127,16 @@ namespace CalmeTra
                         bool flag10 = year != dateTime.Year;
                         if (flag10)
                         {
-                            text = dateTime.ToString(StringLookup.TextResources.ReadString(12603));
-                            graphics.DrawString(text + StringLookup.TextResources.ReadString(333) + text2, this.Font, this.textBrush, (float)xpos, (float)num);
-                            size = TextRenderer.MeasureText(StringLookup.TextResources.ReadString(12608), this.Font) + TextRenderer.MeasureText(StringLookup.TextResources.ReadString(333), this.Font) + TextRenderer.MeasureText(text2, this.Font);
+                            text = dateTime.ToString(StringLookup.EmbeddedStringTable.ReadString(12603));
+                            graphics.DrawString(text + StringLookup.EmbeddedStringTable.ReadString(333) + text2, this.Font, this.textBrush, (float)xpos, (float)num);
+                            size = TextRenderer.MeasureText(StringLookup.EmbeddedStringTable.ReadString(12608), this.Font) + TextRenderer.MeasureText(StringLookup.EmbeddedStringTable.ReadString(333), this.Font) + TextRenderer.MeasureText(text2, this.Font);
                             size.Width = xpos + size.Width;
                         }
                         else
                         {
                             bool flag11 = month != dateTime.Month;
                             if (flag11){
-                                string s_22 = dateTime.ToString(StringLookup.TextResources.ReadString(9721)).ToCharArray()[0].ToString();
+                                string s_22 = dateTime.ToString(StringLookup.EmbeddedStringTable.ReadString(9721)).ToCharArray()[0].ToString();
                                 graphics.DrawLine(this.gridPen, xpos, num, xpos, num + 3);
                                 graphics.DrawString(s_22, this.Font, this.textBrush, (float)xpos, (float)num);
                                 size = TextRenderer.MeasureText(s_22, this.Font);
@@ -154,8 +156,8 @@ namespace CalmeTra
         {
             this.SaveLayout();
             this.optionsPanel.SaveSettings();
-            IniFile iniFile = new IniFile((this.BroadCastConverterObj.IniFolder + StringLookup.TextResources.ReadString(12613)));
-            iniFile.IniWriteValue(StringLookup.TextResources.ReadString(1709), StringLookup.TextResources.ReadString(12648), this.optionsPanel.optionCheckBox.Checked.ToString());
+            IniFile iniFile = new IniFile((this.BroadCastConverterObj.IniFolder + StringLookup.EmbeddedStringTable.ReadString(12613)));
+            iniFile.IniWriteValue(StringLookup.EmbeddedStringTable.ReadString(1709), StringLookup.EmbeddedStringTable.ReadString(12648), this.optionsPanel.optionCheckBox.Checked.ToString());
             int num = -1;
             int num2 = 0;
             while (num2 < broadCastConverter.ChartForms.Count){
@@ -182,7 +184,7 @@ namespace CalmeTra
                 for (int i = 0; i < broadCastConverter.ChartForms.Count; i++){
                     FrmChartNew frmChartNew = broadCastConverter.ChartForms[i];
                     broadCastConverter.ChartIni.Add(string.Concat(new object[]{
-						frmChartNew.FExch, StringLookup.TextResources.ReadString(330), frmChartNew.FCode, StringLookup.TextResources.ReadString(330), frmChartNew.FName, StringLookup.TextResources.ReadString(330), frmChartNew.FExchPos, StringLookup.TextResources.ReadString(330), frmChartNew.FScripPos
+						frmChartNew.FExch, StringLookup.EmbeddedStringTable.ReadString(330), frmChartNew.FCode, StringLookup.EmbeddedStringTable.ReadString(330), frmChartNew.FName, StringLookup.EmbeddedStringTable.ReadString(330), frmChartNew.FExchPos, StringLookup.EmbeddedStringTable.ReadString(330), frmChartNew.FScripPos
 					}));
                 }
                 bool isPaused = broadCastConverter.IsPaused;
@@ -212,7 +214,7 @@ namespace CalmeTra
 
         internal void ShowChart(char exchange, int code, string name, int exchangePos, int scripPos)
         {
-            this.Text = StringLookup.TextResources.ReadString(12681) + name + StringLookup.TextResources.ReadString(12714) + exchange + StringLookup.TextResources.ReadString(9706) + code + StringLookup.TextResources.ReadString(12719);
+            this.Text = StringLookup.EmbeddedStringTable.ReadString(12681) + name + StringLookup.EmbeddedStringTable.ReadString(12714) + exchange + StringLookup.EmbeddedStringTable.ReadString(9706) + code + StringLookup.EmbeddedStringTable.ReadString(12719);
             this.FExch = exchange;
             this.FCode = code;
             this.FName = name;

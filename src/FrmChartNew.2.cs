@@ -76,7 +76,7 @@ namespace CalmeTra
                     break;
                 }
                 fileStream.Read(array, 0, Marshal.SizeOf(typeof(PackedRecord)));
-                this.Series[num2] = ErrorLogger.FromBytes<PackedRecord>(array);
+                this.Series[num2] = ErrorLogger.RawMemoryToStructure<PackedRecord>(array);
                 fileStream.Read(array, 0, 50);
                 this.Series[num2].Title = Encoding.ASCII.GetChars(array, 0, 50);
                 fileStream.Read(array, 0, 20);
@@ -187,7 +187,7 @@ namespace CalmeTra
                     break;
                 }
                 fileStream.Read(array4, 0, Marshal.SizeOf(typeof(PackedRecord)));
-                this.Series[num4] = ErrorLogger.FromBytes<PackedRecord>(array4);
+                this.Series[num4] = ErrorLogger.RawMemoryToStructure<PackedRecord>(array4);
                 fileStream.Read(array4, 0, 50);
                 this.Series[num4].Title = Encoding.ASCII.GetChars(array4, 0, 50);
                 fileStream.Read(array4, 0, 20);
@@ -436,7 +436,7 @@ namespace CalmeTra
             }
             catch (Exception ex)
             {
-                ErrorLogger.LogException(ex);
+                ErrorLogger.LogError(ex);
             }
         }
     }

@@ -364,7 +364,7 @@ namespace CalmeTra
                     }
                     catch (Exception ex)
                     {
-                        ErrorLogger.LogException(ex);
+                        ErrorLogger.LogError(ex);
                     }
                 }
             }

@@ -289,7 +289,7 @@ namespace CalmeTra
 			}
 			catch (Exception ex)
 			{
-				ErrorLogger.HandleException(ex);
+				ErrorLogger.LogError(ex);
 			}
 		}
 	}

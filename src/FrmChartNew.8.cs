@@ -1,3 +1,4 @@
+using StringLookup = ColorPickerUi;
 namespace CalmeTra
 {
     using System;
@@ -113,7 +114,7 @@ namespace CalmeTra
             }
             catch (System.Exception theException)
             {
-                StringLookup.ErrorLogger.Log(theException);
+                StringLookup.ErrorLogger.LogError(theException);
             }
         }
 
@@ -323,24 +324,24 @@ namespace CalmeTra
 
             }
 
-            string stockDetails = Exchanges[FExchPos].ScripRecords[FScripPos].Details[0].ExchangeCode.ToString() + StringLookup.TextResources.ReadString(330) + Exchanges[FExchPos].ScripRecords[FScripPos].Details[0].LastTradePrice.ToString(StringLookup.TextResources.ReadString(9258)) + StringLookup.TextResources.ReadString(333);
+            string stockDetails = Exchanges[FExchPos].ScripRecords[FScripPos].Details[0].ExchangeCode.ToString() + StringLookup.EmbeddedStringTable.ReadString(330) + Exchanges[FExchPos].ScripRecords[FScripPos].Details[0].LastTradePrice.ToString(StringLookup.EmbeddedStringTable.ReadString(9258)) + StringLookup.EmbeddedStringTable.ReadString(333);
             g1.DrawString(stockDetails, this.Font, Brushes.Lime, 1, 2);
             SizeF nextTextPosition = TextRenderer.MeasureText(stockDetails, this.Font);
-            stockDetails = Exchanges[FExchPos].ScripRecords[FScripPos].Details[0].NetChange.ToString(StringLookup.TextResources.ReadString(9258)) + StringLookup.TextResources.ReadString(330) + Exchanges[FExchPos].ScripRecords[FScripPos].Details[0].PrevClose.ToString();
+            stockDetails = Exchanges[FExchPos].ScripRecords[FScripPos].Details[0].NetChange.ToString(StringLookup.EmbeddedStringTable.ReadString(9258)) + StringLookup.EmbeddedStringTable.ReadString(330) + Exchanges[FExchPos].ScripRecords[FScripPos].Details[0].PrevClose.ToString();
             g1.DrawString(stockDetails, this.Font, Brushes.Red, nextTextPosition.Width, 2);
             nextTextPosition = nextTextPosition + TextRenderer.MeasureText(stockDetails, this.Font);
-            stockDetails = StringLookup.TextResources.ReadString(330) + Exchanges[FExchPos].ScripRecords[FScripPos].DayBar.Low.ToString(StringLookup.TextResources.ReadString(9258));
+            stockDetails = StringLookup.EmbeddedStringTable.ReadString(330) + Exchanges[FExchPos].ScripRecords[FScripPos].DayBar.Low.ToString(StringLookup.EmbeddedStringTable.ReadString(9258));
             g1.DrawString(stockDetails, this.Font, textBrush, nextTextPosition.Width, 2);
             nextTextPosition = nextTextPosition + TextRenderer.MeasureText(stockDetails, this.Font);
-            stockDetails = StringLookup.TextResources.ReadString(330) + Exchanges[FExchPos].ScripRecords[FScripPos].DayBar.High.ToString(StringLookup.TextResources.ReadString(9258)) + StringLookup.TextResources.ReadString(330);
+            stockDetails = StringLookup.EmbeddedStringTable.ReadString(330) + Exchanges[FExchPos].ScripRecords[FScripPos].DayBar.High.ToString(StringLookup.EmbeddedStringTable.ReadString(9258)) + StringLookup.EmbeddedStringTable.ReadString(330);
             g1.DrawString(stockDetails, this.Font, textBrush, nextTextPosition.Width, 2);
             nextTextPosition = nextTextPosition + TextRenderer.MeasureText(stockDetails, this.Font);
-            stockDetails = Exchanges[FExchPos].ScripRecords[FScripPos].ClosePrice.ToString(StringLookup.TextResources.ReadString(9258));
+            stockDetails = Exchanges[FExchPos].ScripRecords[FScripPos].ClosePrice.ToString(StringLookup.EmbeddedStringTable.ReadString(9258));
             g1.DrawString(stockDetails, this.Font, textBrush, nextTextPosition.Width, 2);
-            Text = Convert.ToString(FExch) + StringLookup.TextResources.ReadString(9706) + FName + StringLookup.TextResources.ReadString(9412) +
-                        Exchanges[FExchPos].ScripRecords[FScripPos].ScripCode + StringLookup.TextResources.ReadString(9713) +
-                        Exchanges[FExchPos].ScripRecords[FScripPos].DataFile + StringLookup.TextResources.ReadString(9024) +
-                        BaseDate.AddSeconds((double)Exchanges[FExchPos].ScripRecords[FScripPos].LastTickNo).ToString(StringLookup.TextResources.ReadString(9267));
+            Text = Convert.ToString(FExch) + StringLookup.EmbeddedStringTable.ReadString(9706) + FName + StringLookup.EmbeddedStringTable.ReadString(9412) +
+                        Exchanges[FExchPos].ScripRecords[FScripPos].ScripCode + StringLookup.EmbeddedStringTable.ReadString(9713) +
+                        Exchanges[FExchPos].ScripRecords[FScripPos].DataFile + StringLookup.EmbeddedStringTable.ReadString(9024) +
+                        BaseDate.AddSeconds((double)Exchanges[FExchPos].ScripRecords[FScripPos].LastTickNo).ToString(StringLookup.EmbeddedStringTable.ReadString(9267));
         }
 
         private void UpdateBarSpacing()

@@ -76,8 +76,8 @@ namespace CalmeTra
                         body.Flag = Convert.ToByte(textBoxMessage.Text.Trim().Length);
                         display = zeroTime.AddSeconds(body.Index) + " - " + new string(hdr.Comment).Trim() + ":" + textBoxMessage.Text.Trim();
                         byte[] body_bytes = System.Text.Encoding.ASCII.GetBytes(textBoxMessage.Text.Trim());
-                        message.AddRange(ErrorLogger.StructToBytes(hdr));
-                        message.AddRange(ErrorLogger.StructToBytes(body));
+                        message.AddRange(ErrorLogger.ToBytes(hdr));
+                        message.AddRange(ErrorLogger.ToBytes(body));
                         message.AddRange(body_bytes);
                         if (_bcastObject.DataFeed.bConnectedToMulticast == true)
                         {
@@ -92,7 +92,7 @@ namespace CalmeTra
             }
             catch (Exception ex)
             {
-                ErrorLogger.ErrorLog(ex);
+                ErrorLogger.LogError(ex);
             }
         }
 
@@ -154,7 +154,7 @@ namespace CalmeTra
             }
             catch (Exception ex)
             {
-                ErrorLogger.ErrorLog(ex);
+                ErrorLogger.LogError(ex);
             }
         }
 

@@ -1,3 +1,4 @@
+using StringLookup = ColorPickerUi;
 using System;
 using System.Windows.Forms;
 
@@ -10,44 +11,44 @@ namespace CalmeTra
             try
             {
                 layoutOffset = (baseLayoutHeight / 3) + 40;
-                this.LoadSettings(StringLookup.TextResources.ReadString(56935));
-                this.toolTip.SetToolTip(this.signalsTab, StringLookup.TextResources.ReadString(39362));
-                this.toolTip.SetToolTip(this.positionalTab, StringLookup.TextResources.ReadString(28376));
-                this.toolTip.SetToolTip(this.btnFirstSectionThree, StringLookup.TextResources.ReadString(56970));
-                this.toolTip.SetToolTip(this.btnSecondSectionOne, StringLookup.TextResources.ReadString(57009));
-                this.toolTip.SetToolTip(this.btnThirdSectionOne, StringLookup.TextResources.ReadString(57036));
-                this.toolTip.SetToolTip(this.applyButton, StringLookup.TextResources.ReadString(57071));
-                this.toolTip.SetToolTip(this.btnFourthSectionThree, StringLookup.TextResources.ReadString(57098));
-                this.toolTip.SetToolTip(this.autoTradeCheck, StringLookup.TextResources.ReadString(57131));
-                this.toolTip.SetToolTip(this.TickerLabel, StringLookup.TextResources.ReadString(57170));
-                this.toolTip.SetToolTip(this.DetailToggle, StringLookup.TextResources.ReadString(57201));
-                this.toolTip.SetToolTip(this.HistoryToggle, StringLookup.TextResources.ReadString(57246));
-                this.toolTip.SetToolTip(this.ChartToggle, StringLookup.TextResources.ReadString(57279));
-                this.toolTip.SetToolTip(this.LogToggle, StringLookup.TextResources.ReadString(57320));
-                this.toolTip.SetToolTip(this.btnFourthSectionFour, StringLookup.TextResources.ReadString(57353));
-                this.toolTip.SetToolTip(this.btnFirstSectionTwo, StringLookup.TextResources.ReadString(57392));
-                this.toolTip.SetToolTip(this.btnThirdSectionThree, StringLookup.TextResources.ReadString(57437));
-                this.toolTip.SetToolTip(this.btnSecondSectionThree, StringLookup.TextResources.ReadString(57478));
-                this.toolTip.SetToolTip(this.btnFourthSectionFive, StringLookup.TextResources.ReadString(57511));
-                this.toolTip.SetToolTip(this.btnReset, StringLookup.TextResources.ReadString(57550));
-                this.toolTip.SetToolTip(this.ActionButton, StringLookup.TextResources.ReadString(57581));
-                this.toolTip.SetToolTip(this.btnRefresh, StringLookup.TextResources.ReadString(57620));
-                this.toolTip.SetToolTip(this.NotifyCheckBox, StringLookup.TextResources.ReadString(57653));
-                this.toolTip.SetToolTip(this.SoundCheckBox, StringLookup.TextResources.ReadString(57682));
-                this.toolTip.SetToolTip(this.RiskCheckBox, StringLookup.TextResources.ReadString(57733));
-                this.toolTip.SetToolTip(this.chk_Long_Sig, StringLookup.TextResources.ReadString(57786));
-                this.toolTip.SetToolTip(this.chk_Short_Sig, StringLookup.TextResources.ReadString(57817));
-                this.toolTip.SetToolTip(this.chk_LimitRate, StringLookup.TextResources.ReadString(57850));
-                this.toolTip.SetToolTip(this.num_LimitRate, StringLookup.TextResources.ReadString(57850));
-                this.toolTip.SetToolTip(this.chk_ShwQuantity, StringLookup.TextResources.ReadString(57879));
-                this.toolTip.SetToolTip(this.QuantityGroup, StringLookup.TextResources.ReadString(57938));
-                this.toolTip.SetToolTip(this.btnApply, StringLookup.TextResources.ReadString(25017));
-                this.toolTip.SetToolTip(this.btnCancel, StringLookup.TextResources.ReadString(58007));
+                this.LoadSettings(StringLookup.EmbeddedStringTable.ReadString(56935));
+                this.toolTip.SetToolTip(this.signalsTab, StringLookup.EmbeddedStringTable.ReadString(39362));
+                this.toolTip.SetToolTip(this.positionalTab, StringLookup.EmbeddedStringTable.ReadString(28376));
+                this.toolTip.SetToolTip(this.btnFirstSectionThree, StringLookup.EmbeddedStringTable.ReadString(56970));
+                this.toolTip.SetToolTip(this.btnSecondSectionOne, StringLookup.EmbeddedStringTable.ReadString(57009));
+                this.toolTip.SetToolTip(this.btnThirdSectionOne, StringLookup.EmbeddedStringTable.ReadString(57036));
+                this.toolTip.SetToolTip(this.applyButton, StringLookup.EmbeddedStringTable.ReadString(57071));
+                this.toolTip.SetToolTip(this.btnFourthSectionThree, StringLookup.EmbeddedStringTable.ReadString(57098));
+                this.toolTip.SetToolTip(this.autoTradeCheck, StringLookup.EmbeddedStringTable.ReadString(57131));
+                this.toolTip.SetToolTip(this.TickerLabel, StringLookup.EmbeddedStringTable.ReadString(57170));
+                this.toolTip.SetToolTip(this.DetailToggle, StringLookup.EmbeddedStringTable.ReadString(57201));
+                this.toolTip.SetToolTip(this.HistoryToggle, StringLookup.EmbeddedStringTable.ReadString(57246));
+                this.toolTip.SetToolTip(this.ChartToggle, StringLookup.EmbeddedStringTable.ReadString(57279));
+                this.toolTip.SetToolTip(this.LogToggle, StringLookup.EmbeddedStringTable.ReadString(57320));
+                this.toolTip.SetToolTip(this.btnFourthSectionFour, StringLookup.EmbeddedStringTable.ReadString(57353));
+                this.toolTip.SetToolTip(this.btnFirstSectionTwo, StringLookup.EmbeddedStringTable.ReadString(57392));
+                this.toolTip.SetToolTip(this.btnThirdSectionThree, StringLookup.EmbeddedStringTable.ReadString(57437));
+                this.toolTip.SetToolTip(this.btnSecondSectionThree, StringLookup.EmbeddedStringTable.ReadString(57478));
+                this.toolTip.SetToolTip(this.btnFourthSectionFive, StringLookup.EmbeddedStringTable.ReadString(57511));
+                this.toolTip.SetToolTip(this.btnReset, StringLookup.EmbeddedStringTable.ReadString(57550));
+                this.toolTip.SetToolTip(this.ActionButton, StringLookup.EmbeddedStringTable.ReadString(57581));
+                this.toolTip.SetToolTip(this.btnRefresh, StringLookup.EmbeddedStringTable.ReadString(57620));
+                this.toolTip.SetToolTip(this.NotifyCheckBox, StringLookup.EmbeddedStringTable.ReadString(57653));
+                this.toolTip.SetToolTip(this.SoundCheckBox, StringLookup.EmbeddedStringTable.ReadString(57682));
+                this.toolTip.SetToolTip(this.RiskCheckBox, StringLookup.EmbeddedStringTable.ReadString(57733));
+                this.toolTip.SetToolTip(this.chk_Long_Sig, StringLookup.EmbeddedStringTable.ReadString(57786));
+                this.toolTip.SetToolTip(this.chk_Short_Sig, StringLookup.EmbeddedStringTable.ReadString(57817));
+                this.toolTip.SetToolTip(this.chk_LimitRate, StringLookup.EmbeddedStringTable.ReadString(57850));
+                this.toolTip.SetToolTip(this.num_LimitRate, StringLookup.EmbeddedStringTable.ReadString(57850));
+                this.toolTip.SetToolTip(this.chk_ShwQuantity, StringLookup.EmbeddedStringTable.ReadString(57879));
+                this.toolTip.SetToolTip(this.QuantityGroup, StringLookup.EmbeddedStringTable.ReadString(57938));
+                this.toolTip.SetToolTip(this.btnApply, StringLookup.EmbeddedStringTable.ReadString(25017));
+                this.toolTip.SetToolTip(this.btnCancel, StringLookup.EmbeddedStringTable.ReadString(58007));
                 this.filterTimer.Start();
             }
             catch (Exception ex)
             {
-                StringLookup.ErrorLogger.Log(ex);
+                StringLookup.ErrorLogger.LogError(ex);
             }
         }
 		private void OnFilterTick(object sender, EventArgs e)
@@ -58,7 +59,7 @@ namespace CalmeTra
             }
             catch (Exception ex)
             {
-                StringLookup.ErrorLogger.Log(ex);
+                StringLookup.ErrorLogger.LogError(ex);
             }
 		}
 		internal void ApplyPositionFilter()
@@ -118,7 +119,7 @@ namespace CalmeTra
 			}
 			catch (Exception ex)
 			{
-            StringLookup.ErrorLogger.Log(ex);
+            StringLookup.ErrorLogger.LogError(ex);
 			}
 		}
 		private void OnSecondSectionResize(object sender, EventArgs e)
@@ -136,7 +137,7 @@ namespace CalmeTra
 			}
 			catch (Exception ex)
 			{
-            StringLookup.ErrorLogger.Log(ex);
+            StringLookup.ErrorLogger.LogError(ex);
 			}
 		}
 		private void OnThirdSectionResize(object sender, EventArgs e)
@@ -154,7 +155,7 @@ namespace CalmeTra
 			}
 			catch (Exception ex)
 			{
-            StringLookup.ErrorLogger.Log(ex);
+            StringLookup.ErrorLogger.LogError(ex);
 			}
 		}
 		private void OnFourthSectionResize(object sender, EventArgs e)
@@ -172,7 +173,7 @@ namespace CalmeTra
 			}
 			catch (Exception ex)
 			{
-            StringLookup.ErrorLogger.Log(ex);
+            StringLookup.ErrorLogger.LogError(ex);
 			}
 		}
 		private void OnSettingsChanged(object sender, EventArgs e)
@@ -183,15 +184,15 @@ namespace CalmeTra
 		{
             try
             {
-                Ini.IniFile iniFile = new Ini.IniFile(BroadCastConverterObj.HistoryDirectory + StringLookup.TextResources.ReadString(58034));
+                Ini.IniFile iniFile = new Ini.IniFile(BroadCastConverterObj.HistoryDirectory + StringLookup.EmbeddedStringTable.ReadString(58034));
                 int num = 0;
-                iniFile.IniWriteValue(StringLookup.TextResources.ReadString(58079), StringLookup.TextResources.ReadString(58110), this.autoTradeCheck.Checked.ToString());
-                iniFile.IniWriteValue(StringLookup.TextResources.ReadString(58079), StringLookup.TextResources.ReadString(58147), this.NotifyCheckBox.Checked.ToString());
-                iniFile.IniWriteValue(StringLookup.TextResources.ReadString(58079), StringLookup.TextResources.ReadString(58192), this.SoundCheckBox.Checked.ToString());
-                iniFile.IniWriteValue(StringLookup.TextResources.ReadString(58079), StringLookup.TextResources.ReadString(58223), this.RiskCheckBox.Checked.ToString());
-                iniFile.IniWriteValue(StringLookup.TextResources.ReadString(58079), StringLookup.TextResources.ReadString(57879), this.chk_ShwQuantity.Checked.ToString());
-                iniFile.IniWriteValue(StringLookup.TextResources.ReadString(58079), StringLookup.TextResources.ReadString(58280), this.chk_LimitRate.Checked.ToString());
-                iniFile.IniWriteValue(StringLookup.TextResources.ReadString(58079), StringLookup.TextResources.ReadString(58389), this.num_LimitRate.Value.ToString());
+                iniFile.IniWriteValue(StringLookup.EmbeddedStringTable.ReadString(58079), StringLookup.EmbeddedStringTable.ReadString(58110), this.autoTradeCheck.Checked.ToString());
+                iniFile.IniWriteValue(StringLookup.EmbeddedStringTable.ReadString(58079), StringLookup.EmbeddedStringTable.ReadString(58147), this.NotifyCheckBox.Checked.ToString());
+                iniFile.IniWriteValue(StringLookup.EmbeddedStringTable.ReadString(58079), StringLookup.EmbeddedStringTable.ReadString(58192), this.SoundCheckBox.Checked.ToString());
+                iniFile.IniWriteValue(StringLookup.EmbeddedStringTable.ReadString(58079), StringLookup.EmbeddedStringTable.ReadString(58223), this.RiskCheckBox.Checked.ToString());
+                iniFile.IniWriteValue(StringLookup.EmbeddedStringTable.ReadString(58079), StringLookup.EmbeddedStringTable.ReadString(57879), this.chk_ShwQuantity.Checked.ToString());
+                iniFile.IniWriteValue(StringLookup.EmbeddedStringTable.ReadString(58079), StringLookup.EmbeddedStringTable.ReadString(58280), this.chk_LimitRate.Checked.ToString());
+                iniFile.IniWriteValue(StringLookup.EmbeddedStringTable.ReadString(58079), StringLookup.EmbeddedStringTable.ReadString(58389), this.num_LimitRate.Value.ToString());
                 bool isChecked = this.rdModeOne.Checked;
                 if (isChecked)
                 {
@@ -201,10 +202,10 @@ namespace CalmeTra
                 {
                     num = 1;
                 }
-                iniFile.IniWriteValue(StringLookup.TextResources.ReadString(58416), StringLookup.TextResources.ReadString(58451), num.ToString());
-                iniFile.IniWriteValue(StringLookup.TextResources.ReadString(58416), StringLookup.TextResources.ReadString(58476), this.chk_Long_Sig.Checked.ToString());
-                iniFile.IniWriteValue(StringLookup.TextResources.ReadString(58416), StringLookup.TextResources.ReadString(58505), this.chk_Short_Sig.Checked.ToString());
-                iniFile.IniWriteValue(StringLookup.TextResources.ReadString(58416), StringLookup.TextResources.ReadString(58536), this.chk_Lomg_Short.Checked.ToString());
+                iniFile.IniWriteValue(StringLookup.EmbeddedStringTable.ReadString(58416), StringLookup.EmbeddedStringTable.ReadString(58451), num.ToString());
+                iniFile.IniWriteValue(StringLookup.EmbeddedStringTable.ReadString(58416), StringLookup.EmbeddedStringTable.ReadString(58476), this.chk_Long_Sig.Checked.ToString());
+                iniFile.IniWriteValue(StringLookup.EmbeddedStringTable.ReadString(58416), StringLookup.EmbeddedStringTable.ReadString(58505), this.chk_Short_Sig.Checked.ToString());
+                iniFile.IniWriteValue(StringLookup.EmbeddedStringTable.ReadString(58416), StringLookup.EmbeddedStringTable.ReadString(58536), this.chk_Lomg_Short.Checked.ToString());
                 isChecked = this.marketRadio.Checked;
                 if (isChecked)
                 {
@@ -218,9 +219,9 @@ namespace CalmeTra
                 {
                     num = 2;
                 }
-                iniFile.IniWriteValue(StringLookup.TextResources.ReadString(58587), StringLookup.TextResources.ReadString(58638), num.ToString());
-                iniFile.IniWriteValue(StringLookup.TextResources.ReadString(58587), StringLookup.TextResources.ReadString(58665), this.investAmountUpDown.Value.ToString());
-                iniFile.IniWriteValue(StringLookup.TextResources.ReadString(58587), StringLookup.TextResources.ReadString(58690), this.numStopLoss.Value.ToString());
+                iniFile.IniWriteValue(StringLookup.EmbeddedStringTable.ReadString(58587), StringLookup.EmbeddedStringTable.ReadString(58638), num.ToString());
+                iniFile.IniWriteValue(StringLookup.EmbeddedStringTable.ReadString(58587), StringLookup.EmbeddedStringTable.ReadString(58665), this.investAmountUpDown.Value.ToString());
+                iniFile.IniWriteValue(StringLookup.EmbeddedStringTable.ReadString(58587), StringLookup.EmbeddedStringTable.ReadString(58690), this.numStopLoss.Value.ToString());
                 isChecked = this.rdQtyonInvest.Checked;
                 if (isChecked)
                 {
@@ -234,23 +235,23 @@ namespace CalmeTra
                 {
                     num = 0;
                 }
-                iniFile.IniWriteValue(StringLookup.TextResources.ReadString(58727), StringLookup.TextResources.ReadString(58772), num.ToString());
-                iniFile.IniWriteValue(StringLookup.TextResources.ReadString(58727), StringLookup.TextResources.ReadString(58789), this.numQtyonRisk.Value.ToString());
-                iniFile.IniWriteValue(StringLookup.TextResources.ReadString(58727), StringLookup.TextResources.ReadString(58814), this.numQtyonInvest.Value.ToString());
-                iniFile.IniWriteValue(StringLookup.TextResources.ReadString(58727), StringLookup.TextResources.ReadString(58843), this.numCurrentMonth.Value.ToString());
+                iniFile.IniWriteValue(StringLookup.EmbeddedStringTable.ReadString(58727), StringLookup.EmbeddedStringTable.ReadString(58772), num.ToString());
+                iniFile.IniWriteValue(StringLookup.EmbeddedStringTable.ReadString(58727), StringLookup.EmbeddedStringTable.ReadString(58789), this.numQtyonRisk.Value.ToString());
+                iniFile.IniWriteValue(StringLookup.EmbeddedStringTable.ReadString(58727), StringLookup.EmbeddedStringTable.ReadString(58814), this.numQtyonInvest.Value.ToString());
+                iniFile.IniWriteValue(StringLookup.EmbeddedStringTable.ReadString(58727), StringLookup.EmbeddedStringTable.ReadString(58843), this.numCurrentMonth.Value.ToString());
                 int selectedIndex = this.mainTabs.SelectedIndex;
                 if (this.mainTabs.SelectedIndex != 0)
                 {
                     this.mainTabs.SelectedIndex = 0;
                 }
-                iniFile.IniWriteValue(StringLookup.TextResources.ReadString(58874), StringLookup.TextResources.ReadString(58911), this.DetailPanel.Height.ToString());
-                iniFile.IniWriteValue(StringLookup.TextResources.ReadString(58874), StringLookup.TextResources.ReadString(58922), this.HistoryPanel.Height.ToString());
-                iniFile.IniWriteValue(StringLookup.TextResources.ReadString(58874), StringLookup.TextResources.ReadString(58935), this.ChartPanel.Height.ToString());
-                iniFile.IniWriteValue(StringLookup.TextResources.ReadString(58874), StringLookup.TextResources.ReadString(58950), this.LogPanel.Height.ToString());
-                iniFile.IniWriteValue(StringLookup.TextResources.ReadString(58874), StringLookup.TextResources.ReadString(58963), this.DetailPanel.Visible.ToString());
-                iniFile.IniWriteValue(StringLookup.TextResources.ReadString(58874), StringLookup.TextResources.ReadString(58980), this.HistoryPanel.Visible.ToString());
-                iniFile.IniWriteValue(StringLookup.TextResources.ReadString(58874), StringLookup.TextResources.ReadString(58999), this.ChartPanel.Visible.ToString());
-                iniFile.IniWriteValue(StringLookup.TextResources.ReadString(58874), StringLookup.TextResources.ReadString(59020), this.LogPanel.Visible.ToString());
+                iniFile.IniWriteValue(StringLookup.EmbeddedStringTable.ReadString(58874), StringLookup.EmbeddedStringTable.ReadString(58911), this.DetailPanel.Height.ToString());
+                iniFile.IniWriteValue(StringLookup.EmbeddedStringTable.ReadString(58874), StringLookup.EmbeddedStringTable.ReadString(58922), this.HistoryPanel.Height.ToString());
+                iniFile.IniWriteValue(StringLookup.EmbeddedStringTable.ReadString(58874), StringLookup.EmbeddedStringTable.ReadString(58935), this.ChartPanel.Height.ToString());
+                iniFile.IniWriteValue(StringLookup.EmbeddedStringTable.ReadString(58874), StringLookup.EmbeddedStringTable.ReadString(58950), this.LogPanel.Height.ToString());
+                iniFile.IniWriteValue(StringLookup.EmbeddedStringTable.ReadString(58874), StringLookup.EmbeddedStringTable.ReadString(58963), this.DetailPanel.Visible.ToString());
+                iniFile.IniWriteValue(StringLookup.EmbeddedStringTable.ReadString(58874), StringLookup.EmbeddedStringTable.ReadString(58980), this.HistoryPanel.Visible.ToString());
+                iniFile.IniWriteValue(StringLookup.EmbeddedStringTable.ReadString(58874), StringLookup.EmbeddedStringTable.ReadString(58999), this.ChartPanel.Visible.ToString());
+                iniFile.IniWriteValue(StringLookup.EmbeddedStringTable.ReadString(58874), StringLookup.EmbeddedStringTable.ReadString(59020), this.LogPanel.Visible.ToString());
                 this.mainTabs.SelectedIndex = selectedIndex;
             }
             catch

@@ -1,3 +1,4 @@
+using StringLookup = ColorPickerUi;
 using System;
 using System.IO;
 using System.Linq;
@@ -9,10 +10,10 @@ namespace CalmeTra
     {
         public void SaveAllGrids()
         {
-            SaveCsvFileASDISPLAY(dgv_Positional, BroadCastConverterObj.ExportDirectory + StringLookup.TextResources.ReadString(59941)+DateTime.Today.ToString(StringLookup.TextResources.ReadString(59958))+StringLookup.TextResources.ReadString(32164));
-            SaveCsvFileASDISPLAY(dgvSecondary, BroadCastConverterObj.ExportDirectory + StringLookup.TextResources.ReadString(59979)+DateTime.Today.ToString(StringLookup.TextResources.ReadString(59958))+StringLookup.TextResources.ReadString(32164));
-            SaveCsvFileASDISPLAY(dgvArchive, BroadCastConverterObj.ExportDirectory + StringLookup.TextResources.ReadString(59998)+DateTime.Today.ToString(StringLookup.TextResources.ReadString(59958))+StringLookup.TextResources.ReadString(32164));
-            SaveCsvFileASDISPLAY(historyGrid, BroadCastConverterObj.ExportDirectory + StringLookup.TextResources.ReadString(60019)+DateTime.Today.ToString(StringLookup.TextResources.ReadString(59958))+StringLookup.TextResources.ReadString(32164));
+            SaveCsvFileASDISPLAY(dgv_Positional, BroadCastConverterObj.ExportDirectory + StringLookup.EmbeddedStringTable.ReadString(59941)+DateTime.Today.ToString(StringLookup.EmbeddedStringTable.ReadString(59958))+StringLookup.EmbeddedStringTable.ReadString(32164));
+            SaveCsvFileASDISPLAY(dgvSecondary, BroadCastConverterObj.ExportDirectory + StringLookup.EmbeddedStringTable.ReadString(59979)+DateTime.Today.ToString(StringLookup.EmbeddedStringTable.ReadString(59958))+StringLookup.EmbeddedStringTable.ReadString(32164));
+            SaveCsvFileASDISPLAY(dgvArchive, BroadCastConverterObj.ExportDirectory + StringLookup.EmbeddedStringTable.ReadString(59998)+DateTime.Today.ToString(StringLookup.EmbeddedStringTable.ReadString(59958))+StringLookup.EmbeddedStringTable.ReadString(32164));
+            SaveCsvFileASDISPLAY(historyGrid, BroadCastConverterObj.ExportDirectory + StringLookup.EmbeddedStringTable.ReadString(60019)+DateTime.Today.ToString(StringLookup.EmbeddedStringTable.ReadString(59958))+StringLookup.EmbeddedStringTable.ReadString(32164));
         }
         public void SaveCsvFileASDISPLAY(DataGridView Dgv, string FileName)
         {
@@ -56,7 +57,7 @@ namespace CalmeTra
             }
             catch (Exception ex)
             {
-                StringLookup.ErrorLogger.LogException(ex);
+                StringLookup.ErrorLogger.LogError(ex);
             }
         }
         private void HandleVisibleChanged(object sender, EventArgs e)
@@ -128,7 +129,7 @@ namespace CalmeTra
             }
             catch (Exception ex)
             {
-                StringLookup.ErrorLogger.LogException(ex);
+                StringLookup.ErrorLogger.LogError(ex);
 
             }
         }

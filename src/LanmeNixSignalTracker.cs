@@ -217,7 +217,7 @@ namespace CalmeTra
             }
             catch (Exception ex)
             {
-                ErrorLogger.LogException(ex);
+                ErrorLogger.LogError(ex);
             }
         }
     }

@@ -1,3 +1,4 @@
+using AppResources = ColorPickerUi;
 using System;
 using System.IO;
 using System.Data;

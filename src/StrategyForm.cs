@@ -61,8 +61,8 @@ namespace CalmeTra
                 osStructure.Notes = ReportNameBox.Text.PadRight(250).ToCharArray();
                 osStructure.Mode = Convert.ToByte(osStructure.Notes.Length);
 
-                msgToSend.AddRange(ErrorLogger.RawSerialize(commandMessage));
-                msgToSend.AddRange(ErrorLogger.RawSerialize(osStructure));
+                msgToSend.AddRange(ErrorLogger.ToBytes(commandMessage));
+                msgToSend.AddRange(ErrorLogger.ToBytes(osStructure));
                 converter.SendWhenLoggedIn(msgToSend.ToArray());
 
 
@@ -169,7 +169,7 @@ namespace CalmeTra
             {
                 IniFile fileObj = new IniFile(ExportDialog.FileName);
 
-                int iHeadCnt = ErrorLogger.GetNumberOfStrategy(FilterGroup);
+                int iHeadCnt = ErrorLogger.TagToInt(FilterGroup);
                 fileObj.IniWriteValue("Connection_Config", "TotalCount", iHeadCnt.ToString());
                 if (iHeadCnt != 0)
                 {
@@ -262,7 +262,7 @@ namespace CalmeTra
 
 
                 file.Read(sInstCode1, 0, sInstCode1.Length - 4);
-                structInfo = ErrorLogger.RawDeserialize<PackedRecord>(sInstCode1);
+                structInfo = ErrorLogger.RawMemoryToStructure<PackedRecord>(sInstCode1);
                 if (structInfo.Int92 == 32002 || structInfo.Int92 == 29017)
                 {
                     Groups[newIdx].ExchangeInfo = structInfo;

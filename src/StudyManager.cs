@@ -369,7 +369,7 @@ namespace CalmeTra
                 }
                 catch (Exception ex)
                 {
-                    ColorPickerUi.ErrorLogger.LogException(ex);
+                    ColorPickerUi.ErrorLogger.LogError(ex);
                 }
             }
             SelectAll();

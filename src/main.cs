@@ -1846,7 +1846,7 @@ namespace ColorPickerUi {
 					}
 				}
 			} catch(System.Exception ex) {
-				ErrorLogger.Log(ex);
+				ErrorLogger.LogError(ex);
 			}
 			return series;
 		}

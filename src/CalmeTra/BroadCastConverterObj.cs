@@ -27,7 +27,7 @@ namespace CalmeTra
                 Msg.IsPrimary = ReportType;
                 Msg.IsSecondary = GroupId;
                 
-                DataFeed.SendPrimary(ErrorLogger.StructureToByte((object)Msg));
+                DataFeed.SendPrimary(ErrorLogger.ToBytes((object)Msg));
             }
             catch (Exception e)
             {
@@ -49,7 +49,7 @@ namespace CalmeTra
                 Msg.Code = ScCode;
                 Msg.Count = 0;
                 
-                DataFeed.SendPrimary(ErrorLogger.StructureToByte((object)Msg));
+                DataFeed.SendPrimary(ErrorLogger.ToBytes((object)Msg));
             }
             catch (Exception e)
             {
@@ -73,7 +73,7 @@ namespace CalmeTra
                 Msg.Code = Exch;
                 Msg.Index = Code;
                 
-                DataFeed.SendPrimary(ErrorLogger.StructureToByte((object)Msg));
+                DataFeed.SendPrimary(ErrorLogger.ToBytes((object)Msg));
             }
             catch (Exception e)
             {
@@ -97,7 +97,7 @@ namespace CalmeTra
                 Msg.Code = ErrorLogger.GetExchCodeFromMo(Exch_Mo);
                 Msg.Index = Code;
                 
-                DataFeed.SendPrimary(ErrorLogger.StructureToByte((object)Msg));
+                DataFeed.SendPrimary(ErrorLogger.ToBytes((object)Msg));
             }
             catch (Exception e)
             {
@@ -192,7 +192,7 @@ namespace CalmeTra
 
         public bool ISneedtoRemove(char Exch, int Code, bool AddToList)
         {
-            int index = ErrorLogger.GetArrayIndex(Exch, Code);
+            int index = ErrorLogger.GetExchangeIndex(Exch, Code);
             int i;
             int ScripExistAt = -1;
             for (i = 0; i < Exchanges[index].PendingSequence; i++)
@@ -417,7 +417,7 @@ namespace CalmeTra
             }
             else
             {
-                scripName = ErrorLogger.GetPrevCacheFileName(CR_Exch, CR_Code);
+                scripName = ErrorLogger._EODFilePath(CR_Exch, CR_Code);
                 if (File.Exists(scripName))
                 {
                     fs = new FileStream(scripName, FileMode.OpenOrCreate, FileAccess.ReadWrite);
@@ -432,7 +432,7 @@ namespace CalmeTra
                 {
                     fs.Position = ((TtalRec - 1) * Marshal.SizeOf(lastRecord));
                     fs.Read(ByteArray, 0, ByteArray.Length);
-                    lastRecord = ErrorLogger.ByteToStructure<QuoteFloats>(ByteArray);
+                    lastRecord = ErrorLogger.RawMemoryToStructure<QuoteFloats>(ByteArray);
                     PrevDay = lastRecord.Level;
                 }
                 fs.Close();
@@ -450,7 +450,7 @@ namespace CalmeTra
                     request.Value = CR_Code;
                     request.Column = Convert.ToUInt16(PrevDay + 1);
                     request.Row = LastDate;
-                    Bytedata = ErrorLogger.StructureToByte((object)request);
+                    Bytedata = ErrorLogger.ToBytes((object)request);
                     if (DataFeed.IsIqsConnected)
                     {
                         SendMessage(1, (ushort)Marshal.SizeOf(request), Bytedata);

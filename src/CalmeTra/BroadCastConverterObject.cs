@@ -13,7 +13,7 @@ namespace CalmeTra
         {
             int _InstrType, _iIndexArr, _iLeft;
             FrmChartNew _FrmChartNew;
-            _InstrType = ErrorLogger._MapInstTypeToArrayIndex(Exchn, _ScripToken);
+            _InstrType = ErrorLogger.GetExchangeIndex(Exchn, _ScripToken);
             _iLeft = Exchanges[_InstrType].FindScripIndex(_ScripToken);
             if (_iLeft < 0) return; //Not a valid scrip
 
@@ -91,7 +91,7 @@ namespace CalmeTra
                 arr = new byte[Marshal.SizeOf(typeof(RawQuote))];
                 fsreadT38.Position = fsreadT38.Length - Marshal.SizeOf(typeof(RawQuote));
                 int numBytesRead = fsreadT38.Read(arr, 0, arr.Length);
-                _headerInfo = (RawQuote)ErrorLogger.ConvertStructFromBytes<RawQuote>(arr);
+                _headerInfo = (RawQuote)ErrorLogger.RawMemoryToStructure<RawQuote>(arr);
                 iTimeT38 = _headerInfo.Level;
             }
 
@@ -108,7 +108,7 @@ namespace CalmeTra
                 if (IsLive) _messageT38.Refresh = 0; else _messageT38.Refresh = -1;
                 if (DataFeed.IsMirrorConnected)
                 {
-                    SendMessage(5, Convert.ToUInt16(Marshal.SizeOf(_messageT38)), ErrorLogger.ConvertStructToBytes(_messageT38));
+                    SendMessage(5, Convert.ToUInt16(Marshal.SizeOf(_messageT38)), ErrorLogger.ToBytes(_messageT38));
                     IsHeaderSent = true;
                 }
                 return false;
@@ -133,7 +133,7 @@ namespace CalmeTra
             {
                 fsreadT38.Position = (iNumOfRecords - 1) * Marshal.SizeOf(typeof(QuoteFloats)); //Last record in file
                 int iReadByte = fsreadT38.Read(arr, 0, arr.Length);
-                u128 = (QuoteFloats)ErrorLogger.ConvertStructFromBytes<QuoteFloats>(arr);
+                u128 = (QuoteFloats)ErrorLogger.RawMemoryToStructure<QuoteFloats>(arr);
                 iFromDTTMOctet = u128.Level;
             }
             fsreadT38.Close();
@@ -151,7 +151,7 @@ namespace CalmeTra
                 messageTDDataRq.FromDate = Convert.ToUInt16(iFromDTTMOctet + 1);
                 messageTDDataRq.ToDate = LastDate;
                 byte[] byCmdRecord;
-                byCmdRecord = ErrorLogger.ConvertStructToBytes(messageTDDataRq);
+                byCmdRecord = ErrorLogger.ToBytes(messageTDDataRq);
                 if (DataFeed.IsIqsConnected)
                 {
                     SendMessage(1, Convert.ToUInt16(Marshal.SizeOf(messageTDDataRq)), byCmdRecord);
@@ -165,7 +165,7 @@ namespace CalmeTra
             HeaderedStatusRecord recMsg;
             recMsg = new HeaderedStatusRecord();
             Int32 _TD_DTTM;
-            int _nBSEIndex = ErrorLogger._MapInstTypeToArrayIndex(cExch, iScripCode);
+            int _nBSEIndex = ErrorLogger.GetExchangeIndex(cExch, iScripCode);
             int _InstType = Exchanges[_nBSEIndex].FindScripIndex(iScripCode);
             if (_InstType < 0) return false;
             if (Exchanges[_nBSEIndex].PendingIndex > -1)
@@ -207,7 +207,7 @@ namespace CalmeTra
                 recMsg.Count = _TD_DTTM;
                 recMsg.Code = iScripCode;
                 if (DataFeed.IsPrimaryLinked)
-                    DataFeed.primaryConnection.Send(ErrorLogger.ConvertStructToBytes(recMsg));
+                    DataFeed.primaryConnection.Send(ErrorLogger.ToBytes(recMsg));
                 Exchanges[_nBSEIndex].PendingIndex = _InstType;
                 Exchanges[_nBSEIndex].RetryCount = 0;
                 return false;
@@ -236,7 +236,7 @@ namespace CalmeTra
                     arr = new byte[Marshal.SizeOf(typeof(RawQuote))];
                     fsreadT38.Position = fsreadT38.Length - Marshal.SizeOf(typeof(RawQuote));
                     int numBytesRead = fsreadT38.Read(arr, 0, arr.Length);
-                    _headerInfo = (RawQuote)ErrorLogger.ConvertStructFromBytes<RawQuote>(arr);
+                    _headerInfo = (RawQuote)ErrorLogger.RawMemoryToStructure<RawQuote>(arr);
                     iTimeT38 = _headerInfo.Level;
                 }
 
@@ -256,7 +256,7 @@ namespace CalmeTra
                     _messageT38.ScripCode = _ScripToken;
                     _messageT38._Time = iTimeT38;
                     if (IsLive) _messageT38.Refresh = 0; else _messageT38.Refresh = -2;
-                    SendMessage(5, Convert.ToUInt16(Marshal.SizeOf(_messageT38)), ErrorLogger.ConvertStructToBytes(_messageT38));
+                    SendMessage(5, Convert.ToUInt16(Marshal.SizeOf(_messageT38)), ErrorLogger.ToBytes(_messageT38));
                     if (BarIndex >= 2)
                     {
                         IsHeaderSent = false;
@@ -289,7 +289,7 @@ namespace CalmeTra
                 recCode.Rank = iMsgLength;
                 if (DataFeed.IsMirrorConnected)
                 {
-                    SendWhenConnected(ErrorLogger.ConvertStructToBytes(recCode));
+                    SendWhenConnected(ErrorLogger.ToBytes(recCode));
                     SendWhenConnected(bPayload);
                 }
             }
@@ -298,7 +298,7 @@ namespace CalmeTra
         {
             int _InstrType, _iIndexArr, _iLeft;
             FrmChartNew _FrmChartNew;
-            _InstrType = ErrorLogger._MapInstTypeToArrayIndex(Exchn, _ScripToken);
+            _InstrType = ErrorLogger.GetExchangeIndex(Exchn, _ScripToken);
             _iLeft = Exchanges[_InstrType].FindScripIndex(_ScripToken);
             if (_iLeft < 0) return; //Not a valid scrip
 

@@ -1,3 +1,4 @@
+using AppResources = ColorPickerUi;
 namespace CalmeTra
 {
     using System;

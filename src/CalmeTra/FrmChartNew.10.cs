@@ -121,7 +121,7 @@ namespace CalmeTra
 
             int tkn = 0;
 
-            if (ErrorLogger.GetExchangeType(iExch, iCode) == 1)
+            if (ErrorLogger.GetExchangeIndex(iExch, iCode) == 1)
             {
                 tkn = broadCastConverter.GetULTokenCode(FName, TNewExchangesIntellect.NSE);
                 CopyBarsFromCache(iExch, tkn);
@@ -165,7 +165,7 @@ namespace CalmeTra
         #region Live Tick
         private void AppendTick()
         {
-            FExchPos = ErrorLogger.GetExchangeType(FExch, FCode);
+            FExchPos = ErrorLogger.GetExchangeIndex(FExch, FCode);
             if (FExchPos < 0)
                 return;
             FScripPos = Exchanges[FExchPos].FindScripIndex(FCode);

@@ -1,3 +1,4 @@
+using StringLookup = ColorPickerUi;
 using System;
 using System.Linq;
 using System.IO.Compression;
@@ -91,7 +92,7 @@ namespace CalmeTra
 						}
 					} catch (Exception e)
 					{
-						StringLookup.ErrorLogger.HandleException (e);
+						StringLookup.ErrorLogger.LogError (e);
 					}
 					chartSize = TextRenderer.MeasureText (Bars [i1].BarTimes.ToString ("d/M/yyyy"), Font);
 					polygonPoints [0].X = dragOrigin.X;
@@ -170,8 +171,8 @@ namespace CalmeTra
 										case 6		:
 											if (strategyDisplayForm.StudyMenu_DataWin_Extra.Checked == false)
 											{
-												chartSize = TextRenderer.MeasureText (StringLookup.TextResources.ReadString (9338), Font);
-												mychartgraph.DrawString (StringLookup.TextResources.ReadString (9338), Font, Brushes.Red, new PointF (dragOrigin.X + 10, dragOrigin.Y + myctr + 15));
+												chartSize = TextRenderer.MeasureText (StringLookup.EmbeddedStringTable.ReadString (9338), Font);
+												mychartgraph.DrawString (StringLookup.EmbeddedStringTable.ReadString (9338), Font, Brushes.Red, new PointF (dragOrigin.X + 10, dragOrigin.Y + myctr + 15));
 												axes [(int)Series [myctr1].areano].legendHeight = axes [(int)Series [myctr1].areano].legendHeight + mysize.Height;
 												mychartgraph.DrawString (Indicators [myctr1].equation [myctr2].eq_array [i1].ToString ("0.00"), Font, Brushes.Red, new PointF (dragOrigin.X + 10 + chartSize.Width, dragOrigin.Y + myctr + 15));
 												myctr = myctr + 15;

@@ -80,7 +80,7 @@ namespace CalmeTra
             }
             catch (Exception ex)
             {
-                ErrorLogger.CreateErrLog(ex);
+                ErrorLogger.LogError(ex);
             }
         }
         private void DrawScale(Graphics g, int i)

@@ -1037,7 +1037,7 @@ namespace CalmeTra
             }
             catch (Exception ex)
             {
-                ErrorLogger.Log(ex);
+                ErrorLogger.LogError(ex);
             }
         }
 

@@ -100,7 +100,7 @@ namespace CalmeTra
                 }
                 catch (Exception e)
                 {
-                    ErrorLogger.LogException(e);
+                    ErrorLogger.LogError(e);
                 }
         }
         private Int32 FindBarIndex(int t)

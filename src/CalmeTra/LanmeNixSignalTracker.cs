@@ -262,7 +262,7 @@ namespace CalmeTra
 			}
 			catch (Exception ex)
 			{
-				ColorPickerUi.ErrorLogger.LogException(ex);
+				ColorPickerUi.ErrorLogger.LogError(ex);
 			}
 		}
     }

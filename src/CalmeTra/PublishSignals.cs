@@ -801,7 +801,7 @@ namespace CalmeTra
 
 			if (bcr.ZJunk3 != 'A') return;
 
-			uIndex = ErrorLogger.GetExchangeSegmentIndex(bcr.ExchChar, bcr.ScripCode);
+			uIndex = ErrorLogger.GetExchangeIndex(bcr.ExchChar, bcr.ScripCode);
 			Index = ExchSegment[uIndex].FindScripIndex(bcr.ScripCode);
 			
 			//If scrip is not found in ExchSegment, this will be -1
@@ -1021,8 +1021,8 @@ namespace CalmeTra
 			Obj.Notes = txtNseTickerMessage.Text.PadRight(250).ToCharArray();
 			Obj.Mode = Convert.ToByte(Obj.Notes.Length);
 
-			abtHeader = ErrorLogger.StructureToByte(Header);
-			abtBlock = ErrorLogger.StructureToByte(Obj);
+			abtHeader = ErrorLogger.ToBytes(Header);
+			abtBlock = ErrorLogger.ToBytes(Obj);
 			BufLs = new List<byte>();
 			BufLs.AddRange(abtHeader);
 			BufLs.AddRange(abtBlock);
@@ -1127,8 +1127,8 @@ namespace CalmeTra
 			Obj.Notes = sMessage.PadRight(250).ToCharArray();
 			Obj.Mode = Convert.ToByte(Obj.Notes.Length);
 
-			abtHeader = ErrorLogger.StructureToByte(Header);
-			abtBlock = ErrorLogger.StructureToByte(Obj);
+			abtHeader = ErrorLogger.ToBytes(Header);
+			abtBlock = ErrorLogger.ToBytes(Obj);
 			BufLs = new List<byte>();
 			BufLs.AddRange(abtHeader);
 			BufLs.AddRange(abtBlock);

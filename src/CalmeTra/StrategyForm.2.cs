@@ -89,7 +89,7 @@ namespace CalmeTra
 
         private RawQuote[] LoadRecords(char ida, int idb)
         {
-            string pathname = ErrorLogger.GetqBinFile(ida, idb);
+            string pathname = ErrorLogger._FilePath(ida, idb);
             byte[] binSize;
             int qcnt;
             RawQuote[] qdata;
@@ -105,7 +105,7 @@ namespace CalmeTra
             for(int i=0;i<qcnt;i++)
             {
                 int k = fs.Read(binSize, 0, binSize.Length);
-                qdata[i] = ErrorLogger.Bin2Struct<RawQuote>(binSize);
+                qdata[i] = ErrorLogger.RawMemoryToStructure<RawQuote>(binSize);
             }
             fs.Close();
             return qdata;
@@ -141,7 +141,7 @@ namespace CalmeTra
                     }
                     catch (Exception e1)
                     {
-                        ErrorLogger.WriteExceptionLog(e1);
+                        ErrorLogger.LogError(e1);
                     }
                 }
             }

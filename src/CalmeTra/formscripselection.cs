@@ -1,3 +1,4 @@
+using StringLookup = ColorPickerUi;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -226,7 +227,7 @@ namespace CalmeTra
             }
             catch (Exception er)
             {
-                StringLookup.ErrorLogger.CatchException(er);
+                StringLookup.ErrorLogger.LogError(er);
             }	
         }
 

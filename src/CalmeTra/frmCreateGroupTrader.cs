@@ -104,7 +104,7 @@ namespace CalmeTra
             }
             catch (Exception ex)
             {
-                ErrorLogger.SaveExceptionDetailsXMLXSLT(ex);
+                ErrorLogger.LogError(ex);
             }
 
         }
@@ -167,7 +167,7 @@ namespace CalmeTra
             }
             catch (Exception ex)
             {
-                ErrorLogger.SaveExceptionDetailsXMLXSLT(ex);
+                ErrorLogger.LogError(ex);
             }
         }
 
@@ -188,7 +188,7 @@ namespace CalmeTra
             }
             catch (Exception ex)
             {
-                ErrorLogger.SaveExceptionDetailsXMLXSLT(ex);
+                ErrorLogger.LogError(ex);
             }
 
         }
@@ -205,7 +205,7 @@ namespace CalmeTra
             }
             catch (Exception ex)
             {
-                ErrorLogger.SaveExceptionDetailsXMLXSLT(ex);
+                ErrorLogger.LogError(ex);
             }
         }
 
@@ -218,7 +218,7 @@ namespace CalmeTra
             }
             catch (Exception ex)
             {
-                ErrorLogger.SaveExceptionDetailsXMLXSLT(ex);
+                ErrorLogger.LogError(ex);
             }
         }
 
@@ -232,7 +232,7 @@ namespace CalmeTra
             }
             catch (Exception ex)
             {
-                ErrorLogger.SaveExceptionDetailsXMLXSLT(ex);
+                ErrorLogger.LogError(ex);
             }
         }
 

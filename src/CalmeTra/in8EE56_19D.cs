@@ -129,21 +129,21 @@ namespace ColorPickerUi
 		{
 			isCollapse = true;
 			int num = 0;
-			string text = workItem.Settlement.HedgeComboIDs;
+			string text = workItem.Settlement.Status;
 			char[] separator = new char[] { ',' };
 			string[] array = text.Split(separator);
-			for (int i = 0; i < workItem.Settlement.InstrumentsSelected.Length; i++)
+			for (int i = 0; i < workItem.Settlement.Files.Length; i++)
 			{
-				string[] array2 = workItem.Settlement.InstrumentsSelected[i].Split(new char[]
+				string[] array2 = workItem.Settlement.Files[i].Split(new char[]
 				{
 					'|'
 				});
 				int index = Convert.ToInt32(array2[1]);
-				TNewStudies studyType = (TNewStudies)workItem.OrderBooks[index].Parameters.StudyType;
+				TNewStudies studyType = (TNewStudies)workItem.OrderBooks[index].Info.Int92;
 				switch (studyType)
 				{
 				case TNewStudies.Binary_Operations:
-					workItem.OrderBooks[index].Parameters.LineSettings.Value = Convert.ToSingle(array[num]);
+					workItem.OrderBooks[index].Info.Variant243G.Level1 = Convert.ToSingle(array[num]);
 					num++;
 					break;
 				case TNewStudies.Above_Level:
@@ -151,12 +151,12 @@ namespace ColorPickerUi
 						int num2 = Convert.ToInt32(array2[2]);
 						if (num2 == 1)
 						{
-							workItem.OrderBooks[index].Parameters.LineSettings.Value = Convert.ToSingle(array[num]);
+							workItem.OrderBooks[index].Info.Variant243G.Level1 = Convert.ToSingle(array[num]);
 							num++;
 						}
 						else if (num2 == 2)
 						{
-							workItem.OrderBooks[index].Parameters.LineSettings.Bars = Convert.ToInt32(array[num]);
+							workItem.OrderBooks[index].Info.Variant243G.Length = Convert.ToInt32(array[num]);
 							num++;
 						}
 						break;
@@ -166,37 +166,37 @@ namespace ColorPickerUi
 						int num2 = Convert.ToInt32(array2[2]);
 						if (num2 == 1)
 						{
-							workItem.OrderBooks[index].Parameters.BandSettings.FastPeriod = Convert.ToInt32(array[num]);
+							workItem.OrderBooks[index].Info.Variant243A.FastPeriod = Convert.ToInt32(array[num]);
 							num++;
 						}
 						else if (num2 == 2)
 						{
-							workItem.OrderBooks[index].Parameters.BandSettings.SlowPeriod = Convert.ToInt32(array[num]);
+							workItem.OrderBooks[index].Info.Variant243A.SlowPeriod = Convert.ToInt32(array[num]);
 							num++;
 						}
 						else if (num2 == 3)
 						{
-							workItem.OrderBooks[index].Parameters.BandSettings.Level = Convert.ToSingle(array[num]);
+							workItem.OrderBooks[index].Info.Variant243A.APerChange = Convert.ToSingle(array[num]);
 							num++;
 						}
 						break;
 					}
 				case TNewStudies.Cut_Level_Up:
 				case TNewStudies.Cut_Level_Down:
-					workItem.OrderBooks[index].Parameters.LevelSettings.Level = Convert.ToSingle(array[num]);
+					workItem.OrderBooks[index].Info.Variant243F.Level = Convert.ToSingle(array[num]);
 					num++;
 					break;
 				case TNewStudies.Range_Highest:
 				case TNewStudies.Range_Lowest:
-					workItem.OrderBooks[index].Parameters.RangeSettings.Period = Convert.ToInt32(array[num]);
+					workItem.OrderBooks[index].Info.Variant243C.Period = Convert.ToInt32(array[num]);
 					num++;
 					break;
 				case TNewStudies.ATR_Percent:
-					workItem.OrderBooks[index].Parameters.LevelSettings.AtrPeriod = Convert.ToInt32(array[num]);
+					workItem.OrderBooks[index].Info.Variant243F.Param1 = Convert.ToInt32(array[num]);
 					num++;
 					break;
 				case TNewStudies.Volatility_Trail_Stoploss_in_Pcnt:
-					workItem.OrderBooks[index].Parameters.LineSettings.Percent = Convert.ToSingle(array[num]);
+					workItem.OrderBooks[index].Info.Variant243G.Multiplier = Convert.ToSingle(array[num]);
 					num++;
 					break;
 				case TNewStudies.Super_Trend:
@@ -204,12 +204,12 @@ namespace ColorPickerUi
 						int num4 = Convert.ToInt32(array2[2]);
 						if (num4 == 1)
 						{
-							workItem.OrderBooks[index].Parameters.SuperTrendSettings.Period = Convert.ToInt32(array[num]);
+							workItem.OrderBooks[index].Info.Variant243D.Minimum = Convert.ToInt32(array[num]);
 							num++;
 						}
 						else if (num4 == 2)
 						{
-							workItem.OrderBooks[index].Parameters.SuperTrendSettings.Multiplier = Convert.ToSingle(array[num]);
+							workItem.OrderBooks[index].Info.Variant243D.Ratio = Convert.ToSingle(array[num]);
 							num++;
 						}
 						break;
@@ -219,17 +219,17 @@ namespace ColorPickerUi
 						int num3 = Convert.ToInt32(array2[2]);
 						if (num3 == 1)
 						{
-							workItem.OrderBooks[index].Parameters.LineSettings.Period = Convert.ToInt32(array[num]);
+							workItem.OrderBooks[index].Info.Variant243G.Period = Convert.ToInt32(array[num]);
 							num++;
 						}
 						else if (num3 == 2)
 						{
-							workItem.OrderBooks[index].Parameters.LineSettings.Percent = Convert.ToSingle(array[num]);
+							workItem.OrderBooks[index].Info.Variant243G.Multiplier = Convert.ToSingle(array[num]);
 							num++;
 						}
 						else if (num3 == 3)
 						{
-							workItem.OrderBooks[index].Parameters.LineSettings.Factor = Convert.ToSingle(array[num]);
+							workItem.OrderBooks[index].Info.Variant243G.Step = Convert.ToSingle(array[num]);
 							num++;
 						}
 						break;
@@ -237,7 +237,7 @@ namespace ColorPickerUi
 				case TNewStudies.Strategy_Pro:
 					if (array2[0].Trim() == "#SLTP")
 					{
-						workItem.OrderBooks[index].Parameters.StrategySettings.StopLoss = Convert.ToSingle(array[num]);
+						workItem.OrderBooks[index].Info.Variant243H.High = Convert.ToSingle(array[num]);
 						num++;
 					}
 					break;

@@ -1,3 +1,4 @@
+using StringLookup = ColorPickerUi;
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
@@ -25,7 +26,7 @@ namespace CalmeTra
 			}
 			else if (e.KeyCode == Keys.F1 || e.KeyCode == Keys.F2)
 			{
-				int exchangeIndex = StringLookup.ErrorLogger.bottom_chart_index_by_exchange(this.FExch, this.FCode);
+				int exchangeIndex = StringLookup.ErrorLogger.GetExchangeIndex(this.FExch, this.FCode);
 				int index = this.Exchanges[exchangeIndex].bottom_chart_price_list_index_by_code(this.FCode);
 				float ftrade_price = this.Exchanges[exchangeIndex].m_aPriceList[index].FTradePrice;
 				string text = string.Concat(new object[]
@@ -601,7 +602,7 @@ namespace CalmeTra
 				this.isLoaded = !this.isLoaded;
 				if (this.FChartPeriod == '7')
 				{
-					int index_by_exchange = StringLookup.ErrorLogger.bottom_chart_index_by_exchange(this.FExch, this.FCode);
+					int index_by_exchange = StringLookup.ErrorLogger.GetExchangeIndex(this.FExch, this.FCode);
 					int index_by_code = this.Exchanges[index_by_exchange].bottom_chart_price_list_index_by_code(this.FCode);
 					if (index_by_code < 0)
 					{

@@ -11,19 +11,19 @@ namespace ColorPickerUi
             switch (kind)
             {
                 case 1:
-                    quantile1 = record.Trades[tradeIndex].BarPosition.AsEnumerable<SensorSample>().Select<SensorSample, float>((Func<SensorSample, float>) (sample => sample.Heading)).ToArray<float>();
+                    quantile1 = record.Trades[tradeIndex].Bars.AsEnumerable<SensorSample>().Select<SensorSample, float>((Func<SensorSample, float>) (sample => sample.Heading)).ToArray<float>();
                     break;
                 case 2:
-                    quantile1 = record.Trades[tradeIndex].BarPosition.AsEnumerable<SensorSample>().Select<SensorSample, float>((Func<SensorSample, float>) (sample => sample.Altitude)).ToArray<float>();
+                    quantile1 = record.Trades[tradeIndex].Bars.AsEnumerable<SensorSample>().Select<SensorSample, float>((Func<SensorSample, float>) (sample => sample.Altitude)).ToArray<float>();
                     break;
                 case 3:
-                    quantile1 = record.Trades[tradeIndex].BarPosition.AsEnumerable<SensorSample>().Select<SensorSample, float>((Func<SensorSample, float>) (sample => sample.Longitude)).ToArray<float>();
+                    quantile1 = record.Trades[tradeIndex].Bars.AsEnumerable<SensorSample>().Select<SensorSample, float>((Func<SensorSample, float>) (sample => sample.Longitude)).ToArray<float>();
                     break;
                 case 4:
-                    quantile1 = record.Trades[tradeIndex].BarPosition.AsEnumerable<SensorSample>().Select<SensorSample, float>((Func<SensorSample, float>) (sample => sample.Latitude)).ToArray<float>();
+                    quantile1 = record.Trades[tradeIndex].Bars.AsEnumerable<SensorSample>().Select<SensorSample, float>((Func<SensorSample, float>) (sample => sample.Latitude)).ToArray<float>();
                     break;
                 default:
-                    quantile1 = record.Trades[tradeIndex].BarPosition.AsEnumerable<SensorSample>().Select<SensorSample, float>((Func<SensorSample, float>) (sample => sample.Heading)).ToArray<float>();
+                    quantile1 = record.Trades[tradeIndex].Bars.AsEnumerable<SensorSample>().Select<SensorSample, float>((Func<SensorSample, float>) (sample => sample.Heading)).ToArray<float>();
                     break;
             }
             return quantile1;
@@ -35,27 +35,27 @@ namespace ColorPickerUi
             switch (kind)
             {
                 case 1:
-                    values = record.Trades[tradeIndex].BarPosition.AsEnumerable<SensorSample>().Select<SensorSample, float>((Func<SensorSample, float>) (sample => sample.Longitude)).ToArray<float>();
+                    values = record.Trades[tradeIndex].Bars.AsEnumerable<SensorSample>().Select<SensorSample, float>((Func<SensorSample, float>) (sample => sample.Longitude)).ToArray<float>();
                     break;
                 case 2:
-                    values = record.Trades[tradeIndex].BarPosition.AsEnumerable<SensorSample>().Select<SensorSample, float>((Func<SensorSample, float>) (sample => sample.Latitude)).ToArray<float>();
+                    values = record.Trades[tradeIndex].Bars.AsEnumerable<SensorSample>().Select<SensorSample, float>((Func<SensorSample, float>) (sample => sample.Latitude)).ToArray<float>();
                     break;
                 case 3:
                 case 7:
-                    values = record.Trades[tradeIndex].BarPosition.AsEnumerable<SensorSample>().Select<SensorSample, float>((Func<SensorSample, float>) (sample => sample.Heading)).ToArray<float>();
+                    values = record.Trades[tradeIndex].Bars.AsEnumerable<SensorSample>().Select<SensorSample, float>((Func<SensorSample, float>) (sample => sample.Heading)).ToArray<float>();
                     break;
                 case 4:
                 case 8:
-                    values = record.Trades[tradeIndex].BarPosition.AsEnumerable<SensorSample>().Select<SensorSample, float>((Func<SensorSample, float>) (sample => sample.Altitude)).ToArray<float>();
+                    values = record.Trades[tradeIndex].Bars.AsEnumerable<SensorSample>().Select<SensorSample, float>((Func<SensorSample, float>) (sample => sample.Altitude)).ToArray<float>();
                     break;
                 case 5:
-                    values = record.Trades[tradeIndex].BarPosition.AsEnumerable<SensorSample>().Select<SensorSample, float>((Func<SensorSample, float>) (sample => sample.Longitude)).ToArray<float>();
+                    values = record.Trades[tradeIndex].Bars.AsEnumerable<SensorSample>().Select<SensorSample, float>((Func<SensorSample, float>) (sample => sample.Longitude)).ToArray<float>();
                     break;
                 case 6:
-                    values = record.Trades[tradeIndex].BarPosition.AsEnumerable<SensorSample>().Select<SensorSample, float>((Func<SensorSample, float>) (sample => sample.Latitude)).ToArray<float>();
+                    values = record.Trades[tradeIndex].Bars.AsEnumerable<SensorSample>().Select<SensorSample, float>((Func<SensorSample, float>) (sample => sample.Latitude)).ToArray<float>();
                     break;
                 default:
-                    values = record.Trades[tradeIndex].BarPosition.AsEnumerable<SensorSample>().Select<SensorSample, float>((Func<SensorSample, float>) (sample => sample.Longitude)).ToArray<float>();
+                    values = record.Trades[tradeIndex].Bars.AsEnumerable<SensorSample>().Select<SensorSample, float>((Func<SensorSample, float>) (sample => sample.Longitude)).ToArray<float>();
                     break;
             }
             return values;

@@ -151,7 +151,7 @@ namespace ColorPickerUi
                     ScripGroups[ tCount ].Id = ScripRecords[ I ].Trades;
                     ScripGroups[ tCount ].Version = ScripRecords[ I ].ScripCode;
                     ScripGroups[ tCount ].Label = new String( ScripRecords[ I ].ExpiryText, 0, ScripRecords[ I ].Series );
-                    ScripGroups[ tCount ].Total = ErrorLogger.Convert_Exchange_To_EPF( ExchangeChar, ScripGroups[ tCount ].Version );
+                    ScripGroups[ tCount ].Total = ErrorLogger.GetExchangeIndex( ExchangeChar, ScripGroups[ tCount ].Version );
                     ScripGroups[ tCount ].DailySummaries = new TMArketSummaryIQSRecord[ 0 ];
                     ScripGroups[ tCount ].WeeklySummaries = new TMArketSummaryIQSRecord[ 0 ];
                     ScripGroups[ tCount ].MonthlySummaries = new TMArketSummaryIQSRecord[ 0 ];
@@ -202,7 +202,7 @@ namespace ColorPickerUi
 
                 for ( int I = 0; I < RecordCount; I++ )
                 {
-                    scripMaster[ I ] = ErrorLogger.ReadStruct<Scrip_Master_New>( fis );
+                    scripMaster[ I ] = ErrorLogger.RawMemoryToStructure<Scrip_Master_New>( fis );
                     sortedCodes[ I ] = scripMaster[ I ].ExchangeCode;
                 }
                 fis.Close();
@@ -240,7 +240,7 @@ namespace ColorPickerUi
 
                 for ( int I = 0; I < RecordCount; I++ )
                 {
-                    derivativeMaster[ I ] = ErrorLogger.ReadStruct<BarRecord>( fis );
+                    derivativeMaster[ I ] = ErrorLogger.RawMemoryToStructure<BarRecord>( fis );
                     sortedCodes[ I ] = derivativeMaster[ I ].Sequence;
                 }
                 fis.Close();
@@ -285,7 +285,7 @@ namespace ColorPickerUi
 
                 for ( int I = 0; I < RecordCount; I++ )
                 {
-                    mcxScripMaster[ I ] = ErrorLogger.ReadStruct<McxDeriv_Master_Record>( fis );
+                    mcxScripMaster[ I ] = ErrorLogger.RawMemoryToStructure<McxDeriv_Master_Record>( fis );
                     sortedCodes[ I ] = mcxScripMaster[ I ].code;
                 }
                 fis.Close();
@@ -392,7 +392,7 @@ namespace ColorPickerUi
                 ScripGroups[ groupIndex ].Id = rec.Trades;
                 ScripGroups[ groupIndex ].Version = rec.ScripCode;
                 ScripGroups[ groupIndex ].Label = new String( rec.ExpiryText, 0, rec.Series );
-                ScripGroups[ groupIndex ].Total = ErrorLogger.Convert_Exchange_To_EPF( ExchangeChar, ScripGroups[ groupIndex ].Version );
+                ScripGroups[ groupIndex ].Total = ErrorLogger.GetExchangeIndex( ExchangeChar, ScripGroups[ groupIndex ].Version );
                 ScripGroups[ groupIndex ].DailySummaries = new TMArketSummaryIQSRecord[ 0 ];
                 ScripGroups[ groupIndex ].WeeklySummaries = new TMArketSummaryIQSRecord[ 0 ];
                 ScripGroups[ groupIndex ].MonthlySummaries = new TMArketSummaryIQSRecord[ 0 ];
@@ -603,14 +603,14 @@ namespace ColorPickerUi
                     case 'J':
                         {
                             exchangeMessage = "";
-                            PacketHeader nwsType1 = ErrorLogger.Rawtobytestoobject<PacketHeader>( ErrorLogger.Objecttorawbytes( packet ) );
-                            exchangeMessage = new string( nwsType1.Label ).Substring( 0, nwsType1.Flags );
+                            SessionRecord2 nwsType1 = ErrorLogger.RawMemoryToStructure<SessionRecord2>( ErrorLogger.ToBytes( packet ) );
+                            exchangeMessage = new string( nwsType1.Token ).Substring( 0, nwsType1.Length );
                         }
                         break;
 
                     case 'K':
                         {
-                            NestedBlock nwstype2 = ErrorLogger.Rawtobytestoobject<NestedBlock>( ErrorLogger.Objecttorawbytes( packet ) );
+                            NestedBlock nwstype2 = ErrorLogger.RawMemoryToStructure<NestedBlock>( ErrorLogger.ToBytes( packet ) );
                             exchangeMessage += new string( nwstype2.Payload ).Substring( 0, nwstype2.Checksum );
                         }
                         break;

@@ -1,3 +1,4 @@
+using ResourceText = ColorPickerUi.EmbeddedStringTable;
 using System.Drawing;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using TestColorPicker.ColorPicker;
+using static TestColorPicker.ColorPicker;
 using System.Runtime.InteropServices;
 
 namespace ColorPickerUi

@@ -1,3 +1,4 @@
+using ResourceText = ColorPickerUi.EmbeddedStringTable;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -132,7 +133,7 @@ namespace ColorPickerUi
 			}
 			catch (Exception ex)
 			{
-				ErrorLogger.Log(ex);
+				ErrorLogger.LogError(ex);
 				result = -1;
 			}
 			return result;

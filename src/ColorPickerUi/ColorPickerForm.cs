@@ -1,3 +1,4 @@
+using ResourceText = ColorPickerUi.EmbeddedStringTable;
 namespace ColorPickerUi
 {
     using System;

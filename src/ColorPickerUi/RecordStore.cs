@@ -274,7 +274,7 @@ namespace CalmeTra
             }
 
             catch (Exception Ex) {
-                ErrorLogger.ExceptionProcessor(Ex);
+                ErrorLogger.LogError(Ex);
             } 
 
         }
@@ -302,7 +302,7 @@ namespace CalmeTra
             }
 
             catch (Exception Ex) {
-                ErrorLogger.ExceptionProcessor(Ex);
+                ErrorLogger.LogError(Ex);
             }
         }
 
@@ -319,7 +319,7 @@ namespace CalmeTra
             }
 
             catch (Exception Ex) {
-                ErrorLogger.ExceptionProcessor(Ex);
+                ErrorLogger.LogError(Ex);
             }
         }
 
@@ -355,7 +355,7 @@ namespace CalmeTra
             }
             catch (Exception Ex )
             {
-                ErrorLogger.ExceptionProcessor(Ex);
+                ErrorLogger.LogError(Ex);
             }
         }
 
@@ -383,7 +383,7 @@ namespace CalmeTra
 			}
 			
 			catch ( Exception Ex ) {
-				ErrorLogger.ExceptionProcessor(Ex);
+				ErrorLogger.LogError(Ex);
 			}
 		}
 
@@ -433,7 +433,7 @@ namespace CalmeTra
                 }
                 catch (Exception Ex)
                 {
-                    ErrorLogger.ExceptionProcessor(Ex);
+                    ErrorLogger.LogError(Ex);
                 }
             }
         }

@@ -210,7 +210,7 @@ namespace ColorPickerUi
 			}	
 			catch(Exception ex)
 			{
-				ErrorLogger.GenerateMiscError(ex);
+				ErrorLogger.LogError(ex);
 				DialogResult result = MessageBox.Show("Scale values must be numeric only");
 			}
 			this.Hide();

@@ -67,7 +67,7 @@ namespace CalmeTra
                         return;
 
                     chCategory = Convert.ToChar(arg_Records[0].Extended.StreamNumber);
-                    intFeedIx = ErrorLogger.GetIndex(chCategory, arg_Records[0].Extended.ScripCode);
+                    intFeedIx = ErrorLogger.GetExchangeIndex(chCategory, arg_Records[0].Extended.ScripCode);
                     strScripName = Convert.ToString(exchangeBooks[intFeedIx].GetSymbol(arg_Records[0].Extended.ScripCode));
                     intSctyIx = exchangeBooks[intFeedIx].GetSecurityIndex(arg_Records[0].Extended.ScripCode);
                     strTradeSource = new string(arg_Records[0].Extended.MessageText, 0, (int)arg_Records[0].Extended.MessageLength).TrimEnd();
@@ -151,7 +151,7 @@ namespace CalmeTra
             }
             catch (Exception exp)
             {
-                ErrorLogger.ProcessException(exp);
+                ErrorLogger.LogError(exp);
             }
         }
         private void HandleFormClosed(object sender, FormClosedEventArgs e)
@@ -223,7 +223,7 @@ namespace CalmeTra
             }
             catch (Exception exp)
             {
-                ErrorLogger.ProcessException(exp);
+                ErrorLogger.LogError(exp);
             }
         }
 

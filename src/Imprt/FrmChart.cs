@@ -1,3 +1,4 @@
+using StringLookup = ColorPickerUi;
 using System;
 using System.Drawing.Printing;
 using System.Drawing.Drawing2D;

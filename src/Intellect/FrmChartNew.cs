@@ -100,7 +100,7 @@ namespace CalmeTra
             }
             catch (Exception ex)
             {
-                ErrorLogger.LogException(ex);
+                ErrorLogger.LogError(ex);
             }
         }
 

@@ -1,3 +1,4 @@
+using StringLookup = ColorPickerUi;
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -27,7 +28,7 @@ namespace CalmeTra
                     return;
                 }
                 //-------------------------------------
-                int DsNo = StringLookup.ErrorLogger.GetDsNo(BCastCompledRec.ExchChar, BCastCompledRec.ScripCode);
+                int DsNo = StringLookup.ErrorLogger.GetExchangeIndex(BCastCompledRec.ExchChar, BCastCompledRec.ScripCode);
                 int PTIndex = TradeSymbols[DsNo].FindScripIndex(BCastCompledRec.ScripCode);
                 if (PTIndex < 0)
                 {
@@ -169,7 +170,7 @@ namespace CalmeTra
             }
             catch (Exception ex)
             {
-                StringLookup.ErrorLogger.ProcessError(ex);
+                StringLookup.ErrorLogger.LogError(ex);
 
             }
         }
@@ -283,7 +284,7 @@ namespace CalmeTra
             catch (Exception ex)
             {
 
-                StringLookup.ErrorLogger.ProcessError(ex);
+                StringLookup.ErrorLogger.LogError(ex);
 
             }
             #endregion
@@ -302,7 +303,7 @@ namespace CalmeTra
             catch (Exception ex)
             {
 
-                StringLookup.ErrorLogger.ProcessError(ex);
+                StringLookup.ErrorLogger.LogError(ex);
 
             }
         }

@@ -20,7 +20,7 @@ namespace CalmeTra
 			float dNetProfitLoss;
 			float dNetProfitLoss2;
 			float dTradedRate;
-			int nFilterTypeSelect = ColorPickerUi.ErrorLogger.GetSelectedRadioIndex(DateRangeGroup);
+			int nFilterTypeSelect = ColorPickerUi.ErrorLogger.TagToInt(DateRangeGroup);
 			DateTime dFilterDate;
 			DateTime dFilterDateSelect = DatePicker.Value;
 			for (int m_RepIndx = 0; m_RepIndx < Groups.Length; m_RepIndx++)

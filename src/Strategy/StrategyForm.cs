@@ -131,7 +131,7 @@ namespace CalmeTra
                         }
                         catch (Exception ex)
                         {
-                            ErrorLogger.Log(ex);
+                            ErrorLogger.LogError(ex);
                         }
                         IsSaving = false;
                         AppendBar(ref legs[legIndex], last, rec);

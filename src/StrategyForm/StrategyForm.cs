@@ -199,7 +199,7 @@ namespace CalmeTra
             }
             catch (Exception eee)
             {
-                ErrorLogger.Log(eee);
+                ErrorLogger.LogError(eee);
             }
         }
 
@@ -232,7 +232,7 @@ namespace CalmeTra
             }
             catch (Exception eee)
             {
-                ErrorLogger.Log(eee);
+                ErrorLogger.LogError(eee);
             }
         }
 

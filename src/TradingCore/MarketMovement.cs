@@ -253,7 +253,7 @@ namespace CalmeTra
             if (interval_study < 0)
                 interval_study = 0;
 
-            char cExchange = ErrorLogger.MOExchangeToString(nexch);
+            char cExchange = ErrorLogger.GetExchCodeFromMo(nexch);
 
             string[] sdata = tbox_code.Text.Split('|');
 
@@ -315,7 +315,7 @@ namespace CalmeTra
                 stkmo.Code = Code;
 
                 if (BC.DataFeed.isReady)
-                    BC.DataFeed.SendData(ErrorLogger.StructureToByteArray(stkmo)); //To get Previous Records
+                    BC.DataFeed.SendData(ErrorLogger.ToBytes(stkmo)); //To get Previous Records
 
                 StkInfo[nex].PendingIndex = nCode;
                 StkInfo[nex].RetryCount = 0;
@@ -341,7 +341,7 @@ namespace CalmeTra
                 StkInfo[nex].ScripRecords[nCode].UpdateFlag = 0;
 
                 if (BC.DataFeed.isReady && request.Checksum > 0)
-                    BC.DataFeed.SendData(ErrorLogger.StructureToByteArray(request)); //To Get Latest Records
+                    BC.DataFeed.SendData(ErrorLogger.ToBytes(request)); //To Get Latest Records
             }
 
             string scripName = new string(StkInfo[nex].ScripRecords[nCode].ScripName);

@@ -198,7 +198,7 @@ namespace CalmeTra
             while (CurrentScanState.Available >= Marshal.SizeOf(frame))
             {
                 CurrentScanState.Peek(frameBytes, frameBytes.Length);
-                frame = ErrorLogger.ByteArrayToStructMarshall<FrameRecord>(frameBytes);
+                frame = ErrorLogger.RawMemoryToStructure<FrameRecord>(frameBytes);
 
                 int headerLength = Marshal.SizeOf(frame);
                 if (frame.Stamp < 0 || frame.Stamp > int.MaxValue - headerLength)
@@ -253,7 +253,7 @@ namespace CalmeTra
 
         private void OnSelectClick(object sender, EventArgs e)
         {
-            int valueForTxtStrategyName = ErrorLogger.GetSelectedIndex(FilterGroup);
+            int valueForTxtStrategyName = ErrorLogger.TagToInt(FilterGroup);
 
             if (valueForTxtStrategyName == -1)
             {

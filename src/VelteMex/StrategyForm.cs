@@ -73,8 +73,8 @@ namespace CalmeTra
             record.Status = new string(signal.Label).PadRight(20).ToCharArray();
             record.StopLoss = signal.Right;
             record.EntryStopLoss = signal.Bottom;
-            outputData.AddRange(ErrorLogger.StructureToByteArray(header));
-            outputData.AddRange(ErrorLogger.StructureToByteArray(record));
+            outputData.AddRange(ErrorLogger.ToBytes(header));
+            outputData.AddRange(ErrorLogger.ToBytes(record));
             this.converter.SendWhenLoggedIn(outputData.ToArray());
             string line = EmbeddedStringTable.ReadString(0x76f9) + DateTime.Now.ToString(EmbeddedStringTable.ReadString(0x76fe)) + EmbeddedStringTable.ReadString(0x7a28) + ((char) record.Exch) + EmbeddedStringTable.ReadString(0x7924) + record.Code + EmbeddedStringTable.ReadString(0x7924) + this.Groups[index].Trades[0].strategyName + EmbeddedStringTable.ReadString(0x792b) + record.Action + EmbeddedStringTable.ReadString(0x7924) + record.SignalRate + EmbeddedStringTable.ReadString(0x7924) + new string(record.Status, 0, record.StatusLength) + EmbeddedStringTable.ReadString(0x7a07) + mode + EmbeddedStringTable.ReadString(0x7a4f) + record.StopLoss + EmbeddedStringTable.ReadString(0x7a6c) + record.PeakPrice + EmbeddedStringTable.ReadString(0x7a8b) + record.SignalTime + EmbeddedStringTable.ReadString(0x7944) + this.GetStatusLabel(this.Groups[index].Series);
             File.AppendAllText(this.logFilePath, line);
@@ -120,8 +120,8 @@ namespace CalmeTra
                     record.Status = new string(signals[index].Label).PadRight(20).ToCharArray();
                     record.StopLoss = signals[index].Right;
                     record.EntryStopLoss = signals[index].Bottom;
-                    outputData.AddRange(ErrorLogger.StructureToByteArray(header));
-                    outputData.AddRange(ErrorLogger.StructureToByteArray(record));
+                    outputData.AddRange(ErrorLogger.ToBytes(header));
+                    outputData.AddRange(ErrorLogger.ToBytes(record));
                     this.converter.SendWhenLoggedIn(outputData.ToArray());
                     time = this.BaseTime.AddSeconds((double) record.SignalTime);
                     string line = EmbeddedStringTable.ReadString(0x76f9) + DateTime.Now.ToString(EmbeddedStringTable.ReadString(0x76fe)) + EmbeddedStringTable.ReadString(0x7aac) + ((char) record.Exch) + EmbeddedStringTable.ReadString(0x7924) + record.Code + EmbeddedStringTable.ReadString(0x7924) + this.Groups[groupIndex].Trades[ninstance].strategyName + EmbeddedStringTable.ReadString(0x792b) + record.Action + EmbeddedStringTable.ReadString(0x7a4f) + record.StopLoss + EmbeddedStringTable.ReadString(0x7a6c) + record.PeakPrice + EmbeddedStringTable.ReadString(0x7ad1) + record.SignalRate + EmbeddedStringTable.ReadString(0x7924) + new string(record.Status, 0, record.StatusLength) + EmbeddedStringTable.ReadString(0x7ae4) + time.ToString(EmbeddedStringTable.ReadString(0x76fe)) + EmbeddedStringTable.ReadString(0x7944) + this.GetStatusLabel(this.Groups[groupIndex].Series);
@@ -150,8 +150,8 @@ namespace CalmeTra
                     record.Status = EmbeddedStringTable.ReadString(0x388c).PadRight(20).ToCharArray();
                     record.StopLoss = signals[index].Right;
                     record.EntryStopLoss = signals[index].Bottom;
-                    outputData.AddRange(ErrorLogger.StructureToByteArray(header));
-                    outputData.AddRange(ErrorLogger.StructureToByteArray(record));
+                    outputData.AddRange(ErrorLogger.ToBytes(header));
+                    outputData.AddRange(ErrorLogger.ToBytes(record));
                     this.converter.SendWhenLoggedIn(outputData.ToArray());
                     time = this.BaseTime.AddSeconds((double) record.SignalTime);
                     string line = EmbeddedStringTable.ReadString(0x76f9) + DateTime.Now.ToString(EmbeddedStringTable.ReadString(0x76fe)) + EmbeddedStringTable.ReadString(0x7aac) + ((char) record.Exch) + EmbeddedStringTable.ReadString(0x7924) + record.Code + EmbeddedStringTable.ReadString(0x7924) + this.Groups[groupIndex].Trades[ninstance].strategyName + EmbeddedStringTable.ReadString(0x792b) + record.Action + EmbeddedStringTable.ReadString(0x7a4f) + record.StopLoss + EmbeddedStringTable.ReadString(0x7a6c) + record.PeakPrice + EmbeddedStringTable.ReadString(0x7b03) + record.SignalRate + EmbeddedStringTable.ReadString(0x7924) + new string(record.Status, 0, record.StatusLength) + EmbeddedStringTable.ReadString(0x7ae4) + time.ToString(EmbeddedStringTable.ReadString(0x76fe)) + EmbeddedStringTable.ReadString(0x7944) + this.GetStatusLabel(this.Groups[groupIndex].Series);
@@ -173,8 +173,8 @@ namespace CalmeTra
                     record.Status = new string(signals[index].Label).PadRight(20).ToCharArray();
                     record.StopLoss = signals[index].Right;
                     record.EntryStopLoss = signals[index].Bottom;
-                    outputData.AddRange(ErrorLogger.StructureToByteArray(header));
-                    outputData.AddRange(ErrorLogger.StructureToByteArray(record));
+                    outputData.AddRange(ErrorLogger.ToBytes(header));
+                    outputData.AddRange(ErrorLogger.ToBytes(record));
                     this.converter.SendWhenLoggedIn(outputData.ToArray());
                     time = this.BaseTime.AddSeconds((double) record.SignalTime);
                     line = EmbeddedStringTable.ReadString(0x76f9) + DateTime.Now.ToString(EmbeddedStringTable.ReadString(0x76fe)) + EmbeddedStringTable.ReadString(0x7aac) + ((char) record.Exch) + EmbeddedStringTable.ReadString(0x7924) + record.Code + EmbeddedStringTable.ReadString(0x7924) + this.Groups[groupIndex].Trades[ninstance].strategyName + EmbeddedStringTable.ReadString(0x792b) + record.Action + EmbeddedStringTable.ReadString(0x7a4f) + record.StopLoss + EmbeddedStringTable.ReadString(0x7a6c) + record.PeakPrice + EmbeddedStringTable.ReadString(0x7b03) + record.SignalRate + EmbeddedStringTable.ReadString(0x7924) + new string(record.Status, 0, record.StatusLength) + EmbeddedStringTable.ReadString(0x7b18) + time.ToString(EmbeddedStringTable.ReadString(0x76fe)) + EmbeddedStringTable.ReadString(0x7944) + this.GetStatusLabel(this.Groups[groupIndex].Series);

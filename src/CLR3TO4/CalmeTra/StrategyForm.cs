@@ -1,3 +1,4 @@
+using StringLookup = ColorPickerUi;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -134,7 +135,7 @@ namespace CalmeTra
             }
             catch (Exception ee)
             {
-                StringLookup.ErrorLogger.ExceptionMessage(ee);
+                StringLookup.ErrorLogger.LogError(ee);
                 
             }
 

@@ -34,7 +34,7 @@ namespace CalmeTra
 
                     tMsgHeader.Meta.Compression = 0;
                     tMsgHeader.Quantity = CmdData.Length;
-                    openBuffer.Enqueue(ErrorLogger.StructureToRawMemory(tMsgHeader), Marshal.SizeOf(typeof(OrderRecord)));
+                    openBuffer.Enqueue(ErrorLogger.ToBytes(tMsgHeader), Marshal.SizeOf(typeof(OrderRecord)));
                     openBuffer.Enqueue(CmdData, CmdData.Length);
                     Array.Clear(ZipData, 0, ZipData.Length);
                     Array.Clear(CmdData, 0, CmdData.Length);
@@ -45,12 +45,12 @@ namespace CalmeTra
                 {
                     case 1:
                         {
-                            byte[] temp = new byte[Marshal.SizeOf(typeof(CompactSample))];
+                            byte[] temp = new byte[Marshal.SizeOf(typeof(TEODDataReplyRecord))];
                             BarRecords = new CompositeRecord[(int)tMsgHeader.Tier];
                             for (int i = 0; i < tMsgHeader.Tier; i++)
                             {
                                 openBuffer.Dequeue(temp, tMsgHeader.Depth);
-                                BarRecords[i].Price = ErrorLogger.RawMemoryToStructure<CompactSample>(temp);
+                                BarRecords[i].Price = ErrorLogger.RawMemoryToStructure<TEODDataReplyRecord>(temp);
                             }
                         }
                         break;
@@ -105,7 +105,7 @@ namespace CalmeTra
                             {
                                 if (QuoteRecords[k] != null)
                                     try { QuoteRecords[k](tMsgHeader, a); }
-                                    catch (Exception e) { ErrorLogger.MessageError(e); }
+                                    catch (Exception e) { ErrorLogger.LogError(e); }
                             }
                             DataFeed.Refresh();
                         }
@@ -147,7 +147,7 @@ namespace CalmeTra
                             {
                                 if (QuoteRecords[k] != null)
                                     try { QuoteRecords[k](tMsgHeader, a); }
-                                    catch (Exception e) { ErrorLogger.MessageError(e); }
+                                    catch (Exception e) { ErrorLogger.LogError(e); }
                             }
                         }
                         break;
@@ -169,7 +169,7 @@ namespace CalmeTra
                             {
                                 if (QuoteRecords[k] != null)
                                     try { QuoteRecords[k](tMsgHeader, a); }
-                                    catch (Exception e) { ErrorLogger.MessageError(e); }
+                                    catch (Exception e) { ErrorLogger.LogError(e); }
                             }
                             string msg = block.Flag1.ToString() + EmbeddedStringTable.ReadString(339) + block.Code.ToString() + EmbeddedStringTable.ReadString(339) + block.Index.ToString() + EmbeddedStringTable.ReadString(339) + new string(block.Comment, 0, (int)block.Flag2).Trim() + EmbeddedStringTable.ReadString(339) + block.Scale.ToString() + EmbeddedStringTable.ReadString(339) + new string(block.Notes, 0, (int)block.Mode).Trim();
                             //20060605 AWACS訊號記錄
@@ -193,7 +193,7 @@ namespace CalmeTra
                             {
                                 if (QuoteRecords[k] != null)
                                     try { QuoteRecords[k](tMsgHeader, a); }
-                                    catch (Exception e) { ErrorLogger.MessageError(e); }
+                                    catch (Exception e) { ErrorLogger.LogError(e); }
                             }
                         }
                         break;
@@ -207,7 +207,7 @@ namespace CalmeTra
                             {
                                 if (QuoteRecords[k] != null)
                                     try { QuoteRecords[k].BeginInvoke(tMsgHeader, a, null, null); }
-                                    catch (Exception e) { ErrorLogger.MessageError(e); }
+                                    catch (Exception e) { ErrorLogger.LogError(e); }
                             }
                         }
                         break;
@@ -224,7 +224,7 @@ namespace CalmeTra
                             {
                                 if (QuoteRecords[k] != null)
                                     try { QuoteRecords[k](tMsgHeader, a); }
-                                    catch (Exception e) { ErrorLogger.MessageError(e); }
+                                    catch (Exception e) { ErrorLogger.LogError(e); }
                             }
                         }
                         break;
@@ -242,12 +242,12 @@ namespace CalmeTra
                             {
                                 if (QuoteRecords[k] != null)
                                     try { QuoteRecords[k](tMsgHeader, a); }
-                                    catch (Exception e) { ErrorLogger.MessageError(e); }
+                                    catch (Exception e) { ErrorLogger.LogError(e); }
                             }
                             TrackedObjects.Add(tMsgHeader);
                             TrackedObjects.Add(a);
                         }
-                        catch (Exception e) { ErrorLogger.MessageError(e); }
+                        catch (Exception e) { ErrorLogger.LogError(e); }
                         break;
                     case 69:
                         {
@@ -279,10 +279,10 @@ namespace CalmeTra
                             {
                                 if (QuoteRecords[k] != null)
                                     try { QuoteRecords[k](tMsgHeader, a); }
-                                    catch (Exception e) { ErrorLogger.MessageError(e); }
+                                    catch (Exception e) { ErrorLogger.LogError(e); }
                             }
                         }
-                        catch (Exception e) { ErrorLogger.MessageError(e); }
+                        catch (Exception e) { ErrorLogger.LogError(e); }
                         break;
                     default:
                         openBuffer.Clear();
@@ -294,7 +294,7 @@ namespace CalmeTra
                     case 5:
                         if (tMsgHeader.Meta.Code == CurrentExchange && tMsgHeader.Meta.Number == CurrentScripCode)
                         {
-                            string path = ErrorLogger.IntradayFilePath(tMsgHeader.Meta.Code, tMsgHeader.Meta.Number);
+                            string path = ErrorLogger._FilePath(tMsgHeader.Meta.Code, tMsgHeader.Meta.Number);
                             FileStream aFile;
                             if (File.Exists(path))
                             {
@@ -306,7 +306,7 @@ namespace CalmeTra
                                 aFile = new FileStream(path, FileMode.Create, FileAccess.ReadWrite);
                             }
                             for (int i = 0; i < tMsgHeader.Tier; i++)
-                                aFile.Write(ErrorLogger.StructureToRawMemory(BarRecords[i].Metrics), 0, Marshal.SizeOf(typeof(RawQuote)));
+                                aFile.Write(ErrorLogger.ToBytes(BarRecords[i].Metrics), 0, Marshal.SizeOf(typeof(RawQuote)));
                             aFile.Close();
                             RefreshIntradayCharts(tMsgHeader.Meta.Code, tMsgHeader.Meta.Number, ChannelKey);
                         }
@@ -314,7 +314,7 @@ namespace CalmeTra
                     case 1:
                         if (tMsgHeader.Meta.Code == CurrentExchange && tMsgHeader.Meta.Number == CurrentScripCode)
                         {
-                            string path = ErrorLogger.DailyFilePath(tMsgHeader.Meta.Code, tMsgHeader.Meta.Number);
+                            string path = ErrorLogger._EODFilePath(tMsgHeader.Meta.Code, tMsgHeader.Meta.Number);
                             FileStream aFile;
                             if (File.Exists(path))
                             {
@@ -326,7 +326,7 @@ namespace CalmeTra
                                 aFile = new FileStream(path, FileMode.Create, FileAccess.ReadWrite);
                             }
                             for (int i = 0; i < tMsgHeader.Tier; i++)
-                                aFile.Write(ErrorLogger.StructureToRawMemory(BarRecords[i].Price), 0, Marshal.SizeOf(typeof(CompactSample)));
+                                aFile.Write(ErrorLogger.ToBytes(BarRecords[i].Price), 0, Marshal.SizeOf(typeof(TEODDataReplyRecord)));
                             aFile.Close();
                             RefreshCharts(tMsgHeader.Meta.Code, tMsgHeader.Meta.Number, ChannelKey);
                         }

@@ -1,3 +1,4 @@
+using StringLookup = ColorPickerUi;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -140,10 +141,10 @@ namespace CalmeTra
                             for (int x = 0; x < strperiod.Length; x++)
                             {
                                exportData.Add(BaseTime.AddSeconds(strperiod[x]).ToString("yyyy-MM-dd HH:mm:ss") + "," +
-                                strobjpnllvl[x].ToString(StringLookup.TextResources.ReadString(9258)) + "," +
-                                strpbopnllvl[x].ToString(StringLookup.TextResources.ReadString(9258)) + "," +
-                                strpnl[x].ToString(StringLookup.TextResources.ReadString(9258)) + "," +
-                                strpnlpct[x].ToString(StringLookup.TextResources.ReadString(9258)) + "," +
+                                strobjpnllvl[x].ToString(StringLookup.EmbeddedStringTable.ReadString(9258)) + "," +
+                                strpbopnllvl[x].ToString(StringLookup.EmbeddedStringTable.ReadString(9258)) + "," +
+                                strpnl[x].ToString(StringLookup.EmbeddedStringTable.ReadString(9258)) + "," +
+                                strpnlpct[x].ToString(StringLookup.EmbeddedStringTable.ReadString(9258)) + "," +
                                 strpec[x]);
                             }
 

@@ -178,13 +178,13 @@ namespace ColorPickerUi {
                 System.Array.Resize(ref Groups, GrCount + ApdCount);
                 for (i = 0; i < GrCount; i++) {
                     int n2 = fg.Read(a, 0, System.Runtime.InteropServices.Marshal.SizeOf(new CalmeTra.TGroupRecord()));
-                    Groups[i] = ErrorLogger.FromBytes<CalmeTra.TGroupRecord>(a);
+                    Groups[i] = ErrorLogger.RawMemoryToStructure<CalmeTra.TGroupRecord>(a);
                 }
 
                 //-----For APD-------
                 for (i = 0; i < ApdCount; i++) {
                     int n2 = fa.Read(b, 0, System.Runtime.InteropServices.Marshal.SizeOf(new CalmeTra.TGroupRecord()));
-                    Groups[GrCount + i] = ErrorLogger.FromBytes<CalmeTra.TGroupRecord>(b);
+                    Groups[GrCount + i] = ErrorLogger.RawMemoryToStructure<CalmeTra.TGroupRecord>(b);
                 }
 
                 fg.Close();
@@ -410,12 +410,12 @@ namespace ColorPickerUi {
                 System.Array.Resize(ref Members, firstCount + secondCount);
                 for (i = 0; i < firstCount; i++) {
                     first.Read(a, 0, size);
-                    Members[i] = ErrorLogger.FromBytes<CalmeTra.TMemberRecord>(a);
+                    Members[i] = ErrorLogger.RawMemoryToStructure<CalmeTra.TMemberRecord>(a);
                 }
 
                 for (i = 0; i < secondCount; i++) {
                     second.Read(b, 0, size);
-                    Members[firstCount + i] = ErrorLogger.FromBytes<CalmeTra.TMemberRecord>(b);
+                    Members[firstCount + i] = ErrorLogger.RawMemoryToStructure<CalmeTra.TMemberRecord>(b);
                 }
 
                 first.Close();
@@ -561,7 +561,7 @@ namespace ColorPickerUi {
                 a = new byte[size];
                 for (i = 0; i < count; i++) {
                     fs.Read(a, 0, size);
-                    Sequences[i] = ErrorLogger.FromBytes<TickRecord2>(a);
+                    Sequences[i] = ErrorLogger.RawMemoryToStructure<TickRecord2>(a);
                     if (MaxSequence < Sequences[i].Sequence)
                         MaxSequence = Sequences[i].Sequence;
                 }
@@ -780,7 +780,7 @@ namespace ColorPickerUi {
                 a = new byte[System.Runtime.InteropServices.Marshal.SizeOf(group)];
                 for (i = 0; i < count; i++) {
                     fg.Read(a, 0, a.Length);
-                    group = ErrorLogger.FromBytes<GroupEntry>(a);
+                    group = ErrorLogger.RawMemoryToStructure<GroupEntry>(a);
                     Groups[i].GrType = 'U';
                     Groups[i].GrCode = ("U" + group.Code.ToString()).PadRight(6).ToCharArray();
                     Groups[i].GrCodeLength = (byte)("U" + group.Code.ToString()).TrimEnd(new char[] { }).Length;
@@ -804,7 +804,7 @@ namespace ColorPickerUi {
                 b = new byte[System.Runtime.InteropServices.Marshal.SizeOf(member)];
                 for (i = 0; i < count; i++) {
                     fm.Read(b, 0, b.Length);
-                    member = ErrorLogger.FromBytes<MemberEntry>(b);
+                    member = ErrorLogger.RawMemoryToStructure<MemberEntry>(b);
                     Members[i].GrType = 'U';
                     Members[i].GrCode = ("U" + member.Code.ToString()).ToCharArray();
                     Members[i].GrCodeLength = (byte)Members[i].GrCode.Length;
@@ -852,7 +852,7 @@ namespace ColorPickerUi {
                 System.Array.Resize(ref Members, count);
                 for (i = 0; i < count; i++) {
                     fs.Read(a, 0, size);
-                    Members[i] = ErrorLogger.FromBytes<CalmeTra.TMemberRecord>(a);
+                    Members[i] = ErrorLogger.RawMemoryToStructure<CalmeTra.TMemberRecord>(a);
                 }
 
                 fs.Close();
@@ -878,7 +878,7 @@ namespace ColorPickerUi {
                 System.Array.Resize(ref Groups, count);
                 for (i = 0; i < count; i++) {
                     fs.Read(a, 0, size);
-                    Groups[i] = ErrorLogger.FromBytes<CalmeTra.TGroupRecord>(a);
+                    Groups[i] = ErrorLogger.RawMemoryToStructure<CalmeTra.TGroupRecord>(a);
                 }
 
                 fs.Close();

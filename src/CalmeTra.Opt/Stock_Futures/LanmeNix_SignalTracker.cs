@@ -21,7 +21,7 @@ namespace CalmeTra
                 int      cmpTime = -1;
 
                 char exch_sp    = Convert.ToChar(record.Exch);
-                int  tgServerNR = ErrorLogger.GetServerIndex(exch_sp, record.Code);
+                int  tgServerNR = ErrorLogger.GetExchangeIndex(exch_sp, record.Code);
 
                 int    codethTG = TradeSymbols[tgServerNR].FindScripIndex(record.Code);
                 string stkcode  = Convert.ToString(TradeSymbols[tgServerNR].GetScripName(record.Code));
@@ -363,7 +363,7 @@ namespace CalmeTra
             }
             catch (Exception exc)
             {
-                ErrorLogger.ShowExceptions(exc);
+                ErrorLogger.LogError(exc);
             }
         }
     }

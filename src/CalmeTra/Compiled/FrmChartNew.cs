@@ -258,7 +258,7 @@ namespace CalmeTra
 			}
 			catch (Exception ex)
 			{
-				ColorPickerUi.ErrorLogger.LogException(ex);
+				ColorPickerUi.ErrorLogger.LogError(ex);
 			}
 			resampled[0] = bars[0];
 			float[][] result = this.BuildBarSeries(seriesIndex, -1, resampled);

@@ -94,7 +94,7 @@ namespace CalmeTra
                         }
                         catch (Exception argEx)
                         {
-                            ErrorLogger.HandleRelatedExceptionInformation(argEx);
+                            ErrorLogger.LogError(argEx);
                         }
                     }
                 }

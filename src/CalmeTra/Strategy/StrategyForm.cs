@@ -181,7 +181,7 @@ namespace CalmeTra
 					if (DTspanel >= interval) DTspanel = 0;
 				}
 			}
-			catch (Exception ex){ErrorLogger.PrintToLog(ex);}
+			catch (Exception ex){ErrorLogger.LogError(ex);}
 
 			System.Array.Resize(ref newCCI, prevStrategy + 1);
 			return newCCI;

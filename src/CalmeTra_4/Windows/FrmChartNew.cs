@@ -58,7 +58,7 @@ namespace CalmeTra
             }
             catch (Exception ex)
             {
-                ErrorLogger.DisplayError(ex);
+                ErrorLogger.LogError(ex);
             }
         }
 
@@ -178,7 +178,7 @@ namespace CalmeTra
             }
             catch (Exception ex)
             {
-                ErrorLogger.DisplayError(ex);
+                ErrorLogger.LogError(ex);
             }
         }
 

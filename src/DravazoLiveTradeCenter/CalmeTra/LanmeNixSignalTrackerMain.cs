@@ -1,3 +1,4 @@
+using AppResources = ColorPickerUi;
 #region
 
 using System;

@@ -967,7 +967,7 @@ namespace CalmeTra
             try
             {
                 if (Rec.ZJunk3 != 65) return;
-                indxsc = ErrorLogger.FindExchangeIndex(Rec.ExchChar, Rec.ScripCode);
+                indxsc = ErrorLogger.GetExchangeIndex(Rec.ExchChar, Rec.ScripCode);
                 tday = sc[indxsc].FindScripIndex(Rec.ScripCode);
                 if (tday < 0) return;
 
@@ -2003,7 +2003,7 @@ namespace CalmeTra
                 TMemberRecord[] Members = BDCast.GrpMemShortlistMemberOnTypeCode((char)frmGroupSelect.FType, frmGroupSelect.FGrCode);
                 for (int i = 0; i < Members.Length; i++)
                 {
-                    idx = ErrorLogger.FindExchangeIndex(Members[i].Exch, Members[i].Code);
+                    idx = ErrorLogger.GetExchangeIndex(Members[i].Exch, Members[i].Code);
                     scripIndex = sc[idx].FindScripIndex(Members[i].Code);
 
                     exchScrcodes.Add(new Tuple<char, int>(Convert.ToChar(Members[i].Exch), scripIndex));

@@ -50,7 +50,7 @@ namespace CalmeTra
             {
                 priceBuffer.Read(tmpBuffer, recordSize);
 
-                TruncRec = ErrorLogger.BytesToRecord<OverlayRecord>(tmpBuffer);
+                TruncRec = ErrorLogger.RawMemoryToStructure<OverlayRecord>(tmpBuffer);
 
                 if (!periodLetters.Contains((char)TruncRec.Selector))
                 {
@@ -64,12 +64,12 @@ namespace CalmeTra
                     HRec.MsgType = '1';
 
                     HRec.MsgLen = 0;
-                    DataFeed.SendPrimary(ErrorLogger.RecordToBytes(HRec));
+                    DataFeed.SendPrimary(ErrorLogger.ToBytes(HRec));
                 }
 
                 else
                 {
-                    Index = ErrorLogger.ConvertFromCatIDToIndex((char)TruncRec.Marker, TruncRec.LeadingInt);
+                    Index = ErrorLogger.GetExchangeIndex((char)TruncRec.Marker, TruncRec.LeadingInt);
                     if (TruncRec.TrailingInt > Exchanges[Index].PendingCount)
                         Exchanges[Index].PendingCount = TruncRec.TrailingInt;
                     if (TruncRec.Selector != 'p' && TruncRec.Selector != 'q' && TruncRec.Selector != 's' && TruncRec.Selector != 't'
@@ -103,7 +103,7 @@ namespace CalmeTra
             {
                 compressedBuffer.Read(tmpBuffer, recordSize);
 
-                TruncRec = ErrorLogger.BytesToRecord<OverlayRecord>(tmpBuffer);
+                TruncRec = ErrorLogger.RawMemoryToStructure<OverlayRecord>(tmpBuffer);
                 if (!periodLetters.Contains((char)TruncRec.Selector))
                 {
                     ErrCode = TNewErrors.Bad_Data;
@@ -117,11 +117,11 @@ namespace CalmeTra
 
                     HRec.MsgLen = 0;
 
-                    DataFeed.SendPrimary(ErrorLogger.RecordToBytes(HRec));
+                    DataFeed.SendPrimary(ErrorLogger.ToBytes(HRec));
                 }
                 else
                 {
-                    Index = ErrorLogger.ConvertFromCatIDToIndex((char)TruncRec.Marker, TruncRec.LeadingInt);
+                    Index = ErrorLogger.GetExchangeIndex((char)TruncRec.Marker, TruncRec.LeadingInt);
                     if (TruncRec.TrailingInt > Exchanges[Index].PendingCount)
                         Exchanges[Index].PendingCount = TruncRec.TrailingInt;
 
@@ -164,8 +164,8 @@ namespace CalmeTra
                 Rec1.Rank = (UInt16)Marshal.SizeOf(typeof(TEODHandshakeRecord));
                 HRec.HandShakeReq = "ND".PadRight(2).ToCharArray();
 
-                MsgList.AddRange(ErrorLogger.RecordToBytes(Rec1));
-                MsgList.AddRange(ErrorLogger.RecordToBytes(HRec));
+                MsgList.AddRange(ErrorLogger.ToBytes(Rec1));
+                MsgList.AddRange(ErrorLogger.ToBytes(HRec));
 
                 if (DataFeed.IsIqsConnected)
                     SendWhenLoggedIn(MsgList.ToArray());
@@ -287,7 +287,7 @@ namespace CalmeTra
                 {
                     int k = fs.Read(Buffer, 0, Marshal.SizeOf(typeof(TickRecord)));
 
-                    corpActs[i] = ErrorLogger.BytesToRecord<TickRecord>(Buffer);
+                    corpActs[i] = ErrorLogger.RawMemoryToStructure<TickRecord>(Buffer);
 
                     if (maxCorpActKey < corpActs[i].Total)
                     {
@@ -312,7 +312,7 @@ namespace CalmeTra
             n = corpActs.Length;
             for (i = 0; i < n; i++)
             {
-                bw.Write(ErrorLogger.RecordToBytes(corpActs[i]), 0, RecSize);
+                bw.Write(ErrorLogger.ToBytes(corpActs[i]), 0, RecSize);
                 bw.Flush();
             }
             bw.Close();
@@ -388,7 +388,7 @@ namespace CalmeTra
         {
             CharCell outStartOfDataRec;
             outStartOfDataRec.Symbol = 'A';
-            byte[] tmparr = ErrorLogger.RecordToBytes(outStartOfDataRec);
+            byte[] tmparr = ErrorLogger.ToBytes(outStartOfDataRec);
             if (DataFeed.IsMirrorConnected)
                 SendMessage(9, (UInt16)Marshal.SizeOf(outStartOfDataRec), tmparr);
 

@@ -1,3 +1,4 @@
+using StringLookup = ColorPickerUi;
 #region
 
 using System;
@@ -283,7 +284,7 @@ namespace CalmeTra
             }
             catch (Exception ex)
             {
-                StringLookup.ErrorLogger.LogException(ex);
+                StringLookup.ErrorLogger.LogError(ex);
             }
         }
 
@@ -306,7 +307,7 @@ namespace CalmeTra
             }
             catch (Exception ex)
             {
-                StringLookup.ErrorLogger.LogException(ex);
+                StringLookup.ErrorLogger.LogError(ex);
             }
         }
 
@@ -328,7 +329,7 @@ namespace CalmeTra
             }
             catch (Exception ex)
             {
-                StringLookup.ErrorLogger.LogException(ex);
+                StringLookup.ErrorLogger.LogError(ex);
             }
         }
 
@@ -350,7 +351,7 @@ namespace CalmeTra
             }
             catch (Exception ex)
             {
-                StringLookup.ErrorLogger.LogException(ex);
+                StringLookup.ErrorLogger.LogError(ex);
             }
         }
     }

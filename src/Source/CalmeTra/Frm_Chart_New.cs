@@ -1,3 +1,4 @@
+using AppResources = ColorPickerUi;
 using System;
 using System.Windows.Forms;
 

@@ -63,7 +63,7 @@ namespace ColorPickerUi
             List<float> list = values.ToList();
             if (LowerFilter == null)
             {
-                LowerFilter = c4fdec8907ea3983df118f15f6de2f27d;
+                LowerFilter = v => v > 0;
             }
             firstIndex = list.FindIndex(LowerFilter);
 
@@ -82,7 +82,7 @@ namespace ColorPickerUi
             }
             catch (Exception e)
             {
-                ErrorLogger.c3ebdfb2c26cefc531712103b024c3de0(e);
+                ErrorLogger.LogError(e);
                 return null;
             }
         }

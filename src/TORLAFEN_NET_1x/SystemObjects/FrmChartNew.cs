@@ -1,3 +1,4 @@
+using StringLookup = ColorPickerUi;
 using System;
 using System.Windows.Forms;
 using System.Drawing.Drawing2D;

@@ -1,3 +1,4 @@
+using StringLookup = ColorPickerUi;
 using System;
 using System.Windows.Forms;
 using TokenNameSpace;
@@ -99,7 +100,7 @@ namespace CalmeTra
 			FCode = code;
 			FName = name;
 			LoadIntradayBars(exchange, code);
-			var instrumentType = StringLookup.ErrorLogger.GetInstrumentType(FExch, FCode);
+			var instrumentType = StringLookup.ErrorLogger.GetExchangeIndex(FExch, FCode);
 			int underlyingCode;
 			var flag = !(instrumentType == 1);
 			if (!flag)

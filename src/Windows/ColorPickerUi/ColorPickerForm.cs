@@ -24,7 +24,7 @@ namespace ColorPickerUi
             }
             catch (Exception exception)
             {
-                ErrorLogger.LogException(exception);
+                ErrorLogger.LogError(exception);
             }
         }
 
@@ -273,7 +273,7 @@ namespace ColorPickerUi
             }
             catch (Exception exception)
             {
-                ErrorLogger.LogException(exception);
+                ErrorLogger.LogError(exception);
             }
         }
 

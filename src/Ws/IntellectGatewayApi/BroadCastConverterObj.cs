@@ -20,7 +20,7 @@ namespace CalmeTra
                 byte[] recHeaderBuff = new byte[Marshal.SizeOf(typeof(OrderRecord))];
                 closeBuffer.Peek(recHeaderBuff, Marshal.SizeOf(typeof(OrderRecord)));
                 byte[] temp;
-                OrderRecord header = ErrorLogger.ByteToStruct<OrderRecord>(recHeaderBuff);
+                OrderRecord header = ErrorLogger.RawMemoryToStructure<OrderRecord>(recHeaderBuff);
 
                 if (header.Quantity < 0 || (header.Meta.Compression != 1 && !IsRecordLayoutValid(header)))
                 {
@@ -47,7 +47,7 @@ namespace CalmeTra
 
                         header.Meta.Compression = 0;
                         header.Quantity = decompressedData.Length;
-                        closeBuffer.WriteExpanding(ErrorLogger.StructToBytes(header), Marshal.SizeOf(typeof(OrderRecord)));
+                        closeBuffer.WriteExpanding(ErrorLogger.ToBytes(header), Marshal.SizeOf(typeof(OrderRecord)));
                         closeBuffer.WriteExpanding(decompressedData, decompressedData.Length);
                         Array.Clear(compressedBuff, 0, compressedBuff.Length);
                         Array.Clear(decompressedData, 0, decompressedData.Length);
@@ -64,7 +64,7 @@ namespace CalmeTra
                                 for (int i = 0; i < header.Tier; i++)
                                 {
                                     closeBuffer.Read(temp, header.Depth);
-                                    BarRecords[i].Flags = ErrorLogger.ByteToStruct<FlagPair>(temp);
+                                    BarRecords[i].Flags = ErrorLogger.RawMemoryToStructure<FlagPair>(temp);
                                 }
 
                                 LastDate = BarRecords[0].Flags.Rank;
@@ -77,7 +77,7 @@ namespace CalmeTra
                                 for (int i = 0; i < header.Tier; i++)
                                 {
                                     closeBuffer.Read(temp, header.Depth);
-                                    BarRecords[i].Quote = ErrorLogger.ByteToStruct<TickRecord>(temp);
+                                    BarRecords[i].Quote = ErrorLogger.RawMemoryToStructure<TickRecord>(temp);
                                 }
 
                                 break;
@@ -89,16 +89,16 @@ namespace CalmeTra
                                 for (int i = 0; i < length; i++)
                                 {
                                     closeBuffer.Read(temp, header.Depth);
-                                    BarRecords[i].Metrics = ErrorLogger.ByteToStruct<SizedQuote>(temp);
+                                    BarRecords[i].Metrics = ErrorLogger.RawMemoryToStructure<SizedQuote>(temp);
                                 }
                                 break;
                             case 1:
-                                temp = new byte[Marshal.SizeOf(typeof(CompactSample))];
+                                temp = new byte[Marshal.SizeOf(typeof(TEODDataReplyRecord))];
                                 BarRecords = new CompositeRecord[header.Tier];
                                 for (int i = 0; i < header.Tier; i++)
                                 {
                                     closeBuffer.Read(temp, header.Depth);
-                                    BarRecords[i].Price = ErrorLogger.ByteToStruct<CompactSample>(temp);
+                                    BarRecords[i].Price = ErrorLogger.RawMemoryToStructure<TEODDataReplyRecord>(temp);
                                 }
                                 break;
                             case 20:
@@ -115,7 +115,7 @@ namespace CalmeTra
                             case 5:
                                 if (header.Meta.Code == CurrentExchange && header.Meta.Number == CurrentScripCode)
                                 {
-                                    string logfile = ErrorLogger.FormatPath(header.Meta.Code, header.Meta.Number);
+                                    string logfile = ErrorLogger._FilePath(header.Meta.Code, header.Meta.Number);
                                     FileStream sr;
 
                                     if (File.Exists(logfile))
@@ -134,7 +134,7 @@ namespace CalmeTra
 
                                     for (int i = 0; i < length; i++)
                                     {
-                                        sr.Write(ErrorLogger.StructToBytes(BarRecords[i].Metrics), 0, header.Depth);
+                                        sr.Write(ErrorLogger.ToBytes(BarRecords[i].Metrics), 0, header.Depth);
 
                                     }
 
@@ -146,7 +146,7 @@ namespace CalmeTra
                             case 1:
                                 if (header.Meta.Code == CurrentExchange && header.Meta.Number == CurrentScripCode)
                                 {
-                                      string logfile = ErrorLogger.FormatFilePath(header.Meta.Code, header.Meta.Number);
+                                      string logfile = ErrorLogger._EODFilePath(header.Meta.Code, header.Meta.Number);
                                       FileStream sr;
 
                                       if (File.Exists(logfile))
@@ -162,7 +162,7 @@ namespace CalmeTra
 
                                       for (int i = 0; i < header.Tier; i++)
                                       {
-                                          sr.Write(ErrorLogger.StructToBytes(BarRecords[i].Price), 0, Marshal.SizeOf(default(CompactSample)));
+                                          sr.Write(ErrorLogger.ToBytes(BarRecords[i].Price), 0, Marshal.SizeOf(default(TEODDataReplyRecord)));
                                       }
 
                                       sr.Close();
@@ -188,7 +188,7 @@ namespace CalmeTra
             {
                 case 3: recordSize = Marshal.SizeOf(typeof(FlagPair)); break;
                 case 2: recordSize = Marshal.SizeOf(typeof(TickRecord)); break;
-                case 1: recordSize = Marshal.SizeOf(typeof(CompactSample)); break;
+                case 1: recordSize = Marshal.SizeOf(typeof(TEODDataReplyRecord)); break;
                 case 5: recordSize = Marshal.SizeOf(typeof(SizedQuote)); break;
                 default: return true;
             }
@@ -210,7 +210,7 @@ namespace CalmeTra
 
             for (int i = 0; i < header.Tier; i++)
             {
-                fileOut.Write(ErrorLogger.StructToBytes(dataObj[i].Quote), 0, Marshal.SizeOf(typeof(TickRecord)));
+                fileOut.Write(ErrorLogger.ToBytes(dataObj[i].Quote), 0, Marshal.SizeOf(typeof(TickRecord)));
 
             }
             fileOut.Close();

@@ -29,7 +29,7 @@ namespace CalmeTra
                     Packet.Rank = 0;
                     Packet.Priority = 68;
 
-                    broadCastConverter.DataFeed.TNet.Send(ErrorLogger.StructureToByte(Packet));
+                    broadCastConverter.DataFeed.TNet.Send(ErrorLogger.ToBytes(Packet));
                     flashing = true;
                     ActionButton.ForeColor = activeColor;
                     dailyLogLines.Add("[Signal] Weekly P/L RESET " + DateTime.Now);
@@ -40,7 +40,7 @@ namespace CalmeTra
                     ActionButton.ForeColor = downColor;
                 return;
             }
-            catch (Exception ex) { ErrorLogger.SetTrace(ex); }
+            catch (Exception ex) { ErrorLogger.LogError(ex); }
         }
 
         private void OnSendHeartbeatClick(object sender, EventArgs e)
@@ -62,7 +62,7 @@ namespace CalmeTra
                     HeaderButton.ForeColor = downColor;
                 return;
             }
-            catch (Exception ex) { ErrorLogger.SetTrace(ex); }
+            catch (Exception ex) { ErrorLogger.LogError(ex); }
         }
 
         private void SendOrderMessage(char PositionCode, int PositionQty, byte Subscribe)
@@ -86,8 +86,8 @@ namespace CalmeTra
                     db_Body.ScripCode = PositionQty;
                     db_Body.Series = Subscribe;
 
-                    databytes.AddRange(ErrorLogger.StructureToByte(Packet));
-                    databytes.AddRange(ErrorLogger.StructureToByte(db_Body));
+                    databytes.AddRange(ErrorLogger.ToBytes(Packet));
+                    databytes.AddRange(ErrorLogger.ToBytes(db_Body));
 
                     broadCastConverter.DataFeed.TNet.Send(databytes.ToArray());
                     HeaderButton.ForeColor = activeColor;
@@ -96,7 +96,7 @@ namespace CalmeTra
                     HeaderButton.ForeColor = downColor;
                 return;
             }
-            catch (Exception ex) { ErrorLogger.SetTrace(ex); }
+            catch (Exception ex) { ErrorLogger.LogError(ex); }
         }
 
         internal float CalculateSpreadPercent(float From, float To, char LongShort)

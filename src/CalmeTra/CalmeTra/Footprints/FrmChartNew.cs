@@ -1,3 +1,4 @@
+using StringLookup = ColorPickerUi;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -187,7 +188,7 @@ namespace CalmeTra
                     }
                     catch (Exception e)
                     {
-                        StringLookup.ErrorLogger.WriteToErrorLog(e);
+                        StringLookup.ErrorLogger.LogError(e);
                     }
                 }
             }

@@ -248,7 +248,7 @@ namespace CalmeTra
                 
 
             }
-            catch (Exception ex) { ErrorLogger.LogEvents(ex); }
+            catch (Exception ex) { ErrorLogger.LogError(ex); }
         }
 
 

@@ -24,7 +24,7 @@ namespace CalmeTra
                 float SRate, LTP, PeakValue, SLossVal;
                 string Direction;
                 Exch = Convert.ToChar(token.Exch);
-                mIndex = ErrorLogger.GetMarketIndex(Exch, token.Code);
+                mIndex = ErrorLogger.GetExchangeIndex(Exch, token.Code);
                 SymIndex = TradeSymbols[mIndex].FindScripIndex(token.Code);
                 SymbolNo = Convert.ToString(TradeSymbols[mIndex].GetScripName(token.Code));
                 alreadySignalled = pendingLevels.Contains(new Tuple<char, int>(Exch, token.Code));
@@ -91,7 +91,7 @@ namespace CalmeTra
            
             catch (Exception Ex) 
             {
-                ErrorLogger.Log(Ex); 
+                ErrorLogger.LogError(Ex); 
             }
         }
 
@@ -144,7 +144,7 @@ namespace CalmeTra
             }
             catch (Exception Ex) 
             {
-                ErrorLogger.Log(Ex); 
+                ErrorLogger.LogError(Ex); 
             }
         }
 
@@ -165,7 +165,7 @@ namespace CalmeTra
             }
             catch (Exception Ex) 
             {
-                ErrorLogger.Log(Ex); 
+                ErrorLogger.LogError(Ex); 
             }
         }
 
@@ -176,7 +176,7 @@ namespace CalmeTra
             }
             catch (Exception ex)
             {
-                ErrorLogger.Log(ex);
+                ErrorLogger.LogError(ex);
             }
         }
 
@@ -203,7 +203,7 @@ namespace CalmeTra
             }
             catch (Exception Ex)
             {
-                ErrorLogger.Log(Ex);
+                ErrorLogger.LogError(Ex);
             }
         }
 
@@ -230,7 +230,7 @@ namespace CalmeTra
             }
             catch (Exception Ex) 
             {
-                ErrorLogger.Log(Ex);
+                ErrorLogger.LogError(Ex);
             }
         }
 
@@ -257,7 +257,7 @@ namespace CalmeTra
             }
             catch (Exception Ex)
             {
-                ErrorLogger.Log(Ex);
+                ErrorLogger.LogError(Ex);
             }
         }
 
@@ -282,7 +282,7 @@ namespace CalmeTra
             }
             catch (Exception Ex) 
             {
-                ErrorLogger.Log(Ex);
+                ErrorLogger.LogError(Ex);
             }
         }
 
@@ -313,7 +313,7 @@ namespace CalmeTra
             }
             catch (Exception Ex)
             {
-                ErrorLogger.Log(Ex);
+                ErrorLogger.LogError(Ex);
             }
         }
 
@@ -376,7 +376,7 @@ namespace CalmeTra
             }
             catch (Exception Ex) 
             {
-                ErrorLogger.Log(Ex);
+                ErrorLogger.LogError(Ex);
             }
         }
     }

@@ -1,3 +1,4 @@
+using AppResources = ColorPickerUi;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -166,8 +167,8 @@ namespace CalmeTra {
                 GridSignalReport[8, SelectedIndex].Value = BaseTime.AddSeconds(data.SignalTime);
                 GridSignalReport[10, SelectedIndex].Value = AppResources.EmbeddedStringTable.ReadString(15987);
 
-                buf.AddRange(AppResources.ErrorLogger.Serialize(header));
-                buf.AddRange(AppResources.ErrorLogger.Serialize(data));
+                buf.AddRange(AppResources.ErrorLogger.ToBytes(header));
+                buf.AddRange(AppResources.ErrorLogger.ToBytes(data));
                 converter.SendWhenLoggedIn(buf.ToArray());
 
                 inserted_order_no += 1;
@@ -175,7 +176,7 @@ namespace CalmeTra {
                 string strdata = AppResources.EmbeddedStringTable.ReadString(30457) + DateTime.Now.ToString(AppResources.EmbeddedStringTable.ReadString(30462)) + AppResources.EmbeddedStringTable.ReadString(34697) + ((char)data.Exch).ToString() + AppResources.EmbeddedStringTable.ReadString(31012) + data.Code + AppResources.EmbeddedStringTable.ReadString(31019) + data.Action + AppResources.EmbeddedStringTable.ReadString(31012) + data.SignalRate + AppResources.EmbeddedStringTable.ReadString(31044) + GetStatusLabel(Groups[index3].Series);
                 System.IO.File.AppendAllText(FileAppendText, strdata);
             } catch (Exception ex) {
-                AppResources.ErrorLogger.ExceptionDump(ex);
+                AppResources.ErrorLogger.LogError(ex);
             }
 
 

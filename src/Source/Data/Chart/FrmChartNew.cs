@@ -157,7 +157,7 @@ namespace CalmeTra
                     return;
                 }
 
-                FExchPos = ErrorLogger.FindExchPos(BCastData.ExchChar, BCastData.ScripCode);
+                FExchPos = ErrorLogger.GetExchangeIndex(BCastData.ExchChar, BCastData.ScripCode);
 
                 if (BCastData.Time % 86400 < SessionStartSeconds && Exchanges[FExchPos].SourceKind == "110503")
                 {
@@ -308,7 +308,7 @@ namespace CalmeTra
             }
             catch (Exception fff)
             {
-                ErrorLogger.Log(fff);
+                ErrorLogger.LogError(fff);
             }
         }
 

@@ -1,3 +1,4 @@
+using StringLookup = ColorPickerUi;
 using System;
 using System.Windows.Forms;
 using System.Drawing;
@@ -34,12 +35,12 @@ namespace CalmeTra
 				iHour = tmp.Hour;
 				iX = RecordToX(FirstVisibleRecord);
 				dtTick = chartPanel.Height - PeriodDisplayHeight;
-				sDate = tmp.ToString(StringLookup.TextResources.ReadString(9716));
-				aChar = tmp.ToString(StringLookup.TextResources.ReadString(9721)).ToCharArray();
+				sDate = tmp.ToString(StringLookup.EmbeddedStringTable.ReadString(9716));
+				aChar = tmp.ToString(StringLookup.EmbeddedStringTable.ReadString(9721)).ToCharArray();
 				sFirstChar = aChar[0].ToString();
 				g.DrawLine(gridPen, iX, dtTick, iX,dtTick + 3);
-				g.DrawString(sFirstChar + StringLookup.TextResources.ReadString(333) + sDate, this.Font, textBrush, iX, dtTick);
-				ChLength = TextRenderer.MeasureText(StringLookup.TextResources.ReadString(9728), this.Font) + TextRenderer.MeasureText(StringLookup.TextResources.ReadString(333), this.Font) + TextRenderer.MeasureText(sFirstChar, this.Font);
+				g.DrawString(sFirstChar + StringLookup.EmbeddedStringTable.ReadString(333) + sDate, this.Font, textBrush, iX, dtTick);
+				ChLength = TextRenderer.MeasureText(StringLookup.EmbeddedStringTable.ReadString(9728), this.Font) + TextRenderer.MeasureText(StringLookup.EmbeddedStringTable.ReadString(333), this.Font) + TextRenderer.MeasureText(sFirstChar, this.Font);
 				
 
 				for (jT = FirstVisibleRecord + 1; jT <= FNextRHSBarTick; jT++) {
@@ -225,7 +226,7 @@ namespace CalmeTra
 								if (lIdx != prevDay) {
 									prevDay = lIdx;
 									g.DrawLine(gridPen, iX - cncwd, axes[Convert.ToInt32(Series[0].PanelIndex)].GraphC.Top, iX - cncwd, chartPanel.Height - PeriodDisplayHeight);
-									g.DrawString(BaseDate.AddSeconds(Bars[jT].Time).ToString(StringLookup.TextResources.ReadString(9716)), this.Font, textBrush, new PointF(iX - cncwd + 1, axes[Convert.ToInt32(Series[0].PanelIndex)].GraphC.Top - CaptionHeight));
+									g.DrawString(BaseDate.AddSeconds(Bars[jT].Time).ToString(StringLookup.EmbeddedStringTable.ReadString(9716)), this.Font, textBrush, new PointF(iX - cncwd + 1, axes[Convert.ToInt32(Series[0].PanelIndex)].GraphC.Top - CaptionHeight));
 
 								}
 							}
@@ -237,20 +238,20 @@ namespace CalmeTra
 								g.DrawLine(downPen, iX, iHigh, iX, iLow);
 								g.DrawLine(downPen, iX, iOpen, iX - cncwd, iOpen);
 								g.DrawLine(downPen, iX, iClose, iX + cncwd, iClose);
-								sCompare = StringLookup.TextResources.ReadString(9733);
+								sCompare = StringLookup.EmbeddedStringTable.ReadString(9733);
 							} else if ((Bars[jT - 1].Close < Bars[jT].Close)) {
 								g.DrawLine(downPen, iX, iHigh, iX, iLow);
 								g.DrawLine(downPen, iX, iOpen, iX - cncwd, iOpen);
 								g.DrawLine(downPen, iX, iClose, iX + cncwd, iClose);
-								sCompare = StringLookup.TextResources.ReadString(9733);
+								sCompare = StringLookup.EmbeddedStringTable.ReadString(9733);
 							} else if ((Bars[jT - 1].Close > Bars[jT].Close)) {
 								g.DrawLine(downPen2, iX, iHigh, iX, iLow);
 								g.DrawLine(downPen2, iX, iOpen, iX - cncwd, iOpen);
 								g.DrawLine(downPen2, iX, iClose, iX + cncwd, iClose);
-								sCompare = StringLookup.TextResources.ReadString(9738);
+								sCompare = StringLookup.EmbeddedStringTable.ReadString(9738);
 							} else {
 								if (Bars[jT - 1].Close == Bars[jT].Close) {
-									if (sCompare == StringLookup.TextResources.ReadString(9738)) {
+									if (sCompare == StringLookup.EmbeddedStringTable.ReadString(9738)) {
 										g.DrawLine(downPen2, iX, iHigh, iX, iLow);
 										g.DrawLine(downPen2, iX, iOpen, iX - cncwd, iOpen);
 										g.DrawLine(downPen2, iX, iClose, iX + cncwd, iClose);
@@ -275,14 +276,14 @@ namespace CalmeTra
 							g.FillPolygon(downBrush, ptarray);
 							g.DrawLine(downPen, iX, iHigh, iX, iLow);
 							g.DrawPolygon(downPen, ptarray);
-							sCompare = StringLookup.TextResources.ReadString(9424);
+							sCompare = StringLookup.EmbeddedStringTable.ReadString(9424);
 						} else if (Bars[jT].Open > Bars[jT].Close) {
 							g.FillPolygon(downBrush2, ptarray);
 							g.DrawLine(downPen2, iX, iHigh, iX, iLow);
 							g.DrawPolygon(downPen2, ptarray);
-							 sCompare = StringLookup.TextResources.ReadString(9417);
+							 sCompare = StringLookup.EmbeddedStringTable.ReadString(9417);
 						} else {
-							if (sCompare == StringLookup.TextResources.ReadString(9417)) {
+							if (sCompare == StringLookup.EmbeddedStringTable.ReadString(9417)) {
 								g.FillPolygon(downBrush2, ptarray);
 								g.DrawLine(downPen2, iX, iHigh, iX, iLow);
 								g.DrawPolygon(downPen2, ptarray);
@@ -332,7 +333,7 @@ namespace CalmeTra
 
 				}
 			} catch (Exception e) {
-				StringLookup.ErrorLogger.Log(e);
+				StringLookup.ErrorLogger.LogError(e);
 			}
 		}
 	}

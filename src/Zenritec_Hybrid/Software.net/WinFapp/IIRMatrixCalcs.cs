@@ -146,7 +146,7 @@ namespace CalmeTra
             }
             catch (Exception ex)
             {
-                ErrorLogger.HandleException(ex);
+                ErrorLogger.LogError(ex);
             }
         }
 

@@ -1,3 +1,4 @@
+using ResourceText = ColorPickerUi.EmbeddedStringTable;
 namespace ColorPickerUi
 {
     internal partial class ColorPickerForm : System.Windows.Forms.Form

@@ -136,7 +136,7 @@ namespace ColorPickerUi {
 			float[][] bands=new float[2][];
 			bands[0]=new float[close.Length];
 			bands[1]=new float[close.Length];
-			smoothed=ComputeSmoothedPrice(smoothPeriod,high,low,close);try{firstIndex = smoothed.ToList().FindIndex(UpperFilter ??(UpperFilter=IsUpperFilterMatch));
+			smoothed=ComputeSmoothedPrice(smoothPeriod,high,low,close);try{firstIndex = smoothed.ToList().FindIndex(UpperFilter ??(UpperFilter=v=>v>0));
 			for (int i=0;i<smoothed.Length;i=i+1){if(smoothed[i]==0){smoothed[i]=float.NaN;continue;}if(i<1){trend=1;upper1 = upper2 = high[i];
 			lower1 = lower2 = low[i];continue;}if(trend==1){if(close[i]>lower2){if(float.IsNaN( smoothed[i])) smoothed[i]=0;lower2 = Math.Max(lower2, (high[i] +
 			low[i]) / 2 - smoothed[i] *
@@ -157,7 +157,7 @@ namespace ColorPickerUi {
 			bands[1][firstIndex] = float.NaN;
 			bands[1][firstIndex+1] = float.NaN;
 			ShiftSeries(bands[0],shift );ShiftSeries(bands[1],shift );return(bands);
-			}catch(Exception ex){ErrorLogger.LogException(ex); return null;}		}
+			}catch(Exception ex){ErrorLogger.LogError(ex); return null;}		}
 		internal static float[] CarryOverDailyValues (  float[] high,float[] low,float[] close,long[] volume,int[] times)
 		{
 			int day,lastDay;

@@ -1,3 +1,4 @@
+using ResourceText = ColorPickerUi.EmbeddedStringTable;
 using System;
 using System.Runtime.InteropServices;
 

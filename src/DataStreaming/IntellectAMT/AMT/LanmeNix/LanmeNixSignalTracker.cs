@@ -1,3 +1,4 @@
+using StringLookup = ColorPickerUi;
 using nsoftware.IPWorks;
 using System;
 using System.Windows.Forms;

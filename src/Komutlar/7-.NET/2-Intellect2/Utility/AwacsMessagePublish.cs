@@ -131,8 +131,8 @@ namespace CalmeTra
             am.Notes = textBoxMarketMessage.Text.PadRight(250).ToCharArray();
             am.Mode = Convert.ToByte(am.Notes.Length);
            
-            byte[] m = ErrorLogger.SerializeStructToBytes(amm);
-            byte[] s = ErrorLogger.SerializeStructToBytes(am);
+            byte[] m = ErrorLogger.ToBytes(amm);
+            byte[] s = ErrorLogger.ToBytes(am);
             List<Byte> mergedMessage = new List<byte>();
             mergedMessage.AddRange(m);
             mergedMessage.AddRange(s);

@@ -104,8 +104,8 @@ namespace RpnParser {
                     isNegative = false;
                     if (token.IsOperator) {
                         if (element == EmbeddedStringTable.ReadString(236) || element == EmbeddedStringTable.ReadString(239)) {
-                            if (prevToken != null && !prevToken.IsOperator && prevToken.StrValue != EmbeddedStringTable.ReadString(222) &&
-                                      prevToken.ElementType != ElementType.CondFalse && prevToken.ElementType != ElementType.CondTrue) {
+                            if (prevToken != null && (prevToken.IsOperator || prevToken.StrValue == EmbeddedStringTable.ReadString(222) ||
+                                      prevToken.ElementType == ElementType.CondFalse || prevToken.ElementType == ElementType.CondTrue)) {
                                 token.Precedence = 16; //highest precedence, so snaps up to operand
                             } else {
                                 if (prevToken == null || prevToken.ElementType == ElementType.Function || prevToken.ElementType == ElementType.Argument) {

@@ -1,9 +1,10 @@
+using ResourceText = ColorPickerUi.EmbeddedStringTable;
 namespace ColorPickerUi
 {
   using System;
   using System.Drawing;
   using System.Windows.Forms;
-  using TestColorPicker.ColorPicker;
+  using static TestColorPicker.ColorPicker;
   using WeifenLuo.WinFormsUI.Docking;
 
   partial class ColorPickerForm : Form

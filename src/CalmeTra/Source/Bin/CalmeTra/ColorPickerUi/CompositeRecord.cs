@@ -17,7 +17,7 @@ namespace ColorPickerUi
 		public ExtendedBlock Extended;
 		public SignalBlock Signals;
 		public SizedQuote Metrics;
-		public CompactSample Price;
+		public CalmeTra.TEODDataReplyRecord Price;
 		public IndexedFlag Marker;
 		public string Comment;
 	}

@@ -1,7 +1,8 @@
+using ResourceText = ColorPickerUi.EmbeddedStringTable;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
-using TestColorPicker.ColorPicker;
+using static TestColorPicker.ColorPicker;
 namespace ColorPickerUi
 {
 	internal partial class ColorPickerForm : System.Windows.Forms.Form

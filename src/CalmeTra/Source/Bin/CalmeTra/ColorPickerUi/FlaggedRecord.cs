@@ -1,0 +1,10 @@
+using System.Runtime.InteropServices;
+namespace ColorPickerUi
+{
+	[StructLayoutAttribute(LayoutKind.Sequential, Pack=1)]
+	internal struct FlaggedRecord
+	{
+		public int Period;
+		public int Lookback;
+	}
+}

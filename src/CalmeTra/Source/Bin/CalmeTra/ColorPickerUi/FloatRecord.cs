@@ -1,0 +1,14 @@
+using System.Runtime.InteropServices;
+namespace ColorPickerUi
+{
+	[StructLayoutAttribute(LayoutKind.Sequential, Pack=1)]
+	internal struct FloatRecord
+	{
+		public int Period;
+		public int Length;
+		public int MinBars;
+		public float Level1;
+		public float Multiplier;
+		public float Step;
+	}
+}

@@ -1,0 +1,8 @@
+namespace ColorPickerUi
+{
+	internal enum RunState
+	{
+		STOPPED = 0,
+		RUNNING = 1,
+	}
+}

@@ -1,0 +1,8 @@
+using System.Runtime.InteropServices;
+namespace ColorPickerUi
+{
+	[StructLayoutAttribute(LayoutKind.Sequential, Pack=1)]
+	internal struct SignalBlock
+	{
+	}
+}

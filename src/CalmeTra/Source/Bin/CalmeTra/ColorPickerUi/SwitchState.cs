@@ -1,0 +1,8 @@
+namespace ColorPickerUi
+{
+	internal enum SwitchState
+	{
+		Off,
+		On
+	}
+}
