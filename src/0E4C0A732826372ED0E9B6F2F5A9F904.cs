@@ -17,7 +17,7 @@ namespace ColorPickerUi
             FillStudyList(this.Details.FirstSpacing, 0, strategyIndex);
             DateTime now;
             string str;
-            if (ChartControl.StrategyList[strategyIndex].Strategy_Id > 0)
+            if (chartForm.Series[strategyIndex].Int92 > 0)
             {
                 if (OptionValues.Header47.SecondIndex < 5)
                 {
@@ -46,7 +46,7 @@ namespace ColorPickerUi
             FillStudyList(this.Details.SecondField, 0, strategyIndex);
             FillStudyList(this.Details.SecondChannel, 0, strategyIndex);
             FillStudyList(this.Details.SecondSpacing, 0, strategyIndex);
-            if (ChartControl.StrategyList[strategyIndex].Strategy_Id > 0)
+            if (chartForm.Series[strategyIndex].Int92 > 0)
             {
                 if (OptionValues.Header47.ChoiceNine < 5)
                 {
@@ -80,14 +80,14 @@ namespace ColorPickerUi
             this.Details.PriceHini.Value = (decimal)(float)OptionValues.Variant243H.LowerPriceOverlap;
             this.Details.LenSI.SelectedIndex = (int)OptionValues.Variant243H.PriceDataAssembly;
             FillStudyList(this.Details.ScriptSignals, 0, strategyIndex);
-            if (ChartControl.StrategyList[strategyIndex].Strategy_Id > 0)
+            if (chartForm.Series[strategyIndex].Int92 > 0)
             {
-                this.Details.ScriptSignals.SelectedIndex = (int)OptionValues.Header47.SignalIndex;
+                this.Details.ScriptSignals.SelectedIndex = (int)OptionValues.Header47.FifteenthIndex;
             }
             FillStudyList(this.Details.TradeFilter, 0, strategyIndex);
-            if (ChartControl.StrategyList[strategyIndex].Strategy_Id > 0)
+            if (chartForm.Series[strategyIndex].Int92 > 0)
             {
-                this.Details.TradeFilter.SelectedIndex = (int)OptionValues.Header47.OutputIndex;
+                this.Details.TradeFilter.SelectedIndex = (int)OptionValues.Header47.SixteenthIndex;
             }
             this.Details.LengthInput.Value = (decimal)OptionValues.Variant243H.Length;
             this.Details.PeriodInput.Value = (decimal)OptionValues.Variant243H.Period;
@@ -142,7 +142,7 @@ namespace ColorPickerUi
             if (OptionValues.Variant243H.NoNewPositionBefore == 1)
             {
                 this.Details.StrategyPanel.StrategySettings.nonewposbefr_checkBox.Checked = Convert.ToBoolean(OptionValues.Variant243H.NoNewPositionBefore);
-                if (ChartControl.FChartPeriod == 'D' || ChartControl.FChartPeriod == 'W' || ChartControl.FChartPeriod == 'Q' || ChartControl.FChartPeriod == 'M' || ChartControl.FChartPeriod == 'H' || ChartControl.FChartPeriod == 'Y')
+                if (chartForm.FChartPeriod == 'D' || chartForm.FChartPeriod == 'W' || chartForm.FChartPeriod == 'Q' || chartForm.FChartPeriod == 'M' || chartForm.FChartPeriod == 'H' || chartForm.FChartPeriod == 'Y')
                 {
                     this.Details.StrategyPanel.StrategySettings.nonewposbfr_Time.Value = DateTime.FromOADate((double)OptionValues.Variant243H.NoNewPositionBeforeTime);
                 }
@@ -157,7 +157,7 @@ namespace ColorPickerUi
             if (OptionValues.Variant243H.NoNewPositionAfter == 1)
             {
                 this.Details.StrategyPanel.StrategySettings.nonewposaftr_checkBox.Checked = Convert.ToBoolean(OptionValues.Variant243H.NoNewPositionAfter);
-                if (ChartControl.FChartPeriod == 'D' || ChartControl.FChartPeriod == 'W' || ChartControl.FChartPeriod == 'Q' || ChartControl.FChartPeriod == 'M' || ChartControl.FChartPeriod == 'H' || ChartControl.FChartPeriod == 'Y')
+                if (chartForm.FChartPeriod == 'D' || chartForm.FChartPeriod == 'W' || chartForm.FChartPeriod == 'Q' || chartForm.FChartPeriod == 'M' || chartForm.FChartPeriod == 'H' || chartForm.FChartPeriod == 'Y')
                 {
                     this.Details.StrategyPanel.StrategySettings.nonewposaftr_Time.Value = DateTime.FromOADate((double)OptionValues.Variant243H.NoNewPositionAfterTime);
                 }
@@ -172,7 +172,7 @@ namespace ColorPickerUi
             if (OptionValues.Variant243H.ClosePosition == 1)
             {
                 this.Details.StrategyPanel.StrategySettings.closePos_checkBox.Checked = Convert.ToBoolean(OptionValues.Variant243H.ClosePosition);
-                if (ChartControl.FChartPeriod == 'D' || ChartControl.FChartPeriod == 'W' || ChartControl.FChartPeriod == 'Q' || ChartControl.FChartPeriod == 'M' || ChartControl.FChartPeriod == 'H' || ChartControl.FChartPeriod == 'Y')
+                if (chartForm.FChartPeriod == 'D' || chartForm.FChartPeriod == 'W' || chartForm.FChartPeriod == 'Q' || chartForm.FChartPeriod == 'M' || chartForm.FChartPeriod == 'H' || chartForm.FChartPeriod == 'Y')
                 {
                     this.Details.StrategyPanel.StrategySettings.closeat_Time.Value = DateTime.FromOADate((double)OptionValues.Variant243H.ClosePositionTime);
                 }
@@ -185,11 +185,11 @@ namespace ColorPickerUi
                 this.Details.StrategyPanel.StrategySettings.closeat_Time.Text = EmbeddedStringTable.ReadString(44527);
             }
             PopulateEnumList(listKind, listValue);
-            StudyInputForm.ColorCombo.Items.Clear();
-            StudyInputForm.ColorCombo.Items.Insert(0, new TestColorPicker.ColorPicker.ColorInfo(EmbeddedStringTable.ReadString(43762), firstColor));
-            StudyInputForm.ColorCombo.Items.Insert(1, new TestColorPicker.ColorPicker.ColorInfo(EmbeddedStringTable.ReadString(43779), secondColor));
-            StudyInputForm.ColorCombo.SelectedIndex = 0;
-            CheckRadioByIndex(StudyInputForm.DefaultGroup, OptionValues.Byte8);
+            Controls.ColorCombo.Items.Clear();
+            Controls.ColorCombo.Items.Insert(0, new TestColorPicker.ColorPicker.ColorInfo(EmbeddedStringTable.ReadString(43762), firstColor));
+            Controls.ColorCombo.Items.Insert(1, new TestColorPicker.ColorPicker.ColorInfo(EmbeddedStringTable.ReadString(43779), secondColor));
+            Controls.ColorCombo.SelectedIndex = 0;
+            CheckRadioByIndex(Controls.OptionGroup, OptionValues.Byte8);
         }
     }
 }

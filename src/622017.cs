@@ -7,7 +7,7 @@ namespace ColorPickerUi
     private bool IsStudySupported(CalmeTra.TNewStudies study)
     {
       bool flag;
-      if (!this.chartForm.broadCastConverter.IsActive)
+      if (!this.chartForm.broadCastConverter.IsLive)
       {
         flag = false;
       }

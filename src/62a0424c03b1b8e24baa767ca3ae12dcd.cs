@@ -1,4 +1,5 @@
 using System;
+using ColorPickerUi;
 
 namespace CalmeTra
 {
@@ -166,13 +167,13 @@ namespace CalmeTra
 			equitySeries = firstSeries + 4;
 			sizeSeries = firstSeries + 5;
 			marginSeries = firstSeries + 6;
-			Indicators[chartIndex].Series[exitSeries]._Range = new float[tradePrices[0].Length];
-			Indicators[chartIndex].Series[entrySeries]._Range = new float[tradePrices[0].Length];
-			Indicators[chartIndex].Series[stopSeries]._Range = new float[tradePrices[0].Length];
-			Indicators[chartIndex].Series[targetSeries]._Range = new float[tradePrices[0].Length];
-			Indicators[chartIndex].Series[equitySeries]._Range = new float[tradePrices[0].Length];
-			Indicators[chartIndex].Series[sizeSeries]._Range = new float[tradePrices[0].Length];
-			Indicators[chartIndex].Series[marginSeries]._Range = new float[tradePrices[0].Length];
+			Indicators[chartIndex].Styles[exitSeries].Widths = new float[tradePrices[0].Length];
+			Indicators[chartIndex].Styles[entrySeries].Widths = new float[tradePrices[0].Length];
+			Indicators[chartIndex].Styles[stopSeries].Widths = new float[tradePrices[0].Length];
+			Indicators[chartIndex].Styles[targetSeries].Widths = new float[tradePrices[0].Length];
+			Indicators[chartIndex].Styles[equitySeries].Widths = new float[tradePrices[0].Length];
+			Indicators[chartIndex].Styles[sizeSeries].Widths = new float[tradePrices[0].Length];
+			Indicators[chartIndex].Styles[marginSeries].Widths = new float[tradePrices[0].Length];
 			firstBar = FNextRHSBarTick + Series[chartIndex]._SystemOption.OptStartOffset + 1;
 			lastBar = Math.Abs(FNextRHSBarTick - Series[chartIndex]._SystemOption.OptEndOffset + 1);
 			if (firstBar < 0) firstBar = 1;
@@ -253,8 +254,8 @@ namespace CalmeTra
 					}
 					if (Series[chartIndex]._SystemOption.OptSkipSaturday == 1)
 					{
-						if (FChartPeriod == 'D' || FChartPeriod == 'W' || FChartPeriod == 'Q' || FChartPeriod == 'M' || FChartPeriod == 'H' || FChartPeriod == 'Y') barDate = DateTime.FromOADate(Bars[bar].BarTimes);
-						else barDate = BaseDate.AddSeconds(Bars[bar].BarTimes);
+						if (FChartPeriod == 'D' || FChartPeriod == 'W' || FChartPeriod == 'Q' || FChartPeriod == 'M' || FChartPeriod == 'H' || FChartPeriod == 'Y') barDate = DateTime.FromOADate(Bars[bar].Id);
+						else barDate = BaseDate.AddSeconds(Bars[bar].Id);
 						if (barDate.DayOfWeek == DayOfWeek.Saturday) continue;
 					}
 					if (Series[chartIndex]._SystemOption.OptLimitLosses == 1 && losingStreak == Series[chartIndex]._SystemOption.OptMaxLosses)
@@ -295,34 +296,34 @@ namespace CalmeTra
 							if (shortExitSignals[shortExitColumn][bar] == 1)
 							{
 								exitBar = bar;
-								Indicators[chartIndex].Series[exitSeries]._Range[exitBar] = tradePrices[1][exitBar];
+								Indicators[chartIndex].Styles[exitSeries].Widths[exitBar] = tradePrices[1][exitBar];
 								profit = quantity * (entryPrice - tradePrices[1][exitBar]);
 								profitPercent = profit / capital * 100;
 								if (Series[chartIndex]._SystemOption.OptPercentResult == 1)
 								{
-									Indicators[chartIndex].Series[equitySeries]._Range[bar] = profitPercent - Series[chartIndex]._SystemOption.OptCostValue;
+									Indicators[chartIndex].Styles[equitySeries].Widths[bar] = profitPercent - Series[chartIndex]._SystemOption.OptCostValue;
 								}
 								else
 								{
-									Indicators[chartIndex].Series[equitySeries]._Range[bar] = profit + equity - cost;
+									Indicators[chartIndex].Styles[equitySeries].Widths[bar] = profit + equity - cost;
 									equity = profit + equity - cost;
 								}
-								barSeries[tradeIndex].Height = Bars[bar].BarTimes;
-								barSeries[tradeIndex].Rate = Bars[bar].closePrices;
+								barSeries[tradeIndex].Height = Bars[bar].Id;
+								barSeries[tradeIndex].Rate = Bars[bar].Heading;
 								barSeries[tradeIndex].Label = captionUp.ToCharArray();
 								barSeries[tradeIndex].Status = (byte)captionUp.Length;
 								barSeries[tradeIndex].Revision = bar;
-								barSeries[tradeIndex].Right = Indicators[chartIndex].Series[marginSeries]._Range[bar];
-								if (barSeries[tradeIndex].Right == 0) barSeries[tradeIndex].Right = Indicators[chartIndex].Series[marginSeries]._Range[bar - 1];
-								barHigh = Bars[bar].highPrices;
-								barLow = Bars[bar].lowPrices;
+								barSeries[tradeIndex].Right = Indicators[chartIndex].Styles[marginSeries].Widths[bar];
+								if (barSeries[tradeIndex].Right == 0) barSeries[tradeIndex].Right = Indicators[chartIndex].Styles[marginSeries].Widths[bar - 1];
+								barHigh = Bars[bar].Longitude;
+								barLow = Bars[bar].Latitude;
 								if (barSeries[tradeIndex].Left < barHigh)
 								{
-									barSeries[tradeIndex].Left = Bars[bar].highPrices;
+									barSeries[tradeIndex].Left = Bars[bar].Longitude;
 								}
 								if (barSeries[tradeIndex].Top > barLow)
 								{
-									barSeries[tradeIndex].Top = Bars[bar].lowPrices;
+									barSeries[tradeIndex].Top = Bars[bar].Latitude;
 								}
 								targetPrice = 0;
 								stopLine = 0;
@@ -345,37 +346,37 @@ namespace CalmeTra
 						{
 							if (noLongStops == false)
 							{
-								if (stopLevels[0][bar] < Bars[bar].closePrices)
+								if (stopLevels[0][bar] < Bars[bar].Heading)
 								{
 									exitBar = bar;
-									Indicators[chartIndex].Series[exitSeries]._Range[exitBar] = tradePrices[1][exitBar];
+									Indicators[chartIndex].Styles[exitSeries].Widths[exitBar] = tradePrices[1][exitBar];
 									profit = quantity * (entryPrice - tradePrices[1][exitBar]);
 									profitPercent = profit / capital * 100;
 									if (Series[chartIndex]._SystemOption.OptPercentResult == 1)
 									{
-										Indicators[chartIndex].Series[equitySeries]._Range[bar] = profitPercent - Series[chartIndex]._SystemOption.OptCostValue;
+										Indicators[chartIndex].Styles[equitySeries].Widths[bar] = profitPercent - Series[chartIndex]._SystemOption.OptCostValue;
 									}
 									else
 									{
-										Indicators[chartIndex].Series[equitySeries]._Range[bar] = profit + equity - cost;
+										Indicators[chartIndex].Styles[equitySeries].Widths[bar] = profit + equity - cost;
 										equity = profit + equity - cost;
 									}
-									barSeries[tradeIndex].Height = Bars[bar].BarTimes;
-									barSeries[tradeIndex].Rate = Bars[bar].closePrices;
+									barSeries[tradeIndex].Height = Bars[bar].Id;
+									barSeries[tradeIndex].Rate = Bars[bar].Heading;
 									barSeries[tradeIndex].Label = captionUp.ToCharArray();
 									barSeries[tradeIndex].Status = (byte)captionUp.Length;
 									barSeries[tradeIndex].Revision = bar;
-									barSeries[tradeIndex].Right = Indicators[chartIndex].Series[marginSeries]._Range[bar];
-									if (barSeries[tradeIndex].Right == 0) barSeries[tradeIndex].Right = Indicators[chartIndex].Series[marginSeries]._Range[bar - 1];
-									barHigh = Bars[bar].highPrices;
-									barLow = Bars[bar].lowPrices;
+									barSeries[tradeIndex].Right = Indicators[chartIndex].Styles[marginSeries].Widths[bar];
+									if (barSeries[tradeIndex].Right == 0) barSeries[tradeIndex].Right = Indicators[chartIndex].Styles[marginSeries].Widths[bar - 1];
+									barHigh = Bars[bar].Longitude;
+									barLow = Bars[bar].Latitude;
 									if (barSeries[tradeIndex].Left < barHigh)
 									{
-										barSeries[tradeIndex].Left = Bars[bar].highPrices;
+										barSeries[tradeIndex].Left = Bars[bar].Longitude;
 									}
 									if (barSeries[tradeIndex].Top > barLow)
 									{
-										barSeries[tradeIndex].Top = Bars[bar].lowPrices;
+										barSeries[tradeIndex].Top = Bars[bar].Latitude;
 									}
 									targetPrice = 0;
 									stopLine = 0;
@@ -396,34 +397,34 @@ namespace CalmeTra
 								else
 								{
 									exitBar = bar;
-									Indicators[chartIndex].Series[exitSeries]._Range[exitBar] = tradePrices[1][exitBar];
+									Indicators[chartIndex].Styles[exitSeries].Widths[exitBar] = tradePrices[1][exitBar];
 									profit = quantity * (entryPrice - tradePrices[1][exitBar]);
 									profitPercent = profit / capital * 100;
 									if (Series[chartIndex]._SystemOption.OptPercentResult == 1)
 									{
-										Indicators[chartIndex].Series[equitySeries]._Range[bar] = profitPercent - Series[chartIndex]._SystemOption.OptCostValue;
+										Indicators[chartIndex].Styles[equitySeries].Widths[bar] = profitPercent - Series[chartIndex]._SystemOption.OptCostValue;
 									}
 									else
 									{
-										Indicators[chartIndex].Series[equitySeries]._Range[bar] = profit + equity - cost;
+										Indicators[chartIndex].Styles[equitySeries].Widths[bar] = profit + equity - cost;
 										equity = profit + equity - cost;
 									}
-									barSeries[tradeIndex].Height = Bars[bar].BarTimes;
-									barSeries[tradeIndex].Rate = Bars[bar].closePrices;
+									barSeries[tradeIndex].Height = Bars[bar].Id;
+									barSeries[tradeIndex].Rate = Bars[bar].Heading;
 									barSeries[tradeIndex].Label = captionUp.ToCharArray();
 									barSeries[tradeIndex].Status = (byte)captionUp.Length;
 									barSeries[tradeIndex].Revision = bar;
-									barSeries[tradeIndex].Right = Indicators[chartIndex].Series[marginSeries]._Range[bar];
-									if (barSeries[tradeIndex].Right == 0) barSeries[tradeIndex].Right = Indicators[chartIndex].Series[marginSeries]._Range[bar - 1];
-									barHigh = Bars[bar].highPrices;
-									barLow = Bars[bar].lowPrices;
+									barSeries[tradeIndex].Right = Indicators[chartIndex].Styles[marginSeries].Widths[bar];
+									if (barSeries[tradeIndex].Right == 0) barSeries[tradeIndex].Right = Indicators[chartIndex].Styles[marginSeries].Widths[bar - 1];
+									barHigh = Bars[bar].Longitude;
+									barLow = Bars[bar].Latitude;
 									if (barSeries[tradeIndex].Left < barHigh)
 									{
-										barSeries[tradeIndex].Left = Bars[bar].highPrices;
+										barSeries[tradeIndex].Left = Bars[bar].Longitude;
 									}
 									if (barSeries[tradeIndex].Top > barLow)
 									{
-										barSeries[tradeIndex].Top = Bars[bar].lowPrices;
+										barSeries[tradeIndex].Top = Bars[bar].Latitude;
 									}
 									targetPrice = 0;
 									stopLine = 0;
@@ -445,34 +446,34 @@ namespace CalmeTra
 							else
 							{
 								exitBar = bar;
-								Indicators[chartIndex].Series[exitSeries]._Range[exitBar] = tradePrices[1][exitBar];
+								Indicators[chartIndex].Styles[exitSeries].Widths[exitBar] = tradePrices[1][exitBar];
 								profit = quantity * (entryPrice - tradePrices[1][exitBar]);
 								profitPercent = profit / capital * 100;
 								if (Series[chartIndex]._SystemOption.OptPercentResult == 1)
 								{
-									Indicators[chartIndex].Series[equitySeries]._Range[bar] = profitPercent - Series[chartIndex]._SystemOption.OptCostValue;
+									Indicators[chartIndex].Styles[equitySeries].Widths[bar] = profitPercent - Series[chartIndex]._SystemOption.OptCostValue;
 								}
 								else
 								{
-									Indicators[chartIndex].Series[equitySeries]._Range[bar] = profit + equity - cost;
+									Indicators[chartIndex].Styles[equitySeries].Widths[bar] = profit + equity - cost;
 									equity = profit + equity - cost;
 								}
-								barSeries[tradeIndex].Height = Bars[bar].BarTimes;
-								barSeries[tradeIndex].Rate = Bars[bar].closePrices;
+								barSeries[tradeIndex].Height = Bars[bar].Id;
+								barSeries[tradeIndex].Rate = Bars[bar].Heading;
 								barSeries[tradeIndex].Label = captionUp.ToCharArray();
 								barSeries[tradeIndex].Status = (byte)captionUp.Length;
 								barSeries[tradeIndex].Revision = bar;
-								barSeries[tradeIndex].Right = Indicators[chartIndex].Series[marginSeries]._Range[bar];
-								if (barSeries[tradeIndex].Right == 0) barSeries[tradeIndex].Right = Indicators[chartIndex].Series[marginSeries]._Range[bar - 1];
-								barHigh = Bars[bar].highPrices;
-								barLow = Bars[bar].lowPrices;
+								barSeries[tradeIndex].Right = Indicators[chartIndex].Styles[marginSeries].Widths[bar];
+								if (barSeries[tradeIndex].Right == 0) barSeries[tradeIndex].Right = Indicators[chartIndex].Styles[marginSeries].Widths[bar - 1];
+								barHigh = Bars[bar].Longitude;
+								barLow = Bars[bar].Latitude;
 								if (barSeries[tradeIndex].Left < barHigh)
 								{
-									barSeries[tradeIndex].Left = Bars[bar].highPrices;
+									barSeries[tradeIndex].Left = Bars[bar].Longitude;
 								}
 								if (barSeries[tradeIndex].Top > barLow)
 								{
-									barSeries[tradeIndex].Top = Bars[bar].lowPrices;
+									barSeries[tradeIndex].Top = Bars[bar].Latitude;
 								}
 								targetPrice = 0;
 								stopLine = 0;
@@ -501,7 +502,7 @@ namespace CalmeTra
 								{
 									if (lows[bar] < stopLevels[0][bar])
 									{
-										Indicators[chartIndex].Series[equitySeries]._Range[bar] = equity - cost;
+										Indicators[chartIndex].Styles[equitySeries].Widths[bar] = equity - cost;
 										longSignal = false;
 										continue;
 									}
@@ -511,11 +512,11 @@ namespace CalmeTra
 							{
 								if (shortActive == false && longActive == false)
 								{
-									barTime = BaseDate.AddSeconds(Bars[bar].BarTimes);
+									barTime = BaseDate.AddSeconds(Bars[bar].Id);
 									limitTime = BaseDate.AddSeconds(Series[chartIndex]._SystemOption.OptMarketOpenTime);
 									if (barTime.TimeOfDay <= limitTime.TimeOfDay)
 									{
-										Indicators[chartIndex].Series[equitySeries]._Range[bar] = Indicators[chartIndex].Series[equitySeries]._Range[bar - 1];
+										Indicators[chartIndex].Styles[equitySeries].Widths[bar] = Indicators[chartIndex].Styles[equitySeries].Widths[bar - 1];
 										longSignal = false;
 										continue;
 									}
@@ -525,11 +526,11 @@ namespace CalmeTra
 							{
 								if (shortActive == false && longActive == false)
 								{
-									barTime = BaseDate.AddSeconds(Bars[bar].BarTimes);
+									barTime = BaseDate.AddSeconds(Bars[bar].Id);
 									limitTime = BaseDate.AddSeconds(Series[chartIndex]._SystemOption.OptLastEntryTime);
 									if (barTime.TimeOfDay >= limitTime.TimeOfDay)
 									{
-										Indicators[chartIndex].Series[equitySeries]._Range[bar] = Indicators[chartIndex].Series[equitySeries]._Range[bar - 1];
+										Indicators[chartIndex].Styles[equitySeries].Widths[bar] = Indicators[chartIndex].Styles[equitySeries].Widths[bar - 1];
 										longSignal = false;
 										continue;
 									}
@@ -543,11 +544,11 @@ namespace CalmeTra
 								entryPrice = tradePrices[0][entryBar];
 								slippage = entryPrice * Series[chartIndex]._SystemOption.OptSlippage / 100;
 								entryPrice += slippage;
-								if (entryPrice > Bars[entryBar].highPrices) entryPrice = Bars[entryBar].highPrices;
+								if (entryPrice > Bars[entryBar].Longitude) entryPrice = Bars[entryBar].Longitude;
 							}
 							else
 							{
-								entryPrice = Bars[entryBar].closePrices;
+								entryPrice = Bars[entryBar].Heading;
 							}
 							if (Series[chartIndex]._SystemOption.OptPercentStops == 0)
 							{
@@ -612,11 +613,11 @@ namespace CalmeTra
 									}
 								}
 							}
-							Indicators[chartIndex].Series[entrySeries]._Range[entryBar] = entryPrice;
-							Indicators[chartIndex].Series[stopSeries]._Range[entryBar] = stopPrice;
-							Indicators[chartIndex].Series[targetSeries]._Range[entryBar] = targetPrice;
-							Indicators[chartIndex].Series[sizeSeries]._Range[entryBar] = quantity;
-							Indicators[chartIndex].Series[equitySeries]._Range[entryBar] = equity - cost;
+							Indicators[chartIndex].Styles[entrySeries].Widths[entryBar] = entryPrice;
+							Indicators[chartIndex].Styles[stopSeries].Widths[entryBar] = stopPrice;
+							Indicators[chartIndex].Styles[targetSeries].Widths[entryBar] = targetPrice;
+							Indicators[chartIndex].Styles[sizeSeries].Widths[entryBar] = quantity;
+							Indicators[chartIndex].Styles[equitySeries].Widths[entryBar] = equity - cost;
 							if (equity < 0) losingStreak++;
 							else losingStreak = 0;
 							tradeIndex++;
@@ -625,20 +626,20 @@ namespace CalmeTra
 							barSeries[tradeIndex].Kind = 0;
 							barSeries[tradeIndex].Ticks = quantity;
 							barSeries[tradeIndex].Scale = entryPrice;
-							barSeries[tradeIndex].Width = Bars[bar].BarTimes;
-							barSeries[tradeIndex].Left = Bars[bar].highPrices;
-							barSeries[tradeIndex].Top = Bars[bar].lowPrices;
+							barSeries[tradeIndex].Width = Bars[bar].Id;
+							barSeries[tradeIndex].Left = Bars[bar].Longitude;
+							barSeries[tradeIndex].Top = Bars[bar].Latitude;
 							if (noLongStops == false && Series[chartIndex]._SystemOption.OptStopLoss != 0)
 							{
 								if (stopPrice > stopLevels[0][entryBar])
 								{
-									Indicators[chartIndex].Series[marginSeries]._Range[entryBar] = stopPrice;
+									Indicators[chartIndex].Styles[marginSeries].Widths[entryBar] = stopPrice;
 									barSeries[tradeIndex].Bottom = stopPrice;
 									barSeries[tradeIndex].Right = stopPrice;
 								}
 								else
 								{
-									Indicators[chartIndex].Series[marginSeries]._Range[entryBar] = stopLevels[0][entryBar];
+									Indicators[chartIndex].Styles[marginSeries].Widths[entryBar] = stopLevels[0][entryBar];
 									barSeries[tradeIndex].Bottom = stopLevels[0][entryBar];
 									barSeries[tradeIndex].Right = stopLevels[0][entryBar];
 								}
@@ -647,7 +648,7 @@ namespace CalmeTra
 							{
 								if (noLongStops == false)
 								{
-									Indicators[chartIndex].Series[marginSeries]._Range[entryBar] = stopPrice;
+									Indicators[chartIndex].Styles[marginSeries].Widths[entryBar] = stopPrice;
 									barSeries[tradeIndex].Bottom = stopPrice;
 									barSeries[tradeIndex].Right = stopPrice;
 								}
@@ -655,7 +656,7 @@ namespace CalmeTra
 								{
 									if (Series[chartIndex]._SystemOption.OptStopLoss == 0)
 									{
-										Indicators[chartIndex].Series[marginSeries]._Range[entryBar] = stopLevels[0][entryBar];
+										Indicators[chartIndex].Styles[marginSeries].Widths[entryBar] = stopLevels[0][entryBar];
 										barSeries[tradeIndex].Bottom = stopLevels[0][entryBar];
 										barSeries[tradeIndex].Right = stopLevels[0][entryBar];
 									}
@@ -663,12 +664,12 @@ namespace CalmeTra
 							}
 							if (Series[chartIndex]._SystemOption.OptStopMode == 1)
 							{
-								Indicators[chartIndex].Series[marginSeries]._Range[bar] = stopPrice;
+								Indicators[chartIndex].Styles[marginSeries].Widths[bar] = stopPrice;
 								barSeries[tradeIndex].Bottom = stopPrice;
 								barSeries[tradeIndex].Right = stopPrice;
 							}
-							barSeries[tradeIndex].Height = Bars[bar].BarTimes;
-							barSeries[tradeIndex].Rate = Bars[bar].closePrices;
+							barSeries[tradeIndex].Height = Bars[bar].Id;
+							barSeries[tradeIndex].Rate = Bars[bar].Heading;
 							barSeries[tradeIndex].Label = captionDate.ToCharArray();
 							barSeries[tradeIndex].Status = (byte)captionDate.Length;
 							barSeries[tradeIndex].Version = bar;
@@ -691,12 +692,12 @@ namespace CalmeTra
 									if (Series[chartIndex]._SystemOption.OptPercentStops == 0)
 									{
 										stopPrice = trailPrice - Series[chartIndex]._SystemOption.OptTrailingStop;
-										if (stopPrice < Indicators[chartIndex].Series[stopSeries]._Range[bar - 1]) stopPrice = Indicators[chartIndex].Series[stopSeries]._Range[bar - 1];
+										if (stopPrice < Indicators[chartIndex].Styles[stopSeries].Widths[bar - 1]) stopPrice = Indicators[chartIndex].Styles[stopSeries].Widths[bar - 1];
 									}
 									else
 									{
 										stopPrice = trailPrice - Series[chartIndex]._SystemOption.OptTrailingStop * trailPrice / 100;
-										if (stopPrice < Indicators[chartIndex].Series[stopSeries]._Range[bar - 1]) stopPrice = Indicators[chartIndex].Series[stopSeries]._Range[bar - 1];
+										if (stopPrice < Indicators[chartIndex].Styles[stopSeries].Widths[bar - 1]) stopPrice = Indicators[chartIndex].Styles[stopSeries].Widths[bar - 1];
 									}
 									trailingTriggered = false;
 								}
@@ -817,18 +818,18 @@ namespace CalmeTra
 									{
 										if (Series[chartIndex]._SystemOption.OptStopMode == 0)
 										{
-											breakEvenBase = Math.Max(Indicators[chartIndex].Series[stopSeries]._Range[entryBar], stopLevels[0][entryBar]);
+											breakEvenBase = Math.Max(Indicators[chartIndex].Styles[stopSeries].Widths[entryBar], stopLevels[0][entryBar]);
 										}
 										else
 										{
-											breakEvenBase = Indicators[chartIndex].Series[stopSeries]._Range[entryBar];
+											breakEvenBase = Indicators[chartIndex].Styles[stopSeries].Widths[entryBar];
 										}
 									}
 									else
 									{
 										if (noLongStops == false)
 										{
-											breakEvenBase = Indicators[chartIndex].Series[stopSeries]._Range[entryBar];
+											breakEvenBase = Indicators[chartIndex].Styles[stopSeries].Widths[entryBar];
 										}
 										else
 										{
@@ -876,18 +877,18 @@ namespace CalmeTra
 							profit = quantity * (lows[bar] - entryPrice);
 							profitPercent = profit / capital * 100;
 							stopPrice += Series[chartIndex]._SystemOption.OptStopBuffer;
-							if (stopPrice < Indicators[chartIndex].Series[stopSeries]._Range[bar - 1]) stopPrice = Indicators[chartIndex].Series[stopSeries]._Range[bar - 1];
-							Indicators[chartIndex].Series[stopSeries]._Range[bar] = stopPrice;
-							Indicators[chartIndex].Series[targetSeries]._Range[bar] = targetPrice;
-							Indicators[chartIndex].Series[sizeSeries]._Range[bar] = quantity;
+							if (stopPrice < Indicators[chartIndex].Styles[stopSeries].Widths[bar - 1]) stopPrice = Indicators[chartIndex].Styles[stopSeries].Widths[bar - 1];
+							Indicators[chartIndex].Styles[stopSeries].Widths[bar] = stopPrice;
+							Indicators[chartIndex].Styles[targetSeries].Widths[bar] = targetPrice;
+							Indicators[chartIndex].Styles[sizeSeries].Widths[bar] = quantity;
 							profitPercent = profit / capital * 100;
 							if (Series[chartIndex]._SystemOption.OptPercentResult == 1)
 							{
-								Indicators[chartIndex].Series[equitySeries]._Range[bar] = profitPercent - Series[chartIndex]._SystemOption.OptCostValue;
+								Indicators[chartIndex].Styles[equitySeries].Widths[bar] = profitPercent - Series[chartIndex]._SystemOption.OptCostValue;
 							}
 							else
 							{
-								Indicators[chartIndex].Series[equitySeries]._Range[bar] = profit + equity - cost;
+								Indicators[chartIndex].Styles[equitySeries].Widths[bar] = profit + equity - cost;
 							}
 							barsInTrade++;
 							if (barsInTrade >= Series[chartIndex]._SystemOption.OptMaxBars)
@@ -896,26 +897,26 @@ namespace CalmeTra
 							}
 							if (noLongStops == false && Series[chartIndex]._SystemOption.OptStopLoss != 0)
 							{
-								if (stopPrice > stopLine) Indicators[chartIndex].Series[marginSeries]._Range[bar] = stopPrice;
-								else Indicators[chartIndex].Series[marginSeries]._Range[bar] = stopLine;
+								if (stopPrice > stopLine) Indicators[chartIndex].Styles[marginSeries].Widths[bar] = stopPrice;
+								else Indicators[chartIndex].Styles[marginSeries].Widths[bar] = stopLine;
 							}
 							else
 							{
 								if (noLongStops == false)
 								{
-									Indicators[chartIndex].Series[marginSeries]._Range[bar] = stopPrice;
+									Indicators[chartIndex].Styles[marginSeries].Widths[bar] = stopPrice;
 								}
 								else
 								{
 									if (Series[chartIndex]._SystemOption.OptStopLoss == 0)
 									{
-										Indicators[chartIndex].Series[marginSeries]._Range[bar] = stopLine;
+										Indicators[chartIndex].Styles[marginSeries].Widths[bar] = stopLine;
 									}
 								}
 							}
 							if (Series[chartIndex]._SystemOption.OptExitAtClose == 1 && FChartPeriod == '7')
 							{
-								barTime = BaseDate.AddSeconds(Bars[bar].BarTimes);
+								barTime = BaseDate.AddSeconds(Bars[bar].Id);
 								limitTime = BaseDate.AddSeconds(Series[chartIndex]._SystemOption.OptMarketCloseTime);
 								if (barTime.TimeOfDay >= limitTime.TimeOfDay)
 								{
@@ -930,12 +931,12 @@ namespace CalmeTra
 							{
 								if (new string(barSeries[tradeIndex].Label, 0, barSeries[tradeIndex].Status) == captionDate)
 								{
-									barSeries[tradeIndex].Height = Bars[bar].BarTimes;
-									barSeries[tradeIndex].Rate = Bars[bar].closePrices;
-									barSeries[tradeIndex].Right = Indicators[chartIndex].Series[marginSeries]._Range[bar];
+									barSeries[tradeIndex].Height = Bars[bar].Id;
+									barSeries[tradeIndex].Rate = Bars[bar].Heading;
+									barSeries[tradeIndex].Right = Indicators[chartIndex].Styles[marginSeries].Widths[bar];
 									barSeries[tradeIndex].Revision = bar;
-									if (Bars[bar].BarTimes == 0) barSeries[tradeIndex].Height = Bars[bar - 1].BarTimes;
-									if (Bars[bar].closePrices == 0) barSeries[tradeIndex].Rate = Bars[bar - 1].closePrices;
+									if (Bars[bar].Id == 0) barSeries[tradeIndex].Height = Bars[bar - 1].Id;
+									if (Bars[bar].Heading == 0) barSeries[tradeIndex].Rate = Bars[bar - 1].Heading;
 								}
 							}
 						}
@@ -943,43 +944,43 @@ namespace CalmeTra
 						{
 							if (Series[chartIndex]._SystemOption.OptTargetExitPrice == 2)
 							{
-								Indicators[chartIndex].Series[exitSeries]._Range[exitBar] = Bars[exitBar].closePrices;
-								profit = quantity * (Bars[exitBar].closePrices - entryPrice);
+								Indicators[chartIndex].Styles[exitSeries].Widths[exitBar] = Bars[exitBar].Heading;
+								profit = quantity * (Bars[exitBar].Heading - entryPrice);
 								profitPercent = profit / capital * 100;
 								if (Series[chartIndex]._SystemOption.OptPercentResult == 1)
 								{
-									Indicators[chartIndex].Series[equitySeries]._Range[bar] = profitPercent - Series[chartIndex]._SystemOption.OptCostValue;
+									Indicators[chartIndex].Styles[equitySeries].Widths[bar] = profitPercent - Series[chartIndex]._SystemOption.OptCostValue;
 								}
 								else
 								{
-									Indicators[chartIndex].Series[equitySeries]._Range[bar] = profit + equity - cost;
+									Indicators[chartIndex].Styles[equitySeries].Widths[bar] = profit + equity - cost;
 									equity = profit + equity - cost;
 								}
-								barSeries[tradeIndex].Height = Bars[bar].BarTimes;
-								barSeries[tradeIndex].Rate = Bars[exitBar].closePrices;
-								barSeries[tradeIndex].Right = Indicators[chartIndex].Series[marginSeries]._Range[bar];
+								barSeries[tradeIndex].Height = Bars[bar].Id;
+								barSeries[tradeIndex].Rate = Bars[exitBar].Heading;
+								barSeries[tradeIndex].Right = Indicators[chartIndex].Styles[marginSeries].Widths[bar];
 							}
 							else
 							{
-								Indicators[chartIndex].Series[exitSeries]._Range[exitBar] = targetPrice;
+								Indicators[chartIndex].Styles[exitSeries].Widths[exitBar] = targetPrice;
 								profit = quantity * (targetPrice - entryPrice);
 								profitPercent = profit / capital * 100;
 								if (Series[chartIndex]._SystemOption.OptPercentResult == 1)
 								{
-									Indicators[chartIndex].Series[equitySeries]._Range[bar] = profitPercent - Series[chartIndex]._SystemOption.OptCostValue;
+									Indicators[chartIndex].Styles[equitySeries].Widths[bar] = profitPercent - Series[chartIndex]._SystemOption.OptCostValue;
 								}
 								else
 								{
-									Indicators[chartIndex].Series[equitySeries]._Range[bar] = profit + equity - cost;
+									Indicators[chartIndex].Styles[equitySeries].Widths[bar] = profit + equity - cost;
 									equity = profit + equity - cost;
 								}
-								barSeries[tradeIndex].Height = Bars[bar].BarTimes;
+								barSeries[tradeIndex].Height = Bars[bar].Id;
 								barSeries[tradeIndex].Rate = targetPrice;
 							}
 							barSeries[tradeIndex].Label = captionOpen.ToCharArray();
 							barSeries[tradeIndex].Status = (byte)captionOpen.Length;
 							barSeries[tradeIndex].Revision = bar;
-							barSeries[tradeIndex].Right = Indicators[chartIndex].Series[marginSeries]._Range[bar];
+							barSeries[tradeIndex].Right = Indicators[chartIndex].Styles[marginSeries].Widths[bar];
 							targetPrice = 0;
 							stopLine = 0;
 							longSignal = false;
@@ -1012,57 +1013,57 @@ namespace CalmeTra
 						{
 							if (Series[chartIndex]._SystemOption.OptStopExitPrice == 2)
 							{
-								Indicators[chartIndex].Series[exitSeries]._Range[exitBar] = Bars[exitBar].closePrices;
-								profit = quantity * (Bars[exitBar].closePrices - entryPrice);
+								Indicators[chartIndex].Styles[exitSeries].Widths[exitBar] = Bars[exitBar].Heading;
+								profit = quantity * (Bars[exitBar].Heading - entryPrice);
 								profitPercent = profit / capital * 100;
 								if (Series[chartIndex]._SystemOption.OptPercentResult == 1)
 								{
-									Indicators[chartIndex].Series[equitySeries]._Range[bar] = profitPercent - Series[chartIndex]._SystemOption.OptCostValue;
+									Indicators[chartIndex].Styles[equitySeries].Widths[bar] = profitPercent - Series[chartIndex]._SystemOption.OptCostValue;
 								}
 								else
 								{
-									Indicators[chartIndex].Series[equitySeries]._Range[bar] = profit + equity - cost;
+									Indicators[chartIndex].Styles[equitySeries].Widths[bar] = profit + equity - cost;
 									equity = profit + equity - cost;
 								}
-								barSeries[tradeIndex].Height = Bars[bar].BarTimes;
-								barSeries[tradeIndex].Rate = Bars[exitBar].closePrices;
+								barSeries[tradeIndex].Height = Bars[bar].Id;
+								barSeries[tradeIndex].Rate = Bars[exitBar].Heading;
 								barSeries[tradeIndex].Revision = bar;
-								barSeries[tradeIndex].Right = Indicators[chartIndex].Series[marginSeries]._Range[bar];
+								barSeries[tradeIndex].Right = Indicators[chartIndex].Styles[marginSeries].Widths[bar];
 							}
 							else
 							{
-								Indicators[chartIndex].Series[exitSeries]._Range[exitBar] = stopPrice;
+								Indicators[chartIndex].Styles[exitSeries].Widths[exitBar] = stopPrice;
 								profit = quantity * (stopPrice - entryPrice);
 								profitPercent = profit / capital * 100;
 								if (Series[chartIndex]._SystemOption.OptPercentResult == 1)
 								{
-									Indicators[chartIndex].Series[equitySeries]._Range[bar] = profitPercent - Series[chartIndex]._SystemOption.OptCostValue;
+									Indicators[chartIndex].Styles[equitySeries].Widths[bar] = profitPercent - Series[chartIndex]._SystemOption.OptCostValue;
 								}
 								else
 								{
-									Indicators[chartIndex].Series[equitySeries]._Range[bar] = profit + equity - cost;
+									Indicators[chartIndex].Styles[equitySeries].Widths[bar] = profit + equity - cost;
 									equity = profit + equity - cost;
 								}
-								barSeries[tradeIndex].Height = Bars[bar].BarTimes;
+								barSeries[tradeIndex].Height = Bars[bar].Id;
 								barSeries[tradeIndex].Rate = stopPrice;
 								barSeries[tradeIndex].Revision = bar;
-								barSeries[tradeIndex].Right = Indicators[chartIndex].Series[marginSeries]._Range[bar];
+								barSeries[tradeIndex].Right = Indicators[chartIndex].Styles[marginSeries].Widths[bar];
 							}
 							if (trailingTriggered == true)
 							{
-								barSeries[tradeIndex].Height = Bars[bar].BarTimes;
+								barSeries[tradeIndex].Height = Bars[bar].Id;
 								barSeries[tradeIndex].Rate = highs[bar];
 								barSeries[tradeIndex].Label = captionHigh.ToCharArray();
 								barSeries[tradeIndex].Status = (byte)captionHigh.Length;
 								barSeries[tradeIndex].Revision = bar;
-								barSeries[tradeIndex].Right = Indicators[chartIndex].Series[marginSeries]._Range[bar];
+								barSeries[tradeIndex].Right = Indicators[chartIndex].Styles[marginSeries].Widths[bar];
 							}
 							else
 							{
 								barSeries[tradeIndex].Label = captionLow.ToCharArray();
 								barSeries[tradeIndex].Status = (byte)captionLow.Length;
 								barSeries[tradeIndex].Revision = bar;
-								barSeries[tradeIndex].Right = Indicators[chartIndex].Series[marginSeries]._Range[bar];
+								barSeries[tradeIndex].Right = Indicators[chartIndex].Styles[marginSeries].Widths[bar];
 							}
 							targetPrice = 0;
 							stopLine = 0;
@@ -1096,42 +1097,42 @@ namespace CalmeTra
 						{
 							if (Series[chartIndex]._SystemOption.OptStopExitPrice == 2)
 							{
-								Indicators[chartIndex].Series[exitSeries]._Range[exitBar] = Bars[exitBar].closePrices;
-								profit = quantity * (Bars[exitBar].closePrices - entryPrice);
+								Indicators[chartIndex].Styles[exitSeries].Widths[exitBar] = Bars[exitBar].Heading;
+								profit = quantity * (Bars[exitBar].Heading - entryPrice);
 								profitPercent = profit / capital * 100;
 								if (Series[chartIndex]._SystemOption.OptPercentResult == 1)
 								{
-									Indicators[chartIndex].Series[equitySeries]._Range[bar] = profitPercent - Series[chartIndex]._SystemOption.OptCostValue;
+									Indicators[chartIndex].Styles[equitySeries].Widths[bar] = profitPercent - Series[chartIndex]._SystemOption.OptCostValue;
 								}
 								else
 								{
-									Indicators[chartIndex].Series[equitySeries]._Range[bar] = profit + equity - cost;
+									Indicators[chartIndex].Styles[equitySeries].Widths[bar] = profit + equity - cost;
 									equity = profit + equity - cost;
 								}
-								barSeries[tradeIndex].Height = Bars[bar].BarTimes;
-								barSeries[tradeIndex].Rate = Bars[exitBar].closePrices;
+								barSeries[tradeIndex].Height = Bars[bar].Id;
+								barSeries[tradeIndex].Rate = Bars[exitBar].Heading;
 							}
 							else
 							{
-								Indicators[chartIndex].Series[exitSeries]._Range[exitBar] = stopLevels[0][exitBar];
+								Indicators[chartIndex].Styles[exitSeries].Widths[exitBar] = stopLevels[0][exitBar];
 								profit = quantity * (stopLevels[0][bar] - entryPrice);
 								profitPercent = profit / capital * 100;
 								if (Series[chartIndex]._SystemOption.OptPercentResult == 1)
 								{
-									Indicators[chartIndex].Series[equitySeries]._Range[bar] = profitPercent - Series[chartIndex]._SystemOption.OptCostValue;
+									Indicators[chartIndex].Styles[equitySeries].Widths[bar] = profitPercent - Series[chartIndex]._SystemOption.OptCostValue;
 								}
 								else
 								{
-									Indicators[chartIndex].Series[equitySeries]._Range[bar] = profit + equity - cost;
+									Indicators[chartIndex].Styles[equitySeries].Widths[bar] = profit + equity - cost;
 									equity = profit + equity - cost;
 								}
-								barSeries[tradeIndex].Height = Bars[bar].BarTimes;
+								barSeries[tradeIndex].Height = Bars[bar].Id;
 								barSeries[tradeIndex].Rate = stopLevels[0][exitBar];
 							}
 							barSeries[tradeIndex].Label = captionClose.ToCharArray();
 							barSeries[tradeIndex].Status = (byte)captionClose.Length;
 							barSeries[tradeIndex].Revision = bar;
-							barSeries[tradeIndex].Right = Indicators[chartIndex].Series[marginSeries]._Range[bar];
+							barSeries[tradeIndex].Right = Indicators[chartIndex].Styles[marginSeries].Widths[bar];
 							targetPrice = 0;
 							stopLine = 0;
 							targetHit = false;
@@ -1162,27 +1163,27 @@ namespace CalmeTra
 						}
 						if (longExitSignal == true)
 						{
-							Indicators[chartIndex].Series[exitSeries]._Range[exitBar] = tradePrices[1][exitBar];
+							Indicators[chartIndex].Styles[exitSeries].Widths[exitBar] = tradePrices[1][exitBar];
 							slippage = tradePrices[1][exitBar] * Series[chartIndex]._SystemOption.OptSlippage / 100;
 							tradePrices[1][exitBar] += slippage;
-							if (tradePrices[1][exitBar] > Bars[exitBar].highPrices) tradePrices[1][exitBar] = Bars[exitBar].highPrices;
+							if (tradePrices[1][exitBar] > Bars[exitBar].Longitude) tradePrices[1][exitBar] = Bars[exitBar].Longitude;
 							profit = quantity * (tradePrices[1][exitBar] - entryPrice);
 							profitPercent = profit / capital * 100;
 							if (Series[chartIndex]._SystemOption.OptPercentResult == 1)
 							{
-								Indicators[chartIndex].Series[equitySeries]._Range[bar] = profitPercent - Series[chartIndex]._SystemOption.OptCostValue;
+								Indicators[chartIndex].Styles[equitySeries].Widths[bar] = profitPercent - Series[chartIndex]._SystemOption.OptCostValue;
 							}
 							else
 							{
-								Indicators[chartIndex].Series[equitySeries]._Range[bar] = profit + equity - cost;
+								Indicators[chartIndex].Styles[equitySeries].Widths[bar] = profit + equity - cost;
 								equity = profit + equity - cost;
 							}
-							barSeries[tradeIndex].Height = Bars[bar].BarTimes;
-							barSeries[tradeIndex].Rate = Bars[bar].closePrices;
+							barSeries[tradeIndex].Height = Bars[bar].Id;
+							barSeries[tradeIndex].Rate = Bars[bar].Heading;
 							barSeries[tradeIndex].Label = captionDown.ToCharArray();
 							barSeries[tradeIndex].Status = (byte)captionDown.Length;
 							barSeries[tradeIndex].Revision = bar;
-							barSeries[tradeIndex].Right = Indicators[chartIndex].Series[marginSeries]._Range[bar];
+							barSeries[tradeIndex].Right = Indicators[chartIndex].Styles[marginSeries].Widths[bar];
 							targetPrice = 0;
 							stopLine = 0;
 							targetHit = false;
@@ -1213,27 +1214,27 @@ namespace CalmeTra
 						}
 						if (timeExit == true)
 						{
-							Indicators[chartIndex].Series[exitSeries]._Range[exitBar] = tradePrices[1][exitBar];
+							Indicators[chartIndex].Styles[exitSeries].Widths[exitBar] = tradePrices[1][exitBar];
 							slippage = tradePrices[1][exitBar] * Series[chartIndex]._SystemOption.OptSlippage / 100;
 							tradePrices[1][exitBar] += slippage;
-							if (tradePrices[1][exitBar] > Bars[exitBar].highPrices) tradePrices[1][exitBar] = Bars[exitBar].highPrices;
+							if (tradePrices[1][exitBar] > Bars[exitBar].Longitude) tradePrices[1][exitBar] = Bars[exitBar].Longitude;
 							profit = quantity * (tradePrices[1][exitBar] - entryPrice);
 							profitPercent = profit / capital * 100;
 							if (Series[chartIndex]._SystemOption.OptPercentResult == 1)
 							{
-								Indicators[chartIndex].Series[equitySeries]._Range[bar] = profitPercent - Series[chartIndex]._SystemOption.OptCostValue;
+								Indicators[chartIndex].Styles[equitySeries].Widths[bar] = profitPercent - Series[chartIndex]._SystemOption.OptCostValue;
 							}
 							else
 							{
-								Indicators[chartIndex].Series[equitySeries]._Range[bar] = profit + equity - cost;
+								Indicators[chartIndex].Styles[equitySeries].Widths[bar] = profit + equity - cost;
 								equity = profit + equity - cost;
 							}
-							barSeries[tradeIndex].Height = Bars[bar].BarTimes;
-							barSeries[tradeIndex].Rate = Bars[bar].closePrices;
+							barSeries[tradeIndex].Height = Bars[bar].Id;
+							barSeries[tradeIndex].Rate = Bars[bar].Heading;
 							barSeries[tradeIndex].Label = captionTime.ToCharArray();
 							barSeries[tradeIndex].Status = (byte)captionTime.Length;
 							barSeries[tradeIndex].Revision = bar;
-							barSeries[tradeIndex].Right = Indicators[chartIndex].Series[marginSeries]._Range[bar];
+							barSeries[tradeIndex].Right = Indicators[chartIndex].Styles[marginSeries].Widths[bar];
 							targetPrice = 0;
 							stopLine = 0;
 							targetHit = false;
@@ -1256,15 +1257,15 @@ namespace CalmeTra
 						}
 						if (tradeIndex > -1)
 						{
-							barHigh = Bars[bar].highPrices;
-							barLow = Bars[bar].lowPrices;
+							barHigh = Bars[bar].Longitude;
+							barLow = Bars[bar].Latitude;
 							if (barSeries[tradeIndex].Left < barHigh)
 							{
-								barSeries[tradeIndex].Left = Bars[bar].highPrices;
+								barSeries[tradeIndex].Left = Bars[bar].Longitude;
 							}
 							if (barSeries[tradeIndex].Top > barLow)
 							{
-								barSeries[tradeIndex].Top = Bars[bar].lowPrices;
+								barSeries[tradeIndex].Top = Bars[bar].Latitude;
 							}
 						}
 					}
@@ -1302,34 +1303,34 @@ namespace CalmeTra
 							if (longExitSignals[longExitColumn][bar] == 1)
 							{
 								exitBar = bar;
-								Indicators[chartIndex].Series[exitSeries]._Range[exitBar] = tradePrices[1][exitBar];
+								Indicators[chartIndex].Styles[exitSeries].Widths[exitBar] = tradePrices[1][exitBar];
 								profit = quantity * (tradePrices[1][exitBar] - entryPrice);
 								profitPercent = profit / capital * 100;
 								if (Series[chartIndex]._SystemOption.OptPercentResult == 1)
 								{
-									Indicators[chartIndex].Series[equitySeries]._Range[bar] = profitPercent - Series[chartIndex]._SystemOption.OptCostValue;
+									Indicators[chartIndex].Styles[equitySeries].Widths[bar] = profitPercent - Series[chartIndex]._SystemOption.OptCostValue;
 								}
 								else
 								{
-									Indicators[chartIndex].Series[equitySeries]._Range[bar] = profit + equity - cost;
+									Indicators[chartIndex].Styles[equitySeries].Widths[bar] = profit + equity - cost;
 									equity = profit + equity - cost;
 								}
-								barSeries[tradeIndex].Height = Bars[bar].BarTimes;
-								barSeries[tradeIndex].Rate = Bars[bar].closePrices;
+								barSeries[tradeIndex].Height = Bars[bar].Id;
+								barSeries[tradeIndex].Rate = Bars[bar].Heading;
 								barSeries[tradeIndex].Label = captionDown.ToCharArray();
 								barSeries[tradeIndex].Status = (byte)captionDown.Length;
 								barSeries[tradeIndex].Revision = bar;
-								barSeries[tradeIndex].Right = Indicators[chartIndex].Series[marginSeries]._Range[bar];
-								if (barSeries[tradeIndex].Right == 0) barSeries[tradeIndex].Right = Indicators[chartIndex].Series[marginSeries]._Range[bar - 1];
-								barHigh = Bars[bar].highPrices;
-								barLow = Bars[bar].lowPrices;
+								barSeries[tradeIndex].Right = Indicators[chartIndex].Styles[marginSeries].Widths[bar];
+								if (barSeries[tradeIndex].Right == 0) barSeries[tradeIndex].Right = Indicators[chartIndex].Styles[marginSeries].Widths[bar - 1];
+								barHigh = Bars[bar].Longitude;
+								barLow = Bars[bar].Latitude;
 								if (barSeries[tradeIndex].Left < barHigh)
 								{
-									barSeries[tradeIndex].Left = Bars[bar].highPrices;
+									barSeries[tradeIndex].Left = Bars[bar].Longitude;
 								}
 								if (barSeries[tradeIndex].Top > barLow)
 								{
-									barSeries[tradeIndex].Top = Bars[bar].lowPrices;
+									barSeries[tradeIndex].Top = Bars[bar].Latitude;
 								}
 								targetPrice = 0;
 								stopLine = 0;
@@ -1351,37 +1352,37 @@ namespace CalmeTra
 						{
 							if (noShortStops == false)
 							{
-								if (stopLevels[1][bar] > Bars[bar].closePrices)
+								if (stopLevels[1][bar] > Bars[bar].Heading)
 								{
 									exitBar = bar;
-									Indicators[chartIndex].Series[exitSeries]._Range[exitBar] = tradePrices[1][exitBar];
+									Indicators[chartIndex].Styles[exitSeries].Widths[exitBar] = tradePrices[1][exitBar];
 									profit = quantity * (tradePrices[1][exitBar] - entryPrice);
 									profitPercent = profit / capital * 100;
 									if (Series[chartIndex]._SystemOption.OptPercentResult == 1)
 									{
-										Indicators[chartIndex].Series[equitySeries]._Range[bar] = profitPercent - Series[chartIndex]._SystemOption.OptCostValue;
+										Indicators[chartIndex].Styles[equitySeries].Widths[bar] = profitPercent - Series[chartIndex]._SystemOption.OptCostValue;
 									}
 									else
 									{
-										Indicators[chartIndex].Series[equitySeries]._Range[bar] = profit + equity - cost;
+										Indicators[chartIndex].Styles[equitySeries].Widths[bar] = profit + equity - cost;
 										equity = profit + equity - cost;
 									}
-									barSeries[tradeIndex].Height = Bars[bar].BarTimes;
-									barSeries[tradeIndex].Rate = Bars[bar].closePrices;
+									barSeries[tradeIndex].Height = Bars[bar].Id;
+									barSeries[tradeIndex].Rate = Bars[bar].Heading;
 									barSeries[tradeIndex].Label = captionDown.ToCharArray();
 									barSeries[tradeIndex].Status = (byte)captionDown.Length;
 									barSeries[tradeIndex].Revision = bar;
-									barSeries[tradeIndex].Right = Indicators[chartIndex].Series[marginSeries]._Range[bar];
-									if (barSeries[tradeIndex].Right == 0) barSeries[tradeIndex].Right = Indicators[chartIndex].Series[marginSeries]._Range[bar - 1];
-									barHigh = Bars[bar].highPrices;
-									barLow = Bars[bar].lowPrices;
+									barSeries[tradeIndex].Right = Indicators[chartIndex].Styles[marginSeries].Widths[bar];
+									if (barSeries[tradeIndex].Right == 0) barSeries[tradeIndex].Right = Indicators[chartIndex].Styles[marginSeries].Widths[bar - 1];
+									barHigh = Bars[bar].Longitude;
+									barLow = Bars[bar].Latitude;
 									if (barSeries[tradeIndex].Left < barHigh)
 									{
-										barSeries[tradeIndex].Left = Bars[bar].highPrices;
+										barSeries[tradeIndex].Left = Bars[bar].Longitude;
 									}
 									if (barSeries[tradeIndex].Top > barLow)
 									{
-										barSeries[tradeIndex].Top = Bars[bar].lowPrices;
+										barSeries[tradeIndex].Top = Bars[bar].Latitude;
 									}
 									targetPrice = 0;
 									stopLine = 0;
@@ -1401,34 +1402,34 @@ namespace CalmeTra
 								else
 								{
 									exitBar = bar;
-									Indicators[chartIndex].Series[exitSeries]._Range[exitBar] = tradePrices[1][exitBar];
+									Indicators[chartIndex].Styles[exitSeries].Widths[exitBar] = tradePrices[1][exitBar];
 									profit = quantity * (tradePrices[1][exitBar] - entryPrice);
 									profitPercent = profit / capital * 100;
 									if (Series[chartIndex]._SystemOption.OptPercentResult == 1)
 									{
-										Indicators[chartIndex].Series[equitySeries]._Range[bar] = profitPercent - Series[chartIndex]._SystemOption.OptCostValue;
+										Indicators[chartIndex].Styles[equitySeries].Widths[bar] = profitPercent - Series[chartIndex]._SystemOption.OptCostValue;
 									}
 									else
 									{
-										Indicators[chartIndex].Series[equitySeries]._Range[bar] = profit + equity - cost;
+										Indicators[chartIndex].Styles[equitySeries].Widths[bar] = profit + equity - cost;
 										equity = profit + equity - cost;
 									}
-									barSeries[tradeIndex].Height = Bars[bar].BarTimes;
-									barSeries[tradeIndex].Rate = Bars[bar].closePrices;
+									barSeries[tradeIndex].Height = Bars[bar].Id;
+									barSeries[tradeIndex].Rate = Bars[bar].Heading;
 									barSeries[tradeIndex].Label = captionDown.ToCharArray();
 									barSeries[tradeIndex].Status = (byte)captionDown.Length;
 									barSeries[tradeIndex].Revision = bar;
-									barSeries[tradeIndex].Right = Indicators[chartIndex].Series[marginSeries]._Range[bar];
-									if (barSeries[tradeIndex].Right == 0) barSeries[tradeIndex].Right = Indicators[chartIndex].Series[marginSeries]._Range[bar - 1];
-									barHigh = Bars[bar].highPrices;
-									barLow = Bars[bar].lowPrices;
+									barSeries[tradeIndex].Right = Indicators[chartIndex].Styles[marginSeries].Widths[bar];
+									if (barSeries[tradeIndex].Right == 0) barSeries[tradeIndex].Right = Indicators[chartIndex].Styles[marginSeries].Widths[bar - 1];
+									barHigh = Bars[bar].Longitude;
+									barLow = Bars[bar].Latitude;
 									if (barSeries[tradeIndex].Left < barHigh)
 									{
-										barSeries[tradeIndex].Left = Bars[bar].highPrices;
+										barSeries[tradeIndex].Left = Bars[bar].Longitude;
 									}
 									if (barSeries[tradeIndex].Top > barLow)
 									{
-										barSeries[tradeIndex].Top = Bars[bar].lowPrices;
+										barSeries[tradeIndex].Top = Bars[bar].Latitude;
 									}
 									targetPrice = 0;
 									stopLine = 0;
@@ -1449,34 +1450,34 @@ namespace CalmeTra
 							else
 							{
 								exitBar = bar;
-								Indicators[chartIndex].Series[exitSeries]._Range[exitBar] = tradePrices[1][exitBar];
+								Indicators[chartIndex].Styles[exitSeries].Widths[exitBar] = tradePrices[1][exitBar];
 								profit = quantity * (tradePrices[1][exitBar] - entryPrice);
 								profitPercent = profit / capital * 100;
 								if (Series[chartIndex]._SystemOption.OptPercentResult == 1)
 								{
-									Indicators[chartIndex].Series[equitySeries]._Range[bar] = profitPercent - Series[chartIndex]._SystemOption.OptCostValue;
+									Indicators[chartIndex].Styles[equitySeries].Widths[bar] = profitPercent - Series[chartIndex]._SystemOption.OptCostValue;
 								}
 								else
 								{
-									Indicators[chartIndex].Series[equitySeries]._Range[bar] = profit + equity - cost;
+									Indicators[chartIndex].Styles[equitySeries].Widths[bar] = profit + equity - cost;
 									equity = profit + equity - cost;
 								}
-								barSeries[tradeIndex].Height = Bars[bar].BarTimes;
-								barSeries[tradeIndex].Rate = Bars[bar].closePrices;
+								barSeries[tradeIndex].Height = Bars[bar].Id;
+								barSeries[tradeIndex].Rate = Bars[bar].Heading;
 								barSeries[tradeIndex].Label = captionDown.ToCharArray();
 								barSeries[tradeIndex].Status = (byte)captionDown.Length;
 								barSeries[tradeIndex].Revision = bar;
-								barSeries[tradeIndex].Right = Indicators[chartIndex].Series[marginSeries]._Range[bar];
-								if (barSeries[tradeIndex].Right == 0) barSeries[tradeIndex].Right = Indicators[chartIndex].Series[marginSeries]._Range[bar - 1];
-								barHigh = Bars[bar].highPrices;
-								barLow = Bars[bar].lowPrices;
+								barSeries[tradeIndex].Right = Indicators[chartIndex].Styles[marginSeries].Widths[bar];
+								if (barSeries[tradeIndex].Right == 0) barSeries[tradeIndex].Right = Indicators[chartIndex].Styles[marginSeries].Widths[bar - 1];
+								barHigh = Bars[bar].Longitude;
+								barLow = Bars[bar].Latitude;
 								if (barSeries[tradeIndex].Left < barHigh)
 								{
-									barSeries[tradeIndex].Left = Bars[bar].highPrices;
+									barSeries[tradeIndex].Left = Bars[bar].Longitude;
 								}
 								if (barSeries[tradeIndex].Top > barLow)
 								{
-									barSeries[tradeIndex].Top = Bars[bar].lowPrices;
+									barSeries[tradeIndex].Top = Bars[bar].Latitude;
 								}
 								targetPrice = 0;
 								stopLine = 0;
@@ -1504,7 +1505,7 @@ namespace CalmeTra
 								{
 									if (lows[bar] > stopLevels[1][bar])
 									{
-										Indicators[chartIndex].Series[equitySeries]._Range[bar] = equity - cost;
+										Indicators[chartIndex].Styles[equitySeries].Widths[bar] = equity - cost;
 										shortSignal = false;
 										continue;
 									}
@@ -1514,11 +1515,11 @@ namespace CalmeTra
 							{
 								if (shortActive == false && longActive == false)
 								{
-									barTime = BaseDate.AddSeconds(Bars[bar].BarTimes);
+									barTime = BaseDate.AddSeconds(Bars[bar].Id);
 									limitTime = BaseDate.AddSeconds(Series[chartIndex]._SystemOption.OptMarketOpenTime);
 									if (barTime.TimeOfDay <= limitTime.TimeOfDay)
 									{
-										Indicators[chartIndex].Series[equitySeries]._Range[bar] = Indicators[chartIndex].Series[equitySeries]._Range[bar - 1];
+										Indicators[chartIndex].Styles[equitySeries].Widths[bar] = Indicators[chartIndex].Styles[equitySeries].Widths[bar - 1];
 										shortSignal = false;
 										continue;
 									}
@@ -1528,11 +1529,11 @@ namespace CalmeTra
 							{
 								if (shortActive == false && longActive == false)
 								{
-									barTime = BaseDate.AddSeconds(Bars[bar].BarTimes);
+									barTime = BaseDate.AddSeconds(Bars[bar].Id);
 									limitTime = BaseDate.AddSeconds(Series[chartIndex]._SystemOption.OptLastEntryTime);
 									if (barTime.TimeOfDay >= limitTime.TimeOfDay)
 									{
-										Indicators[chartIndex].Series[equitySeries]._Range[bar] = Indicators[chartIndex].Series[equitySeries]._Range[bar - 1];
+										Indicators[chartIndex].Styles[equitySeries].Widths[bar] = Indicators[chartIndex].Styles[equitySeries].Widths[bar - 1];
 										shortSignal = false;
 										continue;
 									}
@@ -1546,11 +1547,11 @@ namespace CalmeTra
 								entryPrice = tradePrices[0][entryBar];
 								slippage = entryPrice * Series[chartIndex]._SystemOption.OptSlippage / 100;
 								entryPrice -= slippage;
-								if (entryPrice < Bars[entryBar].lowPrices) entryPrice = Bars[entryBar].lowPrices;
+								if (entryPrice < Bars[entryBar].Latitude) entryPrice = Bars[entryBar].Latitude;
 							}
 							else
 							{
-								entryPrice = Bars[entryBar].closePrices;
+								entryPrice = Bars[entryBar].Heading;
 							}
 							if (Series[chartIndex]._SystemOption.OptPercentStops == 0)
 							{
@@ -1614,17 +1615,17 @@ namespace CalmeTra
 									}
 								}
 							}
-							Indicators[chartIndex].Series[entrySeries]._Range[entryBar] = entryPrice;
+							Indicators[chartIndex].Styles[entrySeries].Widths[entryBar] = entryPrice;
 							if (Series[chartIndex]._SystemOption.OptStopLoss != 0)
 							{
-								Indicators[chartIndex].Series[stopSeries]._Range[entryBar] = stopPrice;
+								Indicators[chartIndex].Styles[stopSeries].Widths[entryBar] = stopPrice;
 							}
 							if (Series[chartIndex]._SystemOption.OptProfitTarget != 0)
 							{
-								Indicators[chartIndex].Series[targetSeries]._Range[entryBar] = targetPrice;
+								Indicators[chartIndex].Styles[targetSeries].Widths[entryBar] = targetPrice;
 							}
-							Indicators[chartIndex].Series[sizeSeries]._Range[entryBar] = quantity;
-							Indicators[chartIndex].Series[equitySeries]._Range[entryBar] = equity - cost;
+							Indicators[chartIndex].Styles[sizeSeries].Widths[entryBar] = quantity;
+							Indicators[chartIndex].Styles[equitySeries].Widths[entryBar] = equity - cost;
 							if (equity < 0) losingStreak++;
 							else losingStreak = 0;
 							tradeIndex++;
@@ -1633,20 +1634,20 @@ namespace CalmeTra
 							barSeries[tradeIndex].Kind = 1;
 							barSeries[tradeIndex].Ticks = quantity;
 							barSeries[tradeIndex].Scale = entryPrice;
-							barSeries[tradeIndex].Width = Bars[bar].BarTimes;
-							barSeries[tradeIndex].Left = Bars[bar].highPrices;
-							barSeries[tradeIndex].Top = Bars[bar].lowPrices;
+							barSeries[tradeIndex].Width = Bars[bar].Id;
+							barSeries[tradeIndex].Left = Bars[bar].Longitude;
+							barSeries[tradeIndex].Top = Bars[bar].Latitude;
 							if (noShortStops == false && Series[chartIndex]._SystemOption.OptStopLoss != 0)
 							{
 								if (stopPrice < stopLevels[1][entryBar])
 								{
-									Indicators[chartIndex].Series[marginSeries]._Range[bar] = stopPrice;
+									Indicators[chartIndex].Styles[marginSeries].Widths[bar] = stopPrice;
 									barSeries[tradeIndex].Bottom = stopPrice;
 									barSeries[tradeIndex].Right = stopPrice;
 								}
 								else
 								{
-									Indicators[chartIndex].Series[marginSeries]._Range[bar] = stopLevels[1][entryBar];
+									Indicators[chartIndex].Styles[marginSeries].Widths[bar] = stopLevels[1][entryBar];
 									barSeries[tradeIndex].Bottom = stopLevels[1][entryBar];
 									barSeries[tradeIndex].Right = stopLevels[1][entryBar];
 								}
@@ -1655,7 +1656,7 @@ namespace CalmeTra
 							{
 								if (noShortStops == false)
 								{
-									Indicators[chartIndex].Series[marginSeries]._Range[bar] = stopPrice;
+									Indicators[chartIndex].Styles[marginSeries].Widths[bar] = stopPrice;
 									barSeries[tradeIndex].Bottom = stopPrice;
 									barSeries[tradeIndex].Right = stopPrice;
 								}
@@ -1663,7 +1664,7 @@ namespace CalmeTra
 								{
 									if (Series[chartIndex]._SystemOption.OptStopLoss == 0)
 									{
-										Indicators[chartIndex].Series[marginSeries]._Range[bar] = stopLevels[1][entryBar];
+										Indicators[chartIndex].Styles[marginSeries].Widths[bar] = stopLevels[1][entryBar];
 										barSeries[tradeIndex].Bottom = stopLevels[1][entryBar];
 										barSeries[tradeIndex].Right = stopLevels[1][entryBar];
 									}
@@ -1671,12 +1672,12 @@ namespace CalmeTra
 							}
 							if (Series[chartIndex]._SystemOption.OptStopMode == 1)
 							{
-								Indicators[chartIndex].Series[marginSeries]._Range[bar] = stopPrice;
+								Indicators[chartIndex].Styles[marginSeries].Widths[bar] = stopPrice;
 								barSeries[tradeIndex].Bottom = stopPrice;
 								barSeries[tradeIndex].Right = stopPrice;
 							}
-							barSeries[tradeIndex].Height = Bars[bar].BarTimes;
-							barSeries[tradeIndex].Rate = Bars[bar].closePrices;
+							barSeries[tradeIndex].Height = Bars[bar].Id;
+							barSeries[tradeIndex].Rate = Bars[bar].Heading;
 							barSeries[tradeIndex].Label = captionDate.ToCharArray();
 							barSeries[tradeIndex].Status = (byte)captionDate.Length;
 							barSeries[tradeIndex].Version = bar;
@@ -1700,12 +1701,12 @@ namespace CalmeTra
 									if (Series[chartIndex]._SystemOption.OptPercentStops == 0)
 									{
 										stopPrice = trailPrice + Series[chartIndex]._SystemOption.OptTrailingStop;
-										if (stopPrice > Indicators[chartIndex].Series[stopSeries]._Range[bar - 1]) stopPrice = Indicators[chartIndex].Series[stopSeries]._Range[bar - 1];
+										if (stopPrice > Indicators[chartIndex].Styles[stopSeries].Widths[bar - 1]) stopPrice = Indicators[chartIndex].Styles[stopSeries].Widths[bar - 1];
 									}
 									else
 									{
 										stopPrice = trailPrice + Series[chartIndex]._SystemOption.OptTrailingStop * trailPrice / 100;
-										if (stopPrice > Indicators[chartIndex].Series[stopSeries]._Range[bar - 1]) stopPrice = Indicators[chartIndex].Series[stopSeries]._Range[bar - 1];
+										if (stopPrice > Indicators[chartIndex].Styles[stopSeries].Widths[bar - 1]) stopPrice = Indicators[chartIndex].Styles[stopSeries].Widths[bar - 1];
 									}
 									trailingTriggered = false;
 								}
@@ -1826,18 +1827,18 @@ namespace CalmeTra
 									{
 										if (Series[chartIndex]._SystemOption.OptStopMode == 0)
 										{
-											breakEvenBase = Math.Min(Indicators[chartIndex].Series[stopSeries]._Range[entryBar], stopLevels[1][entryBar]);
+											breakEvenBase = Math.Min(Indicators[chartIndex].Styles[stopSeries].Widths[entryBar], stopLevels[1][entryBar]);
 										}
 										else
 										{
-											breakEvenBase = Indicators[chartIndex].Series[stopSeries]._Range[entryBar];
+											breakEvenBase = Indicators[chartIndex].Styles[stopSeries].Widths[entryBar];
 										}
 									}
 									else
 									{
 										if (noLongStops == false)
 										{
-											breakEvenBase = Indicators[chartIndex].Series[stopSeries]._Range[entryBar];
+											breakEvenBase = Indicators[chartIndex].Styles[stopSeries].Widths[entryBar];
 										}
 										else
 										{
@@ -1885,18 +1886,18 @@ namespace CalmeTra
 							profit = quantity * (entryPrice - highs[bar]);
 							profitPercent = profit / capital * 100;
 							stopPrice += Series[chartIndex]._SystemOption.OptStopBuffer;
-							if (stopPrice > Indicators[chartIndex].Series[stopSeries]._Range[bar - 1]) stopPrice = Indicators[chartIndex].Series[stopSeries]._Range[bar - 1];
-							Indicators[chartIndex].Series[stopSeries]._Range[bar] = stopPrice;
-							Indicators[chartIndex].Series[targetSeries]._Range[bar] = targetPrice;
-							Indicators[chartIndex].Series[sizeSeries]._Range[bar] = -quantity;
+							if (stopPrice > Indicators[chartIndex].Styles[stopSeries].Widths[bar - 1]) stopPrice = Indicators[chartIndex].Styles[stopSeries].Widths[bar - 1];
+							Indicators[chartIndex].Styles[stopSeries].Widths[bar] = stopPrice;
+							Indicators[chartIndex].Styles[targetSeries].Widths[bar] = targetPrice;
+							Indicators[chartIndex].Styles[sizeSeries].Widths[bar] = -quantity;
 							profitPercent = profit / capital * 100;
 							if (Series[chartIndex]._SystemOption.OptPercentResult == 1)
 							{
-								Indicators[chartIndex].Series[equitySeries]._Range[bar] = profitPercent - Series[chartIndex]._SystemOption.OptCostValue;
+								Indicators[chartIndex].Styles[equitySeries].Widths[bar] = profitPercent - Series[chartIndex]._SystemOption.OptCostValue;
 							}
 							else
 							{
-								Indicators[chartIndex].Series[equitySeries]._Range[bar] = profit + equity - cost;
+								Indicators[chartIndex].Styles[equitySeries].Widths[bar] = profit + equity - cost;
 							}
 							barsInTrade++;
 							if (barsInTrade >= Series[chartIndex]._SystemOption.OptMaxBars)
@@ -1905,27 +1906,27 @@ namespace CalmeTra
 							}
 							if (noShortStops == false && Series[chartIndex]._SystemOption.OptStopLoss != 0)
 							{
-								if (stopPrice < stopLine) Indicators[chartIndex].Series[marginSeries]._Range[bar] = stopPrice;
-								else Indicators[chartIndex].Series[marginSeries]._Range[bar] = stopLine;
-								if (stopLine == 0) Indicators[chartIndex].Series[marginSeries]._Range[bar] = stopPrice;
+								if (stopPrice < stopLine) Indicators[chartIndex].Styles[marginSeries].Widths[bar] = stopPrice;
+								else Indicators[chartIndex].Styles[marginSeries].Widths[bar] = stopLine;
+								if (stopLine == 0) Indicators[chartIndex].Styles[marginSeries].Widths[bar] = stopPrice;
 							}
 							else
 							{
 								if (noShortStops == false)
 								{
-									Indicators[chartIndex].Series[marginSeries]._Range[bar] = stopPrice;
+									Indicators[chartIndex].Styles[marginSeries].Widths[bar] = stopPrice;
 								}
 								else
 								{
 									if (Series[chartIndex]._SystemOption.OptStopLoss == 0)
 									{
-										Indicators[chartIndex].Series[marginSeries]._Range[bar] = stopLine;
+										Indicators[chartIndex].Styles[marginSeries].Widths[bar] = stopLine;
 									}
 								}
 							}
 							if (Series[chartIndex]._SystemOption.OptExitAtClose == 1 && FChartPeriod == '7')
 							{
-								barTime = BaseDate.AddSeconds(Bars[bar].BarTimes);
+								barTime = BaseDate.AddSeconds(Bars[bar].Id);
 								limitTime = BaseDate.AddSeconds(Series[chartIndex]._SystemOption.OptMarketCloseTime);
 								if (barTime.TimeOfDay >= limitTime.TimeOfDay)
 								{
@@ -1940,12 +1941,12 @@ namespace CalmeTra
 							{
 								if (new string(barSeries[tradeIndex].Label, 0, barSeries[tradeIndex].Status) == captionDate)
 								{
-									barSeries[tradeIndex].Height = Bars[bar].BarTimes;
-									barSeries[tradeIndex].Rate = Bars[bar].closePrices;
-									barSeries[tradeIndex].Right = Indicators[chartIndex].Series[marginSeries]._Range[bar];
+									barSeries[tradeIndex].Height = Bars[bar].Id;
+									barSeries[tradeIndex].Rate = Bars[bar].Heading;
+									barSeries[tradeIndex].Right = Indicators[chartIndex].Styles[marginSeries].Widths[bar];
 									barSeries[tradeIndex].Revision = bar;
-									if (Bars[bar].BarTimes == 0) barSeries[tradeIndex].Height = Bars[bar - 1].BarTimes;
-									if (Bars[bar].closePrices == 0) barSeries[tradeIndex].Rate = Bars[bar - 1].closePrices;
+									if (Bars[bar].Id == 0) barSeries[tradeIndex].Height = Bars[bar - 1].Id;
+									if (Bars[bar].Heading == 0) barSeries[tradeIndex].Rate = Bars[bar - 1].Heading;
 								}
 							}
 						}
@@ -1953,42 +1954,42 @@ namespace CalmeTra
 						{
 							if (Series[chartIndex]._SystemOption.OptStopExitPrice == 2)
 							{
-								Indicators[chartIndex].Series[exitSeries]._Range[exitBar] = Bars[exitBar].closePrices;
-								profit = quantity * (entryPrice - Bars[exitBar].closePrices);
+								Indicators[chartIndex].Styles[exitSeries].Widths[exitBar] = Bars[exitBar].Heading;
+								profit = quantity * (entryPrice - Bars[exitBar].Heading);
 								profitPercent = profit / capital * 100;
 								if (Series[chartIndex]._SystemOption.OptPercentResult == 1)
 								{
-									Indicators[chartIndex].Series[equitySeries]._Range[bar] = profitPercent - Series[chartIndex]._SystemOption.OptCostValue;
+									Indicators[chartIndex].Styles[equitySeries].Widths[bar] = profitPercent - Series[chartIndex]._SystemOption.OptCostValue;
 								}
 								else
 								{
-									Indicators[chartIndex].Series[equitySeries]._Range[bar] = profit + equity - cost;
+									Indicators[chartIndex].Styles[equitySeries].Widths[bar] = profit + equity - cost;
 									equity = profit + equity - cost;
 								}
-								barSeries[tradeIndex].Height = Bars[bar].BarTimes;
-								barSeries[tradeIndex].Rate = Bars[exitBar].closePrices;
+								barSeries[tradeIndex].Height = Bars[bar].Id;
+								barSeries[tradeIndex].Rate = Bars[exitBar].Heading;
 							}
 							else
 							{
-								Indicators[chartIndex].Series[exitSeries]._Range[exitBar] = targetPrice;
+								Indicators[chartIndex].Styles[exitSeries].Widths[exitBar] = targetPrice;
 								profit = quantity * (entryPrice - targetPrice);
 								profitPercent = profit / capital * 100;
 								if (Series[chartIndex]._SystemOption.OptPercentResult == 1)
 								{
-									Indicators[chartIndex].Series[equitySeries]._Range[bar] = profitPercent - Series[chartIndex]._SystemOption.OptCostValue;
+									Indicators[chartIndex].Styles[equitySeries].Widths[bar] = profitPercent - Series[chartIndex]._SystemOption.OptCostValue;
 								}
 								else
 								{
-									Indicators[chartIndex].Series[equitySeries]._Range[bar] = profit + equity - cost;
+									Indicators[chartIndex].Styles[equitySeries].Widths[bar] = profit + equity - cost;
 									equity = profit + equity - cost;
 								}
-								barSeries[tradeIndex].Height = Bars[bar].BarTimes;
+								barSeries[tradeIndex].Height = Bars[bar].Id;
 								barSeries[tradeIndex].Rate = targetPrice;
 							}
 							barSeries[tradeIndex].Label = captionOpen.ToCharArray();
 							barSeries[tradeIndex].Status = (byte)captionOpen.Length;
 							barSeries[tradeIndex].Revision = bar;
-							barSeries[tradeIndex].Right = Indicators[chartIndex].Series[marginSeries]._Range[bar];
+							barSeries[tradeIndex].Right = Indicators[chartIndex].Styles[marginSeries].Widths[bar];
 							targetPrice = 0;
 							stopLine = 0;
 							shortSignal = false;
@@ -2024,41 +2025,41 @@ namespace CalmeTra
 						{
 							if (Series[chartIndex]._SystemOption.OptTargetExitPrice == 2)
 							{
-								Indicators[chartIndex].Series[exitSeries]._Range[exitBar] = Bars[exitBar].closePrices;
-								profit = quantity * (entryPrice - Bars[exitBar].closePrices);
+								Indicators[chartIndex].Styles[exitSeries].Widths[exitBar] = Bars[exitBar].Heading;
+								profit = quantity * (entryPrice - Bars[exitBar].Heading);
 								profitPercent = profit / capital * 100;
 								if (Series[chartIndex]._SystemOption.OptPercentResult == 1)
 								{
-									Indicators[chartIndex].Series[equitySeries]._Range[bar] = profitPercent - Series[chartIndex]._SystemOption.OptCostValue;
+									Indicators[chartIndex].Styles[equitySeries].Widths[bar] = profitPercent - Series[chartIndex]._SystemOption.OptCostValue;
 								}
 								else
 								{
-									Indicators[chartIndex].Series[equitySeries]._Range[bar] = profit + equity - cost;
+									Indicators[chartIndex].Styles[equitySeries].Widths[bar] = profit + equity - cost;
 									equity = profit + equity - cost;
 								}
-								barSeries[tradeIndex].Height = Bars[bar].BarTimes;
-								barSeries[tradeIndex].Rate = Bars[exitBar].closePrices;
+								barSeries[tradeIndex].Height = Bars[bar].Id;
+								barSeries[tradeIndex].Rate = Bars[exitBar].Heading;
 							}
 							else
 							{
-								Indicators[chartIndex].Series[exitSeries]._Range[exitBar] = stopPrice;
+								Indicators[chartIndex].Styles[exitSeries].Widths[exitBar] = stopPrice;
 								profit = quantity * (entryPrice - stopPrice);
 								profitPercent = profit / capital * 100;
 								if (Series[chartIndex]._SystemOption.OptPercentResult == 1)
 								{
-									Indicators[chartIndex].Series[equitySeries]._Range[bar] = profitPercent - Series[chartIndex]._SystemOption.OptCostValue;
+									Indicators[chartIndex].Styles[equitySeries].Widths[bar] = profitPercent - Series[chartIndex]._SystemOption.OptCostValue;
 								}
 								else
 								{
-									Indicators[chartIndex].Series[equitySeries]._Range[bar] = profit + equity - cost;
+									Indicators[chartIndex].Styles[equitySeries].Widths[bar] = profit + equity - cost;
 									equity = profit + equity - cost;
 								}
-								barSeries[tradeIndex].Height = Bars[bar].BarTimes;
+								barSeries[tradeIndex].Height = Bars[bar].Id;
 								barSeries[tradeIndex].Rate = stopPrice;
 							}
 							if (trailingTriggered == true)
 							{
-								barSeries[tradeIndex].Height = Bars[bar].BarTimes;
+								barSeries[tradeIndex].Height = Bars[bar].Id;
 								barSeries[tradeIndex].Rate = lows[bar];
 								barSeries[tradeIndex].Label = captionHigh.ToCharArray();
 								barSeries[tradeIndex].Status = (byte)captionHigh.Length;
@@ -2069,7 +2070,7 @@ namespace CalmeTra
 								barSeries[tradeIndex].Status = (byte)captionLow.Length;
 							}
 							barSeries[tradeIndex].Revision = bar;
-							barSeries[tradeIndex].Right = Indicators[chartIndex].Series[marginSeries]._Range[bar];
+							barSeries[tradeIndex].Right = Indicators[chartIndex].Styles[marginSeries].Widths[bar];
 							targetPrice = 0;
 							targetHit = false;
 							stopLine = 0;
@@ -2105,42 +2106,42 @@ namespace CalmeTra
 						{
 							if (Series[chartIndex]._SystemOption.OptTargetExitPrice == 2)
 							{
-								Indicators[chartIndex].Series[exitSeries]._Range[exitBar] = Bars[exitBar].closePrices;
-								profit = quantity * (entryPrice - Bars[exitBar].closePrices);
+								Indicators[chartIndex].Styles[exitSeries].Widths[exitBar] = Bars[exitBar].Heading;
+								profit = quantity * (entryPrice - Bars[exitBar].Heading);
 								profitPercent = profit / capital * 100;
 								if (Series[chartIndex]._SystemOption.OptPercentResult == 1)
 								{
-									Indicators[chartIndex].Series[equitySeries]._Range[bar] = profitPercent - Series[chartIndex]._SystemOption.OptCostValue;
+									Indicators[chartIndex].Styles[equitySeries].Widths[bar] = profitPercent - Series[chartIndex]._SystemOption.OptCostValue;
 								}
 								else
 								{
-									Indicators[chartIndex].Series[equitySeries]._Range[bar] = profit + equity - cost;
+									Indicators[chartIndex].Styles[equitySeries].Widths[bar] = profit + equity - cost;
 									equity = profit + equity - cost;
 								}
-								barSeries[tradeIndex].Height = Bars[bar].BarTimes;
-								barSeries[tradeIndex].Rate = Bars[exitBar].closePrices;
+								barSeries[tradeIndex].Height = Bars[bar].Id;
+								barSeries[tradeIndex].Rate = Bars[exitBar].Heading;
 							}
 							else
 							{
-								Indicators[chartIndex].Series[exitSeries]._Range[exitBar] = stopLevels[1][exitBar];
+								Indicators[chartIndex].Styles[exitSeries].Widths[exitBar] = stopLevels[1][exitBar];
 								profit = quantity * (entryPrice - stopLevels[1][exitBar]);
 								profitPercent = profit / capital * 100;
 								if (Series[chartIndex]._SystemOption.OptPercentResult == 1)
 								{
-									Indicators[chartIndex].Series[equitySeries]._Range[bar] = profitPercent - Series[chartIndex]._SystemOption.OptCostValue;
+									Indicators[chartIndex].Styles[equitySeries].Widths[bar] = profitPercent - Series[chartIndex]._SystemOption.OptCostValue;
 								}
 								else
 								{
-									Indicators[chartIndex].Series[equitySeries]._Range[bar] = profit + equity - cost;
+									Indicators[chartIndex].Styles[equitySeries].Widths[bar] = profit + equity - cost;
 									equity = profit + equity - cost;
 								}
-								barSeries[tradeIndex].Height = Bars[bar].BarTimes;
+								barSeries[tradeIndex].Height = Bars[bar].Id;
 								barSeries[tradeIndex].Rate = stopLevels[1][exitBar];
 							}
 							barSeries[tradeIndex].Label = captionVolume.ToCharArray();
 							barSeries[tradeIndex].Status = (byte)captionVolume.Length;
 							barSeries[tradeIndex].Revision = bar;
-							barSeries[tradeIndex].Right = Indicators[chartIndex].Series[marginSeries]._Range[bar];
+							barSeries[tradeIndex].Right = Indicators[chartIndex].Styles[marginSeries].Widths[bar];
 							targetPrice = 0;
 							stopLine = 0;
 							targetHit = false;
@@ -2174,27 +2175,27 @@ namespace CalmeTra
 						}
 						if (shortExitSignal == true)
 						{
-							Indicators[chartIndex].Series[exitSeries]._Range[exitBar] = tradePrices[1][exitBar];
+							Indicators[chartIndex].Styles[exitSeries].Widths[exitBar] = tradePrices[1][exitBar];
 							slippage = tradePrices[1][exitBar] * Series[chartIndex]._SystemOption.OptSlippage / 100;
 							tradePrices[1][exitBar] -= slippage;
-							if (tradePrices[1][exitBar] < Bars[exitBar].lowPrices) tradePrices[1][exitBar] = Bars[exitBar].lowPrices;
+							if (tradePrices[1][exitBar] < Bars[exitBar].Latitude) tradePrices[1][exitBar] = Bars[exitBar].Latitude;
 							profit = quantity * (entryPrice - tradePrices[1][exitBar]);
 							profitPercent = profit / capital * 100;
 							if (Series[chartIndex]._SystemOption.OptPercentResult == 1)
 							{
-								Indicators[chartIndex].Series[equitySeries]._Range[bar] = profitPercent - Series[chartIndex]._SystemOption.OptCostValue;
+								Indicators[chartIndex].Styles[equitySeries].Widths[bar] = profitPercent - Series[chartIndex]._SystemOption.OptCostValue;
 							}
 							else
 							{
-								Indicators[chartIndex].Series[equitySeries]._Range[bar] = profit + equity - cost;
+								Indicators[chartIndex].Styles[equitySeries].Widths[bar] = profit + equity - cost;
 								equity = profit + equity - cost;
 							}
-							barSeries[tradeIndex].Height = Bars[bar].BarTimes;
-							barSeries[tradeIndex].Rate = Bars[bar].closePrices;
+							barSeries[tradeIndex].Height = Bars[bar].Id;
+							barSeries[tradeIndex].Rate = Bars[bar].Heading;
 							barSeries[tradeIndex].Label = captionUp.ToCharArray();
 							barSeries[tradeIndex].Status = (byte)captionUp.Length;
 							barSeries[tradeIndex].Revision = bar;
-							barSeries[tradeIndex].Right = Indicators[chartIndex].Series[marginSeries]._Range[bar];
+							barSeries[tradeIndex].Right = Indicators[chartIndex].Styles[marginSeries].Widths[bar];
 							targetPrice = 0;
 							stopLine = 0;
 							targetHit = false;
@@ -2224,27 +2225,27 @@ namespace CalmeTra
 						}
 						if (timeExit == true)
 						{
-							Indicators[chartIndex].Series[exitSeries]._Range[exitBar] = tradePrices[1][exitBar];
+							Indicators[chartIndex].Styles[exitSeries].Widths[exitBar] = tradePrices[1][exitBar];
 							slippage = tradePrices[1][exitBar] * Series[chartIndex]._SystemOption.OptSlippage / 100;
 							tradePrices[1][exitBar] -= slippage;
-							if (tradePrices[1][exitBar] < Bars[exitBar].lowPrices) tradePrices[1][exitBar] = Bars[exitBar].lowPrices;
+							if (tradePrices[1][exitBar] < Bars[exitBar].Latitude) tradePrices[1][exitBar] = Bars[exitBar].Latitude;
 							profit = quantity * (entryPrice - tradePrices[1][exitBar]);
 							profitPercent = profit / capital * 100;
 							if (Series[chartIndex]._SystemOption.OptPercentResult == 1)
 							{
-								Indicators[chartIndex].Series[equitySeries]._Range[bar] = profitPercent - Series[chartIndex]._SystemOption.OptCostValue;
+								Indicators[chartIndex].Styles[equitySeries].Widths[bar] = profitPercent - Series[chartIndex]._SystemOption.OptCostValue;
 							}
 							else
 							{
-								Indicators[chartIndex].Series[equitySeries]._Range[bar] = profit + equity - cost;
+								Indicators[chartIndex].Styles[equitySeries].Widths[bar] = profit + equity - cost;
 								equity = profit + equity - cost;
 							}
-							barSeries[tradeIndex].Height = Bars[bar].BarTimes;
-							barSeries[tradeIndex].Rate = Bars[bar].closePrices;
+							barSeries[tradeIndex].Height = Bars[bar].Id;
+							barSeries[tradeIndex].Rate = Bars[bar].Heading;
 							barSeries[tradeIndex].Label = captionTime.ToCharArray();
 							barSeries[tradeIndex].Status = (byte)captionTime.Length;
 							barSeries[tradeIndex].Revision = bar;
-							barSeries[tradeIndex].Right = Indicators[chartIndex].Series[marginSeries]._Range[bar];
+							barSeries[tradeIndex].Right = Indicators[chartIndex].Styles[marginSeries].Widths[bar];
 							targetPrice = 0;
 							stopLine = 0;
 							targetHit = false;
@@ -2266,15 +2267,15 @@ namespace CalmeTra
 						}
 						if (tradeIndex > -1)
 						{
-							barHigh = Bars[bar].highPrices;
-							barLow = Bars[bar].lowPrices;
+							barHigh = Bars[bar].Longitude;
+							barLow = Bars[bar].Latitude;
 							if (barSeries[tradeIndex].Left < barHigh)
 							{
-								barSeries[tradeIndex].Left = Bars[bar].highPrices;
+								barSeries[tradeIndex].Left = Bars[bar].Longitude;
 							}
 							if (barSeries[tradeIndex].Top > barLow)
 							{
-								barSeries[tradeIndex].Top = Bars[bar].lowPrices;
+								barSeries[tradeIndex].Top = Bars[bar].Latitude;
 							}
 						}
 					}
@@ -2282,11 +2283,11 @@ namespace CalmeTra
 					{
 						if (Series[chartIndex]._SystemOption.OptPercentResult == 1)
 						{
-							Indicators[chartIndex].Series[equitySeries]._Range[bar] = 0;
+							Indicators[chartIndex].Styles[equitySeries].Widths[bar] = 0;
 						}
 						else
 						{
-							Indicators[chartIndex].Series[equitySeries]._Range[bar] = equity;
+							Indicators[chartIndex].Styles[equitySeries].Widths[bar] = equity;
 						}
 					}
 					if (repeatBar == true)

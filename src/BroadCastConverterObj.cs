@@ -19,7 +19,7 @@ namespace CalmeTra
             int cmidpos, dbidpos, elistpos, emidpos, esidpos, generaltypepos, mdatepos, mtimepos, seqpos, typepos;
             
             
-            string fileName = Path.GetFileNameWithoutExtension(FilePathWithName) + ".txt";
+            string fileName = Path.Combine(Application.StartupPath, Path.GetFileNameWithoutExtension(FilePathWithName) + ".txt");
                         
             #region check for valid file            
             if (File.Exists(FilePathWithName))
@@ -138,7 +138,7 @@ namespace CalmeTra
             {
                 if (!Directory.Exists(dir))
                 {
-                    DirectoryInfo di = Directory.CreateDirectory(dir);
+                    DirectoryInfo di = Directory.CreateDirectory(dir.Replace('\\', Path.DirectorySeparatorChar));
                 }
             }
             LoadCorpAct();
@@ -195,7 +195,7 @@ namespace CalmeTra
             {
                 if (!Directory.Exists(dir))
                 {
-                    DirectoryInfo di = Directory.CreateDirectory(dir);
+                    DirectoryInfo di = Directory.CreateDirectory(dir.Replace('\\', Path.DirectorySeparatorChar));
                 }
             }
 
@@ -211,7 +211,7 @@ namespace CalmeTra
             er = TNewErrors.None;
             int[] updatedmaster = new int[12];
 
-            if (Exchanges.Length == 0)
+            if (Exchanges == null || Exchanges.Length == 0)
             {
                 Exchanges = new BroadcastConverter[12];
                 for (int i = 0; i <12; i++)
@@ -245,7 +245,7 @@ namespace CalmeTra
             {
                 if (!Directory.Exists(dir))
                 {
-                    DirectoryInfo di = Directory.CreateDirectory(dir);
+                    DirectoryInfo di = Directory.CreateDirectory(dir.Replace('\\', Path.DirectorySeparatorChar));
                 }
             }
 

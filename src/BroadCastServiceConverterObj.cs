@@ -23,7 +23,7 @@ namespace CalmeTra
                                 int exch = ErrorLogger.GetExchangeIndex((Char)(signalArray[i].TradeSignal.Exch), signalArray[i].TradeSignal.Code);
                                 string exch_String = ((Char)(signalArray[i].TradeSignal.Exch)).ToString();
                                 string code_String = signalArray[i].TradeSignal.Code.ToString();
-                                string lastrate_String = Convert.ToString(TradeSymbols[exch].DataDictionaryMaster(signalArray[i].TradeSignal.Code));
+                                string lastrate_String = Convert.ToString(TradeSymbols[exch].ScripRecords[TradeSymbols[exch].FindScripIndex(signalArray[i].TradeSignal.Code)].PriceChange);
                                 string side_String = signalArray[i].TradeSignal.Action.ToString();
                                 string peakprice_String = signalArray[i].TradeSignal.PeakPrice.ToString();
                                 string entryStopLoss_String = signalArray[i].TradeSignal.EntryStopLoss.ToString();
@@ -75,7 +75,7 @@ namespace CalmeTra
                             for (int i = 0; i < log.Tier; i++)
                             {
                                 ShowInfo(signalArray[i].Extended);
-                                notificationText = new string(signalArray[i].Extended.Message);
+                                notificationText = new string(signalArray[i].Extended.Notes);
                                 pendingMessages.Add(DateTime.Now + " : " + notificationText);
                                 if (NotifyCheckBox.Checked)
                                 {

@@ -38,7 +38,7 @@ namespace ColorPickerUi {
 		internal static global::System.Resources.ResourceManager ResourceManager {
 			get {
 				if (object.ReferenceEquals(resourceMan, null)) {
-					global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("IntelleView.Properties.Resources", typeof(Resources2).Assembly);
+					global::System.Resources.ResourceManager temp = new BlankResourceManager("IntelleView.Properties.Resources", typeof(Resources2).Assembly);
 					resourceMan = temp;
 				}
 				return resourceMan;
@@ -182,6 +182,21 @@ namespace ColorPickerUi {
 			get {
 				object obj = ResourceManager.GetObject("WeifenLuo_WinFormsUI_Docking", resourceCulture);
 				return ((byte[])(obj));
+			}
+		}
+	}
+
+	// The image resources are not in the tree: a missing image reads as a blank bitmap.
+	internal class BlankResourceManager : global::System.Resources.ResourceManager {
+		internal BlankResourceManager(string baseName, global::System.Reflection.Assembly assembly) : base(baseName, assembly) {
+		}
+
+		public override object GetObject(string name, global::System.Globalization.CultureInfo culture) {
+			try {
+				return base.GetObject(name, culture);
+			}
+			catch (global::System.Resources.MissingManifestResourceException) {
+				return new Bitmap(16, 16);
 			}
 		}
 	}

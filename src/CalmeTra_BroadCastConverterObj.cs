@@ -209,35 +209,35 @@ namespace CalmeTra
             {
                 if (Exchanges[exchInd].RetryCount > 0)
                 {
-                    Exchanges[exchInd].ScripRecords[Exchanges[exchInd].PendingIndex].indexGraphForm = null;
-                    Exchanges[exchInd].ScripRecords[Exchanges[exchInd].PendingIndex].CheckInFlag = -1;
-                    Exchanges[exchInd].ScripRecords[Exchanges[exchInd].PendingIndex].Tag = -1;
+                    Exchanges[exchInd].ScripRecords[Exchanges[exchInd].PendingIndex].TradeChart = null;
+                    Exchanges[exchInd].ScripRecords[Exchanges[exchInd].PendingIndex].Flags = -1;
+                    Exchanges[exchInd].ScripRecords[Exchanges[exchInd].PendingIndex].StatusCode = -1;
                     Exchanges[exchInd].PendingIndex = -1;
                     Exchanges[exchInd].RetryCount = 0;
                 }
-                else if (Exchanges[exchInd].ScripRecords[Exchanges[exchInd].PendingIndex].Tag == -1
-                    && Exchanges[exchInd].ScripRecords[Exchanges[exchInd].PendingIndex].CheckInFlag == -1)
+                else if (Exchanges[exchInd].ScripRecords[Exchanges[exchInd].PendingIndex].StatusCode == -1
+                    && Exchanges[exchInd].ScripRecords[Exchanges[exchInd].PendingIndex].Flags == -1)
                 {
-                    Exchanges[exchInd].ScripRecords[Exchanges[exchInd].PendingIndex].indexGraphForm = null;
-                    Exchanges[exchInd].ScripRecords[Exchanges[exchInd].PendingIndex].CheckInFlag = -1;
-                    Exchanges[exchInd].ScripRecords[Exchanges[exchInd].PendingIndex].Tag = -1;
+                    Exchanges[exchInd].ScripRecords[Exchanges[exchInd].PendingIndex].TradeChart = null;
+                    Exchanges[exchInd].ScripRecords[Exchanges[exchInd].PendingIndex].Flags = -1;
+                    Exchanges[exchInd].ScripRecords[Exchanges[exchInd].PendingIndex].StatusCode = -1;
                     Exchanges[exchInd].PendingIndex = -1;
                     Exchanges[exchInd].RetryCount = 0;
                 }
-                else if(Exchanges[exchInd].ScripRecords[Exchanges[exchInd].PendingIndex].Tag >= -1
-                            && Exchanges[exchInd].ScripRecords[Exchanges[exchInd].PendingIndex].CheckInFlag >= 0)
+                else if(Exchanges[exchInd].ScripRecords[Exchanges[exchInd].PendingIndex].StatusCode >= -1
+                            && Exchanges[exchInd].ScripRecords[Exchanges[exchInd].PendingIndex].Flags >= 0)
                 {
                     Exchanges[exchInd].RetryCount++;
                     return; // Already one graph window has been opened and a request of another chart window is not possible
                 }
             }
 
-            if (Exchanges[exchInd].ScripRecords[CodeInd].CheckInFlag == -1) // not available for this code
+            if (Exchanges[exchInd].ScripRecords[CodeInd].Flags == -1) // not available for this code
             {
                 int tm = Exchanges[exchInd].PendingCount;
-                if (Exchanges[exchInd].ScripRecords[CodeInd].NumberOfRecords != -1) tm = Exchanges[exchInd].ScripRecords[CodeInd].CompleteRecords[0].DtTm;
+                if (Exchanges[exchInd].ScripRecords[CodeInd].Mode != -1) tm = Exchanges[exchInd].ScripRecords[CodeInd].IntradayChart[0].DtTm;
                 ch.Header.MsgType = 'r';
-                ch.Header.MsgLen = (ushort)(Marshal.SizeOf(typeof(ExtendedHeader)) - Marshal.SizeOf(typeof(THeaderRecord)));
+                ch.Header.MsgLen = (ushort)(Marshal.SizeOf(typeof(HeaderedStatusRecord)) - Marshal.SizeOf(typeof(THeaderRecord)));
                 ch.Exchange = Exch; 
                 ch.Count = tm;
                 ch.Code = Code;
@@ -249,22 +249,22 @@ namespace CalmeTra
             }
             else
             {
-                if (Exchanges[exchInd].ScripRecords[CodeInd].LastQty != 0 && Exchanges[exchInd].ScripRecords[CodeInd].RequestFlag == 0)
+                if (Exchanges[exchInd].ScripRecords[CodeInd].Hour != 0 && Exchanges[exchInd].ScripRecords[CodeInd].Rank == 0)
                 {
                     q2.Header.MsgType = 'R';
                     q2.Header.MsgLen = (ushort)(Marshal.SizeOf(typeof(ExtendedHeader)) - Marshal.SizeOf(typeof(THeaderRecord)));
                     q2.Code = Exch;
-                    q2.Length = Exchanges[exchInd].ScripRecords[CodeInd].LastQty;
-                    for (j = 0; j <= Exchanges[exchInd].ScripRecords[CodeInd].NumberOfRecords; j++)
+                    q2.Length = Exchanges[exchInd].ScripRecords[CodeInd].Hour;
+                    for (j = 0; j <= Exchanges[exchInd].ScripRecords[CodeInd].Mode; j++)
                     {
-                        if (q2.Length < Exchanges[exchInd].ScripRecords[CodeInd].CompleteRecords[j].Qty)
+                        if (q2.Length < Exchanges[exchInd].ScripRecords[CodeInd].IntradayChart[j].Qty)
                         {
-                            q2.Checksum = (int)Exchanges[exchInd].ScripRecords[CodeInd].CompleteRecords[j].Qty;
+                            q2.Checksum = (int)Exchanges[exchInd].ScripRecords[CodeInd].IntradayChart[j].Qty;
                             break;
                         }
                     }
                     q2.Offset = Code;
-                    Exchanges[exchInd].ScripRecords[CodeInd].RequestFlag = 0;
+                    Exchanges[exchInd].ScripRecords[CodeInd].Rank = 0;
 
                     if (q2.Checksum > 0) DataFeed.SendPrimary(ErrorLogger.ToBytes(q2));
                 }
@@ -300,35 +300,35 @@ namespace CalmeTra
             {
                 if (Exchanges[exchInd].RetryCount > 0)
                 {
-                    Exchanges[exchInd].ScripRecords[Exchanges[exchInd].PendingIndex].indexGraphForm = null;
-                    Exchanges[exchInd].ScripRecords[Exchanges[exchInd].PendingIndex].CheckInFlag = -1;
-                    Exchanges[exchInd].ScripRecords[Exchanges[exchInd].PendingIndex].Tag = -1;
+                    Exchanges[exchInd].ScripRecords[Exchanges[exchInd].PendingIndex].TradeChart = null;
+                    Exchanges[exchInd].ScripRecords[Exchanges[exchInd].PendingIndex].Flags = -1;
+                    Exchanges[exchInd].ScripRecords[Exchanges[exchInd].PendingIndex].StatusCode = -1;
                     Exchanges[exchInd].PendingIndex = -1;
                     Exchanges[exchInd].RetryCount = 0;
                 }
-                else if (Exchanges[exchInd].ScripRecords[Exchanges[exchInd].PendingIndex].Tag == -1
-                    && Exchanges[exchInd].ScripRecords[Exchanges[exchInd].PendingIndex].CheckInFlag == -1)
+                else if (Exchanges[exchInd].ScripRecords[Exchanges[exchInd].PendingIndex].StatusCode == -1
+                    && Exchanges[exchInd].ScripRecords[Exchanges[exchInd].PendingIndex].Flags == -1)
                 {
-                    Exchanges[exchInd].ScripRecords[Exchanges[exchInd].PendingIndex].indexGraphForm = null;
-                    Exchanges[exchInd].ScripRecords[Exchanges[exchInd].PendingIndex].CheckInFlag = -1;
-                    Exchanges[exchInd].ScripRecords[Exchanges[exchInd].PendingIndex].Tag = -1;
+                    Exchanges[exchInd].ScripRecords[Exchanges[exchInd].PendingIndex].TradeChart = null;
+                    Exchanges[exchInd].ScripRecords[Exchanges[exchInd].PendingIndex].Flags = -1;
+                    Exchanges[exchInd].ScripRecords[Exchanges[exchInd].PendingIndex].StatusCode = -1;
                     Exchanges[exchInd].PendingIndex = -1;
                     Exchanges[exchInd].RetryCount = 0;
                 }
-                else if (Exchanges[exchInd].ScripRecords[Exchanges[exchInd].PendingIndex].Tag >= -1
-                            && Exchanges[exchInd].ScripRecords[Exchanges[exchInd].PendingIndex].CheckInFlag >= 0)
+                else if (Exchanges[exchInd].ScripRecords[Exchanges[exchInd].PendingIndex].StatusCode >= -1
+                            && Exchanges[exchInd].ScripRecords[Exchanges[exchInd].PendingIndex].Flags >= 0)
                 {
                     Exchanges[exchInd].RetryCount++;
                     return; // Already one graph window has been opened and a request of another chart window is not possible
                 }
             }
 
-            if (Exchanges[exchInd].ScripRecords[CodeInd].CheckInFlag == -1) // not available for this code
+            if (Exchanges[exchInd].ScripRecords[CodeInd].Flags == -1) // not available for this code
             {
                 int tm = Exchanges[exchInd].PendingCount;
-                if (Exchanges[exchInd].ScripRecords[CodeInd].NumberOfRecords != -1) tm = Exchanges[exchInd].ScripRecords[CodeInd].CompleteRecords[0].DtTm;
+                if (Exchanges[exchInd].ScripRecords[CodeInd].Mode != -1) tm = Exchanges[exchInd].ScripRecords[CodeInd].IntradayChart[0].DtTm;
                 ch.Header.MsgType = 'r';
-                ch.Header.MsgLen = (ushort)(Marshal.SizeOf(typeof(ExtendedHeader)) - Marshal.SizeOf(typeof(THeaderRecord)));
+                ch.Header.MsgLen = (ushort)(Marshal.SizeOf(typeof(HeaderedStatusRecord)) - Marshal.SizeOf(typeof(THeaderRecord)));
                 ch.Exchange = Exch;
                 ch.Count = tm;
                 ch.Code = Code;
@@ -339,22 +339,22 @@ namespace CalmeTra
             }
             else
             {
-                if (Exchanges[exchInd].ScripRecords[CodeInd].LastQty != 0 && Exchanges[exchInd].ScripRecords[CodeInd].RequestFlag == 0)
+                if (Exchanges[exchInd].ScripRecords[CodeInd].Hour != 0 && Exchanges[exchInd].ScripRecords[CodeInd].Rank == 0)
                 {
                     q2.Header.MsgType = 'R';
                     q2.Header.MsgLen = (ushort)(Marshal.SizeOf(typeof(ExtendedHeader)) - Marshal.SizeOf(typeof(THeaderRecord)));
                     q2.Code = Exch;
-                    q2.Length = Exchanges[exchInd].ScripRecords[CodeInd].LastQty;
-                    for (j = 0; j <= Exchanges[exchInd].ScripRecords[CodeInd].NumberOfRecords; j++)
+                    q2.Length = Exchanges[exchInd].ScripRecords[CodeInd].Hour;
+                    for (j = 0; j <= Exchanges[exchInd].ScripRecords[CodeInd].Mode; j++)
                     {
-                        if (q2.Length < Exchanges[exchInd].ScripRecords[CodeInd].CompleteRecords[j].Qty)
+                        if (q2.Length < Exchanges[exchInd].ScripRecords[CodeInd].IntradayChart[j].Qty)
                         {
-                            q2.Checksum = (int)Exchanges[exchInd].ScripRecords[CodeInd].CompleteRecords[j].Qty;
+                            q2.Checksum = (int)Exchanges[exchInd].ScripRecords[CodeInd].IntradayChart[j].Qty;
                             break;
                         }
                     }
                     q2.Offset = Code;
-                    Exchanges[exchInd].ScripRecords[CodeInd].RequestFlag = 0;
+                    Exchanges[exchInd].ScripRecords[CodeInd].Rank = 0;
 
                     if (DataFeed.IsPrimaryLinked && q2.Checksum > 0) DataFeed.SendPrimary(ErrorLogger.ToBytes(q2));
                 }

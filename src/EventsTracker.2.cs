@@ -7,6 +7,7 @@ using WeifenLuo.WinFormsUI.Docking;
 using System.IO;
 using System.Text.RegularExpressions;
 using System.Linq;
+using ColorPickerUi;
 
 namespace CalmeTra
 {
@@ -77,13 +78,13 @@ namespace CalmeTra
         {
             tag.Vega = tag.DividendYield;
 
-            float G = (tag.BidOffer.Code1 + tag.BidOffer.Code2 + tag.BidOffer.Code3) / (3);
+            float G = (tag.BidOffer.RollValue + tag.BidOffer.YawValue + tag.BidOffer.LastRate) / (3);
             if (tag.DividendYield == 0)
-                tag.Accrued = G * tag.BidOffer.Volume;
+                tag.Accrued = G * tag.BidOffer.Counter;
             else
                 tag.Accrued = (tag.Accrued) + G * tag.OpenInterest;
 
-            tag.DividendYield = tag.Accrued / tag.BidOffer.Volume;
+            tag.DividendYield = tag.Accrued / tag.BidOffer.Counter;
 
             return (float)tag.DividendYield;
         }
@@ -158,21 +159,21 @@ namespace CalmeTra
                     {
                         for (j = 0; j < exchangeBooks[i].ScripGroups.Length; j++)
                         {
-                            if (exchangeBooks[i].ScripGroups[j].m_GroupDescription != frmGroupSelect.FGrName && Convert.ToString(exchangeBooks[i].ScripGroups[j].m_GroupType) != groupCode)
+                            if (exchangeBooks[i].ScripGroups[j].Label != frmGroupSelect.FGrName && Convert.ToString(exchangeBooks[i].ScripGroups[j].Id) != groupCode)
                                 continue;
 
-                            k = exchangeBooks[i].ScripGroups[j].m_MemberArray;
+                            k = exchangeBooks[i].ScripGroups[j].Total;
 
-                            if (exchangeBooks[i].ScripGroups[j].m_MemberCode == null)
+                            if (exchangeBooks[i].ScripGroups[j].Codes == null)
                             {
                                 // Show Message of No Data Found For Selected Group
                                 System.Windows.Forms.MessageBox.Show(Constants.strNoRecordsMsg, Constants.strMsgCaption, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
                                 return;
                             }
 
-                            for (int l = 0; l < exchangeBooks[i].ScripGroups[j].m_MemberCode.Length; l++)
+                            for (int l = 0; l < exchangeBooks[i].ScripGroups[j].Codes.Length; l++)
                             {
-                                int k1 = exchangeBooks[i].ScripGroups[j].m_MemberCode[l];
+                                int k1 = exchangeBooks[i].ScripGroups[j].Codes[l];
 
                                 if (k1 < 0)
                                     continue;

@@ -20,7 +20,7 @@ namespace CalmeTra
 
             int indexForExchange = AppResources.ErrorLogger.GetExchangeIndex(ibcastData.ExchChar, ibcastData.ScripCode);
 
-            int indexProduct = exchangeBooks[indexForExchange].GetProductLotIndex(ibcastData.ScripCode);
+            int indexProduct = exchangeBooks[indexForExchange].FindScripIndex(ibcastData.ScripCode);
 
             if (indexProduct < 0) return;
 
@@ -52,7 +52,7 @@ namespace CalmeTra
                 sortCheckBox01.Checked == false)
                 return;
 
-            if (ibcastData.ScripCode >= exchangeBooks[indexForExchange].MinimumTokenNumber && ibcastData.ScripCode <= exchangeBooks[indexForExchange].MaximumTokenNumber)
+            if (ibcastData.ScripCode >= exchangeBooks[indexForExchange].StartToken && ibcastData.ScripCode <= exchangeBooks[indexForExchange].EndToken)
                 return;
 
             if (limitCheckBox.Checked)
@@ -66,209 +66,209 @@ namespace CalmeTra
                     return;
                 }
 
-                if (lowLimit >= exchangeBooks[indexForExchange].Products[indexProduct].priorClose ||
-                    highLimit < exchangeBooks[indexForExchange].Products[indexProduct].priorClose)
+                if (lowLimit >= exchangeBooks[indexForExchange].ScripRecords[indexProduct].LastPrice ||
+                    highLimit < exchangeBooks[indexForExchange].ScripRecords[indexProduct].LastPrice)
                     return;
             }
 
             if (alertEnableCheckBox.Checked)
             {
                 alertValue = Convert.ToSingle(alertValueTextBox.Text);
-                priceStep = Convert.ToSingle(Math.Round((double)(exchangeBooks[indexForExchange].Products[indexProduct].averageVolume * exchangeBooks[indexForExchange].Products[indexProduct].priorClose / 1e+07f), 2));
+                priceStep = Convert.ToSingle(Math.Round((double)(exchangeBooks[indexForExchange].ScripRecords[indexProduct].AverageVolume * exchangeBooks[indexForExchange].ScripRecords[indexProduct].LastPrice / 1e+07f), 2));
 
                 if (alertValue >= priceStep)
                     return;
             }
 
-            alertThreshold = UpdateTypicalPrice(ref exchangeBooks[indexForExchange].Products[indexProduct]);
+            alertThreshold = UpdateTypicalPrice(ref exchangeBooks[indexForExchange].ScripRecords[indexProduct]);
 
             // Typical price of the prior session.
             double normAvg;
-            if (exchangeBooks[indexForExchange].Products[indexProduct].priorHigh > 0f && exchangeBooks[indexForExchange].Products[indexProduct].priorLow > 0f && exchangeBooks[indexForExchange].Products[indexProduct].priorClose > 0f)
+            if (exchangeBooks[indexForExchange].ScripRecords[indexProduct].PrevDayClose > 0f && exchangeBooks[indexForExchange].ScripRecords[indexProduct].FinalDayClose > 0f && exchangeBooks[indexForExchange].ScripRecords[indexProduct].LastPrice > 0f)
             {
-                normAvg = Math.Round((double)((exchangeBooks[indexForExchange].Products[indexProduct].priorHigh + exchangeBooks[indexForExchange].Products[indexProduct].priorLow + exchangeBooks[indexForExchange].Products[indexProduct].priorClose) / 3f), 2);
+                normAvg = Math.Round((double)((exchangeBooks[indexForExchange].ScripRecords[indexProduct].PrevDayClose + exchangeBooks[indexForExchange].ScripRecords[indexProduct].FinalDayClose + exchangeBooks[indexForExchange].ScripRecords[indexProduct].LastPrice) / 3f), 2);
             }
             else
             {
                 normAvg = 0d;
             }
 
-            if (CheckBoxAtHighOfDay.Checked && exchangeBooks[indexForExchange].Products[indexProduct].today.high > exchangeBooks[indexForExchange].Products[indexProduct].recordedHigh && exchangeBooks[indexForExchange].Products[indexProduct].previousLastPrice != exchangeBooks[indexForExchange].Products[indexProduct].today.low && exchangeBooks[indexForExchange].Products[indexProduct].recordedHigh != 0f
+            if (CheckBoxAtHighOfDay.Checked && exchangeBooks[indexForExchange].ScripRecords[indexProduct].BidOffer.RollValue > exchangeBooks[indexForExchange].ScripRecords[indexProduct].Fee && exchangeBooks[indexForExchange].ScripRecords[indexProduct].AveragePrice != exchangeBooks[indexForExchange].ScripRecords[indexProduct].BidOffer.YawValue && exchangeBooks[indexForExchange].ScripRecords[indexProduct].Fee != 0f
                 && ibcastData.ZJunk3 == 'G')
             {
-                message = AppResources.EmbeddedStringTable.ReadString(48919) + exchangeBooks[indexForExchange].Products[indexProduct].today.high;
+                message = AppResources.EmbeddedStringTable.ReadString(48919) + exchangeBooks[indexForExchange].ScripRecords[indexProduct].BidOffer.RollValue;
                 AddQuoteRow(true, message, indexForExchange, indexProduct);
 
-                if (optionCheckBox08.Checked && exchangeBooks[indexForExchange].Products[indexProduct].today.high >= exchangeBooks[indexForExchange].Products[indexProduct].yearHigh && exchangeBooks[indexForExchange].Products[indexProduct].previousLastPrice != exchangeBooks[indexForExchange].Products[indexProduct].today.low && exchangeBooks[indexForExchange].Products[indexProduct].recordedHigh != 0f && absoluteValue.Contains(indexForExchange) && (!IsExcludedScrip(ibcastData)) && ibcastData.ZJunk3 == 'G')
+                if (optionCheckBox08.Checked && exchangeBooks[indexForExchange].ScripRecords[indexProduct].BidOffer.RollValue >= exchangeBooks[indexForExchange].ScripRecords[indexProduct].Rho && exchangeBooks[indexForExchange].ScripRecords[indexProduct].AveragePrice != exchangeBooks[indexForExchange].ScripRecords[indexProduct].BidOffer.YawValue && exchangeBooks[indexForExchange].ScripRecords[indexProduct].Fee != 0f && absoluteValue.Contains(indexForExchange) && (!IsExcludedScrip(ibcastData)) && ibcastData.ZJunk3 == 'G')
                 {
-                    message = AppResources.EmbeddedStringTable.ReadString(48942) + exchangeBooks[indexForExchange].Products[indexProduct].yearHigh + AppResources.EmbeddedStringTable.ReadString(48989) + exchangeBooks[indexForExchange].Products[indexProduct].lastPrice;
+                    message = AppResources.EmbeddedStringTable.ReadString(48942) + exchangeBooks[indexForExchange].ScripRecords[indexProduct].Rho + AppResources.EmbeddedStringTable.ReadString(48989) + exchangeBooks[indexForExchange].ScripRecords[indexProduct].PriceChange;
                     AddQuoteRow(true, message, indexForExchange, indexProduct);
                 }
             }
 
-            if (CheckBoxAtLowOfDay.Checked && exchangeBooks[indexForExchange].Products[indexProduct].today.low < exchangeBooks[indexForExchange].Products[indexProduct].recordedLow && exchangeBooks[indexForExchange].Products[indexProduct].previousLastPrice != exchangeBooks[indexForExchange].Products[indexProduct].today.high && exchangeBooks[indexForExchange].Products[indexProduct].recordedLow != 0f
+            if (CheckBoxAtLowOfDay.Checked && exchangeBooks[indexForExchange].ScripRecords[indexProduct].BidOffer.YawValue < exchangeBooks[indexForExchange].ScripRecords[indexProduct].Tax && exchangeBooks[indexForExchange].ScripRecords[indexProduct].AveragePrice != exchangeBooks[indexForExchange].ScripRecords[indexProduct].BidOffer.RollValue && exchangeBooks[indexForExchange].ScripRecords[indexProduct].Tax != 0f
                 && ibcastData.ZJunk3 == 'G')
             {
-                message = AppResources.EmbeddedStringTable.ReadString(49016) + exchangeBooks[indexForExchange].Products[indexProduct].today.low;
+                message = AppResources.EmbeddedStringTable.ReadString(49016) + exchangeBooks[indexForExchange].ScripRecords[indexProduct].BidOffer.YawValue;
                 AddQuoteRow(false, message, indexForExchange, indexProduct);
 
-                if (optionCheckBox07.Checked && exchangeBooks[indexForExchange].Products[indexProduct].today.low <= exchangeBooks[indexForExchange].Products[indexProduct].yearLow && exchangeBooks[indexForExchange].Products[indexProduct].previousLastPrice != exchangeBooks[indexForExchange].Products[indexProduct].today.high && exchangeBooks[indexForExchange].Products[indexProduct].yearLow != 0f && absoluteValue.Contains(indexForExchange) && (!IsExcludedScrip(ibcastData)) && ibcastData.ZJunk3 == 'G')
+                if (optionCheckBox07.Checked && exchangeBooks[indexForExchange].ScripRecords[indexProduct].BidOffer.YawValue <= exchangeBooks[indexForExchange].ScripRecords[indexProduct].Theta && exchangeBooks[indexForExchange].ScripRecords[indexProduct].AveragePrice != exchangeBooks[indexForExchange].ScripRecords[indexProduct].BidOffer.RollValue && exchangeBooks[indexForExchange].ScripRecords[indexProduct].Theta != 0f && absoluteValue.Contains(indexForExchange) && (!IsExcludedScrip(ibcastData)) && ibcastData.ZJunk3 == 'G')
                 {
-                    message = AppResources.EmbeddedStringTable.ReadString(49037) + exchangeBooks[indexForExchange].Products[indexProduct].yearLow + AppResources.EmbeddedStringTable.ReadString(48989) + exchangeBooks[indexForExchange].Products[indexProduct].lastPrice;
+                    message = AppResources.EmbeddedStringTable.ReadString(49037) + exchangeBooks[indexForExchange].ScripRecords[indexProduct].Theta + AppResources.EmbeddedStringTable.ReadString(48989) + exchangeBooks[indexForExchange].ScripRecords[indexProduct].PriceChange;
                     AddQuoteRow(false, message, indexForExchange, indexProduct);
                 }
             }
 
-            if (openCheckBox.Checked && exchangeBooks[indexForExchange].Products[indexProduct].aboveHigh && exchangeBooks[indexForExchange].Products[indexProduct].aboveHighRaised == false)
+            if (openCheckBox.Checked && exchangeBooks[indexForExchange].ScripRecords[indexProduct].AHigh && exchangeBooks[indexForExchange].ScripRecords[indexProduct].RittenAHigh == false)
             {
-                message = AppResources.EmbeddedStringTable.ReadString(49082) + exchangeBooks[indexForExchange].Products[indexProduct].priorHigh;
+                message = AppResources.EmbeddedStringTable.ReadString(49082) + exchangeBooks[indexForExchange].ScripRecords[indexProduct].PrevDayClose;
                 AddQuoteRow(true, message, indexForExchange, indexProduct);
-                exchangeBooks[indexForExchange].Products[indexProduct].aboveHighRaised = true;
+                exchangeBooks[indexForExchange].ScripRecords[indexProduct].RittenAHigh = true;
             }
 
-            if (optionCheckBox13.Checked && exchangeBooks[indexForExchange].Products[indexProduct].belowLow && exchangeBooks[indexForExchange].Products[indexProduct].belowLowRaised == false)
+            if (optionCheckBox13.Checked && exchangeBooks[indexForExchange].ScripRecords[indexProduct].ALow && exchangeBooks[indexForExchange].ScripRecords[indexProduct].RittenALow == false)
             {
-                message = AppResources.EmbeddedStringTable.ReadString(49147) + exchangeBooks[indexForExchange].Products[indexProduct].priorLow;
+                message = AppResources.EmbeddedStringTable.ReadString(49147) + exchangeBooks[indexForExchange].ScripRecords[indexProduct].FinalDayClose;
                 AddQuoteRow(false, message, indexForExchange, indexProduct);
-                exchangeBooks[indexForExchange].Products[indexProduct].belowLowRaised = true;
+                exchangeBooks[indexForExchange].ScripRecords[indexProduct].RittenALow = true;
             }
 
-            if (optionCheckBox12.Checked && exchangeBooks[indexForExchange].Products[indexProduct].aboveHigh && exchangeBooks[indexForExchange].Products[indexProduct].highCrossRaised == false && exchangeBooks[indexForExchange].Products[indexProduct].lastPrice > exchangeBooks[indexForExchange].Products[indexProduct].priorHigh && exchangeBooks[indexForExchange].Products[indexProduct].previousLastPrice < exchangeBooks[indexForExchange].Products[indexProduct].priorHigh)
+            if (optionCheckBox12.Checked && exchangeBooks[indexForExchange].ScripRecords[indexProduct].AHigh && exchangeBooks[indexForExchange].ScripRecords[indexProduct].RittenGainers == false && exchangeBooks[indexForExchange].ScripRecords[indexProduct].PriceChange > exchangeBooks[indexForExchange].ScripRecords[indexProduct].PrevDayClose && exchangeBooks[indexForExchange].ScripRecords[indexProduct].AveragePrice < exchangeBooks[indexForExchange].ScripRecords[indexProduct].PrevDayClose)
             {
-                message = AppResources.EmbeddedStringTable.ReadString(49214) + exchangeBooks[indexForExchange].Products[indexProduct].priorHigh + AppResources.EmbeddedStringTable.ReadString(49289) + exchangeBooks[indexForExchange].Products[indexProduct].lastPrice;
+                message = AppResources.EmbeddedStringTable.ReadString(49214) + exchangeBooks[indexForExchange].ScripRecords[indexProduct].PrevDayClose + AppResources.EmbeddedStringTable.ReadString(49289) + exchangeBooks[indexForExchange].ScripRecords[indexProduct].PriceChange;
                 AddQuoteRow(true, message, indexForExchange, indexProduct);
-                exchangeBooks[indexForExchange].Products[indexProduct].highCrossRaised = true;
+                exchangeBooks[indexForExchange].ScripRecords[indexProduct].RittenGainers = true;
             }
 
-            if (optionCheckBox11.Checked && exchangeBooks[indexForExchange].Products[indexProduct].belowLow && exchangeBooks[indexForExchange].Products[indexProduct].lowCrossRaised == false && exchangeBooks[indexForExchange].Products[indexProduct].lastPrice < exchangeBooks[indexForExchange].Products[indexProduct].priorLow && exchangeBooks[indexForExchange].Products[indexProduct].previousLastPrice > exchangeBooks[indexForExchange].Products[indexProduct].priorLow)
+            if (optionCheckBox11.Checked && exchangeBooks[indexForExchange].ScripRecords[indexProduct].ALow && exchangeBooks[indexForExchange].ScripRecords[indexProduct].RittenLosers == false && exchangeBooks[indexForExchange].ScripRecords[indexProduct].PriceChange < exchangeBooks[indexForExchange].ScripRecords[indexProduct].FinalDayClose && exchangeBooks[indexForExchange].ScripRecords[indexProduct].AveragePrice > exchangeBooks[indexForExchange].ScripRecords[indexProduct].FinalDayClose)
             {
-                message = AppResources.EmbeddedStringTable.ReadString(49318) + exchangeBooks[indexForExchange].Products[indexProduct].priorLow + AppResources.EmbeddedStringTable.ReadString(49289) + exchangeBooks[indexForExchange].Products[indexProduct].lastPrice;
+                message = AppResources.EmbeddedStringTable.ReadString(49318) + exchangeBooks[indexForExchange].ScripRecords[indexProduct].FinalDayClose + AppResources.EmbeddedStringTable.ReadString(49289) + exchangeBooks[indexForExchange].ScripRecords[indexProduct].PriceChange;
                 AddQuoteRow(false, message, indexForExchange, indexProduct);
-                exchangeBooks[indexForExchange].Products[indexProduct].lowCrossRaised = true;
+                exchangeBooks[indexForExchange].ScripRecords[indexProduct].RittenLosers = true;
             }
 
-            if (optionCheckBox02.Checked && exchangeBooks[indexForExchange].Products[indexProduct].totalBuyQuantity > exchangeBooks[indexForExchange].Products[indexProduct].totalSellQuantity && exchangeBooks[indexForExchange].Products[indexProduct].totalSellQuantity != 0)
+            if (optionCheckBox02.Checked && exchangeBooks[indexForExchange].ScripRecords[indexProduct].BuyTotal > exchangeBooks[indexForExchange].ScripRecords[indexProduct].SellTotal && exchangeBooks[indexForExchange].ScripRecords[indexProduct].SellTotal != 0)
             {
-                message = AppResources.EmbeddedStringTable.ReadString(49395) + exchangeBooks[indexForExchange].Products[indexProduct].totalBuyQuantity + AppResources.EmbeddedStringTable.ReadString(49458) + exchangeBooks[indexForExchange].Products[indexProduct].totalSellQuantity;
+                message = AppResources.EmbeddedStringTable.ReadString(49395) + exchangeBooks[indexForExchange].ScripRecords[indexProduct].BuyTotal + AppResources.EmbeddedStringTable.ReadString(49458) + exchangeBooks[indexForExchange].ScripRecords[indexProduct].SellTotal;
                 AddQuoteRow(true, message, indexForExchange, indexProduct);
             }
 
-            if (optionCheckBox01.Checked && exchangeBooks[indexForExchange].Products[indexProduct].totalBuyQuantity < exchangeBooks[indexForExchange].Products[indexProduct].totalSellQuantity && exchangeBooks[indexForExchange].Products[indexProduct].totalSellQuantity != 0)
+            if (optionCheckBox01.Checked && exchangeBooks[indexForExchange].ScripRecords[indexProduct].BuyTotal < exchangeBooks[indexForExchange].ScripRecords[indexProduct].SellTotal && exchangeBooks[indexForExchange].ScripRecords[indexProduct].SellTotal != 0)
             {
-                message = AppResources.EmbeddedStringTable.ReadString(49483) + exchangeBooks[indexForExchange].Products[indexProduct].totalBuyQuantity + AppResources.EmbeddedStringTable.ReadString(49458) + exchangeBooks[indexForExchange].Products[indexProduct].totalSellQuantity;
-                AddQuoteRow(false, message, indexForExchange, indexProduct);
-            }
-
-            if (optionCheckBox06.Checked && exchangeBooks[indexForExchange].Products[indexProduct].referencePrice != 0d && exchangeBooks[indexForExchange].Products[indexProduct].referencePrice > exchangeBooks[indexForExchange].Products[indexProduct].lastPrice && exchangeBooks[indexForExchange].Products[indexProduct].previousLastPrice > exchangeBooks[indexForExchange].Products[indexProduct].crossLevel)
-            {
-                message = AppResources.EmbeddedStringTable.ReadString(49546) + exchangeBooks[indexForExchange].Products[indexProduct].crossLevel.ToString();
-                AddQuoteRow(true, message, indexForExchange, indexProduct);
-            }
-
-            if (optionCheckBox05.Checked && exchangeBooks[indexForExchange].Products[indexProduct].referencePrice != 0d && exchangeBooks[indexForExchange].Products[indexProduct].lastPrice > exchangeBooks[indexForExchange].Products[indexProduct].referencePrice && exchangeBooks[indexForExchange].Products[indexProduct].crossLevel > exchangeBooks[indexForExchange].Products[indexProduct].previousLastPrice)
-            {
-                message = AppResources.EmbeddedStringTable.ReadString(49587) + exchangeBooks[indexForExchange].Products[indexProduct].crossLevel.ToString();
+                message = AppResources.EmbeddedStringTable.ReadString(49483) + exchangeBooks[indexForExchange].ScripRecords[indexProduct].BuyTotal + AppResources.EmbeddedStringTable.ReadString(49458) + exchangeBooks[indexForExchange].ScripRecords[indexProduct].SellTotal;
                 AddQuoteRow(false, message, indexForExchange, indexProduct);
             }
 
-            if (optionCheckBox04.Checked && exchangeBooks[indexForExchange].Products[indexProduct].lastPrice != 0d && normAvg != 0d && normAvg > exchangeBooks[indexForExchange].Products[indexProduct].lastPrice && normAvg < exchangeBooks[indexForExchange].Products[indexProduct].previousLastPrice)
+            if (optionCheckBox06.Checked && exchangeBooks[indexForExchange].ScripRecords[indexProduct].DividendYield != 0d && exchangeBooks[indexForExchange].ScripRecords[indexProduct].DividendYield > exchangeBooks[indexForExchange].ScripRecords[indexProduct].PriceChange && exchangeBooks[indexForExchange].ScripRecords[indexProduct].AveragePrice > exchangeBooks[indexForExchange].ScripRecords[indexProduct].Vega)
             {
-                message = AppResources.EmbeddedStringTable.ReadString(49628) + normAvg.ToString() + AppResources.EmbeddedStringTable.ReadString(48989) + exchangeBooks[indexForExchange].Products[indexProduct].lastPrice;
+                message = AppResources.EmbeddedStringTable.ReadString(49546) + exchangeBooks[indexForExchange].ScripRecords[indexProduct].Vega.ToString();
                 AddQuoteRow(true, message, indexForExchange, indexProduct);
             }
 
-            if (optionCheckBox03.Checked && exchangeBooks[indexForExchange].Products[indexProduct].lastPrice != 0d && normAvg != 0d && normAvg < exchangeBooks[indexForExchange].Products[indexProduct].lastPrice && normAvg > exchangeBooks[indexForExchange].Products[indexProduct].previousLastPrice)
+            if (optionCheckBox05.Checked && exchangeBooks[indexForExchange].ScripRecords[indexProduct].DividendYield != 0d && exchangeBooks[indexForExchange].ScripRecords[indexProduct].PriceChange > exchangeBooks[indexForExchange].ScripRecords[indexProduct].DividendYield && exchangeBooks[indexForExchange].ScripRecords[indexProduct].Vega > exchangeBooks[indexForExchange].ScripRecords[indexProduct].AveragePrice)
             {
-                message = AppResources.EmbeddedStringTable.ReadString(49667) + normAvg.ToString() + AppResources.EmbeddedStringTable.ReadString(48989) + exchangeBooks[indexForExchange].Products[indexProduct].lastPrice;
+                message = AppResources.EmbeddedStringTable.ReadString(49587) + exchangeBooks[indexForExchange].ScripRecords[indexProduct].Vega.ToString();
                 AddQuoteRow(false, message, indexForExchange, indexProduct);
             }
 
-            openPrice = 2d * normAvg - exchangeBooks[indexForExchange].Products[indexProduct].priorLow;
-            if (alertCheckBox04.Checked && exchangeBooks[indexForExchange].Products[indexProduct].lastPrice != 0d && normAvg != 0d && Math.Round(openPrice, 2) > exchangeBooks[indexForExchange].Products[indexProduct].lastPrice && Math.Round(openPrice, 2) < exchangeBooks[indexForExchange].Products[indexProduct].previousLastPrice)
+            if (optionCheckBox04.Checked && exchangeBooks[indexForExchange].ScripRecords[indexProduct].PriceChange != 0d && normAvg != 0d && normAvg > exchangeBooks[indexForExchange].ScripRecords[indexProduct].PriceChange && normAvg < exchangeBooks[indexForExchange].ScripRecords[indexProduct].AveragePrice)
             {
-                message = AppResources.EmbeddedStringTable.ReadString(49706) + Math.Round(openPrice, 2).ToString() + AppResources.EmbeddedStringTable.ReadString(48989) + exchangeBooks[indexForExchange].Products[indexProduct].lastPrice;
+                message = AppResources.EmbeddedStringTable.ReadString(49628) + normAvg.ToString() + AppResources.EmbeddedStringTable.ReadString(48989) + exchangeBooks[indexForExchange].ScripRecords[indexProduct].PriceChange;
                 AddQuoteRow(true, message, indexForExchange, indexProduct);
             }
 
-            highPrice = 2d * normAvg - exchangeBooks[indexForExchange].Products[indexProduct].priorHigh;
-            if (alertCheckBox01.Checked && exchangeBooks[indexForExchange].Products[indexProduct].lastPrice != 0d && normAvg != 0d && Math.Round(highPrice, 2) < exchangeBooks[indexForExchange].Products[indexProduct].lastPrice && Math.Round(highPrice, 2) > exchangeBooks[indexForExchange].Products[indexProduct].previousLastPrice)
+            if (optionCheckBox03.Checked && exchangeBooks[indexForExchange].ScripRecords[indexProduct].PriceChange != 0d && normAvg != 0d && normAvg < exchangeBooks[indexForExchange].ScripRecords[indexProduct].PriceChange && normAvg > exchangeBooks[indexForExchange].ScripRecords[indexProduct].AveragePrice)
             {
-                message = AppResources.EmbeddedStringTable.ReadString(49753) + Math.Round(highPrice, 2).ToString() + AppResources.EmbeddedStringTable.ReadString(48989) + exchangeBooks[indexForExchange].Products[indexProduct].lastPrice;
+                message = AppResources.EmbeddedStringTable.ReadString(49667) + normAvg.ToString() + AppResources.EmbeddedStringTable.ReadString(48989) + exchangeBooks[indexForExchange].ScripRecords[indexProduct].PriceChange;
+                AddQuoteRow(false, message, indexForExchange, indexProduct);
+            }
+
+            openPrice = 2d * normAvg - exchangeBooks[indexForExchange].ScripRecords[indexProduct].FinalDayClose;
+            if (alertCheckBox04.Checked && exchangeBooks[indexForExchange].ScripRecords[indexProduct].PriceChange != 0d && normAvg != 0d && Math.Round(openPrice, 2) > exchangeBooks[indexForExchange].ScripRecords[indexProduct].PriceChange && Math.Round(openPrice, 2) < exchangeBooks[indexForExchange].ScripRecords[indexProduct].AveragePrice)
+            {
+                message = AppResources.EmbeddedStringTable.ReadString(49706) + Math.Round(openPrice, 2).ToString() + AppResources.EmbeddedStringTable.ReadString(48989) + exchangeBooks[indexForExchange].ScripRecords[indexProduct].PriceChange;
+                AddQuoteRow(true, message, indexForExchange, indexProduct);
+            }
+
+            highPrice = 2d * normAvg - exchangeBooks[indexForExchange].ScripRecords[indexProduct].PrevDayClose;
+            if (alertCheckBox01.Checked && exchangeBooks[indexForExchange].ScripRecords[indexProduct].PriceChange != 0d && normAvg != 0d && Math.Round(highPrice, 2) < exchangeBooks[indexForExchange].ScripRecords[indexProduct].PriceChange && Math.Round(highPrice, 2) > exchangeBooks[indexForExchange].ScripRecords[indexProduct].AveragePrice)
+            {
+                message = AppResources.EmbeddedStringTable.ReadString(49753) + Math.Round(highPrice, 2).ToString() + AppResources.EmbeddedStringTable.ReadString(48989) + exchangeBooks[indexForExchange].ScripRecords[indexProduct].PriceChange;
                 AddQuoteRow(false, message, indexForExchange, indexProduct);
             }
 
             lowPrice = normAvg + (openPrice - highPrice);
-            if (alertCheckBox03.Checked && exchangeBooks[indexForExchange].Products[indexProduct].lastPrice != 0d && normAvg != 0d && lowPrice < exchangeBooks[indexForExchange].Products[indexProduct].previousLastPrice && lowPrice > exchangeBooks[indexForExchange].Products[indexProduct].lastPrice)
+            if (alertCheckBox03.Checked && exchangeBooks[indexForExchange].ScripRecords[indexProduct].PriceChange != 0d && normAvg != 0d && lowPrice < exchangeBooks[indexForExchange].ScripRecords[indexProduct].AveragePrice && lowPrice > exchangeBooks[indexForExchange].ScripRecords[indexProduct].PriceChange)
             {
-                message = AppResources.EmbeddedStringTable.ReadString(49794) + Math.Round(lowPrice, 2).ToString() + AppResources.EmbeddedStringTable.ReadString(48989) + exchangeBooks[indexForExchange].Products[indexProduct].lastPrice;
+                message = AppResources.EmbeddedStringTable.ReadString(49794) + Math.Round(lowPrice, 2).ToString() + AppResources.EmbeddedStringTable.ReadString(48989) + exchangeBooks[indexForExchange].ScripRecords[indexProduct].PriceChange;
                 AddQuoteRow(true, message, indexForExchange, indexProduct);
             }
 
             closePrice = normAvg - (openPrice - highPrice);
-            if (alertCheckBox02.Checked && exchangeBooks[indexForExchange].Products[indexProduct].lastPrice != 0d && normAvg != 0d && closePrice > exchangeBooks[indexForExchange].Products[indexProduct].previousLastPrice && closePrice < exchangeBooks[indexForExchange].Products[indexProduct].lastPrice)
+            if (alertCheckBox02.Checked && exchangeBooks[indexForExchange].ScripRecords[indexProduct].PriceChange != 0d && normAvg != 0d && closePrice > exchangeBooks[indexForExchange].ScripRecords[indexProduct].AveragePrice && closePrice < exchangeBooks[indexForExchange].ScripRecords[indexProduct].PriceChange)
             {
-                message = AppResources.EmbeddedStringTable.ReadString(49841) + Math.Round(closePrice, 2).ToString() + AppResources.EmbeddedStringTable.ReadString(48989) + exchangeBooks[indexForExchange].Products[indexProduct].lastPrice;
+                message = AppResources.EmbeddedStringTable.ReadString(49841) + Math.Round(closePrice, 2).ToString() + AppResources.EmbeddedStringTable.ReadString(48989) + exchangeBooks[indexForExchange].ScripRecords[indexProduct].PriceChange;
                 AddQuoteRow(false, message, indexForExchange, indexProduct);
             }
 
-            previousClose = exchangeBooks[indexForExchange].Products[indexProduct].priorHigh + 2d * (normAvg - exchangeBooks[indexForExchange].Products[indexProduct].priorLow);
-            if (sortCheckBox02.Checked && exchangeBooks[indexForExchange].Products[indexProduct].lastPrice != 0d && normAvg != 0d && previousClose < exchangeBooks[indexForExchange].Products[indexProduct].previousLastPrice && previousClose > exchangeBooks[indexForExchange].Products[indexProduct].lastPrice)
+            previousClose = exchangeBooks[indexForExchange].ScripRecords[indexProduct].PrevDayClose + 2d * (normAvg - exchangeBooks[indexForExchange].ScripRecords[indexProduct].FinalDayClose);
+            if (sortCheckBox02.Checked && exchangeBooks[indexForExchange].ScripRecords[indexProduct].PriceChange != 0d && normAvg != 0d && previousClose < exchangeBooks[indexForExchange].ScripRecords[indexProduct].AveragePrice && previousClose > exchangeBooks[indexForExchange].ScripRecords[indexProduct].PriceChange)
             {
-                message = AppResources.EmbeddedStringTable.ReadString(49882) + Math.Round(previousClose, 2).ToString() + AppResources.EmbeddedStringTable.ReadString(48989) + exchangeBooks[indexForExchange].Products[indexProduct].lastPrice;
+                message = AppResources.EmbeddedStringTable.ReadString(49882) + Math.Round(previousClose, 2).ToString() + AppResources.EmbeddedStringTable.ReadString(48989) + exchangeBooks[indexForExchange].ScripRecords[indexProduct].PriceChange;
                 AddQuoteRow(true, message, indexForExchange, indexProduct);
             }
 
-            averagePrice = exchangeBooks[indexForExchange].Products[indexProduct].priorLow - 2d * (exchangeBooks[indexForExchange].Products[indexProduct].priorHigh - normAvg);
-            if (sortCheckBox01.Checked && exchangeBooks[indexForExchange].Products[indexProduct].lastPrice != 0d && normAvg != 0d && averagePrice > exchangeBooks[indexForExchange].Products[indexProduct].previousLastPrice && averagePrice < exchangeBooks[indexForExchange].Products[indexProduct].lastPrice)
+            averagePrice = exchangeBooks[indexForExchange].ScripRecords[indexProduct].FinalDayClose - 2d * (exchangeBooks[indexForExchange].ScripRecords[indexProduct].PrevDayClose - normAvg);
+            if (sortCheckBox01.Checked && exchangeBooks[indexForExchange].ScripRecords[indexProduct].PriceChange != 0d && normAvg != 0d && averagePrice > exchangeBooks[indexForExchange].ScripRecords[indexProduct].AveragePrice && averagePrice < exchangeBooks[indexForExchange].ScripRecords[indexProduct].PriceChange)
             {
-                message = AppResources.EmbeddedStringTable.ReadString(49929) + Math.Round(averagePrice, 2).ToString() + AppResources.EmbeddedStringTable.ReadString(48989) + exchangeBooks[indexForExchange].Products[indexProduct].lastPrice;
+                message = AppResources.EmbeddedStringTable.ReadString(49929) + Math.Round(averagePrice, 2).ToString() + AppResources.EmbeddedStringTable.ReadString(48989) + exchangeBooks[indexForExchange].ScripRecords[indexProduct].PriceChange;
                 AddQuoteRow(false, message, indexForExchange, indexProduct);
             }
 
-            if (alertCheckBox07.Checked && exchangeBooks[indexForExchange].Products[indexProduct].depth[0].bidQuantity > Math.Max(500d, 0.05 * exchangeBooks[indexForExchange].Products[indexProduct].today.volume))
+            if (alertCheckBox07.Checked && exchangeBooks[indexForExchange].ScripRecords[indexProduct].Depth[0].RawCounter > Math.Max(500d, 0.05 * exchangeBooks[indexForExchange].ScripRecords[indexProduct].BidOffer.Counter))
             {
-                message = AppResources.EmbeddedStringTable.ReadString(49970) + exchangeBooks[indexForExchange].Products[indexProduct].depth[0].bidQuantity.ToString();
+                message = AppResources.EmbeddedStringTable.ReadString(49970) + exchangeBooks[indexForExchange].ScripRecords[indexProduct].Depth[0].RawCounter.ToString();
                 AddQuoteRow(true, message, indexForExchange, indexProduct);
             }
 
-            if (alertCheckBox05.Checked && exchangeBooks[indexForExchange].Products[indexProduct].depth[0].askQuantity > Math.Max(500d, 0.05 * exchangeBooks[indexForExchange].Products[indexProduct].today.volume))
+            if (alertCheckBox05.Checked && exchangeBooks[indexForExchange].ScripRecords[indexProduct].Depth[0].RawOffset > Math.Max(500d, 0.05 * exchangeBooks[indexForExchange].ScripRecords[indexProduct].BidOffer.Counter))
             {
-                message = AppResources.EmbeddedStringTable.ReadString(50001) + exchangeBooks[indexForExchange].Products[indexProduct].depth[0].askQuantity.ToString();
+                message = AppResources.EmbeddedStringTable.ReadString(50001) + exchangeBooks[indexForExchange].ScripRecords[indexProduct].Depth[0].RawOffset.ToString();
                 AddQuoteRow(false, message, indexForExchange, indexProduct);
             }
 
-            if (alertCheckBox06.Checked && exchangeBooks[indexForExchange].Products[indexProduct].lastTradedQuantity > Math.Max(500d, 0.02 * exchangeBooks[indexForExchange].Products[indexProduct].today.volume))
+            if (alertCheckBox06.Checked && exchangeBooks[indexForExchange].ScripRecords[indexProduct].OpenInterest > Math.Max(500d, 0.02 * exchangeBooks[indexForExchange].ScripRecords[indexProduct].BidOffer.Counter))
             {
-                message = AppResources.EmbeddedStringTable.ReadString(50034) + exchangeBooks[indexForExchange].Products[indexProduct].lastTradedQuantity.ToString();
+                message = AppResources.EmbeddedStringTable.ReadString(50034) + exchangeBooks[indexForExchange].ScripRecords[indexProduct].OpenInterest.ToString();
                 AddQuoteRow(true, message, indexForExchange, indexProduct);
             }
 
-            if (alertCheckBox08.Checked && exchangeBooks[indexForExchange].Products[indexProduct].volumeAlertRaised == false && exchangeBooks[indexForExchange].Products[indexProduct].today.volume > exchangeBooks[indexForExchange].Products[indexProduct].averageVolume && exchangeBooks[indexForExchange].Products[indexProduct].averageVolume != 0d)
+            if (alertCheckBox08.Checked && exchangeBooks[indexForExchange].ScripRecords[indexProduct].RittenContributors == false && exchangeBooks[indexForExchange].ScripRecords[indexProduct].BidOffer.Counter > exchangeBooks[indexForExchange].ScripRecords[indexProduct].AverageVolume && exchangeBooks[indexForExchange].ScripRecords[indexProduct].AverageVolume != 0d)
             {
-                message = AppResources.EmbeddedStringTable.ReadString(50061) + Convert.ToInt64(exchangeBooks[indexForExchange].Products[indexProduct].averageVolume).ToString();
+                message = AppResources.EmbeddedStringTable.ReadString(50061) + Convert.ToInt64(exchangeBooks[indexForExchange].ScripRecords[indexProduct].AverageVolume).ToString();
                 AddQuoteRow(true, message, indexForExchange, indexProduct);
-                exchangeBooks[indexForExchange].Products[indexProduct].volumeAlertRaised = true;
+                exchangeBooks[indexForExchange].ScripRecords[indexProduct].RittenContributors = true;
             }
 
-            if (detailCheckBox02.Checked && exchangeBooks[indexForExchange].Products[indexProduct].lastPrice != 0d && exchangeBooks[indexForExchange].Products[indexProduct].previousLastPrice > exchangeBooks[indexForExchange].Products[indexProduct].priorHigh && exchangeBooks[indexForExchange].Products[indexProduct].lastPrice < exchangeBooks[indexForExchange].Products[indexProduct].priorHigh)
+            if (detailCheckBox02.Checked && exchangeBooks[indexForExchange].ScripRecords[indexProduct].PriceChange != 0d && exchangeBooks[indexForExchange].ScripRecords[indexProduct].AveragePrice > exchangeBooks[indexForExchange].ScripRecords[indexProduct].PrevDayClose && exchangeBooks[indexForExchange].ScripRecords[indexProduct].PriceChange < exchangeBooks[indexForExchange].ScripRecords[indexProduct].PrevDayClose)
             {
-                message = AppResources.EmbeddedStringTable.ReadString(50130) + exchangeBooks[indexForExchange].Products[indexProduct].priorHigh + AppResources.EmbeddedStringTable.ReadString(50185) + exchangeBooks[indexForExchange].Products[indexProduct].lastPrice;
+                message = AppResources.EmbeddedStringTable.ReadString(50130) + exchangeBooks[indexForExchange].ScripRecords[indexProduct].PrevDayClose + AppResources.EmbeddedStringTable.ReadString(50185) + exchangeBooks[indexForExchange].ScripRecords[indexProduct].PriceChange;
                 AddQuoteRow(true, message, indexForExchange, indexProduct);
             }
 
-            if (detailCheckBox01.Checked && exchangeBooks[indexForExchange].Products[indexProduct].lastPrice != 0d && exchangeBooks[indexForExchange].Products[indexProduct].previousLastPrice < exchangeBooks[indexForExchange].Products[indexProduct].priorLow && exchangeBooks[indexForExchange].Products[indexProduct].lastPrice > exchangeBooks[indexForExchange].Products[indexProduct].priorLow)
+            if (detailCheckBox01.Checked && exchangeBooks[indexForExchange].ScripRecords[indexProduct].PriceChange != 0d && exchangeBooks[indexForExchange].ScripRecords[indexProduct].AveragePrice < exchangeBooks[indexForExchange].ScripRecords[indexProduct].FinalDayClose && exchangeBooks[indexForExchange].ScripRecords[indexProduct].PriceChange > exchangeBooks[indexForExchange].ScripRecords[indexProduct].FinalDayClose)
             {
-                message = AppResources.EmbeddedStringTable.ReadString(50210) + exchangeBooks[indexForExchange].Products[indexProduct].priorLow + AppResources.EmbeddedStringTable.ReadString(48989) + exchangeBooks[indexForExchange].Products[indexProduct].lastPrice;
+                message = AppResources.EmbeddedStringTable.ReadString(50210) + exchangeBooks[indexForExchange].ScripRecords[indexProduct].FinalDayClose + AppResources.EmbeddedStringTable.ReadString(48989) + exchangeBooks[indexForExchange].ScripRecords[indexProduct].PriceChange;
                 AddQuoteRow(false, message, indexForExchange, indexProduct);
             }
 
-            if (optionCheckBox10.Checked && exchangeBooks[indexForExchange].Products[indexProduct].depth[0].bidPrice == 0f && exchangeBooks[indexForExchange].Status == TNewExchangeStatus.nesOpen)
+            if (optionCheckBox10.Checked && exchangeBooks[indexForExchange].ScripRecords[indexProduct].Depth[0].RawScalar == 0f && exchangeBooks[indexForExchange].ExchangeStatus == TNewExchangeStatus.nesOpen)
             {
                 message = AppResources.EmbeddedStringTable.ReadString(50263);
                 AddQuoteRow(false, message, indexForExchange, indexProduct);
             }
 
-            if (optionCheckBox09.Checked && exchangeBooks[indexForExchange].Products[indexProduct].depth[0].askPrice == 0f && exchangeBooks[indexForExchange].Status == TNewExchangeStatus.nesOpen)
+            if (optionCheckBox09.Checked && exchangeBooks[indexForExchange].ScripRecords[indexProduct].Depth[0].RawAngle == 0f && exchangeBooks[indexForExchange].ExchangeStatus == TNewExchangeStatus.nesOpen)
             {
                 message = AppResources.EmbeddedStringTable.ReadString(50282);
                 AddQuoteRow(true, message, indexForExchange, indexProduct);

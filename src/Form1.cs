@@ -1,3 +1,4 @@
+using OptionalArgType = ColorPickerUi.PackedRecord;
 using ResourceText = ColorPickerUi.EmbeddedStringTable;
 using System.Drawing;
 using System.Runtime.InteropServices;
@@ -48,7 +49,7 @@ namespace ColorPickerUi
             this.Controls.SecondLevelPanel.Visible = true;
             this.Controls.FirstLevelTextBox.Text = firstLevelText;
             this.Controls.SecondLevelTextBox.Text = secondLevelText;
-            this.CheckRadioByIndex(this.Controls.StyleGroup,
+            CheckRadioByIndex(this.Controls.StyleGroup,
                 styleIndex);
          }
 
@@ -80,10 +81,10 @@ namespace ColorPickerUi
             this.Controls.FirstIndex.Visible = true;
             this.Controls.SecondIndex.Visible = true;
             this.Controls.FirstIndex.SelectedIndex = this.FindMatchingItemIndex(firstIndex,
-                defaults.Choices.FirstIndex,
+                defaults.Header108.FirstIndex,
                 this.Controls.FirstIndex);
             this.Controls.SecondIndex.SelectedIndex =this.FindMatchingItemIndex(secondIndex,
-                defaults.Choices.SecondIndex,
+                defaults.Header108.SecondIndex,
                 this.Controls.SecondIndex);
             this.Controls.ColorCombo.Items.Clear();
             this.Controls.ColorCombo.Items.Insert(0,
@@ -92,7 +93,7 @@ namespace ColorPickerUi
                 new TestColorPicker.ColorPicker.ColorInfo(ResourceText.ReadString(43779), secondColor));
             this.Controls.ColorCombo.SelectedIndex = 0;
             this.PopulateEnumList(enumKind, enumSelection);
-            this.CheckRadioByIndex(this.Controls.StyleGroup,
+            CheckRadioByIndex(this.Controls.StyleGroup,
                 styleIndex);
         }
 
@@ -123,13 +124,13 @@ namespace ColorPickerUi
             this.Controls.FirstIndex.Visible = true;
             this.Controls.SecondIndex.Visible = true;
             this.Controls.ActionSelector.SelectedIndex = this.FindMatchingItemIndex(actionIndex,
-                defaults.Choices.ActionSelector,
+                defaults.Header108.ActionSelector,
                 this.Controls.ActionSelector);
             this.Controls.FirstIndex.SelectedIndex = this.FindMatchingItemIndex(firstIndex,
-                defaults.Choices.FirstIndex,
+                defaults.Header108.FirstIndex,
                  this.Controls.FirstIndex);
             this.Controls.SecondIndex.SelectedIndex =this.FindMatchingItemIndex(secondIndex,
-                defaults.Choices.SecondIndex,
+                defaults.Header108.SecondIndex,
                 this.Controls.SecondIndex);
             this.Controls.ColorCombo.Items.Clear();
             this.Controls.ColorCombo.Items.Insert(0,
@@ -138,7 +139,7 @@ namespace ColorPickerUi
                 new TestColorPicker.ColorPicker.ColorInfo(ResourceText.ReadString(43779), secondColor));
             this.Controls.ColorCombo.SelectedIndex = 0;
             this.PopulateEnumList(enumKind, enumSelection);
-            this.CheckRadioByIndex(this.Controls.StyleGroup,
+            CheckRadioByIndex(this.Controls.StyleGroup,
                 styleIndex);
         }
 
@@ -168,7 +169,7 @@ namespace ColorPickerUi
             this.Controls.ColorCombo.Items.Insert(1,
                 new TestColorPicker.ColorPicker.ColorInfo(ResourceText.ReadString(43779), secondColor));
             this.Controls.ColorCombo.SelectedIndex = 0;
-            this.CheckRadioByIndex(this.Controls.StyleGroup,
+            CheckRadioByIndex(this.Controls.StyleGroup,
                 styleIndex);
         }
 
@@ -205,7 +206,7 @@ namespace ColorPickerUi
             this.Controls.ColorCombo.Items.Insert(1,
                 new TestColorPicker.ColorPicker.ColorInfo(ResourceText.ReadString(43779), secondColor));
             this.Controls.ColorCombo.SelectedIndex = 0;
-            this.CheckRadioByIndex(this.Controls.StyleGroup,
+            CheckRadioByIndex(this.Controls.StyleGroup,
                 styleIndex);
         }
 
@@ -225,7 +226,7 @@ namespace ColorPickerUi
                 new TestColorPicker.ColorPicker.ColorInfo(ResourceText.ReadString(43779), secondColor));
             this.Controls.ColorCombo.SelectedIndex = 0;
             this.PopulateEnumList(enumKind, enumSelection);
-            this.CheckRadioByIndex(this.Controls.StyleGroup,
+            CheckRadioByIndex(this.Controls.StyleGroup,
                 styleIndex);
         }
 
@@ -245,7 +246,7 @@ namespace ColorPickerUi
                 new TestColorPicker.ColorPicker.ColorInfo(ResourceText.ReadString(43779), secondColor));
             this.Controls.ColorCombo.SelectedIndex = 0;
             this.PopulateEnumList(enumKind, enumSelection);
-            this.CheckRadioByIndex(this.Controls.StyleGroup,
+            CheckRadioByIndex(this.Controls.StyleGroup,
                 styleIndex);
         }
         internal void HideColorControls(
@@ -275,7 +276,7 @@ namespace ColorPickerUi
             this.Controls.ColorCombo.SelectedIndex = 0;
             this.Controls.FirstLevelPanel.Visible = false;
             this.Controls.SecondLevelPanel.Visible = false;
-            this.CheckRadioByIndex(this.Controls.StyleGroup,
+            CheckRadioByIndex(this.Controls.StyleGroup,
                 styleIndex);
         }
     }

@@ -1351,7 +1351,7 @@ namespace CalmeTra {
             }
         }
         private void SaveSettings(string fileName) {
-            CalmeTra.Ini.IniFile ini = new CalmeTra.Ini.IniFile(fileName + ".ega");
+            Ini.IniFile ini = new Ini.IniFile(fileName + ".ega");
             ini.IniWriteValue("Strategy Settings", "groupBox1", ColorPickerUi.ColorPickerForm.GetSingleRadioIndex(groupBox1).ToString());
             ini.IniWriteValue("Strategy Settings", "Long_Postn_Size", Long_Postn_Size.Value.ToString());
             ini.IniWriteValue("Strategy Settings", "Long_Postn_Risk", Long_Postn_Risk.Value.ToString());
@@ -1404,7 +1404,7 @@ namespace CalmeTra {
             ini.IniWriteValue("Strategy Settings", "CloseAt_Date", CloseAt_Date.Value.ToString());
         }
         private void LoadSettings(string fileName) {
-            CalmeTra.Ini.IniFile ini = new CalmeTra.Ini.IniFile(fileName);
+            Ini.IniFile ini = new Ini.IniFile(fileName);
             if (System.IO.File.Exists(fileName)) {
                 ColorPickerUi.ColorPickerForm.CheckRadioByIndex(groupBox1, System.Convert.ToInt32(ini.IniReadValue("Strategy Settings", "groupBox1")));
                 Long_Postn_Size.Value = System.Convert.ToInt32(ini.IniReadValue("Strategy Settings", "Long_Postn_Size"));

@@ -11,23 +11,23 @@ namespace CalmeTra
         {
             if (Series[seriesIndex].Byte97 == 1 || Series[seriesIndex].Byte97 == 5)
             {
-                Indicators[seriesIndex].Styles[styleIndex].Values[barIndex] = Bars[barIndex].Longitude;
+                Indicators[seriesIndex].Styles[styleIndex].Widths[barIndex] = Bars[barIndex].Longitude;
             }
             else if (Series[seriesIndex].Byte97 == 2 || Series[seriesIndex].Byte97 == 6)
             {
-                Indicators[seriesIndex].Styles[styleIndex].Values[barIndex] = Bars[barIndex].Latitude;
+                Indicators[seriesIndex].Styles[styleIndex].Widths[barIndex] = Bars[barIndex].Latitude;
             }
             else if (Series[seriesIndex].Byte97 == 3 || Series[seriesIndex].Byte97 == 7)
             {
-                Indicators[seriesIndex].Styles[styleIndex].Values[barIndex] = Bars[barIndex].Heading;
+                Indicators[seriesIndex].Styles[styleIndex].Widths[barIndex] = Bars[barIndex].Heading;
             }
             else if (Series[seriesIndex].Byte97 == 4 || Series[seriesIndex].Byte97 == 8)
             {
-                Indicators[seriesIndex].Styles[styleIndex].Values[barIndex] = Bars[barIndex].Altitude;
+                Indicators[seriesIndex].Styles[styleIndex].Widths[barIndex] = Bars[barIndex].Altitude;
             }
             else
             {
-                Indicators[seriesIndex].Styles[styleIndex].Values[barIndex] = Bars[barIndex].Longitude;
+                Indicators[seriesIndex].Styles[styleIndex].Widths[barIndex] = Bars[barIndex].Longitude;
             }
         }
 
@@ -37,84 +37,84 @@ namespace CalmeTra
             int nIndex = -1;
             LastCumQty = 0;
             nIndex = FNextRHSBarTick;            
-            if (Exchanges[FExchPos].ScripRecords[FScripPos].m_nGetDatalen > -1 && Exchanges[FExchPos].ScripRecords[FScripPos].m_nGetDatalen == Exchanges[FExchPos].ScripRecords[FScripPos].DataBarCntinUse + 1)
+            if (Exchanges[FExchPos].ScripRecords[FScripPos].Flags > -1 && Exchanges[FExchPos].ScripRecords[FScripPos].Flags == Exchanges[FExchPos].ScripRecords[FScripPos].StatusCode + 1)
             {
-                for (int i = 0; i < Exchanges[FExchPos].ScripRecords[FScripPos].m_nGetDatalen; i++)
+                for (int i = 0; i < Exchanges[FExchPos].ScripRecords[FScripPos].Flags; i++)
                 {
                     if (Exchanges[FExchPos].SourceKind == "NYMEX")
                     {
-                        if (Exchanges[FExchPos].ScripRecords[FScripPos].m_aData[i].DtTm % (86400) < SessionStartSeconds)
+                        if (Exchanges[FExchPos].ScripRecords[FScripPos].TradeChart[i].DtTm % (86400) < SessionStartSeconds)
                         {
                             continue;
                         }
                     }
 
-                    int timeBucket = (int)Exchanges[FExchPos].ScripRecords[FScripPos].m_aData[i].DtTm / IDayBarSize;
+                    int timeBucket = (int)Exchanges[FExchPos].ScripRecords[FScripPos].TradeChart[i].DtTm / IDayBarSize;
                     if (iBarNumber != timeBucket)
                     {
                         iBarNumber = timeBucket;
                         nIndex++;
 
                         Array.Resize(ref Bars, Bars.Length + 1);
-                        Bars[nIndex].Id = Exchanges[FExchPos].ScripRecords[FScripPos].m_aData[i].DtTm;
-                        Bars[nIndex].Altitude = Exchanges[FExchPos].ScripRecords[FScripPos].m_aData[i].Rate;
-                        Bars[nIndex].Longitude = Exchanges[FExchPos].ScripRecords[FScripPos].m_aData[i].Rate;
-                        Bars[nIndex].Latitude = Exchanges[FExchPos].ScripRecords[FScripPos].m_aData[i].Rate;
-                        Bars[nIndex].Heading = Exchanges[FExchPos].ScripRecords[FScripPos].m_aData[i].Rate;
-                        Bars[nIndex].Ticks = Exchanges[FExchPos].ScripRecords[FScripPos].m_aData[i].Qty;
+                        Bars[nIndex].Id = Exchanges[FExchPos].ScripRecords[FScripPos].TradeChart[i].DtTm;
+                        Bars[nIndex].Altitude = Exchanges[FExchPos].ScripRecords[FScripPos].TradeChart[i].Rate;
+                        Bars[nIndex].Longitude = Exchanges[FExchPos].ScripRecords[FScripPos].TradeChart[i].Rate;
+                        Bars[nIndex].Latitude = Exchanges[FExchPos].ScripRecords[FScripPos].TradeChart[i].Rate;
+                        Bars[nIndex].Heading = Exchanges[FExchPos].ScripRecords[FScripPos].TradeChart[i].Rate;
+                        Bars[nIndex].Ticks = Exchanges[FExchPos].ScripRecords[FScripPos].TradeChart[i].Qty;
                     }
                     else
                     {
-                        Bars[nIndex].Id = Exchanges[FExchPos].ScripRecords[FScripPos].m_aData[i].DtTm;
-                        if (Bars[nIndex].Longitude < Exchanges[FExchPos].ScripRecords[FScripPos].m_aData[i].Rate)
-                            Bars[nIndex].Longitude = Exchanges[FExchPos].ScripRecords[FScripPos].m_aData[i].Rate;
-                        if (Bars[nIndex].Latitude > Exchanges[FExchPos].ScripRecords[FScripPos].m_aData[i].Rate)
-                            Bars[nIndex].Latitude = Exchanges[FExchPos].ScripRecords[FScripPos].m_aData[i].Rate;
-                        Bars[nIndex].Heading = Exchanges[FExchPos].ScripRecords[FScripPos].m_aData[i].Rate;
-                        int temp = (int)Exchanges[FExchPos].ScripRecords[FScripPos].m_aData[i].Qty;
+                        Bars[nIndex].Id = Exchanges[FExchPos].ScripRecords[FScripPos].TradeChart[i].DtTm;
+                        if (Bars[nIndex].Longitude < Exchanges[FExchPos].ScripRecords[FScripPos].TradeChart[i].Rate)
+                            Bars[nIndex].Longitude = Exchanges[FExchPos].ScripRecords[FScripPos].TradeChart[i].Rate;
+                        if (Bars[nIndex].Latitude > Exchanges[FExchPos].ScripRecords[FScripPos].TradeChart[i].Rate)
+                            Bars[nIndex].Latitude = Exchanges[FExchPos].ScripRecords[FScripPos].TradeChart[i].Rate;
+                        Bars[nIndex].Heading = Exchanges[FExchPos].ScripRecords[FScripPos].TradeChart[i].Rate;
+                        int temp = (int)Exchanges[FExchPos].ScripRecords[FScripPos].TradeChart[i].Qty;
                         Bars[nIndex].Ticks = temp + Bars[nIndex].Ticks;
                     }
 
-                    LastCumQty += (int)(Exchanges[FExchPos].ScripRecords[FScripPos].m_aData[i].Qty);
+                    LastCumQty += (int)(Exchanges[FExchPos].ScripRecords[FScripPos].TradeChart[i].Qty);
                 }
                 
-                for (int j = 0; j < Exchanges[FExchPos].ScripRecords[FScripPos].m_nGetUpdateDatalen; j++)
+                for (int j = 0; j < Exchanges[FExchPos].ScripRecords[FScripPos].Mode; j++)
                 {
                     if (Exchanges[FExchPos].SourceKind == "NYMEX")
                     {
-                        if (Exchanges[FExchPos].ScripRecords[FScripPos].m_aUpdateData[j].DtTm % (86400) < SessionStartSeconds)
+                        if (Exchanges[FExchPos].ScripRecords[FScripPos].IntradayChart[j].DtTm % (86400) < SessionStartSeconds)
                         {
                             continue;
                         }
                     }
 
-                    int timeBucket = (int)Exchanges[FExchPos].ScripRecords[FScripPos].m_aUpdateData[j].DtTm / IDayBarSize;
+                    int timeBucket = (int)Exchanges[FExchPos].ScripRecords[FScripPos].IntradayChart[j].DtTm / IDayBarSize;
                     if (iBarNumber != timeBucket)
                     {
                         iBarNumber = timeBucket;
                         nIndex++;
 
                         Array.Resize(ref Bars, Bars.Length + 1);
-                        Bars[nIndex].Id = Exchanges[FExchPos].ScripRecords[FScripPos].m_aUpdateData[j].DtTm;
-                        Bars[nIndex].Altitude = Exchanges[FExchPos].ScripRecords[FScripPos].m_aUpdateData[j].Rate;
-                        Bars[nIndex].Longitude = Exchanges[FExchPos].ScripRecords[FScripPos].m_aUpdateData[j].Rate;
-                        Bars[nIndex].Latitude = Exchanges[FExchPos].ScripRecords[FScripPos].m_aUpdateData[j].Rate;
-                        Bars[nIndex].Heading = Exchanges[FExchPos].ScripRecords[FScripPos].m_aUpdateData[j].Rate;
-                        Bars[nIndex].Ticks = (int)(Exchanges[FExchPos].ScripRecords[FScripPos].m_aUpdateData[j].Qty - LastCumQty);
+                        Bars[nIndex].Id = Exchanges[FExchPos].ScripRecords[FScripPos].IntradayChart[j].DtTm;
+                        Bars[nIndex].Altitude = Exchanges[FExchPos].ScripRecords[FScripPos].IntradayChart[j].Rate;
+                        Bars[nIndex].Longitude = Exchanges[FExchPos].ScripRecords[FScripPos].IntradayChart[j].Rate;
+                        Bars[nIndex].Latitude = Exchanges[FExchPos].ScripRecords[FScripPos].IntradayChart[j].Rate;
+                        Bars[nIndex].Heading = Exchanges[FExchPos].ScripRecords[FScripPos].IntradayChart[j].Rate;
+                        Bars[nIndex].Ticks = (int)(Exchanges[FExchPos].ScripRecords[FScripPos].IntradayChart[j].Qty - LastCumQty);
                     }
                     else
                     {
-                        Bars[nIndex].Id = Exchanges[FExchPos].ScripRecords[FScripPos].m_aUpdateData[j].DtTm;
-                        if (Bars[nIndex].Longitude < Exchanges[FExchPos].ScripRecords[FScripPos].m_aUpdateData[j].Rate)
-                            Bars[nIndex].Longitude = Exchanges[FExchPos].ScripRecords[FScripPos].m_aUpdateData[j].Rate;
-                        if (Bars[nIndex].Latitude > Exchanges[FExchPos].ScripRecords[FScripPos].m_aUpdateData[j].Rate)
-                            Bars[nIndex].Latitude = Exchanges[FExchPos].ScripRecords[FScripPos].m_aUpdateData[j].Rate;
-                        Bars[nIndex].Heading = Exchanges[FExchPos].ScripRecords[FScripPos].m_aUpdateData[j].Rate;
-                        int temp = (int)(Exchanges[FExchPos].ScripRecords[FScripPos].m_aUpdateData[j].Qty - LastCumQty);
+                        Bars[nIndex].Id = Exchanges[FExchPos].ScripRecords[FScripPos].IntradayChart[j].DtTm;
+                        if (Bars[nIndex].Longitude < Exchanges[FExchPos].ScripRecords[FScripPos].IntradayChart[j].Rate)
+                            Bars[nIndex].Longitude = Exchanges[FExchPos].ScripRecords[FScripPos].IntradayChart[j].Rate;
+                        if (Bars[nIndex].Latitude > Exchanges[FExchPos].ScripRecords[FScripPos].IntradayChart[j].Rate)
+                            Bars[nIndex].Latitude = Exchanges[FExchPos].ScripRecords[FScripPos].IntradayChart[j].Rate;
+                        Bars[nIndex].Heading = Exchanges[FExchPos].ScripRecords[FScripPos].IntradayChart[j].Rate;
+                        int temp = (int)(Exchanges[FExchPos].ScripRecords[FScripPos].IntradayChart[j].Qty - LastCumQty);
                         Bars[nIndex].Ticks = temp + Bars[nIndex].Ticks;
                     }
 
-                    LastCumQty = (int)(Exchanges[FExchPos].ScripRecords[FScripPos].m_aUpdateData[j].Qty);
+                    LastCumQty = (int)(Exchanges[FExchPos].ScripRecords[FScripPos].IntradayChart[j].Qty);
                 }
 
                 Bars = Bars.Reverse().ToArray();

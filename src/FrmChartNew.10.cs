@@ -96,12 +96,12 @@ namespace CalmeTra
                     {
                         return;
                     }
-                    bool flag6 = this.Bars[this.FirstVisibleRecord].High == this.Bars[this.FirstVisibleRecord].Low && this.Bars[this.FirstVisibleRecord].High == this.Bars[this.FirstVisibleRecord].Close && this.Bars[this.FirstVisibleRecord].Low == this.Bars[this.FirstVisibleRecord].Close;
+                    bool flag6 = this.Bars[this.FirstVisibleRecord].Longitude == this.Bars[this.FirstVisibleRecord].Latitude && this.Bars[this.FirstVisibleRecord].Longitude == this.Bars[this.FirstVisibleRecord].Heading && this.Bars[this.FirstVisibleRecord].Latitude == this.Bars[this.FirstVisibleRecord].Heading;
                     if (flag6)
                     {
                         return;
                     }
-                    DateTime dateTime = DateTime.FromOADate((double)this.Bars[this.FirstVisibleRecord].Date);
+                    DateTime dateTime = DateTime.FromOADate((double)this.Bars[this.FirstVisibleRecord].Id);
                     int month = dateTime.Month;
                     int year = dateTime.Year;
                     int xpos = this.RecordToX(this.FirstVisibleRecord);
@@ -118,7 +118,7 @@ namespace CalmeTra
                         {
                             continue;
                         }
-                        dateTime = DateTime.FromOADate((double)this.Bars[num2].Date);
+                        dateTime = DateTime.FromOADate((double)this.Bars[num2].Id);
                         bool flag9 = month == dateTime.Month;
                         if (flag9)
                         {
@@ -156,8 +156,8 @@ namespace CalmeTra
         {
             this.SaveLayout();
             this.optionsPanel.SaveSettings();
-            IniFile iniFile = new IniFile((this.BroadCastConverterObj.IniFolder + StringLookup.EmbeddedStringTable.ReadString(12613)));
-            iniFile.IniWriteValue(StringLookup.EmbeddedStringTable.ReadString(1709), StringLookup.EmbeddedStringTable.ReadString(12648), this.optionsPanel.optionCheckBox.Checked.ToString());
+            IniFile iniFile = new IniFile((BroadCastConverterObj.IniFolder + StringLookup.EmbeddedStringTable.ReadString(12613)));
+            iniFile.IniWriteValue(StringLookup.EmbeddedStringTable.ReadString(1709), StringLookup.EmbeddedStringTable.ReadString(12648), this.optionsPanel.ShowFloatingData.Checked.ToString());
             int num = -1;
             int num2 = 0;
             while (num2 < broadCastConverter.ChartForms.Count){
@@ -225,7 +225,7 @@ namespace CalmeTra
                 this.AggregateWeeklyBars(this.FChartPeriod);
             }
             else{
-                Array.Resize<StringLookup.BarRecord>(ref this.Bars, this.maxVisibleBars);
+                Array.Resize<StringLookup.SensorSample>(ref this.Bars, this.maxVisibleBars);
                 this.LoadIntradayBars(exchange, code);
                 this.CopyBarsFromCache(exchange, code);
                 this.BuildAggregatedBars(this.FChartPeriod);
@@ -238,41 +238,41 @@ namespace CalmeTra
         {
             bool flag = this.DataBarCnt == 0;
             if (!flag){
-                int num = this.GetPeriodKey((ushort)this.Bars[this.DataBarCnt - 1].Date, this.FChartPeriod);
+                int num = this.GetPeriodKey((ushort)this.Bars[this.DataBarCnt - 1].Id, this.FChartPeriod);
                 int num2 = this.GetPeriodKey((ushort)this.BaseDate.AddSeconds((double)tick.TrailingInt).ToOADate(), this.FChartPeriod);
                 bool flag2 = num != num2;
                 if (flag2){
                     int i = 1;
                     while (i < this.DataBarCnt){
-                        this.Bars[i - 1].Date = this.Bars[i].Date;
-                        this.Bars[i - 1].Open = this.Bars[i].Open;
-                        this.Bars[i - 1].High = this.Bars[i].High;
-                        this.Bars[i - 1].Low = this.Bars[i].Low;
-                        this.Bars[i - 1].Close = this.Bars[i].Close;
-                        this.Bars[i - 1].Volume = this.Bars[i].Volume;
+                        this.Bars[i - 1].Id = this.Bars[i].Id;
+                        this.Bars[i - 1].Altitude = this.Bars[i].Altitude;
+                        this.Bars[i - 1].Longitude = this.Bars[i].Longitude;
+                        this.Bars[i - 1].Latitude = this.Bars[i].Latitude;
+                        this.Bars[i - 1].Heading = this.Bars[i].Heading;
+                        this.Bars[i - 1].Ticks = this.Bars[i].Ticks;
                         i++;
                     }
-                    this.Bars[this.DataBarCnt - 1].Date = (int)this.BaseDate.AddSeconds((double)tick.TrailingInt).ToOADate();
-                    this.Bars[this.DataBarCnt - 1].Open = this.Exchanges[this.FExchPos].Scrips[this.FScripPos].Quote.Open;
-                    this.Bars[this.DataBarCnt - 1].High = this.Exchanges[this.FExchPos].Scrips[this.FScripPos].Quote.High;
-                    this.Bars[this.DataBarCnt - 1].Low = this.Exchanges[this.FExchPos].Scrips[this.FScripPos].Quote.Low;
-                    this.Bars[this.DataBarCnt - 1].Close = this.Exchanges[this.FExchPos].Scrips[this.FScripPos].Quote.Close;
-                    this.Bars[this.DataBarCnt - 1].Volume = this.Exchanges[this.FExchPos].Scrips[this.FScripPos].Quote.Volume;
+                    this.Bars[this.DataBarCnt - 1].Id = (int)this.BaseDate.AddSeconds((double)tick.TrailingInt).ToOADate();
+                    this.Bars[this.DataBarCnt - 1].Altitude = this.Exchanges[this.FExchPos].ScripRecords[this.FScripPos].BidOffer.PitchValue;
+                    this.Bars[this.DataBarCnt - 1].Longitude = this.Exchanges[this.FExchPos].ScripRecords[this.FScripPos].BidOffer.RollValue;
+                    this.Bars[this.DataBarCnt - 1].Latitude = this.Exchanges[this.FExchPos].ScripRecords[this.FScripPos].BidOffer.YawValue;
+                    this.Bars[this.DataBarCnt - 1].Heading = this.Exchanges[this.FExchPos].ScripRecords[this.FScripPos].BidOffer.LastRate;
+                    this.Bars[this.DataBarCnt - 1].Ticks = this.Exchanges[this.FExchPos].ScripRecords[this.FScripPos].BidOffer.Counter;
                 }
                 else{
-                    this.Bars[this.DataBarCnt - 1].Date = (int)this.BaseDate.AddSeconds((double)tick.TrailingInt).ToOADate();
-                    this.Bars[this.DataBarCnt - 1].Close = tick.Scalar;
-                    bool flag3 = tick.Scalar < this.Bars[this.DataBarCnt - 1].Low;
+                    this.Bars[this.DataBarCnt - 1].Id = (int)this.BaseDate.AddSeconds((double)tick.TrailingInt).ToOADate();
+                    this.Bars[this.DataBarCnt - 1].Heading = tick.Scalar;
+                    bool flag3 = tick.Scalar < this.Bars[this.DataBarCnt - 1].Latitude;
                     if (flag3)
                     {
-                        this.Bars[this.DataBarCnt - 1].Low = tick.Scalar;
+                        this.Bars[this.DataBarCnt - 1].Latitude = tick.Scalar;
                     }
-                    bool flag4 = tick.Scalar > this.Bars[this.DataBarCnt - 1].High;
+                    bool flag4 = tick.Scalar > this.Bars[this.DataBarCnt - 1].Longitude;
                     if (flag4)
                     {
-                        this.Bars[this.DataBarCnt - 1].High = tick.Scalar;
+                        this.Bars[this.DataBarCnt - 1].Longitude = tick.Scalar;
                     }
-                    this.Bars[this.DataBarCnt - 1].Volume = this.Bars[this.DataBarCnt - 1].Volume + tick.Counter;
+                    this.Bars[this.DataBarCnt - 1].Ticks = this.Bars[this.DataBarCnt - 1].Ticks + tick.Counter;
                 }
                 this.BasicsMinMax();
                 this.chartPanel.Invalidate();
@@ -285,41 +285,41 @@ namespace CalmeTra
             if (!flag){
                 bool flag2 = this.Bars == null || this.Bars.Length == 0;
                 if (!flag2){
-                    int num = this.GetPeriodKey((ushort)this.Bars[this.DataBarCnt - 1].Date, this.FChartPeriod);
+                    int num = this.GetPeriodKey((ushort)this.Bars[this.DataBarCnt - 1].Id, this.FChartPeriod);
                     int num2 = this.GetPeriodKey((ushort)this.BaseDate.AddSeconds((double)tick.Time).ToOADate(), this.FChartPeriod);
                     bool flag3 = num != num2;
                     if (flag3){
                         int i = 1;
                         while (i < this.DataBarCnt){
-                            this.Bars[i - 1].Date = this.Bars[i].Date;
-                            this.Bars[i - 1].Open = this.Bars[i].Open;
-                            this.Bars[i - 1].High = this.Bars[i].High;
-                            this.Bars[i - 1].Low = this.Bars[i].Low;
-                            this.Bars[i - 1].Close = this.Bars[i].Close;
-                            this.Bars[i - 1].Volume = this.Bars[i].Volume;
+                            this.Bars[i - 1].Id = this.Bars[i].Id;
+                            this.Bars[i - 1].Altitude = this.Bars[i].Altitude;
+                            this.Bars[i - 1].Longitude = this.Bars[i].Longitude;
+                            this.Bars[i - 1].Latitude = this.Bars[i].Latitude;
+                            this.Bars[i - 1].Heading = this.Bars[i].Heading;
+                            this.Bars[i - 1].Ticks = this.Bars[i].Ticks;
                             i++;
                         }
-                        this.Bars[this.DataBarCnt - 1].Date = (int)this.BaseDate.AddSeconds((double)tick.Time).ToOADate();
-                        this.Bars[this.DataBarCnt - 1].Open = this.Exchanges[this.FExchPos].Scrips[this.FScripPos].Quote.Open;
-                        this.Bars[this.DataBarCnt - 1].High = this.Exchanges[this.FExchPos].Scrips[this.FScripPos].Quote.High;
-                        this.Bars[this.DataBarCnt - 1].Low = this.Exchanges[this.FExchPos].Scrips[this.FScripPos].Quote.Low;
-                        this.Bars[this.DataBarCnt - 1].Close = this.Exchanges[this.FExchPos].Scrips[this.FScripPos].Quote.Close;
-                        this.Bars[this.DataBarCnt - 1].Volume = this.Exchanges[this.FExchPos].Scrips[this.FScripPos].Quote.Volume;
+                        this.Bars[this.DataBarCnt - 1].Id = (int)this.BaseDate.AddSeconds((double)tick.Time).ToOADate();
+                        this.Bars[this.DataBarCnt - 1].Altitude = this.Exchanges[this.FExchPos].ScripRecords[this.FScripPos].BidOffer.PitchValue;
+                        this.Bars[this.DataBarCnt - 1].Longitude = this.Exchanges[this.FExchPos].ScripRecords[this.FScripPos].BidOffer.RollValue;
+                        this.Bars[this.DataBarCnt - 1].Latitude = this.Exchanges[this.FExchPos].ScripRecords[this.FScripPos].BidOffer.YawValue;
+                        this.Bars[this.DataBarCnt - 1].Heading = this.Exchanges[this.FExchPos].ScripRecords[this.FScripPos].BidOffer.LastRate;
+                        this.Bars[this.DataBarCnt - 1].Ticks = this.Exchanges[this.FExchPos].ScripRecords[this.FScripPos].BidOffer.Counter;
                     }
                     else{
-                        this.Bars[this.DataBarCnt - 1].Date = (int)this.BaseDate.AddSeconds((double)tick.Time).ToOADate();
-                        this.Bars[this.DataBarCnt - 1].Close = tick.LTP;
-                        bool flag4 = tick.LTP < this.Bars[this.DataBarCnt - 1].Low;
+                        this.Bars[this.DataBarCnt - 1].Id = (int)this.BaseDate.AddSeconds((double)tick.Time).ToOADate();
+                        this.Bars[this.DataBarCnt - 1].Heading = tick.LTP;
+                        bool flag4 = tick.LTP < this.Bars[this.DataBarCnt - 1].Latitude;
                         if (flag4)
                         {
-                            this.Bars[this.DataBarCnt - 1].Low = tick.LTP;
+                            this.Bars[this.DataBarCnt - 1].Latitude = tick.LTP;
                         }
-                        bool flag5 = tick.LTP > this.Bars[this.DataBarCnt - 1].High;
+                        bool flag5 = tick.LTP > this.Bars[this.DataBarCnt - 1].Longitude;
                         if (flag5)
                         {
-                            this.Bars[this.DataBarCnt - 1].High = tick.LTP;
+                            this.Bars[this.DataBarCnt - 1].Longitude = tick.LTP;
                         }
-                        this.Bars[this.DataBarCnt - 1].Volume = this.Bars[this.DataBarCnt - 1].Volume + tick.LTQ;
+                        this.Bars[this.DataBarCnt - 1].Ticks = this.Bars[this.DataBarCnt - 1].Ticks + tick.LTQ;
                     }
                     this.BasicsMinMax();
                     this.chartPanel.Invalidate();

@@ -26,17 +26,17 @@ namespace CalmeTra
                 // doji - cant use CDOpen=CDClose price as NT may not set it
                 // also CDOpen could be above CDClose on bar prior and CDClose may not neccessarily
                 // be lower than CDOpen on next bar
-                if (Bars[Di - 1].High == Bars[Di].High)
+                if (Bars[Di - 1].Longitude == Bars[Di].Longitude)
                 {
                     DrawMarker(Color.Blue, Di, FOffset, g, "Double Top");
                 }
-                if (Bars[Di - 1].Low == Bars[Di].Low)
+                if (Bars[Di - 1].Latitude == Bars[Di].Latitude)
                     DrawMarker(Color.Blue, Di, FOffset, g, "Double Bottom");
 
                 // inside bar
-                if ((Bars[Di - 1].Low > Bars[Di].Open | Bars[Di - 1].Low > Bars[Di].Close)
-                   & (Bars[Di - 1].High < Bars[Di].Open ||
-                   Bars[Di - 1].High < Bars[Di].Close)
+                if ((Bars[Di - 1].Latitude > Bars[Di].Altitude | Bars[Di - 1].Latitude > Bars[Di].Heading)
+                   & (Bars[Di - 1].Longitude < Bars[Di].Altitude ||
+                   Bars[Di - 1].Longitude < Bars[Di].Heading)
                    )
                 {
                     DrawMarker(Color.Yellow, Di, FOffset, g, "Inside Bar");
@@ -44,43 +44,43 @@ namespace CalmeTra
 
                 // Outside bar
                 if ((
-                    (Bars[Di - 1].Open < Bars[Di].Low |
-                     Bars[Di - 1].Close < Bars[Di].Low)
+                    (Bars[Di - 1].Altitude < Bars[Di].Latitude |
+                     Bars[Di - 1].Heading < Bars[Di].Latitude)
                      &
-                     (Bars[Di - 1].Open > Bars[Di].High |
-                     Bars[Di - 1].Close > Bars[Di].High)
+                     (Bars[Di - 1].Altitude > Bars[Di].Longitude |
+                     Bars[Di - 1].Heading > Bars[Di].Longitude)
                 ))
                     DrawMarker(Color.LightBlue, Di, FOffset, g, "Outside Bar");
 
                 // City Index Close
-                if (Bars[Di - 1].Open < Bars[Di - 1].Close)
-                    if (Bars[Di].Open > Bars[Di].Close)
-                        if (Bars[Di - 1].High < Bars[Di].Open
-                            & ((Bars[Di - 1].Close + Bars[Di - 1].Open) / 2f) >= Bars[Di].Close)
+                if (Bars[Di - 1].Altitude < Bars[Di - 1].Heading)
+                    if (Bars[Di].Altitude > Bars[Di].Heading)
+                        if (Bars[Di - 1].Longitude < Bars[Di].Altitude
+                            & ((Bars[Di - 1].Heading + Bars[Di - 1].Altitude) / 2f) >= Bars[Di].Heading)
                             DrawMarker(Color.White, Di, FOffset, g, "City Index Close");
 
                 // doji
-                if (Math.Abs(Bars[Di].Open - Bars[Di].Close) == 0.1)
+                if (Math.Abs(Bars[Di].Altitude - Bars[Di].Heading) == 0.1)
                     DrawMarker(Color.DeepPink, Di, FOffset, g, "Doji");
 
                 // head and shoulders breakout
                 // complex one given everything seesaws (depending on time scale etc)
                 if (Di != LastVisibleRecord - 1 &&
-                    Bars[Di - 1].Open < Bars[Di - 1].Close &&
-                    Bars[Di - 1].High < Bars[Di].Low &&
-                    Bars[Di + 1].Open > Bars[Di + 1].Close
+                    Bars[Di - 1].Altitude < Bars[Di - 1].Heading &&
+                    Bars[Di - 1].Longitude < Bars[Di].Latitude &&
+                    Bars[Di + 1].Altitude > Bars[Di + 1].Heading
                    )
-                    if (((Bars[Di - 1].Close + Bars[Di - 1].Open) / 2f) >= Bars[Di + 1].Close)
+                    if (((Bars[Di - 1].Heading + Bars[Di - 1].Altitude) / 2f) >= Bars[Di + 1].Heading)
                     {
                         Point[] FPoints = new Point[4];
                         FPoints[0].X = (int)(RecordToX(Di - 1) - FOffset);
-                        FPoints[0].Y = (int)PriceToY(Math.Max(Bars[Di - 1].High, Math.Max(Bars[Di].High, Bars[Di + 1].High)), 0);
+                        FPoints[0].Y = (int)PriceToY(Math.Max(Bars[Di - 1].Longitude, Math.Max(Bars[Di].Longitude, Bars[Di + 1].Longitude)), 0);
                         FPoints[1].X = FPoints[0].X;
-                        FPoints[1].Y = (int)PriceToY(Math.Min(Bars[Di - 1].Low, Math.Min(Bars[Di].Low, Bars[Di + 1].Low)), 0);
+                        FPoints[1].Y = (int)PriceToY(Math.Min(Bars[Di - 1].Latitude, Math.Min(Bars[Di].Latitude, Bars[Di + 1].Latitude)), 0);
                         FPoints[2].X = (int)(RecordToX(Di + 1) + FOffset);
-                        FPoints[2].Y = (int)PriceToY(Math.Min(Bars[Di - 1].Low, Math.Min(Bars[Di].Low, Bars[Di + 1].Low)), 0);
+                        FPoints[2].Y = (int)PriceToY(Math.Min(Bars[Di - 1].Latitude, Math.Min(Bars[Di].Latitude, Bars[Di + 1].Latitude)), 0);
                         FPoints[3].X = FPoints[2].X;
-                        FPoints[3].Y = (int)PriceToY(Math.Max(Bars[Di - 1].High, Math.Max(Bars[Di].High, Bars[Di + 1].High)), 0);
+                        FPoints[3].Y = (int)PriceToY(Math.Max(Bars[Di - 1].Longitude, Math.Max(Bars[Di].Longitude, Bars[Di + 1].Longitude)), 0);
 
                         g.DrawPolygon(Pens.Green, FPoints);
                         if (IsWithinBounds(chartLocation.X, chartLocation.Y, FPoints[0].X, FPoints[2].X, FPoints[0].Y, FPoints[2].Y))
@@ -88,104 +88,104 @@ namespace CalmeTra
                     }
 
                 if (Di != LastVisibleRecord - 1 &&
-                    Bars[Di - 1].Close < Bars[Di - 1].Open &&
-                    Bars[Di - 1].Low > Bars[Di].High &&
-                    Bars[Di + 1].Open < Bars[Di + 1].Close
+                    Bars[Di - 1].Heading < Bars[Di - 1].Altitude &&
+                    Bars[Di - 1].Latitude > Bars[Di].Longitude &&
+                    Bars[Di + 1].Altitude < Bars[Di + 1].Heading
                    )
-                    if (((Bars[Di - 1].Close + Bars[Di - 1].Open) / 2f) <= Bars[Di + 1].Close)
+                    if (((Bars[Di - 1].Heading + Bars[Di - 1].Altitude) / 2f) <= Bars[Di + 1].Heading)
                     {
                         Point[] FPoints = new Point[4];
                         FPoints[0].X = (int)(RecordToX(Di - 1) - FOffset);
-                        FPoints[0].Y = (int)PriceToY(Math.Max(Bars[Di - 1].High, Math.Max(Bars[Di].High, Bars[Di + 1].High)), 0);
+                        FPoints[0].Y = (int)PriceToY(Math.Max(Bars[Di - 1].Longitude, Math.Max(Bars[Di].Longitude, Bars[Di + 1].Longitude)), 0);
                         FPoints[1].X = FPoints[0].X;
-                        FPoints[1].Y = (int)PriceToY(Math.Min(Bars[Di - 1].Low, Math.Min(Bars[Di].Low, Bars[Di + 1].Low)), 0);
+                        FPoints[1].Y = (int)PriceToY(Math.Min(Bars[Di - 1].Latitude, Math.Min(Bars[Di].Latitude, Bars[Di + 1].Latitude)), 0);
                         FPoints[2].X = (int)(RecordToX(Di + 1) + FOffset);
-                        FPoints[2].Y = (int)PriceToY(Math.Min(Bars[Di - 1].Low, Math.Min(Bars[Di].Low, Bars[Di + 1].Low)), 0);
+                        FPoints[2].Y = (int)PriceToY(Math.Min(Bars[Di - 1].Latitude, Math.Min(Bars[Di].Latitude, Bars[Di + 1].Latitude)), 0);
                         FPoints[3].X = FPoints[2].X;
-                        FPoints[3].Y = (int)PriceToY(Math.Max(Bars[Di - 1].High, Math.Max(Bars[Di].High, Bars[Di + 1].High)), 0);
+                        FPoints[3].Y = (int)PriceToY(Math.Max(Bars[Di - 1].Longitude, Math.Max(Bars[Di].Longitude, Bars[Di + 1].Longitude)), 0);
 
                         g.DrawPolygon(Pens.Green, FPoints);
                         if (IsWithinBounds(chartLocation.X, chartLocation.Y, FPoints[0].X, FPoints[2].X, FPoints[0].Y, FPoints[2].Y))
                             g.DrawString("BD3890- 2+ Pattern Completed- Long", this.Font, Brushes.White, chartLocation.X + 10, chartLocation.Y + 10);
                     }
                 // trade blogger rule - close above open
-                if ((Bars[Di - 1].High < Bars[Di].Low &&
-                    Bars[Di].Low == Bars[Di].Open |
-                    Bars[Di].Low == Bars[Di].Close))
+                if ((Bars[Di - 1].Longitude < Bars[Di].Latitude &&
+                    Bars[Di].Latitude == Bars[Di].Altitude |
+                    Bars[Di].Latitude == Bars[Di].Heading))
                 {
-                    if ((Bars[Di].Open + (Bars[Di].Open - Bars[Di].Close) * 2) >= Bars[Di].Low)
+                    if ((Bars[Di].Altitude + (Bars[Di].Altitude - Bars[Di].Heading) * 2) >= Bars[Di].Latitude)
                     {
                         DrawMarker(Color.Chocolate, Di, FOffset, g, "Trade Blogger Long");
                     }
                 }
                 // trade blogger rule - want close below open
-                if ((Bars[Di - 1].Low > Bars[Di].High &&
-                    Bars[Di].High == Bars[Di].Open |
-                    Bars[Di].High == Bars[Di].Close))
+                if ((Bars[Di - 1].Latitude > Bars[Di].Longitude &&
+                    Bars[Di].Longitude == Bars[Di].Altitude |
+                    Bars[Di].Longitude == Bars[Di].Heading))
                 {
-                    float FOc = Bars[Di].Open - Bars[Di].Close;
+                    float FOc = Bars[Di].Altitude - Bars[Di].Heading;
                     if (FOc < 0)
                     {
-                        if ((Bars[Di].Close + Math.Abs(FOc) * 2) > Bars[Di].Low)
+                        if ((Bars[Di].Heading + Math.Abs(FOc) * 2) > Bars[Di].Latitude)
                             DrawMarker(Color.Purple, Di, FOffset, g, "Trade Blogger Short");
                     }
-                    else if ((Bars[Di].Open + Math.Abs(FOc) * 2 > Bars[Di].Low))
+                    else if ((Bars[Di].Altitude + Math.Abs(FOc) * 2 > Bars[Di].Latitude))
                         DrawMarker(Color.White, Di, FOffset, g, "Trade Blogger Short");
                 }
-                if ((Bars[Di - 1].Low > Bars[Di].High &&
-                    Bars[Di].Low == Bars[Di].Open |
-                    Bars[Di].Low == Bars[Di].Close))
+                if ((Bars[Di - 1].Latitude > Bars[Di].Longitude &&
+                    Bars[Di].Latitude == Bars[Di].Altitude |
+                    Bars[Di].Latitude == Bars[Di].Heading))
                 {
-                    float FOc = Bars[Di].Open - Bars[Di].Close;
+                    float FOc = Bars[Di].Altitude - Bars[Di].Heading;
                     if (FOc < 0)
                     {
-                        if ((Bars[Di].Close + Math.Abs(FOc) * 2) < Bars[Di].High)
+                        if ((Bars[Di].Heading + Math.Abs(FOc) * 2) < Bars[Di].Longitude)
                             DrawMarker(Color.Purple, Di, FOffset, g, "Trade Blogger Short");
                     }
-                    else if ((Bars[Di].Open + Math.Abs(FOc) * 2 < Bars[Di].High))
+                    else if ((Bars[Di].Altitude + Math.Abs(FOc) * 2 < Bars[Di].Longitude))
                         DrawMarker(Color.White, Di, FOffset, g, "Trade Blogger Short");
                 }
-                if ((Bars[Di - 1].High < Bars[Di].Low &&
-                    Bars[Di].Low == Bars[Di].Open |
-                    Bars[Di].Low == Bars[Di].Close))
+                if ((Bars[Di - 1].Longitude < Bars[Di].Latitude &&
+                    Bars[Di].Latitude == Bars[Di].Altitude |
+                    Bars[Di].Latitude == Bars[Di].Heading))
                 {
-                    float FOpenClose = Bars[Di].Open - Bars[Di].Close;
+                    float FOpenClose = Bars[Di].Altitude - Bars[Di].Heading;
                     if (FOpenClose < 0)
                     {
-                        if ((Bars[Di].Close + Math.Abs(FOpenClose) * 2) < Bars[Di].High)
+                        if ((Bars[Di].Heading + Math.Abs(FOpenClose) * 2) < Bars[Di].Longitude)
                             DrawMarker(Color.Purple, Di, FOffset, g, "Trade Blogger Short");
                     }
-                    else if ((Bars[Di].Open + Math.Abs(FOpenClose) * 2 < Bars[Di].High))
+                    else if ((Bars[Di].Altitude + Math.Abs(FOpenClose) * 2 < Bars[Di].Longitude))
                         DrawMarker(Color.Purple, Di, FOffset, g, "Trade Blogger Short");
                 }
                 // 2 blip pattern
                 if (FLowPrice == 0) // assume first candidate
                 {
-                    FLowPrice = Bars[Di].High;
+                    FLowPrice = Bars[Di].Longitude;
                     FClosestRecord = Di;
                     continue;
                 }
 
-                if (Bars[Di].High > FLowPrice) // then mark low
+                if (Bars[Di].Longitude > FLowPrice) // then mark low
                 {
-                    FLowPrice = Bars[Di].High;
+                    FLowPrice = Bars[Di].Longitude;
                     FClosestRecord = Di;
                     continue;
                 }
 
                 // now form of trough by next one
-                if (Di != LastVisibleRecord && FLowPrice == Bars[Di].High &&
-                    Bars[Di + 1].High < FLowPrice)
+                if (Di != LastVisibleRecord && FLowPrice == Bars[Di].Longitude &&
+                    Bars[Di + 1].Longitude < FLowPrice)
                 {
                     Point[] FPoints = new Point[4];
                     FPoints[0].X = (int)(RecordToX(FClosestRecord) - FOffset);
-                    FPoints[0].Y = (int)PriceToY(Math.Max(Bars[FClosestRecord].High, Bars[Di].High), 0);
+                    FPoints[0].Y = (int)PriceToY(Math.Max(Bars[FClosestRecord].Longitude, Bars[Di].Longitude), 0);
                     FPoints[1].X = FPoints[0].X;
-                    FPoints[1].Y = (int)PriceToY(Math.Min(Bars[FClosestRecord].Low, Bars[Di].Low), 0);
+                    FPoints[1].Y = (int)PriceToY(Math.Min(Bars[FClosestRecord].Latitude, Bars[Di].Latitude), 0);
                     FPoints[2].X = (int)(RecordToX(Di) + FOffset);
-                    FPoints[2].Y = (int)PriceToY(Math.Min(Bars[FClosestRecord].Low, Bars[Di].Low), 0);
+                    FPoints[2].Y = (int)PriceToY(Math.Min(Bars[FClosestRecord].Latitude, Bars[Di].Latitude), 0);
                     FPoints[3].X = FPoints[2].X;
-                    FPoints[3].Y = (int)PriceToY(Math.Max(Bars[FClosestRecord].High, Bars[Di].High), 0);
+                    FPoints[3].Y = (int)PriceToY(Math.Max(Bars[FClosestRecord].Longitude, Bars[Di].Longitude), 0);
                     g.DrawPolygon(gridPen, FPoints);
                     if (IsWithinBounds(chartLocation.X, chartLocation.Y, FPoints[0].X, FPoints[2].X, FPoints[0].Y, FPoints[2].Y))
                         g.DrawString("BD3889", this.Font, Brushes.White, chartLocation.X + 10, chartLocation.Y + 10);
@@ -207,13 +207,13 @@ namespace CalmeTra
             Pen FPen = new Pen(FColor);
 
             FPoints[0].X = (int)(RecordToX(Di - 1) - FOffset - FOffset / 2);
-            FPoints[0].Y = (int)PriceToY(Math.Max(Bars[Di].High, Bars[Di - 1].High), 0);
+            FPoints[0].Y = (int)PriceToY(Math.Max(Bars[Di].Longitude, Bars[Di - 1].Longitude), 0);
             FPoints[1].X = FPoints[0].X;
-            FPoints[1].Y = (int)PriceToY(Math.Min(Bars[Di].Low, Bars[Di - 1].Low), 0);
+            FPoints[1].Y = (int)PriceToY(Math.Min(Bars[Di].Latitude, Bars[Di - 1].Latitude), 0);
             FPoints[2].X = (int)(RecordToX(Di) + FOffset + FOffset / 2);
-            FPoints[2].Y = (int)PriceToY(Math.Min(Bars[Di].Low, Bars[Di - 1].Low), 0);
+            FPoints[2].Y = (int)PriceToY(Math.Min(Bars[Di].Latitude, Bars[Di - 1].Latitude), 0);
             FPoints[3].X = FPoints[2].X;
-            FPoints[3].Y = (int)PriceToY(Math.Max(Bars[Di].High, Bars[Di - 1].High), 0);
+            FPoints[3].Y = (int)PriceToY(Math.Max(Bars[Di].Longitude, Bars[Di - 1].Longitude), 0);
             g.DrawPolygon(FPen, FPoints);
             if (IsWithinBounds(chartLocation.X, chartLocation.Y, FPoints[0].X, FPoints[2].X, FPoints[0].Y, FPoints[2].Y))
                 g.DrawString(FTextToDisplay, this.Font, Brushes.White, chartLocation.X + 10, chartLocation.Y + 10);

@@ -408,7 +408,7 @@ namespace CalmeTra
                     DialogResult dialogResult = MessageBox.Show(EmbeddedStringTable.ReadString(2324), EmbeddedStringTable.ReadString(2443), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     return;
                 }
-                int num4 = Math.Abs(this.FNextRHSBarTick - this.Series[num2].Variant243H.StartBar + 1);
+                int num4 = Math.Abs(this.FNextRHSBarTick - this.Series[num2].Variant243H.Count + 1);
                 if (num4 < 0)
                 {
                     return;

@@ -214,7 +214,7 @@ namespace CalmeTra
                 DrawChartElements(g);
 
                 if (FChartPeriod == '7')
-                    DrawTickLabels(g);
+                    AddVisibleTSDates(g);
                 else
                     DrawNumericLabels(g);
 
@@ -450,9 +450,9 @@ namespace CalmeTra
                 && Bars[FNextRHSBarTick].Heading < Series[stopSeries].Single38)
             {
                 markers[index].Signal = EmbeddedStringTable.ReadString(1693);
-                markers[index].EntryPrice = Exchanges[FExchPos].ScripRecords[FScripPos].Quotes[0].LastPrice;
-                markers[index].StopPrice = Exchanges[FExchPos].ScripRecords[FScripPos].Quotes[0].LastPrice
-                    - Exchanges[FExchPos].ScripRecords[FScripPos].Quotes[0].LastPrice * markers[index].StopPercent / 100f;
+                markers[index].EntryPrice = Exchanges[FExchPos].ScripRecords[FScripPos].BidOffer.LastRate;
+                markers[index].StopPrice = Exchanges[FExchPos].ScripRecords[FScripPos].BidOffer.LastRate
+                    - Exchanges[FExchPos].ScripRecords[FScripPos].BidOffer.LastRate * markers[index].StopPercent / 100f;
             }
         }
     }

@@ -188,10 +188,10 @@ namespace CalmeTra
       for (int i = FirstVisibleRecord; i < LastVisibleRecord; i++)
       {
         x = RecordToX(i);
-        highY = PriceToY(Indicators[indicatorIndex].Styles[styleOffset + 1].Values[i], (int)axisIndex);
-        lowY = PriceToY(Indicators[indicatorIndex].Styles[styleOffset + 2].Values[i], (int)axisIndex);
-        openY = PriceToY(Indicators[indicatorIndex].Styles[styleOffset + 0].Values[i], (int)axisIndex);
-        closeY = PriceToY(Indicators[indicatorIndex].Styles[styleOffset + 3].Values[i], (int)axisIndex);
+        highY = PriceToY(Indicators[indicatorIndex].Styles[styleOffset + 1].Widths[i], (int)axisIndex);
+        lowY = PriceToY(Indicators[indicatorIndex].Styles[styleOffset + 2].Widths[i], (int)axisIndex);
+        openY = PriceToY(Indicators[indicatorIndex].Styles[styleOffset + 0].Widths[i], (int)axisIndex);
+        closeY = PriceToY(Indicators[indicatorIndex].Styles[styleOffset + 3].Widths[i], (int)axisIndex);
 
 
         barPoint[0].X = x - halfWidth;

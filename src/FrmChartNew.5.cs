@@ -30,29 +30,29 @@ namespace CalmeTra
             float[] downSignal = null;
             bool trailPending = false;
             barSeries = new LongRecord[0];
-            Indicators[seriesIndex].Lines[lineIndex].Values = new float[entryPrices[0].Length];
-            Indicators[seriesIndex].Lines[lineIndex + 1].Values = new float[entryPrices[0].Length];
-            Indicators[seriesIndex].Lines[lineIndex + 2].Values = new float[entryPrices[0].Length];
-            Indicators[seriesIndex].Lines[lineIndex + 3].Values = new float[entryPrices[0].Length];
-            Indicators[seriesIndex].Lines[lineIndex + 4].Values = new float[entryPrices[0].Length];
-            Indicators[seriesIndex].Lines[lineIndex + 5].Values = new float[entryPrices[0].Length];
+            Indicators[seriesIndex].Styles[lineIndex].Widths = new float[entryPrices[0].Length];
+            Indicators[seriesIndex].Styles[lineIndex + 1].Widths = new float[entryPrices[0].Length];
+            Indicators[seriesIndex].Styles[lineIndex + 2].Widths = new float[entryPrices[0].Length];
+            Indicators[seriesIndex].Styles[lineIndex + 3].Widths = new float[entryPrices[0].Length];
+            Indicators[seriesIndex].Styles[lineIndex + 4].Widths = new float[entryPrices[0].Length];
+            Indicators[seriesIndex].Styles[lineIndex + 5].Widths = new float[entryPrices[0].Length];
             int longSize, shortSize, bar;
-            if (Series[seriesIndex].Signals.UpSource == 0)
+            if (Series[seriesIndex].Header108.FirstIndex == 0)
                 upSignal = upSignals[0];
             else
-                if (Series[seriesIndex].Signals.UpSource == 1)
+                if (Series[seriesIndex].Header108.FirstIndex == 1)
                     upSignal = upSignals[1];
 
-            if (Series[seriesIndex].Signals.DownSource == 0)
+            if (Series[seriesIndex].Header108.SecondIndex == 0)
                 downSignal = downSignals[0];
             else
-                if (Series[seriesIndex].Signals.DownSource == 1)
+                if (Series[seriesIndex].Header108.SecondIndex == 1)
                     downSignal = downSignals[1];
 
             longSize = 0;
             shortSize = 0;
-            start = FNextRHSBarTick + Series[seriesIndex].Settings.StartOffset + 1;
-            end = FNextRHSBarTick - Series[seriesIndex].Settings.EndOffset + 1;
+            start = FNextRHSBarTick + Series[seriesIndex].Variant243H.Reference + 1;
+            end = FNextRHSBarTick - Series[seriesIndex].Variant243H.FillCount + 1;
             
             if (start < 0)
                 start = 1;
@@ -64,7 +64,7 @@ namespace CalmeTra
             if (end > entryPrices[0].Length)
                 return;
 
-            if (Series[seriesIndex].Settings.UseTrailActivation == 1)
+            if (Series[seriesIndex].Variant243H.IsStop == 1)
             {
                 trailPending = true;
             }
@@ -73,105 +73,105 @@ namespace CalmeTra
             {
                 if (inLong)
                 {
-                    if (bar - exitBar == Series[seriesIndex].Settings.HoldBars)
+                    if (bar - exitBar == Series[seriesIndex].Variant243H.Retries)
                     {
-                        Indicators[seriesIndex].Lines[lineIndex].Values[bar] = exitPrice;
-                        Indicators[seriesIndex].Lines[lineIndex + 2].Values[bar] = 0;
+                        Indicators[seriesIndex].Styles[lineIndex].Widths[bar] = exitPrice;
+                        Indicators[seriesIndex].Styles[lineIndex + 2].Widths[bar] = 0;
                         trailLevel = 0;
                         longStop = 0;
                         longTarget = 0;
                         lossCount++;
                         trailArmed = false;
                     }
-                    else if (bar - signalBar == Series[seriesIndex].Settings.EntryDelay)
+                    else if (bar - signalBar == Series[seriesIndex].Variant243H.Latency)
                     {
-                        longTarget = entryPrices[1][bar] + Series[seriesIndex].Settings.TakeProfit;
-                        trailLevel = entryPrices[1][bar] + Series[seriesIndex].Settings.TrailStart;
-                        longStop = entryPrices[1][bar] - Series[seriesIndex].Settings.StopLoss;
-                        Indicators[seriesIndex].Lines[lineIndex + 1].Values[bar] = entryPrices[1][bar];
-                        Indicators[seriesIndex].Lines[lineIndex + 2].Values[bar] = longStop;
-                        Indicators[seriesIndex].Lines[lineIndex + 3].Values[bar] = longTarget;
+                        longTarget = entryPrices[1][bar] + Series[seriesIndex].Variant243H.Limit;
+                        trailLevel = entryPrices[1][bar] + Series[seriesIndex].Variant243H.BidRate;
+                        longStop = entryPrices[1][bar] - Series[seriesIndex].Variant243H.StopPrice;
+                        Indicators[seriesIndex].Styles[lineIndex + 1].Widths[bar] = entryPrices[1][bar];
+                        Indicators[seriesIndex].Styles[lineIndex + 2].Widths[bar] = longStop;
+                        Indicators[seriesIndex].Styles[lineIndex + 3].Widths[bar] = longTarget;
 
-                        capital = Series[seriesIndex].Settings.LongCapital;
-                        if(Series[seriesIndex].Settings.Reinvest == 1)
+                        capital = Series[seriesIndex].Variant243H.Bid;
+                        if(Series[seriesIndex].Variant243H.IsGtc == 1)
                         {
-                            capital += Indicators[seriesIndex].Lines[lineIndex + 4].Values[bar];
+                            capital += Indicators[seriesIndex].Styles[lineIndex + 4].Widths[bar];
                         }
-                        longSize = Convert.ToInt32(Math.Truncate(capital / Indicators[seriesIndex].Lines[lineIndex + 1].Values[bar]));
+                        longSize = Convert.ToInt32(Math.Truncate(capital / Indicators[seriesIndex].Styles[lineIndex + 1].Widths[bar]));
                         longSize -= longSize % 5;
-                        Indicators[seriesIndex].Lines[lineIndex + 5].Values[bar] = longSize;
+                        Indicators[seriesIndex].Styles[lineIndex + 5].Widths[bar] = longSize;
 
-                        activationLevel = entryPrices[1][bar] + (entryPrices[1][bar] - shortStop) * Series[seriesIndex].Settings.ActivationRatio;
+                        activationLevel = entryPrices[1][bar] + (entryPrices[1][bar] - shortStop) * Series[seriesIndex].Variant243H.OfferRate;
                         trailArmed = false;
-                        if (Series[seriesIndex].Settings.UseTrailActivation == 1)
+                        if (Series[seriesIndex].Variant243H.IsStop == 1)
                         {
                             trailPending = true;
                         }
                         continue;
                     }
 
-                    if (trailArmed && Series[seriesIndex].Settings.TrailMode == 1 && !trailPending || trailArmed && Series[seriesIndex].Settings.TrailMode == 0)
+                    if (trailArmed && Series[seriesIndex].Variant243H.Flag1 == 1 && !trailPending || trailArmed && Series[seriesIndex].Variant243H.Flag1 == 0)
                     {
-                        Indicators[seriesIndex].Lines[lineIndex + 2].Values[bar] = highs[bar - 1] - Series[seriesIndex].Settings.TrailStep;
+                        Indicators[seriesIndex].Styles[lineIndex + 2].Widths[bar] = highs[bar - 1] - Series[seriesIndex].Variant243H.AverageTrade;
                         trailLevel = highs[bar - 1];
-                        longStop = Indicators[seriesIndex].Lines[lineIndex + 2].Values[bar];
+                        longStop = Indicators[seriesIndex].Styles[lineIndex + 2].Widths[bar];
                         trailArmed = false;
                     }
 
-                    if (highs[bar] >= trailLevel && Series[seriesIndex].Settings.ExitMode == 0 && Series[seriesIndex].Settings.TrailMode == 1 && !trailPending || highs[bar] >= trailLevel && Series[seriesIndex].Settings.ExitMode == 0 && Series[seriesIndex].Settings.TrailMode == 0)
+                    if (highs[bar] >= trailLevel && Series[seriesIndex].Variant243H.Flag2 == 0 && Series[seriesIndex].Variant243H.Flag1 == 1 && !trailPending || highs[bar] >= trailLevel && Series[seriesIndex].Variant243H.Flag2 == 0 && Series[seriesIndex].Variant243H.Flag1 == 0)
                     {
                         trailArmed = true;
                     }
 
-                    if (trailPending && Bars[bar].Close > activationLevel)
+                    if (trailPending && Bars[bar].Heading > activationLevel)
                     {
                         trailPending = false;
-                        longStop += (Indicators[seriesIndex].Lines[lineIndex + 1].Values[signalBar] - longStop) * Series[seriesIndex].Settings.TrailFactor;
+                        longStop += (Indicators[seriesIndex].Styles[lineIndex + 1].Widths[signalBar] - longStop) * Series[seriesIndex].Variant243H.Close;
                     }
 
                     if (longStop != 0)
                     {
-                        Indicators[seriesIndex].Lines[lineIndex + 2].Values[bar] = longStop;
-                        Indicators[seriesIndex].Lines[lineIndex + 3].Values[bar] = longTarget;
-                        Indicators[seriesIndex].Lines[lineIndex + 5].Values[bar] = longSize;
-                        Indicators[seriesIndex].Lines[lineIndex + 4].Values[bar] = Indicators[seriesIndex].Lines[lineIndex + 4].Values[exitBar] + longSize * (lows[bar] - entryPrices[0][signalBar]);
+                        Indicators[seriesIndex].Styles[lineIndex + 2].Widths[bar] = longStop;
+                        Indicators[seriesIndex].Styles[lineIndex + 3].Widths[bar] = longTarget;
+                        Indicators[seriesIndex].Styles[lineIndex + 5].Widths[bar] = longSize;
+                        Indicators[seriesIndex].Styles[lineIndex + 4].Widths[bar] = Indicators[seriesIndex].Styles[lineIndex + 4].Widths[exitBar] + longSize * (lows[bar] - entryPrices[0][signalBar]);
 
                         if (trailArmed)
                         {
-                            barSeries[tradeIndex].Height = Bars[bar].Time;
-                            barSeries[tradeIndex].Rate = Bars[bar].Close;
+                            barSeries[tradeIndex].Height = Bars[bar].Id;
+                            barSeries[tradeIndex].Rate = Bars[bar].Heading;
                             barSeries[tradeIndex].Label = captionHigh.ToCharArray();
                             barSeries[tradeIndex].Status = (byte)captionHigh.Length;
                         }
                         else
                         {
-                            barSeries[tradeIndex].Height = Bars[bar].Time;
-                            barSeries[tradeIndex].Rate = Bars[bar].Close;
+                            barSeries[tradeIndex].Height = Bars[bar].Id;
+                            barSeries[tradeIndex].Rate = Bars[bar].Heading;
                             barSeries[tradeIndex].Label = captionLow.ToCharArray();
                             barSeries[tradeIndex].Status = (byte)captionLow.Length;
                         }
                     }
 
-                    if (highs[bar] >= longTarget && Series[seriesIndex].Settings.ExitMode == 0)
+                    if (highs[bar] >= longTarget && Series[seriesIndex].Variant243H.Flag2 == 0)
                     {
                         if (lows[bar] > longTarget)
-                            longTarget = Bars[bar].Open;
+                            longTarget = Bars[bar].Altitude;
 
-                        Indicators[seriesIndex].Lines[lineIndex + 4].Values[bar] = Indicators[seriesIndex].Lines[lineIndex + 4].Values[exitBar] + longSize * (longTarget - entryPrices[0][signalBar]);
+                        Indicators[seriesIndex].Styles[lineIndex + 4].Widths[bar] = Indicators[seriesIndex].Styles[lineIndex + 4].Widths[exitBar] + longSize * (longTarget - entryPrices[0][signalBar]);
 
                         inLong = false;
                         exitBar = bar;
                         exitPrice = longTarget;
                         
-                        barSeries[tradeIndex].Height = Bars[bar].Time;
-                        barSeries[tradeIndex].Rate = Bars[bar].Close;
+                        barSeries[tradeIndex].Height = Bars[bar].Id;
+                        barSeries[tradeIndex].Rate = Bars[bar].Heading;
                         barSeries[tradeIndex].Label = captionOpen.ToCharArray();
                         barSeries[tradeIndex].Status = (byte)captionOpen.Length;
 
-                        if (Series[seriesIndex].Settings.HoldBars == 0)
+                        if (Series[seriesIndex].Variant243H.Retries == 0)
                         {
-                            Indicators[seriesIndex].Lines[lineIndex].Values[bar] = longTarget;
-                            Indicators[seriesIndex].Lines[lineIndex + 2].Values[bar] = 0;
+                            Indicators[seriesIndex].Styles[lineIndex].Widths[bar] = longTarget;
+                            Indicators[seriesIndex].Styles[lineIndex + 2].Widths[bar] = 0;
                             trailLevel = 0;
                             longStop = 0;
                             longTarget = 0;
@@ -179,31 +179,31 @@ namespace CalmeTra
                             lossCount = 0;
                         }
 
-                        if (Series[seriesIndex].Settings.UseTrailActivation == 1)
+                        if (Series[seriesIndex].Variant243H.IsStop == 1)
                         {
                             trailPending = true;
                         }
                     }
                     else
                     {
-                        if (lows[bar] <= longStop || Series[seriesIndex].Settings.UseFixedStop == 1 && lows[bar] <= Series[seriesIndex].Settings.LongFixedStop && Series[seriesIndex].Settings.ExitMode == 0)
+                        if (lows[bar] <= longStop || Series[seriesIndex].Variant243H.IsDay == 1 && lows[bar] <= Series[seriesIndex].Variant243H.High && Series[seriesIndex].Variant243H.Flag2 == 0)
                         {
-                            Indicators[seriesIndex].Lines[lineIndex + 4].Values[bar] = Indicators[seriesIndex].Lines[lineIndex + 4].Values[exitBar] + longSize * (longStop - entryPrices[0][signalBar]);
+                            Indicators[seriesIndex].Styles[lineIndex + 4].Widths[bar] = Indicators[seriesIndex].Styles[lineIndex + 4].Widths[exitBar] + longSize * (longStop - entryPrices[0][signalBar]);
 
                             inLong = false;
                             longTarget = lows[bar];
                             exitBar = bar;
                             exitPrice = longStop;
                             
-                            barSeries[tradeIndex].Height = Bars[bar].Time;
-                            barSeries[tradeIndex].Rate = Bars[bar].Close;
+                            barSeries[tradeIndex].Height = Bars[bar].Id;
+                            barSeries[tradeIndex].Rate = Bars[bar].Heading;
                             barSeries[tradeIndex].Label = captionLow.ToCharArray();
                             barSeries[tradeIndex].Status = (byte)captionLow.Length;
 
-                            if (Series[seriesIndex].Settings.HoldBars == 0)
+                            if (Series[seriesIndex].Variant243H.Retries == 0)
                             {
-                                Indicators[seriesIndex].Lines[lineIndex].Values[bar] = longStop;
-                                Indicators[seriesIndex].Lines[lineIndex + 2].Values[bar] = 0;
+                                Indicators[seriesIndex].Styles[lineIndex].Widths[bar] = longStop;
+                                Indicators[seriesIndex].Styles[lineIndex + 2].Widths[bar] = 0;
                                 trailLevel = 0;
                                 longStop = 0;
                                 longTarget = 0;
@@ -211,29 +211,29 @@ namespace CalmeTra
                                 lossCount++;
                             }
 
-                            if (Series[seriesIndex].Settings.UseTrailActivation == 1)
+                            if (Series[seriesIndex].Variant243H.IsStop == 1)
                             {
                                 trailPending = true;
                             }
                         }
                         else
                         {
-                            if (downSignal[bar] == 1 && Series[seriesIndex].Settings.IgnoreOppositeSignal != 1)
+                            if (downSignal[bar] == 1 && Series[seriesIndex].Variant243H.IsIoc != 1)
                             {
-                                Indicators[seriesIndex].Lines[lineIndex + 4].Values[bar] = Indicators[seriesIndex].Lines[lineIndex + 4].Values[exitBar] + longSize * (entryPrices[1][bar] - entryPrices[0][signalBar]);
+                                Indicators[seriesIndex].Styles[lineIndex + 4].Widths[bar] = Indicators[seriesIndex].Styles[lineIndex + 4].Widths[exitBar] + longSize * (entryPrices[1][bar] - entryPrices[0][signalBar]);
                                 inLong = false;
                                 exitBar = bar;
-                                exitPrice = Bars[bar].Close;
+                                exitPrice = Bars[bar].Heading;
 
-                                barSeries[tradeIndex].Height = Bars[bar].Time;
-                                barSeries[tradeIndex].Rate = Bars[bar].Close;
+                                barSeries[tradeIndex].Height = Bars[bar].Id;
+                                barSeries[tradeIndex].Rate = Bars[bar].Heading;
                                 barSeries[tradeIndex].Label = captionDown.ToCharArray();
                                 barSeries[tradeIndex].Status = (byte)captionDown.Length;
 
-                                if (Series[seriesIndex].Settings.HoldBars == 0)
+                                if (Series[seriesIndex].Variant243H.Retries == 0)
                                 {
-                                    Indicators[seriesIndex].Lines[lineIndex].Values[bar] = Bars[bar].Close;
-                                    Indicators[seriesIndex].Lines[lineIndex + 2].Values[bar] = 0;
+                                    Indicators[seriesIndex].Styles[lineIndex].Widths[bar] = Bars[bar].Heading;
+                                    Indicators[seriesIndex].Styles[lineIndex + 2].Widths[bar] = 0;
                                     trailLevel = 0;
                                     longStop = 0;
                                     longTarget = 0;
@@ -241,7 +241,7 @@ namespace CalmeTra
                                     lossCount = 0;
                                 }
 
-                                if (Series[seriesIndex].Settings.UseTrailActivation == 1)
+                                if (Series[seriesIndex].Variant243H.IsStop == 1)
                                 {
                                     trailPending = true;
                                 }
@@ -249,31 +249,31 @@ namespace CalmeTra
                         }
                     }
 
-                    barHigh = Bars[bar].High;
-                    barLow = Bars[bar].Low;
+                    barHigh = Bars[bar].Longitude;
+                    barLow = Bars[bar].Latitude;
 
                     if (barSeries[tradeIndex].Left < barHigh)
                     {
-                        barSeries[tradeIndex].Left = Bars[bar].High;
+                        barSeries[tradeIndex].Left = Bars[bar].Longitude;
                     }
 
                     if (barSeries[tradeIndex].Top > barLow)
                     {
-                        barSeries[tradeIndex].Top = Bars[bar].Low;
+                        barSeries[tradeIndex].Top = Bars[bar].Latitude;
                     }
                 }
                 else
                 {
                     if (inShort)
                     {
-                        if (bar - exitBar < Series[seriesIndex].Settings.HoldBars)
+                        if (bar - exitBar < Series[seriesIndex].Variant243H.Retries)
                             continue;
 
-                        if (bar - exitBar == Series[seriesIndex].Settings.HoldBars)
+                        if (bar - exitBar == Series[seriesIndex].Variant243H.Retries)
                         {
-                            Indicators[seriesIndex].Lines[lineIndex + 4].Values[bar] = Indicators[seriesIndex].Lines[lineIndex + 4].Values[exitBar] + shortSize * (entryPrices[1][signalBar] - exitPrice);
-                            Indicators[seriesIndex].Lines[lineIndex + 1].Values[bar] = exitPrice;
-                            Indicators[seriesIndex].Lines[lineIndex + 2].Values[bar] = 0;
+                            Indicators[seriesIndex].Styles[lineIndex + 4].Widths[bar] = Indicators[seriesIndex].Styles[lineIndex + 4].Widths[exitBar] + shortSize * (entryPrices[1][signalBar] - exitPrice);
+                            Indicators[seriesIndex].Styles[lineIndex + 1].Widths[bar] = exitPrice;
+                            Indicators[seriesIndex].Styles[lineIndex + 2].Widths[bar] = 0;
                             exitBar = 0;
                             trailLevel = 0;
                             shortStop = 0;
@@ -281,168 +281,168 @@ namespace CalmeTra
                             lossCount = 0;
                         }
 
-                        if (bar - signalBar < Series[seriesIndex].Settings.EntryDelay)
+                        if (bar - signalBar < Series[seriesIndex].Variant243H.Latency)
                             continue;
 
-                        if (bar - signalBar == Series[seriesIndex].Settings.EntryDelay)
+                        if (bar - signalBar == Series[seriesIndex].Variant243H.Latency)
                         {
-                            shortTarget = entryPrices[0][bar] - Series[seriesIndex].Settings.TakeProfit;
-                            trailLevel = entryPrices[0][bar] - Series[seriesIndex].Settings.TrailStart;
-                            shortStop = entryPrices[0][bar] + Series[seriesIndex].Settings.StopLoss;
+                            shortTarget = entryPrices[0][bar] - Series[seriesIndex].Variant243H.Limit;
+                            trailLevel = entryPrices[0][bar] - Series[seriesIndex].Variant243H.BidRate;
+                            shortStop = entryPrices[0][bar] + Series[seriesIndex].Variant243H.StopPrice;
 
-                            Indicators[seriesIndex].Lines[lineIndex].Values[bar] = entryPrices[0][bar];
-                            Indicators[seriesIndex].Lines[lineIndex + 2].Values[bar] = shortStop;
-                            Indicators[seriesIndex].Lines[lineIndex + 3].Values[bar] = shortTarget;
+                            Indicators[seriesIndex].Styles[lineIndex].Widths[bar] = entryPrices[0][bar];
+                            Indicators[seriesIndex].Styles[lineIndex + 2].Widths[bar] = shortStop;
+                            Indicators[seriesIndex].Styles[lineIndex + 3].Widths[bar] = shortTarget;
 
-                            capital = Series[seriesIndex].Settings.ShortCapital;
-                            activationLevel = entryPrices[0][bar] - (shortStop - entryPrices[0][bar]) * Series[seriesIndex].Settings.ActivationRatio;
+                            capital = Series[seriesIndex].Variant243H.Offer;
+                            activationLevel = entryPrices[0][bar] - (shortStop - entryPrices[0][bar]) * Series[seriesIndex].Variant243H.OfferRate;
 
-                            if (Series[seriesIndex].Settings.Reinvest == 1)
+                            if (Series[seriesIndex].Variant243H.IsGtc == 1)
                             {
-                                capital += Indicators[seriesIndex].Lines[lineIndex + 4].Values[bar];
+                                capital += Indicators[seriesIndex].Styles[lineIndex + 4].Widths[bar];
                             }
 
-                            shortSize = Convert.ToInt32(Math.Truncate(capital / Indicators[seriesIndex].Lines[lineIndex].Values[bar]));
+                            shortSize = Convert.ToInt32(Math.Truncate(capital / Indicators[seriesIndex].Styles[lineIndex].Widths[bar]));
                             shortSize -= shortSize % 5;
-                            Indicators[seriesIndex].Lines[lineIndex + 5].Values[bar] = -shortSize;
+                            Indicators[seriesIndex].Styles[lineIndex + 5].Widths[bar] = -shortSize;
                             trailArmed = false;
-                            if (Series[seriesIndex].Settings.UseTrailActivation == 1)
+                            if (Series[seriesIndex].Variant243H.IsStop == 1)
                             {
                                 trailPending = true;
                             }
                             continue;
                         }
 
-                        if (trailArmed && Series[seriesIndex].Settings.TrailMode == 1 && !trailPending || trailArmed && Series[seriesIndex].Settings.TrailMode == 0)
+                        if (trailArmed && Series[seriesIndex].Variant243H.Flag1 == 1 && !trailPending || trailArmed && Series[seriesIndex].Variant243H.Flag1 == 0)
                         {
-                            Indicators[seriesIndex].Lines[lineIndex + 2].Values[bar] = lows[bar - 1] + Series[seriesIndex].Settings.TrailStep;
+                            Indicators[seriesIndex].Styles[lineIndex + 2].Widths[bar] = lows[bar - 1] + Series[seriesIndex].Variant243H.AverageTrade;
                             trailLevel = lows[bar - 1];
-                            shortStop = Indicators[seriesIndex].Lines[lineIndex + 2].Values[bar];
+                            shortStop = Indicators[seriesIndex].Styles[lineIndex + 2].Widths[bar];
                             trailArmed = false;
                         }
 
-                        if (lows[bar] <= trailLevel && Series[seriesIndex].Settings.ExitMode == 0 && Series[seriesIndex].Settings.TrailMode == 1 && !trailPending || lows[bar] <= trailLevel && Series[seriesIndex].Settings.ExitMode == 0 && Series[seriesIndex].Settings.TrailMode == 0)
+                        if (lows[bar] <= trailLevel && Series[seriesIndex].Variant243H.Flag2 == 0 && Series[seriesIndex].Variant243H.Flag1 == 1 && !trailPending || lows[bar] <= trailLevel && Series[seriesIndex].Variant243H.Flag2 == 0 && Series[seriesIndex].Variant243H.Flag1 == 0)
                         {
                             trailArmed = true;
                         }
 
-                        if (trailPending && Bars[bar].Close < activationLevel)
+                        if (trailPending && Bars[bar].Heading < activationLevel)
                         {
                             trailPending = false;
-                            shortStop -= (shortStop - Indicators[seriesIndex].Lines[lineIndex].Values[signalBar]) * Series[seriesIndex].Settings.TrailFactor;
+                            shortStop -= (shortStop - Indicators[seriesIndex].Styles[lineIndex].Widths[signalBar]) * Series[seriesIndex].Variant243H.Close;
                         }
 
                         if (shortStop != 0)
                         {
-                            Indicators[seriesIndex].Lines[lineIndex + 2].Values[bar] = shortStop;
-                            Indicators[seriesIndex].Lines[lineIndex + 3].Values[bar] = shortTarget;
-                            Indicators[seriesIndex].Lines[lineIndex + 5].Values[bar] = -shortSize;
-                            Indicators[seriesIndex].Lines[lineIndex + 4].Values[bar] = Indicators[seriesIndex].Lines[lineIndex + 4].Values[exitBar] + shortSize * (entryPrices[1][signalBar] - highs[bar]);
+                            Indicators[seriesIndex].Styles[lineIndex + 2].Widths[bar] = shortStop;
+                            Indicators[seriesIndex].Styles[lineIndex + 3].Widths[bar] = shortTarget;
+                            Indicators[seriesIndex].Styles[lineIndex + 5].Widths[bar] = -shortSize;
+                            Indicators[seriesIndex].Styles[lineIndex + 4].Widths[bar] = Indicators[seriesIndex].Styles[lineIndex + 4].Widths[exitBar] + shortSize * (entryPrices[1][signalBar] - highs[bar]);
 
                             if (trailArmed)
                             {
-                                barSeries[tradeIndex].Height = Bars[bar].Time;
-                                barSeries[tradeIndex].Rate = Bars[bar].Close;
+                                barSeries[tradeIndex].Height = Bars[bar].Id;
+                                barSeries[tradeIndex].Rate = Bars[bar].Heading;
                                 barSeries[tradeIndex].Label = captionHigh.ToCharArray();
                                 barSeries[tradeIndex].Status = (byte)captionHigh.Length;
                             }
                             else
                             {
-                                barSeries[tradeIndex].Height = Bars[bar].Time;
-                                barSeries[tradeIndex].Rate = Bars[bar].Close;
+                                barSeries[tradeIndex].Height = Bars[bar].Id;
+                                barSeries[tradeIndex].Rate = Bars[bar].Heading;
                                 barSeries[tradeIndex].Label = captionLow.ToCharArray();
                                 barSeries[tradeIndex].Status = (byte)captionLow.Length;
                             }
                         }
 
-                        if (lows[bar] <= shortTarget && Series[seriesIndex].Settings.ExitMode == 0)
+                        if (lows[bar] <= shortTarget && Series[seriesIndex].Variant243H.Flag2 == 0)
                         {
                             if (highs[bar] < shortTarget)
-                                shortTarget = Bars[bar].Open;
+                                shortTarget = Bars[bar].Altitude;
 
-                            Indicators[seriesIndex].Lines[lineIndex + 4].Values[bar] = Indicators[seriesIndex].Lines[lineIndex + 4].Values[exitBar] + shortSize * (entryPrices[1][signalBar] - shortTarget);
+                            Indicators[seriesIndex].Styles[lineIndex + 4].Widths[bar] = Indicators[seriesIndex].Styles[lineIndex + 4].Widths[exitBar] + shortSize * (entryPrices[1][signalBar] - shortTarget);
 
                             exitPrice = shortTarget;
                             inShort = false;
                             exitBar = bar;
                             trailArmed = false;
                             
-                            barSeries[tradeIndex].Height = Bars[bar].Time;
-                            barSeries[tradeIndex].Rate = Bars[bar].Close;
+                            barSeries[tradeIndex].Height = Bars[bar].Id;
+                            barSeries[tradeIndex].Rate = Bars[bar].Heading;
                             barSeries[tradeIndex].Label = captionOpen.ToCharArray();
                             barSeries[tradeIndex].Status = (byte)captionOpen.Length;
 
-                            if (Series[seriesIndex].Settings.HoldBars == 0)
+                            if (Series[seriesIndex].Variant243H.Retries == 0)
                             {
-                                Indicators[seriesIndex].Lines[lineIndex + 1].Values[bar] = shortTarget;
-                                Indicators[seriesIndex].Lines[lineIndex + 2].Values[bar] = 0;
+                                Indicators[seriesIndex].Styles[lineIndex + 1].Widths[bar] = shortTarget;
+                                Indicators[seriesIndex].Styles[lineIndex + 2].Widths[bar] = 0;
                                 trailLevel = 0;
                                 shortStop = 0;
                                 shortTarget = 0;
                                 lossCount = 0;
                             }
 
-                            if (Series[seriesIndex].Settings.UseTrailActivation == 1)
+                            if (Series[seriesIndex].Variant243H.IsStop == 1)
                             {
                                 trailPending = true;
                             }
                         }
                         else
                         {
-                            if (highs[bar] >= shortStop || Series[seriesIndex].Settings.UseFixedStop == 1 && highs[bar] >= Series[seriesIndex].Settings.ShortFixedStop && Series[seriesIndex].Settings.ExitMode == 0)
+                            if (highs[bar] >= shortStop || Series[seriesIndex].Variant243H.IsDay == 1 && highs[bar] >= Series[seriesIndex].Variant243H.Low && Series[seriesIndex].Variant243H.Flag2 == 0)
                             {
-                                Indicators[seriesIndex].Lines[lineIndex + 4].Values[bar] = Indicators[seriesIndex].Lines[lineIndex + 4].Values[exitBar] + shortSize * (entryPrices[1][signalBar] - shortStop);
+                                Indicators[seriesIndex].Styles[lineIndex + 4].Widths[bar] = Indicators[seriesIndex].Styles[lineIndex + 4].Widths[exitBar] + shortSize * (entryPrices[1][signalBar] - shortStop);
                                 inShort = false;
                                 exitBar = bar;
                                 trailArmed = false;
                                 exitPrice = shortStop;
                                 
-                                barSeries[tradeIndex].Height = Bars[bar].Time;
-                                barSeries[tradeIndex].Rate = Bars[bar].Close;
+                                barSeries[tradeIndex].Height = Bars[bar].Id;
+                                barSeries[tradeIndex].Rate = Bars[bar].Heading;
                                 barSeries[tradeIndex].Label = captionLow.ToCharArray();
                                 barSeries[tradeIndex].Status = (byte)captionLow.Length;
 
-                                if (Series[seriesIndex].Settings.HoldBars == 0)
+                                if (Series[seriesIndex].Variant243H.Retries == 0)
                                 {
-                                    Indicators[seriesIndex].Lines[lineIndex + 1].Values[bar] = shortStop;
-                                    Indicators[seriesIndex].Lines[lineIndex + 2].Values[bar] = 0;
+                                    Indicators[seriesIndex].Styles[lineIndex + 1].Widths[bar] = shortStop;
+                                    Indicators[seriesIndex].Styles[lineIndex + 2].Widths[bar] = 0;
                                     lossCount++;
                                     trailLevel = 0;
                                     shortStop = 0;
                                     shortTarget = 0;
                                 }
-                                if (Series[seriesIndex].Settings.UseTrailActivation == 1)
+                                if (Series[seriesIndex].Variant243H.IsStop == 1)
                                 {
                                     trailPending = true;
                                 }
                             }
                             else
                             {
-                                if (upSignal[bar] == 1 && Series[seriesIndex].Settings.IgnoreOppositeSignal != 1)
+                                if (upSignal[bar] == 1 && Series[seriesIndex].Variant243H.IsIoc != 1)
                                 {
-                                    Indicators[seriesIndex].Lines[lineIndex + 4].Values[bar] = Indicators[seriesIndex].Lines[lineIndex + 4].Values[exitBar] + shortSize * (entryPrices[1][signalBar] - entryPrices[0][bar]);
+                                    Indicators[seriesIndex].Styles[lineIndex + 4].Widths[bar] = Indicators[seriesIndex].Styles[lineIndex + 4].Widths[exitBar] + shortSize * (entryPrices[1][signalBar] - entryPrices[0][bar]);
                                     inShort = false;
                                     shortTarget = highs[bar];
                                     exitBar = bar;
                                     trailArmed = false;
-                                    exitPrice = Bars[bar].Close;
+                                    exitPrice = Bars[bar].Heading;
                                     
-                                    barSeries[tradeIndex].Height = Bars[bar].Time;
-                                    barSeries[tradeIndex].Rate = Bars[bar].Close;
+                                    barSeries[tradeIndex].Height = Bars[bar].Id;
+                                    barSeries[tradeIndex].Rate = Bars[bar].Heading;
                                     barSeries[tradeIndex].Label = captionUp.ToCharArray();
                                     barSeries[tradeIndex].Status = (byte)captionUp.Length;
 
-                                    if (Series[seriesIndex].Settings.HoldBars == 0)
+                                    if (Series[seriesIndex].Variant243H.Retries == 0)
                                     {
-                                        Indicators[seriesIndex].Lines[lineIndex + 1].Values[bar] = Bars[bar].Close;
-                                        Indicators[seriesIndex].Lines[lineIndex + 2].Values[bar] = 0;
+                                        Indicators[seriesIndex].Styles[lineIndex + 1].Widths[bar] = Bars[bar].Heading;
+                                        Indicators[seriesIndex].Styles[lineIndex + 2].Widths[bar] = 0;
                                         trailLevel = 0;
                                         shortStop = 0;
                                         shortTarget = 0;
                                         lossCount = 0;
                                     }
 
-                                    if (Series[seriesIndex].Settings.UseTrailActivation == 1)
+                                    if (Series[seriesIndex].Variant243H.IsStop == 1)
                                     {
                                         trailPending = true;
                                     }
@@ -450,26 +450,26 @@ namespace CalmeTra
                             }
                         }
 
-                        barHigh = Bars[bar].High ;
-                        barLow = Bars[bar].Low;
+                        barHigh = Bars[bar].Longitude ;
+                        barLow = Bars[bar].Latitude;
 
                         if (barSeries[tradeIndex].Left < barHigh)
                         {
-                            barSeries[tradeIndex].Left = Bars[bar].High;
+                            barSeries[tradeIndex].Left = Bars[bar].Longitude;
                         }
 
                         if (barSeries[tradeIndex].Top > barLow)
                         {
-                            barSeries[tradeIndex].Top = Bars[bar].Low;
+                            barSeries[tradeIndex].Top = Bars[bar].Latitude;
                         }
                     }
                     else
                     {
-                        Indicators[seriesIndex].Lines[lineIndex + 4].Values[bar] = Indicators[seriesIndex].Lines[lineIndex + 4].Values[bar - 1];
+                        Indicators[seriesIndex].Styles[lineIndex + 4].Widths[bar] = Indicators[seriesIndex].Styles[lineIndex + 4].Widths[bar - 1];
                     }
                 }
 
-                if (Series[seriesIndex].Settings.StopAfterLosses == 1 && lossCount == Series[seriesIndex].Settings.MaxLosses)
+                if (Series[seriesIndex].Variant243H.IsFok == 1 && lossCount == Series[seriesIndex].Variant243H.Priority)
                 {
                     break;
                 }
@@ -480,25 +480,25 @@ namespace CalmeTra
                     inShort = false;
                     signalBar = bar;
 
-                    if (Series[seriesIndex].Settings.EntryDelay == 0)
+                    if (Series[seriesIndex].Variant243H.Latency == 0)
                     {
-                        longTarget = entryPrices[1][bar] + Series[seriesIndex].Settings.TakeProfit;
-                        trailLevel = entryPrices[1][bar] + Series[seriesIndex].Settings.TrailStart;
-                        longStop = entryPrices[1][bar] - Series[seriesIndex].Settings.StopLoss;
+                        longTarget = entryPrices[1][bar] + Series[seriesIndex].Variant243H.Limit;
+                        trailLevel = entryPrices[1][bar] + Series[seriesIndex].Variant243H.BidRate;
+                        longStop = entryPrices[1][bar] - Series[seriesIndex].Variant243H.StopPrice;
                         
-                        Indicators[seriesIndex].Lines[lineIndex + 1].Values[bar] = entryPrices[1][bar];
-                        Indicators[seriesIndex].Lines[lineIndex + 2].Values[bar] = longStop;
-                        Indicators[seriesIndex].Lines[lineIndex + 3].Values[bar] = longTarget;
+                        Indicators[seriesIndex].Styles[lineIndex + 1].Widths[bar] = entryPrices[1][bar];
+                        Indicators[seriesIndex].Styles[lineIndex + 2].Widths[bar] = longStop;
+                        Indicators[seriesIndex].Styles[lineIndex + 3].Widths[bar] = longTarget;
 
-                        capital = Series[seriesIndex].Settings.LongCapital;
+                        capital = Series[seriesIndex].Variant243H.Bid;
 
-                        barWidth = Series[seriesIndex].Settings.LongCapital;
+                        barWidth = Series[seriesIndex].Variant243H.Bid;
 
-                        if (Series[seriesIndex].Settings.Reinvest == 1)
+                        if (Series[seriesIndex].Variant243H.IsGtc == 1)
                         {
-                            capital += Indicators[seriesIndex].Lines[lineIndex + 4].Values[bar];
+                            capital += Indicators[seriesIndex].Styles[lineIndex + 4].Widths[bar];
                         }
-                        longSize = Convert.ToInt32(Math.Truncate(capital / Indicators[seriesIndex].Lines[lineIndex + 1].Values[bar]));
+                        longSize = Convert.ToInt32(Math.Truncate(capital / Indicators[seriesIndex].Styles[lineIndex + 1].Widths[bar]));
                         longSize -= longSize % 5;
                         tradeIndex++;
 
@@ -507,15 +507,15 @@ namespace CalmeTra
                         barSeries[tradeIndex].Sequence = tradeIndex + 1;
                         barSeries[tradeIndex].Kind = 0;
                         barSeries[tradeIndex].Ticks = longSize;
-                        barSeries[tradeIndex].Scale = Bars[bar].Close;
-                        barSeries[tradeIndex].Width = Bars[bar].Time;
-                        barSeries[tradeIndex].Left = Bars[bar].High;
-                        barSeries[tradeIndex].Top = Bars[bar].Low;
+                        barSeries[tradeIndex].Scale = Bars[bar].Heading;
+                        barSeries[tradeIndex].Width = Bars[bar].Id;
+                        barSeries[tradeIndex].Left = Bars[bar].Longitude;
+                        barSeries[tradeIndex].Top = Bars[bar].Latitude;
 
-                        Indicators[seriesIndex].Lines[lineIndex + 5].Values[bar] = longSize;
-                        activationLevel = entryPrices[1][bar] + (entryPrices[1][bar] - shortStop) * Series[seriesIndex].Settings.ActivationRatio;
+                        Indicators[seriesIndex].Styles[lineIndex + 5].Widths[bar] = longSize;
+                        activationLevel = entryPrices[1][bar] + (entryPrices[1][bar] - shortStop) * Series[seriesIndex].Variant243H.OfferRate;
                         trailArmed = false;
-                        if (Series[seriesIndex].Settings.UseTrailActivation == 1)
+                        if (Series[seriesIndex].Variant243H.IsStop == 1)
                         {
                             trailPending = true;
                         }
@@ -528,25 +528,25 @@ namespace CalmeTra
                     inLong = false;
                     signalBar = bar;
 
-                    if (Series[seriesIndex].Settings.EntryDelay == 0)
+                    if (Series[seriesIndex].Variant243H.Latency == 0)
                     {
-                        shortTarget = entryPrices[0][bar] - Series[seriesIndex].Settings.TakeProfit;
-                        trailLevel = entryPrices[0][bar] - Series[seriesIndex].Settings.TrailStart;
-                        shortStop = entryPrices[0][bar] + Series[seriesIndex].Settings.StopLoss;
+                        shortTarget = entryPrices[0][bar] - Series[seriesIndex].Variant243H.Limit;
+                        trailLevel = entryPrices[0][bar] - Series[seriesIndex].Variant243H.BidRate;
+                        shortStop = entryPrices[0][bar] + Series[seriesIndex].Variant243H.StopPrice;
 
-                        Indicators[seriesIndex].Lines[lineIndex].Values[bar] = entryPrices[0][bar];
-                        Indicators[seriesIndex].Lines[lineIndex + 2].Values[bar] = shortStop;
-                        Indicators[seriesIndex].Lines[lineIndex + 3].Values[bar] = shortTarget;
+                        Indicators[seriesIndex].Styles[lineIndex].Widths[bar] = entryPrices[0][bar];
+                        Indicators[seriesIndex].Styles[lineIndex + 2].Widths[bar] = shortStop;
+                        Indicators[seriesIndex].Styles[lineIndex + 3].Widths[bar] = shortTarget;
 
-                        capital = Series[seriesIndex].Settings.ShortCapital;
-                        activationLevel = entryPrices[0][bar] - (shortStop - entryPrices[0][bar]) * Series[seriesIndex].Settings.ActivationRatio;
+                        capital = Series[seriesIndex].Variant243H.Offer;
+                        activationLevel = entryPrices[0][bar] - (shortStop - entryPrices[0][bar]) * Series[seriesIndex].Variant243H.OfferRate;
 
-                        if (Series[seriesIndex].Settings.Reinvest == 1)
+                        if (Series[seriesIndex].Variant243H.IsGtc == 1)
                         {
-                            capital += Indicators[seriesIndex].Lines[lineIndex + 4].Values[bar];
+                            capital += Indicators[seriesIndex].Styles[lineIndex + 4].Widths[bar];
                         }
 
-                        shortSize = Convert.ToInt32(Math.Truncate(capital / Indicators[seriesIndex].Lines[lineIndex].Values[bar]));
+                        shortSize = Convert.ToInt32(Math.Truncate(capital / Indicators[seriesIndex].Styles[lineIndex].Widths[bar]));
                         shortSize -= shortSize % 5;
                         tradeIndex++;
 
@@ -555,14 +555,14 @@ namespace CalmeTra
                         barSeries[tradeIndex].Sequence = tradeIndex + 1;
                         barSeries[tradeIndex].Kind = 1;
                         barSeries[tradeIndex].Ticks = shortSize;
-                        barSeries[tradeIndex].Scale = Bars[bar].Close;
-                        barSeries[tradeIndex].Width = Bars[bar].Time;
-                        barSeries[tradeIndex].Left = Bars[bar].High;
-                        barSeries[tradeIndex].Top = Bars[bar].Low;
+                        barSeries[tradeIndex].Scale = Bars[bar].Heading;
+                        barSeries[tradeIndex].Width = Bars[bar].Id;
+                        barSeries[tradeIndex].Left = Bars[bar].Longitude;
+                        barSeries[tradeIndex].Top = Bars[bar].Latitude;
 
-                        Indicators[seriesIndex].Lines[lineIndex + 5].Values[bar] = -shortSize;
+                        Indicators[seriesIndex].Styles[lineIndex + 5].Widths[bar] = -shortSize;
                         trailArmed = false;
-                        if (Series[seriesIndex].Settings.UseTrailActivation == 1)
+                        if (Series[seriesIndex].Variant243H.IsStop == 1)
                         {
                             trailPending = true;
                         }
@@ -572,21 +572,21 @@ namespace CalmeTra
 
             if (inLong)
             {
-                Indicators[seriesIndex].Lines[lineIndex].Values[end - 1] = lows[end - 1];
-                Indicators[seriesIndex].Lines[lineIndex + 2].Values[end - 1] = shortStop;
-                Indicators[seriesIndex].Lines[lineIndex + 3].Values[end - 1] = longTarget;
-                Indicators[seriesIndex].Lines[lineIndex + 5].Values[end - 1] = longSize;
-                Indicators[seriesIndex].Lines[lineIndex + 4].Values[end - 1] = Indicators[seriesIndex].Lines[lineIndex + 4].Values[exitBar] + longSize * (lows[end - 1] - entryPrices[0][signalBar]);
+                Indicators[seriesIndex].Styles[lineIndex].Widths[end - 1] = lows[end - 1];
+                Indicators[seriesIndex].Styles[lineIndex + 2].Widths[end - 1] = shortStop;
+                Indicators[seriesIndex].Styles[lineIndex + 3].Widths[end - 1] = longTarget;
+                Indicators[seriesIndex].Styles[lineIndex + 5].Widths[end - 1] = longSize;
+                Indicators[seriesIndex].Styles[lineIndex + 4].Widths[end - 1] = Indicators[seriesIndex].Styles[lineIndex + 4].Widths[exitBar] + longSize * (lows[end - 1] - entryPrices[0][signalBar]);
             }
             else
             {
                 if (inShort)
                 {
-                    Indicators[seriesIndex].Lines[lineIndex + 1].Values[end - 1] = highs[end - 1];
-                    Indicators[seriesIndex].Lines[lineIndex + 2].Values[end - 1] = shortStop;
-                    Indicators[seriesIndex].Lines[lineIndex + 3].Values[end - 1] = shortTarget;
-                    Indicators[seriesIndex].Lines[lineIndex + 5].Values[end - 1] = -shortSize;
-                    Indicators[seriesIndex].Lines[lineIndex + 4].Values[end - 1] = Indicators[seriesIndex].Lines[lineIndex + 4].Values[exitBar] +  shortSize * (entryPrices[1][signalBar] - highs[end - 1]);
+                    Indicators[seriesIndex].Styles[lineIndex + 1].Widths[end - 1] = highs[end - 1];
+                    Indicators[seriesIndex].Styles[lineIndex + 2].Widths[end - 1] = shortStop;
+                    Indicators[seriesIndex].Styles[lineIndex + 3].Widths[end - 1] = shortTarget;
+                    Indicators[seriesIndex].Styles[lineIndex + 5].Widths[end - 1] = -shortSize;
+                    Indicators[seriesIndex].Styles[lineIndex + 4].Widths[end - 1] = Indicators[seriesIndex].Styles[lineIndex + 4].Widths[exitBar] +  shortSize * (entryPrices[1][signalBar] - highs[end - 1]);
                 }
             }
         }

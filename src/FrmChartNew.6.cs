@@ -19,20 +19,20 @@ namespace CalmeTra
             sourceIndex = 0;
             offset = 0;
             count = FNextRHSBarTick + 1;
-			this.Indicators[seriesIndex].Styles[styleIndex].Values = new float[prices.Length + shift];
+			this.Indicators[seriesIndex].Styles[styleIndex].Widths = new float[prices.Length + shift];
 
-            if (Series[seriesIndex].Header47.OffsetDirection == 1)
+            if (Series[seriesIndex].Header47.FifteenthIndex == 1)
             {
                     offset = percent;
             }
-            if (Series[seriesIndex].Header47.OffsetDirection == 2)
+            if (Series[seriesIndex].Header47.FifteenthIndex == 2)
             {
                     offset = -percent;
             }
 			
             for (i=0; i < count; i++)
             {
-                    if (Series[seriesIndex].Header47.SourceLine == 0)
+                    if (Series[seriesIndex].Header47.SixteenthIndex == 0)
                     {
                             if (pivots[1][i] != 0)
                             {
@@ -40,7 +40,7 @@ namespace CalmeTra
                                     sourceIndex = i + shift;
                             }
                     }
-                    else if (Series[seriesIndex].Header47.SourceLine == 1)
+                    else if (Series[seriesIndex].Header47.SixteenthIndex == 1)
                     {
                             if (pivots[0][i] != 0)
                             {
@@ -48,7 +48,7 @@ namespace CalmeTra
                                     sourceIndex = i + shift;
                             }
                     }
-                    else if (Series[seriesIndex].Header47.SourceLine == 2)
+                    else if (Series[seriesIndex].Header47.SixteenthIndex == 2)
                     {
                             if (pivots[0][i] != 0)
                             {
@@ -58,26 +58,26 @@ namespace CalmeTra
                     }
 
                     if (found)
-                        this.Indicators[seriesIndex].Styles[styleIndex].Values[i + shift] = prices[sourceIndex] + prices[sourceIndex] * (offset / 100f);
-                    if (this.Indicators[seriesIndex].Styles[styleIndex].Values[i] == 0.0)
-                            this.Indicators[seriesIndex].Styles[styleIndex].Values[i] = float.NaN;
+                        this.Indicators[seriesIndex].Styles[styleIndex].Widths[i + shift] = prices[sourceIndex] + prices[sourceIndex] * (offset / 100f);
+                    if (this.Indicators[seriesIndex].Styles[styleIndex].Widths[i] == 0.0)
+                            this.Indicators[seriesIndex].Styles[styleIndex].Widths[i] = float.NaN;
             }
         }
 
         void FillPercentBands(int seriesIndex, int styleIndex, float[] source)
         {
         	int count = FNextRHSBarTick + 1;
-        	this.Indicators[seriesIndex].Styles[styleIndex].Values = new float[source.Length];
-			this.Indicators[seriesIndex].Styles[styleIndex+1].Values = new float[source.Length];
+        	this.Indicators[seriesIndex].Styles[styleIndex].Widths = new float[source.Length];
+			this.Indicators[seriesIndex].Styles[styleIndex+1].Widths = new float[source.Length];
 
 			int i = 0;
 			while (i < count)
 			{
-				this.Indicators[seriesIndex].Styles[styleIndex].Values[i] = source[i] * (1f + Series[seriesIndex].Variant243B.Percent / 100f);
-				this.Indicators[seriesIndex].Styles[styleIndex+1].Values[i] = source[i] * (1f - Series[seriesIndex].Variant243B.Percent / 100f);
+				this.Indicators[seriesIndex].Styles[styleIndex].Widths[i] = source[i] * (1f + Series[seriesIndex].Variant243B.SecondValue / 100f);
+				this.Indicators[seriesIndex].Styles[styleIndex+1].Widths[i] = source[i] * (1f - Series[seriesIndex].Variant243B.SecondValue / 100f);
 
-				if (this.Indicators[seriesIndex].Styles[styleIndex+1].Values[i] < 0f)
-					this.Indicators[seriesIndex].Styles[styleIndex+1].Values[i] = 0f;
+				if (this.Indicators[seriesIndex].Styles[styleIndex+1].Widths[i] < 0f)
+					this.Indicators[seriesIndex].Styles[styleIndex+1].Widths[i] = 0f;
 				i++;
 			}
         }
@@ -93,8 +93,8 @@ namespace CalmeTra
             {
                 return;
             }
-            Indicators[seriesIndex].Styles[styleIndex].Values = new float[highs.Length];
-            float[][] pivots = FindPivots(seriesIndex, styleIndex, Series[seriesIndex].Variant243G.PivotStrength, highs, lows);
+            Indicators[seriesIndex].Styles[styleIndex].Widths = new float[highs.Length];
+            float[][] pivots = FindPivots(seriesIndex, styleIndex, Series[seriesIndex].Variant243G.Level1, highs, lows);
             float[][] swings = new float[2][]{
                 new float[Bars.Length] ,
                 new float[Bars.Length],
@@ -210,7 +210,7 @@ namespace CalmeTra
                     swings[0][bar] = value;
                 }
             }
-            Array.Copy(swings[0], Indicators[seriesIndex].Styles[styleIndex].Values, swings[0].Length);
+            Array.Copy(swings[0], Indicators[seriesIndex].Styles[styleIndex].Widths, swings[0].Length);
         }
 
         void MarkCrossovers(int seriesIndex, int styleIndex)
@@ -220,50 +220,50 @@ namespace CalmeTra
 			
 			int count,i ;
 	
-			if (FNextRHSBarTick < System.Math.Max(Series[seriesIndex].Variant243D.KPeriod, Series[seriesIndex].Variant243D.DPeriod))
+			if (FNextRHSBarTick < System.Math.Max(Series[seriesIndex].Variant243D.Minimum, Series[seriesIndex].Variant243D.Maximum))
 			{
 				return;
 			}
 			
 			count = FNextRHSBarTick + 1;
 
-			this.Indicators[seriesIndex].Styles[styleIndex+1].Values = new float[dLine.Length];
+			this.Indicators[seriesIndex].Styles[styleIndex+1].Widths = new float[dLine.Length];
 			ComputeStochasticSeries(seriesIndex, styleIndex);
 
-			Array.Copy(this.Indicators[seriesIndex].Styles[styleIndex].Values, kLine, kLine.Length);
-			CalculateMovingAverage(seriesIndex, this.Indicators[seriesIndex].Count, Series[seriesIndex].Variant243D.DPeriod, (char)Series[seriesIndex].Variant243D.MaType, 0, kLine);
-			Array.Copy(this.Indicators[seriesIndex].Styles[styleIndex].Values, dLine, dLine.Length);
+			Array.Copy(this.Indicators[seriesIndex].Styles[styleIndex].Widths, kLine, kLine.Length);
+			CalculateMovingAverage(seriesIndex, this.Indicators[seriesIndex].Count, Series[seriesIndex].Variant243D.Maximum, (char)Series[seriesIndex].Variant243D.Scale, 0, kLine);
+			Array.Copy(this.Indicators[seriesIndex].Styles[styleIndex].Widths, dLine, dLine.Length);
 			
 			for (i = 1; i < count; i++)
 			{
-				this.Indicators[seriesIndex].Styles[styleIndex].Values[i] = 0f;
-				this.Indicators[seriesIndex].Styles[styleIndex+1].Values[i] = 0f;
+				this.Indicators[seriesIndex].Styles[styleIndex].Widths[i] = 0f;
+				this.Indicators[seriesIndex].Styles[styleIndex+1].Widths[i] = 0f;
 				
 				if (kLine[i - 1] < dLine[i - 1] && kLine[i] > dLine[i])
-					this.Indicators[seriesIndex].Styles[styleIndex+1].Values[i] = 1f;
+					this.Indicators[seriesIndex].Styles[styleIndex+1].Widths[i] = 1f;
 				
 				if (kLine[i - 1] > dLine[i - 1] && kLine[i] < dLine[i])
-					this.Indicators[seriesIndex].Styles[styleIndex].Values[i] = 1f;
+					this.Indicators[seriesIndex].Styles[styleIndex].Widths[i] = 1f;
 			}
         }
 
         void MarkDirectionChanges(int seriesIndex, int styleIndex, float[] highs, float[] lows)
         {
             int count = FNextRHSBarTick + 1;
-            this.Indicators[seriesIndex].Styles[styleIndex].Values = new float[highs.Length];
-            this.Indicators[seriesIndex].Styles[styleIndex + 1].Values = new float[lows.Length];
+            this.Indicators[seriesIndex].Styles[styleIndex].Widths = new float[highs.Length];
+            this.Indicators[seriesIndex].Styles[styleIndex + 1].Widths = new float[lows.Length];
             int i = 1;
             while (i < count)
             {
-                this.Indicators[seriesIndex].Styles[styleIndex].Values[i] = 0f;
-                this.Indicators[seriesIndex].Styles[styleIndex + 1].Values[i] = 0f;
+                this.Indicators[seriesIndex].Styles[styleIndex].Widths[i] = 0f;
+                this.Indicators[seriesIndex].Styles[styleIndex + 1].Widths[i] = 0f;
                 if (lows[i] > highs[i - 1])
                 {
-                    this.Indicators[seriesIndex].Styles[styleIndex + 1].Values[i] = 1f;
+                    this.Indicators[seriesIndex].Styles[styleIndex + 1].Widths[i] = 1f;
                 }
                 if (highs[i] < lows[i - 1])
                 {
-                    this.Indicators[seriesIndex].Styles[styleIndex].Values[i] = 1f;
+                    this.Indicators[seriesIndex].Styles[styleIndex].Widths[i] = 1f;
                 }
                 i++;
             }
@@ -279,9 +279,9 @@ namespace CalmeTra
             bool downTrend = false;
             bool upTrend = false;
             float[] sar = new float[closes.Length];
-            this.Indicators[seriesIndex].Styles[styleIndex + 1].Values = new float[highs.Length];
-            this.Indicators[seriesIndex].Styles[styleIndex + 2].Values = new float[highs.Length];
-            this.Indicators[seriesIndex].Styles[styleIndex + 3].Values = new float[highs.Length];
+            this.Indicators[seriesIndex].Styles[styleIndex + 1].Widths = new float[highs.Length];
+            this.Indicators[seriesIndex].Styles[styleIndex + 2].Widths = new float[highs.Length];
+            this.Indicators[seriesIndex].Styles[styleIndex + 3].Widths = new float[highs.Length];
             int count = Math.Min(FNextRHSBarTick + 1, LastVisibleRecord );
             int pivotIndex = 0;
             if (FNextRHSBarTick < this.Series[seriesIndex].Variant243G.MinBars)
@@ -289,15 +289,15 @@ namespace CalmeTra
                 return;
             }
 			CalculateZigZagSeries(seriesIndex, styleIndex, this.Series[seriesIndex].Variant243G.Period, highs, lows);
-			Array.Copy(this.Indicators[seriesIndex].Styles[styleIndex].Values, zigzag, zigzag.Length);
+			Array.Copy(this.Indicators[seriesIndex].Styles[styleIndex].Widths, zigzag, zigzag.Length);
 			CalculateAtrSeries(seriesIndex, styleIndex, Series[seriesIndex].Variant243G.Period, highs, lows, closes);
-			CalculateParabolicSar(seriesIndex, styleIndex, Series[seriesIndex].Variant243G.SarStep);
-			Array.Copy(this.Indicators[seriesIndex].Styles[styleIndex].Values, sar, sar.Length);
+			CalculateParabolicSar(seriesIndex, styleIndex, Series[seriesIndex].Variant243G.Step);
+			Array.Copy(this.Indicators[seriesIndex].Styles[styleIndex].Widths, sar, sar.Length);
 			
 			for (int i = 0; i < count; i++)
 			{
-				this.Indicators[seriesIndex].Styles[styleIndex].Values[i] = 0;
-				this.Indicators[seriesIndex].Styles[styleIndex + 1].Values[i] = 0;
+				this.Indicators[seriesIndex].Styles[styleIndex].Widths[i] = 0;
+				this.Indicators[seriesIndex].Styles[styleIndex + 1].Widths[i] = 0;
 				if (zigzag[i] != 0)
 				{
 					breakdown = false;
@@ -340,7 +340,7 @@ namespace CalmeTra
 					{
 						breakout = false;
 						atLow = false;
-						this.Indicators[seriesIndex].Styles[styleIndex + 1].Values[i] = 1;
+						this.Indicators[seriesIndex].Styles[styleIndex + 1].Widths[i] = 1;
 						upTrend = true;
 					}
 				}
@@ -350,17 +350,17 @@ namespace CalmeTra
 					{
 						breakdown = false;
 						atHigh = false;
-						this.Indicators[seriesIndex].Styles[styleIndex].Values[i] = 1f;
+						this.Indicators[seriesIndex].Styles[styleIndex].Widths[i] = 1f;
 						downTrend = true;
 					}
 				}
 				if (downTrend)
 				{
-					this.Indicators[seriesIndex].Styles[styleIndex + 2].Values[i] = zigzag[pivotIndex];
+					this.Indicators[seriesIndex].Styles[styleIndex + 2].Widths[i] = zigzag[pivotIndex];
 				}
 				if (upTrend)
 				{
-					this.Indicators[seriesIndex].Styles[styleIndex + 3].Values[i] = zigzag[pivotIndex];
+					this.Indicators[seriesIndex].Styles[styleIndex + 3].Widths[i] = zigzag[pivotIndex];
 				}
 			}
         }
@@ -373,11 +373,11 @@ namespace CalmeTra
             {
                 return;
             }
-            this.Indicators[seriesIndex].Styles[styleIndex + 1].Values = new float[source.Length];
+            this.Indicators[seriesIndex].Styles[styleIndex + 1].Widths = new float[source.Length];
             CalculateMovingAverage(seriesIndex, styleIndex, Series[seriesIndex].Variant243A.FastPeriod, Series[seriesIndex].Variant243A.MaType, 0, source);
-            Array.Copy(this.Indicators[seriesIndex].Styles[styleIndex].Values, fastLine, fastLine.Length);
+            Array.Copy(this.Indicators[seriesIndex].Styles[styleIndex].Widths, fastLine, fastLine.Length);
             CalculateMovingAverage(seriesIndex, styleIndex, Series[seriesIndex].Variant243A.SlowPeriod, Series[seriesIndex].Variant243A.MaType, 0, source);
-            Array.Copy(this.Indicators[seriesIndex].Styles[styleIndex].Values, slowLine, slowLine.Length);
+            Array.Copy(this.Indicators[seriesIndex].Styles[styleIndex].Widths, slowLine, slowLine.Length);
             MarkTrendReversals(fastLine, slowLine, seriesIndex, styleIndex);
         }
 	}

@@ -12,38 +12,38 @@ namespace CalmeTra
 	{
 		private void FillStepSeries(int seriesIndex, int styleIndex, float[] highs, float[] lows, float[] prices)
 		{
-			this.Indicators[seriesIndex].Styles[styleIndex].Values = new float[prices.Length];
+			this.Indicators[seriesIndex].Styles[styleIndex].Widths = new float[prices.Length];
 			float[] sarValues = new float[prices.Length];
 			this.CalculateSmaSeries(seriesIndex, this.Indicators[seriesIndex].Count, this.Series[seriesIndex].Variant243G.Length);
-			if (this.Indicators[seriesIndex].Styles[this.Indicators[seriesIndex].Count].Values == null)
+			if (this.Indicators[seriesIndex].Styles[this.Indicators[seriesIndex].Count].Widths == null)
 			{
 				return;
 			}
 			this.CalculateAlignedSar(seriesIndex, styleIndex, this.Series[seriesIndex].Variant243G.Step, 0, highs, lows, prices);
-			Array.Copy(this.Indicators[seriesIndex].Styles[styleIndex].Values, sarValues, sarValues.Length);
+			Array.Copy(this.Indicators[seriesIndex].Styles[styleIndex].Widths, sarValues, sarValues.Length);
 			int count = Math.Min(this.FNextRHSBarTick + 1, this.LastVisibleRecord);
 			for (int i = 0; i < count; i++)
 			{
-				this.Indicators[seriesIndex].Styles[styleIndex].Values[i] = 0f;
+				this.Indicators[seriesIndex].Styles[styleIndex].Widths[i] = 0f;
 				if (prices[i] < sarValues[i])
 				{
-					this.Indicators[seriesIndex].Styles[styleIndex].Values[i] = 1f;
+					this.Indicators[seriesIndex].Styles[styleIndex].Widths[i] = 1f;
 				}
 			}
 		}
 
 		private void FillAveragedSeries(int seriesIndex, int styleIndex, float[] highs, float[] lows, float[] prices)
 		{
-			this.Indicators[seriesIndex].Styles[styleIndex].Values = new float[prices.Length];
-			this.Indicators[seriesIndex].Styles[styleIndex + 1].Values = new float[prices.Length];
+			this.Indicators[seriesIndex].Styles[styleIndex].Widths = new float[prices.Length];
+			this.Indicators[seriesIndex].Styles[styleIndex + 1].Widths = new float[prices.Length];
 			float[] sarValues = new float[prices.Length];
 			this.CalculateAtrAverage(seriesIndex, this.Indicators[seriesIndex].Count, this.Series[seriesIndex].Variant243G.Length, highs, lows, prices);
-			if (this.Indicators[seriesIndex].Styles[this.Indicators[seriesIndex].Count].Values == null)
+			if (this.Indicators[seriesIndex].Styles[this.Indicators[seriesIndex].Count].Widths == null)
 			{
 				return;
 			}
 			this.CalculateAlignedSar(seriesIndex, styleIndex, this.Series[seriesIndex].Variant243G.Step, 0, highs, lows, prices);
-			Array.Copy(this.Indicators[seriesIndex].Styles[styleIndex].Values, sarValues, sarValues.Length);
+			Array.Copy(this.Indicators[seriesIndex].Styles[styleIndex].Widths, sarValues, sarValues.Length);
 			this.MarkTrendReversals(prices, sarValues, seriesIndex, styleIndex);
 		}
 
@@ -52,21 +52,21 @@ namespace CalmeTra
 			if (this.FNextRHSBarTick >= this.Series[seriesIndex].Variant243C.Period)
 			{
 				float[] ratios = new float[prices.Length];
-				this.Indicators[seriesIndex].Styles[styleIndex + 1].Values = new float[prices.Length];
+				this.Indicators[seriesIndex].Styles[styleIndex + 1].Widths = new float[prices.Length];
 				int count = this.FNextRHSBarTick + 1;
 				this.ComputeRatioSeries(seriesIndex, styleIndex, prices);
-				Array.Copy(this.Indicators[seriesIndex].Styles[styleIndex].Values, ratios, ratios.Length);
+				Array.Copy(this.Indicators[seriesIndex].Styles[styleIndex].Widths, ratios, ratios.Length);
 				for (int i = 1; i < count; i++)
 				{
-					this.Indicators[seriesIndex].Styles[styleIndex + 1].Values[i] = 0f;
-					this.Indicators[seriesIndex].Styles[styleIndex].Values[i] = 0f;
+					this.Indicators[seriesIndex].Styles[styleIndex + 1].Widths[i] = 0f;
+					this.Indicators[seriesIndex].Styles[styleIndex].Widths[i] = 0f;
 					if (ratios[i - 1] < this.Series[seriesIndex].Single38 && ratios[i] > this.Series[seriesIndex].Single38)
 					{
-						this.Indicators[seriesIndex].Styles[styleIndex + 1].Values[i] = 1f;
+						this.Indicators[seriesIndex].Styles[styleIndex + 1].Widths[i] = 1f;
 					}
 					if (ratios[i - 1] > this.Series[seriesIndex].Single42 && ratios[i] < this.Series[seriesIndex].Single42)
 					{
-						this.Indicators[seriesIndex].Styles[styleIndex].Values[i] = 1f;
+						this.Indicators[seriesIndex].Styles[styleIndex].Widths[i] = 1f;
 					}
 				}
 			}
@@ -78,27 +78,27 @@ namespace CalmeTra
 			{
 				float[] ratios = new float[prices.Length];
 				float[] averages = new float[prices.Length];
-				this.Indicators[seriesIndex].Styles[styleIndex + 1].Values = new float[prices.Length];
+				this.Indicators[seriesIndex].Styles[styleIndex + 1].Widths = new float[prices.Length];
 				this.ComputeRatioSeries(seriesIndex, styleIndex, prices);
-				Array.Copy(this.Indicators[seriesIndex].Styles[styleIndex].Values, ratios, ratios.Length);
+				Array.Copy(this.Indicators[seriesIndex].Styles[styleIndex].Widths, ratios, ratios.Length);
 				this.CalculateMovingAverage(seriesIndex, styleIndex, this.Series[seriesIndex].Variant243C.Period, this.Series[seriesIndex].Variant243C.AverageType, 0, ratios);
-				Array.Copy(this.Indicators[seriesIndex].Styles[styleIndex].Values, averages, averages.Length);
+				Array.Copy(this.Indicators[seriesIndex].Styles[styleIndex].Widths, averages, averages.Length);
 				this.MarkTrendReversals(ratios, averages, seriesIndex, styleIndex);
 			}
 		}
 
 		private void FillEnvelopeSeries(int seriesIndex, int styleIndex, float[] prices)
 		{
-			if (this.FNextRHSBarTick >= this.Series[seriesIndex].Variant243B.Period)
+			if (this.FNextRHSBarTick >= this.Series[seriesIndex].Variant243B.FirstValue)
 			{
-				int bar = this.Series[seriesIndex].Variant243B.Period;
-				this.Indicators[seriesIndex].Styles[styleIndex].Values = new float[prices.Length];
-				this.Indicators[seriesIndex].Styles[styleIndex + 1].Values = new float[prices.Length];
+				int bar = this.Series[seriesIndex].Variant243B.FirstValue;
+				this.Indicators[seriesIndex].Styles[styleIndex].Widths = new float[prices.Length];
+				this.Indicators[seriesIndex].Styles[styleIndex + 1].Widths = new float[prices.Length];
 				while (bar < prices.Length)
 				{
 					float highest = 0f;
 					float lowest = 0f;
-					for (int j = bar - this.Series[seriesIndex].Variant243B.Period; j < bar; j++)
+					for (int j = bar - this.Series[seriesIndex].Variant243B.FirstValue; j < bar; j++)
 					{
 						if (highest < prices[j])
 						{
@@ -111,11 +111,11 @@ namespace CalmeTra
 					}
 					if (lowest > prices[bar])
 					{
-						this.Indicators[seriesIndex].Styles[styleIndex].Values[bar] = 1f;
+						this.Indicators[seriesIndex].Styles[styleIndex].Widths[bar] = 1f;
 					}
 					if (highest < prices[bar])
 					{
-						this.Indicators[seriesIndex].Styles[styleIndex + 1].Values[bar] = 1f;
+						this.Indicators[seriesIndex].Styles[styleIndex + 1].Widths[bar] = 1f;
 					}
 					bar++;
 				}
@@ -127,9 +127,9 @@ namespace CalmeTra
 			if (this.FNextRHSBarTick >= 3)
 			{
 				float[] zigZag = new float[this.Bars.Length];
-				this.Indicators[seriesIndex].Styles[styleIndex + 1].Values = new float[highs.Length];
+				this.Indicators[seriesIndex].Styles[styleIndex + 1].Widths = new float[highs.Length];
 				this.FillZigZagSeries(seriesIndex, styleIndex, highs, lows);
-				Array.Copy(this.Indicators[seriesIndex].Styles[styleIndex].Values, zigZag, zigZag.Length);
+				Array.Copy(this.Indicators[seriesIndex].Styles[styleIndex].Widths, zigZag, zigZag.Length);
 				float[] barValues = (from bar in this.Bars
 				select bar.Longitude).ToArray<float>();
 				this.MarkTrendReversals(barValues, zigZag, seriesIndex, styleIndex);
@@ -142,7 +142,7 @@ namespace CalmeTra
 			{
 				if (this.FNextRHSBarTick >= 3)
 				{
-					this.Indicators[seriesIndex].Styles[styleIndex].Values = new float[highs.Length];
+					this.Indicators[seriesIndex].Styles[styleIndex].Widths = new float[highs.Length];
 					int bar = 1;
 					bool isLong = true;
 					float step = this.Series[seriesIndex].Variant243G.Step;
@@ -174,16 +174,16 @@ namespace CalmeTra
 					}
 					for (int i = bar; i < this.FNextRHSBarTick + 1; i++)
 					{
-						this.Indicators[seriesIndex].Styles[styleIndex].Values[i] = 0f;
+						this.Indicators[seriesIndex].Styles[styleIndex].Widths[i] = 0f;
 					}
 					if (isLong)
 					{
-						this.Indicators[seriesIndex].Styles[styleIndex].Values[bar] = this.Bars[bar - 1].Latitude;
+						this.Indicators[seriesIndex].Styles[styleIndex].Widths[bar] = this.Bars[bar - 1].Latitude;
 						extreme = this.Bars[bar].Longitude;
 					}
 					else
 					{
-						this.Indicators[seriesIndex].Styles[styleIndex].Values[bar] = this.Bars[bar - 1].Longitude;
+						this.Indicators[seriesIndex].Styles[styleIndex].Widths[bar] = this.Bars[bar - 1].Longitude;
 						extreme = this.Bars[bar].Latitude;
 					}
 					bar++;
@@ -191,14 +191,14 @@ namespace CalmeTra
 					{
 						float low = this.Bars[bar].Latitude;
 						float high = this.Bars[bar].Longitude;
-						float previous = this.Indicators[seriesIndex].Styles[styleIndex].Values[bar - 1];
+						float previous = this.Indicators[seriesIndex].Styles[styleIndex].Widths[bar - 1];
 						if (isLong && low < previous)
 						{
 							step = this.Series[seriesIndex].Variant243G.Step;
 							isLong = false;
 							extreme = low;
 							lowest = low;
-							this.Indicators[seriesIndex].Styles[styleIndex].Values[bar] = highest;
+							this.Indicators[seriesIndex].Styles[styleIndex].Widths[bar] = highest;
 							bar++;
 						}
 						else if (!isLong && high > previous)
@@ -207,7 +207,7 @@ namespace CalmeTra
 							isLong = true;
 							extreme = high;
 							highest = high;
-							this.Indicators[seriesIndex].Styles[styleIndex].Values[bar] = lowest;
+							this.Indicators[seriesIndex].Styles[styleIndex].Widths[bar] = lowest;
 							bar++;
 						}
 						else
@@ -215,7 +215,7 @@ namespace CalmeTra
 							float sar = previous + step * (extreme - previous);
 							if (isLong)
 							{
-								if (extreme < high && step + this.Series[seriesIndex].Variant243G.Step <= this.Series[seriesIndex].Variant243G.Maximum)
+								if (extreme < high && step + this.Series[seriesIndex].Variant243G.Step <= this.Series[seriesIndex].Variant243G.Multiplier)
 								{
 									step += this.Series[seriesIndex].Variant243G.Step;
 								}
@@ -237,7 +237,7 @@ namespace CalmeTra
 									isLong = false;
 									extreme = low;
 									lowest = low;
-									this.Indicators[seriesIndex].Styles[styleIndex].Values[bar] = highest;
+									this.Indicators[seriesIndex].Styles[styleIndex].Widths[bar] = highest;
 									bar++;
 									continue;
 								}
@@ -249,7 +249,7 @@ namespace CalmeTra
 							}
 							else
 							{
-								if (extreme > low && step + this.Series[seriesIndex].Variant243G.Step <= this.Series[seriesIndex].Variant243G.Maximum)
+								if (extreme > low && step + this.Series[seriesIndex].Variant243G.Step <= this.Series[seriesIndex].Variant243G.Multiplier)
 								{
 									step += this.Series[seriesIndex].Variant243G.Step;
 								}
@@ -271,7 +271,7 @@ namespace CalmeTra
 									isLong = true;
 									extreme = high;
 									highest = high;
-									this.Indicators[seriesIndex].Styles[styleIndex].Values[bar] = lowest;
+									this.Indicators[seriesIndex].Styles[styleIndex].Widths[bar] = lowest;
 									bar++;
 									continue;
 								}
@@ -281,7 +281,7 @@ namespace CalmeTra
 									extreme = low;
 								}
 							}
-							this.Indicators[seriesIndex].Styles[styleIndex].Values[bar] = sar;
+							this.Indicators[seriesIndex].Styles[styleIndex].Widths[bar] = sar;
 							bar++;
 						}
 					}

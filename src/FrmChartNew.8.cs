@@ -20,14 +20,14 @@ namespace CalmeTra
             {
                 if (Series[theExchPos].Variant243F.Period <= NoofDay)
                 {
-                    Indicators[theExchPos].Styles[theScripPos].Values = new float[Bars.Length];
-                    Indicators[theExchPos].Styles[theScripPos + 2].Values = new float[Bars.Length];
+                    Indicators[theExchPos].Styles[theScripPos].Widths = new float[Bars.Length];
+                    Indicators[theExchPos].Styles[theScripPos + 2].Widths = new float[Bars.Length];
                     for (int i = 1; i < FNextRHSBarTick + 1; i++)
                     {
-                        theLowestHigh = Bars[i].Low;
-                        theHighestHigh = Bars[i].High;
-                        theBirish = theHighestHigh - Bars[i - 1].High;
-                        theBullish = Bars[i - 1].Low - theLowestHigh;
+                        theLowestHigh = Bars[i].Latitude;
+                        theHighestHigh = Bars[i].Longitude;
+                        theBirish = theHighestHigh - Bars[i - 1].Longitude;
+                        theBullish = Bars[i - 1].Latitude - theLowestHigh;
                         if (theBirish < 0)
                             theBirish = 0;
                         if (theBullish < 0)
@@ -45,8 +45,8 @@ namespace CalmeTra
                                 theBullish = 0;
                         }
                         float tempLargest = (float)System.Math.Abs(theHighestHigh - theLowestHigh);
-                        float tempBullish = (float)System.Math.Abs(theLowestHigh - Bars[i - 1].Close);
-                        float tempBirish = (float)System.Math.Abs(theHighestHigh - Bars[i - 1].Close);
+                        float tempBullish = (float)System.Math.Abs(theLowestHigh - Bars[i - 1].Heading);
+                        float tempBirish = (float)System.Math.Abs(theHighestHigh - Bars[i - 1].Heading);
                         float tempFinal = (float)System.Math.Max(tempLargest, tempBullish);
                         tempFinal = (float)System.Math.Max(tempFinal, tempBirish);
                         if (tempFinal == 0)
@@ -64,7 +64,7 @@ namespace CalmeTra
                     this.CalculateSMA(theExchPos, theScripPos, Series[theExchPos].Variant243F.Period, 0, theWilliamPosBig);
                     this.CalculateSMA(theExchPos, theScripPos + 1, Series[theExchPos].Variant243F.Period, 0, theWilliamPosSmall);
                     for (int i = 0; i < NoofDay; i++)
-                        Indicators[theExchPos].Styles[theScripPos + 2].Values[i] = (Indicators[theExchPos].Styles[theScripPos].Values[i] - Indicators[theExchPos].Styles[theScripPos + 1].Values[i]) / (Indicators[theExchPos].Styles[theScripPos].Values[i] + Indicators[theExchPos].Styles[theScripPos + 1].Values[i]) * 100;
+                        Indicators[theExchPos].Styles[theScripPos + 2].Widths[i] = (Indicators[theExchPos].Styles[theScripPos].Widths[i] - Indicators[theExchPos].Styles[theScripPos + 1].Widths[i]) / (Indicators[theExchPos].Styles[theScripPos].Widths[i] + Indicators[theExchPos].Styles[theScripPos + 1].Widths[i]) * 100;
                 }
             }
         }
@@ -74,7 +74,7 @@ namespace CalmeTra
             if (FNextRHSBarTick < Series[theExchPos].Variant243F.Period)
                 return;
 
-            Indicators[theExchPos].Styles[theScripPos].Values = new float[Bars.Length];
+            Indicators[theExchPos].Styles[theScripPos].Widths = new float[Bars.Length];
             for (int i = Series[theExchPos].Variant243F.Period - 1; i <= FNextRHSBarTick; i++)
             {
                 float theHighest = theHigh[i];
@@ -87,9 +87,9 @@ namespace CalmeTra
                         theLowest = theLow[i - j];
                 }
                 if (theHighest - theLowest == 0)
-                    Indicators[theExchPos].Styles[theScripPos].Values[i] = 100;
+                    Indicators[theExchPos].Styles[theScripPos].Widths[i] = 100;
                 else
-                    Indicators[theExchPos].Styles[theScripPos].Values[i] = (theHighest - theClose[i]) / (theHighest - theLowest) * -100;
+                    Indicators[theExchPos].Styles[theScripPos].Widths[i] = (theHighest - theClose[i]) / (theHighest - theLowest) * -100;
             }
         }
 
@@ -110,7 +110,7 @@ namespace CalmeTra
                     if (theValue != 0)
                         theTp[0][i] = theValue;
                 }
-                Array.Copy(theTp[0], Indicators[theExchPos].Styles[theScripPos].Values, theTp[0].Length);
+                Array.Copy(theTp[0], Indicators[theExchPos].Styles[theScripPos].Widths, theTp[0].Length);
             }
             catch (System.Exception theException)
             {
@@ -126,7 +126,7 @@ namespace CalmeTra
             float[][] theTp = new float[2][];
             theTp[0] = new float[theHigh.Length];
             theTp[1] = new float[theHigh.Length];
-            Indicators[theExchPos].Styles[theScripPos].Values = new float[theHigh.Length];
+            Indicators[theExchPos].Styles[theScripPos].Widths = new float[theHigh.Length];
             for (int i = 3; i <= FNextRHSBarTick; i++)
             {
                 min = theLow[i];
@@ -324,24 +324,24 @@ namespace CalmeTra
 
             }
 
-            string stockDetails = Exchanges[FExchPos].ScripRecords[FScripPos].Details[0].ExchangeCode.ToString() + StringLookup.EmbeddedStringTable.ReadString(330) + Exchanges[FExchPos].ScripRecords[FScripPos].Details[0].LastTradePrice.ToString(StringLookup.EmbeddedStringTable.ReadString(9258)) + StringLookup.EmbeddedStringTable.ReadString(333);
+            string stockDetails = Exchanges[FExchPos].ScripRecords[FScripPos].Exchange.ToString() + StringLookup.EmbeddedStringTable.ReadString(330) + Exchanges[FExchPos].ScripRecords[FScripPos].BidOffer.LastRate.ToString(StringLookup.EmbeddedStringTable.ReadString(9258)) + StringLookup.EmbeddedStringTable.ReadString(333);
             g1.DrawString(stockDetails, this.Font, Brushes.Lime, 1, 2);
             SizeF nextTextPosition = TextRenderer.MeasureText(stockDetails, this.Font);
-            stockDetails = Exchanges[FExchPos].ScripRecords[FScripPos].Details[0].NetChange.ToString(StringLookup.EmbeddedStringTable.ReadString(9258)) + StringLookup.EmbeddedStringTable.ReadString(330) + Exchanges[FExchPos].ScripRecords[FScripPos].Details[0].PrevClose.ToString();
+            stockDetails = Exchanges[FExchPos].ScripRecords[FScripPos].Turnover.ToString(StringLookup.EmbeddedStringTable.ReadString(9258)) + StringLookup.EmbeddedStringTable.ReadString(330) + Exchanges[FExchPos].ScripRecords[FScripPos].LastPrice.ToString();
             g1.DrawString(stockDetails, this.Font, Brushes.Red, nextTextPosition.Width, 2);
             nextTextPosition = nextTextPosition + TextRenderer.MeasureText(stockDetails, this.Font);
-            stockDetails = StringLookup.EmbeddedStringTable.ReadString(330) + Exchanges[FExchPos].ScripRecords[FScripPos].DayBar.Low.ToString(StringLookup.EmbeddedStringTable.ReadString(9258));
+            stockDetails = StringLookup.EmbeddedStringTable.ReadString(330) + Exchanges[FExchPos].ScripRecords[FScripPos].BidOffer.YawValue.ToString(StringLookup.EmbeddedStringTable.ReadString(9258));
             g1.DrawString(stockDetails, this.Font, textBrush, nextTextPosition.Width, 2);
             nextTextPosition = nextTextPosition + TextRenderer.MeasureText(stockDetails, this.Font);
-            stockDetails = StringLookup.EmbeddedStringTable.ReadString(330) + Exchanges[FExchPos].ScripRecords[FScripPos].DayBar.High.ToString(StringLookup.EmbeddedStringTable.ReadString(9258)) + StringLookup.EmbeddedStringTable.ReadString(330);
+            stockDetails = StringLookup.EmbeddedStringTable.ReadString(330) + Exchanges[FExchPos].ScripRecords[FScripPos].BidOffer.RollValue.ToString(StringLookup.EmbeddedStringTable.ReadString(9258)) + StringLookup.EmbeddedStringTable.ReadString(330);
             g1.DrawString(stockDetails, this.Font, textBrush, nextTextPosition.Width, 2);
             nextTextPosition = nextTextPosition + TextRenderer.MeasureText(stockDetails, this.Font);
             stockDetails = Exchanges[FExchPos].ScripRecords[FScripPos].ClosePrice.ToString(StringLookup.EmbeddedStringTable.ReadString(9258));
             g1.DrawString(stockDetails, this.Font, textBrush, nextTextPosition.Width, 2);
             Text = Convert.ToString(FExch) + StringLookup.EmbeddedStringTable.ReadString(9706) + FName + StringLookup.EmbeddedStringTable.ReadString(9412) +
                         Exchanges[FExchPos].ScripRecords[FScripPos].ScripCode + StringLookup.EmbeddedStringTable.ReadString(9713) +
-                        Exchanges[FExchPos].ScripRecords[FScripPos].DataFile + StringLookup.EmbeddedStringTable.ReadString(9024) +
-                        BaseDate.AddSeconds((double)Exchanges[FExchPos].ScripRecords[FScripPos].LastTickNo).ToString(StringLookup.EmbeddedStringTable.ReadString(9267));
+                        Exchanges[FExchPos].ScripRecords[FScripPos].TradeSymbol + StringLookup.EmbeddedStringTable.ReadString(9024) +
+                        BaseDate.AddSeconds((double)Exchanges[FExchPos].ScripRecords[FScripPos].Volume).ToString(StringLookup.EmbeddedStringTable.ReadString(9267));
         }
 
         private void UpdateBarSpacing()

@@ -21,8 +21,8 @@ namespace CalmeTra
         {
             this.series[selectedIndex].Count = count;
             this.series[selectedIndex].Port = (ushort)selectedIndex;
-            this.series[selectedIndex].Stamp.Point2.Price = ConvertToPrice(y, count);
-            this.series[selectedIndex].Stamp.Point2.Time = this.Bars[XToVisibleIndex(x)].Id;
+            this.series[selectedIndex].Stamp.Offer1.Price = ConvertToPrice(y, count);
+            this.series[selectedIndex].Stamp.Offer1.BarId = this.Bars[XToVisibleIndex(x)].Id;
             this.series[selectedIndex].Number = this.FCode;
             this.series[selectedIndex].Flag1 = (byte)this.FChartPeriod;
             this.autoScale = true;
@@ -30,8 +30,8 @@ namespace CalmeTra
 
         private void ResetDragState(int x, int y)
         {
-            this.series[selectedIndex].Pair.Point1.Price = ConvertToPrice(y, this.series[selectedIndex].Count);
-            this.series[selectedIndex].Pair.Point1.Time = this.Bars[XToVisibleIndex(x)].Id;
+            this.series[selectedIndex].Pair.End.Price = ConvertToPrice(y, this.series[selectedIndex].Count);
+            this.series[selectedIndex].Pair.End.BarId = this.Bars[XToVisibleIndex(x)].Id;
             this.isDirty = false;
             this.autoScale = false;
             this.CursorSnapEnabled = false;
@@ -41,8 +41,8 @@ namespace CalmeTra
 
         private void ResetResizeState(int x, int y)
         {
-            this.series[selectedIndex].Pair.Point1.Price = ConvertToPrice(y, this.series[selectedIndex].Count);
-            this.series[selectedIndex].Pair.Point1.Time = this.Bars[XToVisibleIndex(x)].Id;
+            this.series[selectedIndex].Pair.End.Price = ConvertToPrice(y, this.series[selectedIndex].Count);
+            this.series[selectedIndex].Pair.End.BarId = this.Bars[XToVisibleIndex(x)].Id;
             this.isDragging2 = false;
             this.autoScale = false;
             this.CursorSnapEnabled = false;
@@ -54,24 +54,24 @@ namespace CalmeTra
         {
             float num = (this.yMax - this.yMin) / 3f;
             float num2 = ConvertToPrice(y, this.series[selectedIndex].Count);
-            this.series[selectedIndex].Stamp.Point1.Price = num2 + num;
-            this.series[selectedIndex].Stamp.Point1.Time = this.Bars[XToVisibleIndex(x)].Id;
-            this.series[selectedIndex].Stamp.Point3.Price = num2 + num / 2f;
-            this.series[selectedIndex].Stamp.Point3.Time = this.Bars[XToVisibleIndex(x)].Id;
-            this.series[selectedIndex].Stamp.Point4.Price = num2 + num / 3f;
-            this.series[selectedIndex].Stamp.Point4.Time = this.Bars[XToVisibleIndex(x)].Id;
-            this.series[selectedIndex].Stamp.Point5.Price = num2 + num / 4f;
-            this.series[selectedIndex].Stamp.Point5.Time = this.Bars[XToVisibleIndex(x)].Id;
-            this.series[selectedIndex].Stamp.Point6.Price = num2 + num / 8f;
-            this.series[selectedIndex].Stamp.Point6.Time = this.Bars[XToVisibleIndex(x)].Id;
-            this.series[selectedIndex].Stamp.Point7.Price = num2 + num * 2f;
-            this.series[selectedIndex].Stamp.Point7.Time = this.Bars[XToVisibleIndex(x)].Id;
-            this.series[selectedIndex].Stamp.Point8.Price = num2 + num * 3f;
-            this.series[selectedIndex].Stamp.Point8.Time = this.Bars[XToVisibleIndex(x)].Id;
-            this.series[selectedIndex].Stamp.Point9.Price = num2 + num * 4f;
-            this.series[selectedIndex].Stamp.Point9.Time = this.Bars[XToVisibleIndex(x)].Id;
-            this.series[selectedIndex].Stamp.Point10.Price = num2 + num * 8f;
-            this.series[selectedIndex].Stamp.Point10.Time = this.Bars[XToVisibleIndex(x)].Id;
+            this.series[selectedIndex].Stamp.Bid1.Price = num2 + num;
+            this.series[selectedIndex].Stamp.Bid1.BarId = this.Bars[XToVisibleIndex(x)].Id;
+            this.series[selectedIndex].Stamp.Bid2.Price = num2 + num / 2f;
+            this.series[selectedIndex].Stamp.Bid2.BarId = this.Bars[XToVisibleIndex(x)].Id;
+            this.series[selectedIndex].Stamp.Offer2.Price = num2 + num / 3f;
+            this.series[selectedIndex].Stamp.Offer2.BarId = this.Bars[XToVisibleIndex(x)].Id;
+            this.series[selectedIndex].Stamp.Bid3.Price = num2 + num / 4f;
+            this.series[selectedIndex].Stamp.Bid3.BarId = this.Bars[XToVisibleIndex(x)].Id;
+            this.series[selectedIndex].Stamp.Offer3.Price = num2 + num / 8f;
+            this.series[selectedIndex].Stamp.Offer3.BarId = this.Bars[XToVisibleIndex(x)].Id;
+            this.series[selectedIndex].Stamp.Bid4.Price = num2 + num * 2f;
+            this.series[selectedIndex].Stamp.Bid4.BarId = this.Bars[XToVisibleIndex(x)].Id;
+            this.series[selectedIndex].Stamp.Offer4.Price = num2 + num * 3f;
+            this.series[selectedIndex].Stamp.Offer4.BarId = this.Bars[XToVisibleIndex(x)].Id;
+            this.series[selectedIndex].Stamp.Bid5.Price = num2 + num * 4f;
+            this.series[selectedIndex].Stamp.Bid5.BarId = this.Bars[XToVisibleIndex(x)].Id;
+            this.series[selectedIndex].Stamp.Offer5.Price = num2 + num * 8f;
+            this.series[selectedIndex].Stamp.Offer5.BarId = this.Bars[XToVisibleIndex(x)].Id;
             this.canDragRange = false;
             this.autoScale = false;
             this.CursorSnapEnabled = false;
@@ -83,8 +83,8 @@ namespace CalmeTra
         private void HighlightPoint(int y, int count)
         {
             this.series[selectedIndex].Count = count;
-            this.series[selectedIndex].Pair.Point1.Price = ConvertToPrice(y, count);
-            this.series[selectedIndex].Pair.Point2.Price = this.series[selectedIndex].Pair.Point1.Price;
+            this.series[selectedIndex].Pair.End.Price = ConvertToPrice(y, count);
+            this.series[selectedIndex].Pair.Start.Price = this.series[selectedIndex].Pair.End.Price;
             this.autoScale = true;
             this.series[selectedIndex].Number = this.FCode;
             this.series[selectedIndex].Flag1 = (byte)this.FChartPeriod;
@@ -94,8 +94,8 @@ namespace CalmeTra
 
         private void EndPointDrag(int y)
         {
-            this.series[selectedIndex].Pair.Point1.Price = ConvertToPrice(y, this.series[selectedIndex].Count);
-            this.series[selectedIndex].Pair.Point2.Price = this.series[selectedIndex].Pair.Point1.Price;
+            this.series[selectedIndex].Pair.End.Price = ConvertToPrice(y, this.series[selectedIndex].Count);
+            this.series[selectedIndex].Pair.Start.Price = this.series[selectedIndex].Pair.End.Price;
             this.autoScale = false;
             this.CursorSnapEnabled = false;
             this.isRangeFrozen = false;

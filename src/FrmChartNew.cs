@@ -118,7 +118,6 @@ namespace CalmeTra
 
 		public string FExchType;
 
-		public int LastVisibleRecord;
 
 		public int RecordCount;
 

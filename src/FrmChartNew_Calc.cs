@@ -15,15 +15,15 @@ namespace CalmeTra
 			float[] trendUp = null;
 			float[] trendDown = null;
 			
-			Indicators[pIndex].Styles[pTimeFrame].tSeriesC0 = new float[highs.Length];
-			if (Series[pIndex].Header47.intTrend_UpDown == 0)
+			Indicators[pIndex].Styles[pTimeFrame].Widths = new float[highs.Length];
+			if (Series[pIndex].Header47.ChoiceNine == 0)
 				trendUp = ExtraValueSeries[1];
-			else if (Series[pIndex].Header47.intTrend_UpDown == 1)
+			else if (Series[pIndex].Header47.ChoiceNine == 1)
 				trendUp = ExtraValueSeries[0];
 
-			if (Series[pIndex].Header47.intTrend_LowHigh == 0)
+			if (Series[pIndex].Header47.ChoiceTen == 0)
 				trendDown = ExtraValueSeries2[1];
-			else if (Series[pIndex].Header47.intTrend_LowHigh == 1)
+			else if (Series[pIndex].Header47.ChoiceTen == 1)
 				trendDown = ExtraValueSeries2[0];
 
 			for (int y = 0; y < tickCnt; y++)
@@ -41,9 +41,9 @@ namespace CalmeTra
 				}
 
 				if (p1Added){
-					Indicators[pIndex].Styles[pTimeFrame].tSeriesC0[y] = lows[y] - Series[pIndex].Variant243G.f_DistancePips * highs[y];
+					Indicators[pIndex].Styles[pTimeFrame].Widths[y] = lows[y] - Series[pIndex].Variant243G.Level1 * highs[y];
 				}else if(p2Added) {
-					Indicators[pIndex].Styles[pTimeFrame].tSeriesC0[y] = lows[y] + Series[pIndex].Variant243G.f_DistancePips * highs[y];
+					Indicators[pIndex].Styles[pTimeFrame].Widths[y] = lows[y] + Series[pIndex].Variant243G.Level1 * highs[y];
 				}
 			}
 		}
@@ -59,15 +59,15 @@ namespace CalmeTra
 			float recordVal = 0f;
 			int tickCnt = FNextRHSBarTick + 1;
 			
-			Indicators[pIndex].Styles[pTimeFrame].tSeriesC0 = new float[highs.Length];
+			Indicators[pIndex].Styles[pTimeFrame].Widths = new float[highs.Length];
 			
 			float[] trendUp = null, trendDown = null;
 			
-			if (Series[pIndex].Header47.intTrend_UpDown == 1)
+			if (Series[pIndex].Header47.ChoiceNine == 1)
 				trendUp = ExtraValueSeries2[1];
-			else if (Series[pIndex].Header47.intTrend_UpDown == 0)
+			else if (Series[pIndex].Header47.ChoiceNine == 0)
 				trendUp = ExtraValueSeries2[0];
-			else if (Series[pIndex].Header47.intTrend_UpDown == 2)
+			else if (Series[pIndex].Header47.ChoiceNine == 2)
 			{
 				trendUp = ExtraValueSeries2[0];
 				for (int x = 0; x < trendUp.Length; x++)
@@ -79,11 +79,11 @@ namespace CalmeTra
 				}
 			}
 
-			if (Series[pIndex].Header47.intTrend_LowHigh == 1)
+			if (Series[pIndex].Header47.ChoiceTen == 1)
 				trendDown = ExtraValueSeries[1];
-			else if (Series[pIndex].Header47.intTrend_LowHigh == 0)
+			else if (Series[pIndex].Header47.ChoiceTen == 0)
 				trendDown = ExtraValueSeries[0];
-			else if (Series[pIndex].Header47.intTrend_LowHigh == 2)
+			else if (Series[pIndex].Header47.ChoiceTen == 2)
 			{
 				trendDown = ExtraValueSeries[0];
 				for (int x = 0; x < trendDown.Length; x++)
@@ -123,17 +123,17 @@ namespace CalmeTra
 							if (recordVal == 0)
 							{
 								recordVal = highs[y];
-								Indicators[pIndex].Styles[pTimeFrame].tSeriesC0[y] = highs[y];
+								Indicators[pIndex].Styles[pTimeFrame].Widths[y] = highs[y];
 							}
 							else
 							{
 								if (highs[y] < recordVal)
 								{
 									recordVal = highs[y];
-									Indicators[pIndex].Styles[pTimeFrame].tSeriesC0[y] = highs[y];
+									Indicators[pIndex].Styles[pTimeFrame].Widths[y] = highs[y];
 								}
 								else
-									Indicators[pIndex].Styles[pTimeFrame].tSeriesC0[y] = Indicators[pIndex].Styles[pTimeFrame].tSeriesC0[y - 1];
+									Indicators[pIndex].Styles[pTimeFrame].Widths[y] = Indicators[pIndex].Styles[pTimeFrame].Widths[y - 1];
 							}
 						}
 
@@ -156,15 +156,15 @@ namespace CalmeTra
 			float recordVal = 0f;
 			int tickCnt = FNextRHSBarTick + 1;
 			
-			Indicators[pIndex].Styles[pTimeFrame].tSeriesC0 = new float[highs.Length];
+			Indicators[pIndex].Styles[pTimeFrame].Widths = new float[highs.Length];
 			
 			float[] trendUp = null, trendDown = null;
 			
-			if (Series[pIndex].Header47.intTrend_UpDown == 1)
+			if (Series[pIndex].Header47.ChoiceNine == 1)
 				trendUp = ExtraValueSeries2[1];
-			else if (Series[pIndex].Header47.intTrend_UpDown == 0)
+			else if (Series[pIndex].Header47.ChoiceNine == 0)
 				trendUp = ExtraValueSeries2[0];
-			else if (Series[pIndex].Header47.intTrend_UpDown == 2)
+			else if (Series[pIndex].Header47.ChoiceNine == 2)
 			{
 				trendUp = ExtraValueSeries2[0];
 				for (int x = 0; x < trendUp.Length; x++)
@@ -176,11 +176,11 @@ namespace CalmeTra
 				}
 			}
 
-			if (Series[pIndex].Header47.intTrend_LowHigh == 1)
+			if (Series[pIndex].Header47.ChoiceTen == 1)
 				trendDown = ExtraValueSeries[1];
-			else if (Series[pIndex].Header47.intTrend_LowHigh == 0)
+			else if (Series[pIndex].Header47.ChoiceTen == 0)
 				trendDown = ExtraValueSeries[0];
-			else if (Series[pIndex].Header47.intTrend_LowHigh == 2)
+			else if (Series[pIndex].Header47.ChoiceTen == 2)
 			{
 				trendDown = ExtraValueSeries[0];
 				for (int x = 0; x < trendDown.Length; x++)
@@ -220,17 +220,17 @@ namespace CalmeTra
 							if (recordVal == 0)
 							{
 								recordVal = highs[y];
-								Indicators[pIndex].Styles[pTimeFrame].tSeriesC0[y] = highs[y];
+								Indicators[pIndex].Styles[pTimeFrame].Widths[y] = highs[y];
 							}
 							else
 							{
 								if (highs[y] > recordVal)
 								{
 									recordVal = highs[y];
-									Indicators[pIndex].Styles[pTimeFrame].tSeriesC0[y] = highs[y];
+									Indicators[pIndex].Styles[pTimeFrame].Widths[y] = highs[y];
 								}
 								else
-									Indicators[pIndex].Styles[pTimeFrame].tSeriesC0[y] = Indicators[pIndex].Styles[pTimeFrame].tSeriesC0[y - 1];
+									Indicators[pIndex].Styles[pTimeFrame].Widths[y] = Indicators[pIndex].Styles[pTimeFrame].Widths[y - 1];
 							}
 						}
 
@@ -253,41 +253,41 @@ namespace CalmeTra
 			float[] trendDownLow = null;
 			
 			int tickCnt = FNextRHSBarTick + 1;
-			Indicators[pIndex].Styles[pTimeFrame].tSeriesC0 = new float[highs.Length];
-			Indicators[pIndex].Styles[pTimeFrame + 1].tSeriesC0 = new float[highs.Length];
+			Indicators[pIndex].Styles[pTimeFrame].Widths = new float[highs.Length];
+			Indicators[pIndex].Styles[pTimeFrame + 1].Widths = new float[highs.Length];
 
-			if (Series[pIndex].Header47.intTrend_UpDown == 0)
+			if (Series[pIndex].Header47.ChoiceNine == 0)
 				trendUp = ExtraValueSeries[1];
-			else if (Series[pIndex].Header47.intTrend_UpDown == 1)
+			else if (Series[pIndex].Header47.ChoiceNine == 1)
 				trendUp = ExtraValueSeries[0];
 
-			if (Series[pIndex].Header47.intTrend_LowHigh == 0)
+			if (Series[pIndex].Header47.ChoiceTen == 0)
 				trendUpLow = ExtraValueSeries2[1];
-			else if (Series[pIndex].Header47.intTrend_LowHigh == 1)
+			else if (Series[pIndex].Header47.ChoiceTen == 1)
 				trendUpLow = ExtraValueSeries2[0];
 
-			if (Series[pIndex].Header47.intTrend_UpLow == 0)
+			if (Series[pIndex].Header47.ActionSelector == 0)
 				trendDown = ExtraValueSeries3[1];
-			else if (Series[pIndex].Header47.intTrend_UpLow == 1)
+			else if (Series[pIndex].Header47.ActionSelector == 1)
 				trendDown = ExtraValueSeries3[0];
 
-			if (Series[pIndex].Header47.intTrend_DownLow == 0)
+			if (Series[pIndex].Header47.ColorIndex == 0)
 				trendDownLow = ExtraValueSeries4[1];
-			else if (Series[pIndex].Header47.intTrend_DownLow == 1)
+			else if (Series[pIndex].Header47.ColorIndex == 1)
 				trendDownLow = ExtraValueSeries4[0];
 
 			for (int x = 0; x < tickCnt; x++)
 			{
-				if (p1Added && highs[x] - highs[p1Index] > Series[pIndex].Variant243G.f_DistancePips)
+				if (p1Added && highs[x] - highs[p1Index] > Series[pIndex].Variant243G.Level1)
 				{
-					Indicators[pIndex].Styles[pTimeFrame + 1].tSeriesC0[x] = 1f;
+					Indicators[pIndex].Styles[pTimeFrame + 1].Widths[x] = 1f;
 					p1Index = x;
 				}
 
 				if (trendUp[x] != 0)
 				{
 					p1Added = true;
-					Indicators[pIndex].Styles[pTimeFrame + 1].tSeriesC0[x] = 1f;
+					Indicators[pIndex].Styles[pTimeFrame + 1].Widths[x] = 1f;
 					p1Index = x;
 				}
 
@@ -296,16 +296,16 @@ namespace CalmeTra
 					p1Added = false;
 				}
 
-				if (p2Added && highs[p2Index] - highs[x] > Series[pIndex].Variant243G.f_DistancePips)
+				if (p2Added && highs[p2Index] - highs[x] > Series[pIndex].Variant243G.Level1)
 				{
-					Indicators[pIndex].Styles[pTimeFrame].tSeriesC0[x] = 1f;
+					Indicators[pIndex].Styles[pTimeFrame].Widths[x] = 1f;
 					p2Index = x;
 				}
 
 				if (trendDown[x] != 0)
 				{
 					p2Added = true;
-					Indicators[pIndex].Styles[pTimeFrame].tSeriesC0[x] = 1f;
+					Indicators[pIndex].Styles[pTimeFrame].Widths[x] = 1f;
 					p2Index = x;
 				}
 
@@ -326,16 +326,16 @@ namespace CalmeTra
 			float offset = 0f;
 			int tickCnt = FNextRHSBarTick + 1;
 
-			Indicators[pIndex].Styles[pTimeFrame].tSeriesC0 = new float[prices.Length + pShift];
+			Indicators[pIndex].Styles[pTimeFrame].Widths = new float[prices.Length + pShift];
 
-			if (Series[pIndex].Header47.intOffset_Direction == 1)
+			if (Series[pIndex].Header47.FifteenthIndex == 1)
 				offset = pPercent;
-			if (Series[pIndex].Header47.intOffset_Direction == 2)
+			if (Series[pIndex].Header47.FifteenthIndex == 2)
 				offset = -pPercent;
 
 			for (int x = 0; x < tickCnt; x++)
 			{
-				if (Series[pIndex].Header47.intOffset_StartSource == 0)
+				if (Series[pIndex].Header47.ChannelIndex == 0)
 				{
 					if (ExtraValueSeries[1][x] != 0)
 					{
@@ -343,7 +343,7 @@ namespace CalmeTra
 						p1Index = x + pShift;
 					}
 				}
-				else if (Series[pIndex].Header47.intOffset_StartSource == 1)
+				else if (Series[pIndex].Header47.ChannelIndex == 1)
 				{
 					if (ExtraValueSeries[0][x] != 0)
 					{
@@ -351,7 +351,7 @@ namespace CalmeTra
 						p1Index = x + pShift;
 					}
 				}
-				else if (Series[pIndex].Header47.intOffset_StartSource == 2)
+				else if (Series[pIndex].Header47.ChannelIndex == 2)
 				{
 					if (ExtraValueSeries[1][x] != 0)
 					{
@@ -365,17 +365,17 @@ namespace CalmeTra
 					}
 				}
 
-				if (Series[pIndex].Header47.intOffset_StopSource == 0)
+				if (Series[pIndex].Header47.NinthIndex == 0)
 				{
 					if (ExtraValueSeries2[1][x] != 0)
 						p1Added = false;
 				}
-				else if (Series[pIndex].Header47.intOffset_StopSource == 1)
+				else if (Series[pIndex].Header47.NinthIndex == 1)
 				{
 					if (ExtraValueSeries2[0][x] != 0)
 						p1Added = false;
 				}
-				else if (Series[pIndex].Header47.intOffset_StopSource == 2)
+				else if (Series[pIndex].Header47.NinthIndex == 2)
 				{
 					if (ExtraValueSeries2[1][x] != 0)
 						p1Added = false;
@@ -387,11 +387,11 @@ namespace CalmeTra
 				{
 					if (p1Index >= prices.Length)
 						return;
-					Indicators[pIndex].Styles[pTimeFrame].tSeriesC0[x + pShift] = prices[p1Index] + prices[p1Index] * (offset / 100f);
+					Indicators[pIndex].Styles[pTimeFrame].Widths[x + pShift] = prices[p1Index] + prices[p1Index] * (offset / 100f);
 				}
 
-				if (Indicators[pIndex].Styles[pTimeFrame].tSeriesC0[x] == 0)
-					Indicators[pIndex].Styles[pTimeFrame].tSeriesC0[x] = float.NaN;
+				if (Indicators[pIndex].Styles[pTimeFrame].Widths[x] == 0)
+					Indicators[pIndex].Styles[pTimeFrame].Widths[x] = float.NaN;
 			}
 		}
 	}

@@ -79,9 +79,9 @@ namespace CalmeTra
                         message.AddRange(ErrorLogger.ToBytes(hdr));
                         message.AddRange(ErrorLogger.ToBytes(body));
                         message.AddRange(body_bytes);
-                        if (_bcastObject.DataFeed.bConnectedToMulticast == true)
+                        if (_bcastObject.DataFeed.IsIqsConnected == true)
                         {
-                            _bcastObject.DataFeed.workerSocketobj.Send(message.ToArray());
+                            _bcastObject.DataFeed.SendIqs(message.ToArray());
                             listViewChatMessage.Items.Insert(0, display);
                             listViewChatMessage.Items[0].ForeColor = System.Drawing.Color.Aqua;
                             textBoxUserId.Clear();

@@ -109,8 +109,8 @@ namespace CalmeTra
                 else
                 {
                     float fs, PnLPoints, peakPnt, hstrPnt, pnlPrcent, tgPnt;
-                    float entryPrc = TradeSymbols[idxCust].ScripRecords[idxTGClient].PriceExecuted;
-                    if (entryPrc == 0f) entryPrc = TradeSymbols[idxCust].ScripRecords[idxTGClient].PriceAlloted;
+                    float entryPrc = TradeSymbols[idxCust].ScripRecords[idxTGClient].PriceChange;
+                    if (entryPrc == 0f) entryPrc = TradeSymbols[idxCust].ScripRecords[idxTGClient].LastPrice;
                     fs = rec.SignalRate;
                     PnLPoints = CalculateSpreadPercent(entryPrc, fs, rec.Action);
                     peakPnt = CalculateGainPercent(rec.PeakPrice, fs, rec.Action);

@@ -359,8 +359,8 @@ namespace CalmeTra
                             this.broadcastConverter.SendScripCodeToIQSIfSelective(this.groupManager.MemberResults[i].Exch, this.groupManager.MemberResults[i].Code, true);
                             this.dgvSpread[SpreadWatch.columnNames[0], num2 - 1].Value = this.groupManager.MemberResults[i].Exch;
                             this.dgvSpread[SpreadWatch.columnNames[1], num2 - 1].Value = this.groupManager.MemberResults[i].Code;
-                            this.dgvSpread[SpreadWatch.columnNames[2], num2 - 1].Value = new string(this.exchanges[key].ScripRecords[num3].SymbolName).Trim();
-                            this.spreadRows[num2 - 1].Symbol = new string(this.exchanges[key].ScripRecords[num3].SymbolName).Trim();
+                            this.dgvSpread[SpreadWatch.columnNames[2], num2 - 1].Value = new string(this.exchanges[key].ScripRecords[num3].ScripName).Trim();
+                            this.spreadRows[num2 - 1].Symbol = new string(this.exchanges[key].ScripRecords[num3].ScripName).Trim();
                             this.spreadRows[num2 - 1].CashNear.ExchangeChar = this.groupManager.MemberResults[i].Exch;
                             this.spreadRows[num2 - 1].CashNear.Code = this.groupManager.MemberResults[i].Code;
                             this.spreadRows[num2 - 1].CashNear.Index = num3;
@@ -408,37 +408,37 @@ namespace CalmeTra
                     int j = 0;
                     while (j < this.exchanges[i].ScripGroups.Length)
                     {
-                        if (this.exchanges[i].ScripGroups[j].GroupName == frmGroupSelect.FGrName || Convert.ToString(this.exchanges[i].ScripGroups[j].GroupCode) == this.groupCode)
+                        if (this.exchanges[i].ScripGroups[j].Label == frmGroupSelect.FGrName || Convert.ToString(this.exchanges[i].ScripGroups[j].Id) == this.groupCode)
                         {
-                            int num3 = this.exchanges[i].ScripGroups[j].ExchangeIndex;
-                            if (this.exchanges[i].ScripGroups[j].ScripIndexes == null)
+                            int num3 = this.exchanges[i].ScripGroups[j].Total;
+                            if (this.exchanges[i].ScripGroups[j].Codes == null)
                             {
                                 MessageBox.Show(EmbeddedStringTable.ReadString(23748), EmbeddedStringTable.ReadString(2443), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                                 return;
                             }
-                            for (int k = 0; k < this.exchanges[i].ScripGroups[j].ScripIndexes.Length; k++)
+                            for (int k = 0; k < this.exchanges[i].ScripGroups[j].Codes.Length; k++)
                             {
-                                int num4 = this.exchanges[i].ScripGroups[j].ScripIndexes[k];
+                                int num4 = this.exchanges[i].ScripGroups[j].Codes[k];
                                 if (num4 >= 0)
                                 {
                                     num2++;
                                     Array.Resize<ScripRow>(ref this.spreadRows, num2);
-                                    this.broadcastConverter.SendScripCodeToIQSIfSelective(this.exchanges[num3].ScripRecords[num4].ExchangeChar, this.exchanges[num3].ScripRecords[num4].Token, true);
+                                    this.broadcastConverter.SendScripCodeToIQSIfSelective(this.exchanges[num3].ScripRecords[num4].Exchange, this.exchanges[num3].ScripRecords[num4].ScripCode, true);
                                     this.dgvSpread.Rows.Add();
-                                    this.dgvSpread[SpreadWatch.columnNames[0], num2 - 1].Value = this.exchanges[num3].ScripRecords[num4].ExchangeChar;
-                                    this.dgvSpread[SpreadWatch.columnNames[1], num2 - 1].Value = this.exchanges[num3].ScripRecords[num4].Token;
-                                    this.dgvSpread[SpreadWatch.columnNames[2], num2 - 1].Value = new string(this.exchanges[num3].ScripRecords[num4].SymbolName).Trim();
-                                    this.spreadRows[num2 - 1].Symbol = new string(this.exchanges[num3].ScripRecords[num4].SymbolName).Trim();
-                                    this.spreadRows[num2 - 1].CashNear.ExchangeChar = this.exchanges[num3].ScripRecords[num4].ExchangeChar;
-                                    this.spreadRows[num2 - 1].CashNear.Code = this.exchanges[num3].ScripRecords[num4].Token;
+                                    this.dgvSpread[SpreadWatch.columnNames[0], num2 - 1].Value = this.exchanges[num3].ScripRecords[num4].Exchange;
+                                    this.dgvSpread[SpreadWatch.columnNames[1], num2 - 1].Value = this.exchanges[num3].ScripRecords[num4].ScripCode;
+                                    this.dgvSpread[SpreadWatch.columnNames[2], num2 - 1].Value = new string(this.exchanges[num3].ScripRecords[num4].ScripName).Trim();
+                                    this.spreadRows[num2 - 1].Symbol = new string(this.exchanges[num3].ScripRecords[num4].ScripName).Trim();
+                                    this.spreadRows[num2 - 1].CashNear.ExchangeChar = this.exchanges[num3].ScripRecords[num4].Exchange;
+                                    this.spreadRows[num2 - 1].CashNear.Code = this.exchanges[num3].ScripRecords[num4].ScripCode;
                                     this.spreadRows[num2 - 1].CashNear.Index = num4;
-                                    this.spreadRows[num2 - 1].CashNext.ExchangeChar = this.exchanges[num3].ScripRecords[num4].ExchangeChar;
-                                    this.spreadRows[num2 - 1].CashNext.Code = this.exchanges[num3].ScripRecords[num4].Token;
+                                    this.spreadRows[num2 - 1].CashNext.ExchangeChar = this.exchanges[num3].ScripRecords[num4].Exchange;
+                                    this.spreadRows[num2 - 1].CashNext.Code = this.exchanges[num3].ScripRecords[num4].ScripCode;
                                     this.spreadRows[num2 - 1].CashNext.Index = num4;
-                                    this.spreadRows[num2 - 1].Pair.Exchange = this.exchanges[num3].ScripRecords[num4].ExchangeChar;
-                                    this.spreadRows[num2 - 1].Pair.Code = this.exchanges[num3].ScripRecords[num4].Token;
+                                    this.spreadRows[num2 - 1].Pair.Exchange = this.exchanges[num3].ScripRecords[num4].Exchange;
+                                    this.spreadRows[num2 - 1].Pair.Code = this.exchanges[num3].ScripRecords[num4].ScripCode;
                                     this.spreadRows[num2 - 1].Pair.Index = num4;
-                                    this.FillFutureLegs(this.exchanges[num3].ScripRecords[num4].ExchangeChar, this.exchanges[num3].ScripRecords[num4].Token, num, num2 - 1, this.spreadRows[num2 - 1].Symbol);
+                                    this.FillFutureLegs(this.exchanges[num3].ScripRecords[num4].Exchange, this.exchanges[num3].ScripRecords[num4].ScripCode, num, num2 - 1, this.spreadRows[num2 - 1].Symbol);
                                     for (int l = 0; l < this.dgvSpread.Columns.Count; l++)
                                     {
                                         this.dgvSpread.Rows[num2 - 1].Cells[l].Style.BackColor = Color.Black;
@@ -469,46 +469,46 @@ namespace CalmeTra
                     int num = 0;
                     while (num < this.exchanges[1].RecordCount)
                     {
-                        if (symbol == new string(this.exchanges[1].ScripRecords[num].SymbolName, 0, (int)this.exchanges[1].ScripRecords[num].SymbolLength))
+                        if (symbol == new string(this.exchanges[1].ScripRecords[num].ScripName, 0, (int)this.exchanges[1].ScripRecords[num].Segment))
                         {
-                            if (this.exchanges[1].ScripRecords[num].InstrumentType == 1 || this.exchanges[1].ScripRecords[num].InstrumentType == 3)
+                            if (this.exchanges[1].ScripRecords[num].ProductType == 1 || this.exchanges[1].ScripRecords[num].ProductType == 3)
                             {
                                 if (this.exchanges[1].ScripRecords[num].OptionType == 0)
                                 {
-                                    if (this.exchanges[1].ScripRecords[num].ExpiryDate == this.exchanges[1].ValidTokens[0])
+                                    if (this.exchanges[1].ScripRecords[num].Expiry == this.exchanges[1].ValidTokens[0])
                                     {
-                                        this.spreadRows[rowIndex].CashNear.OtherCode = this.exchanges[1].ScripRecords[num].Token;
+                                        this.spreadRows[rowIndex].CashNear.OtherCode = this.exchanges[1].ScripRecords[num].ScripCode;
                                         this.spreadRows[rowIndex].CashNear.OtherIndex = num;
                                         this.spreadRows[rowIndex].NearFar.ExchangeChar = exchange;
-                                        this.spreadRows[rowIndex].NearFar.Code = this.exchanges[1].ScripRecords[num].Token;
+                                        this.spreadRows[rowIndex].NearFar.Code = this.exchanges[1].ScripRecords[num].ScripCode;
                                         this.spreadRows[rowIndex].NearFar.Index = num;
                                         this.spreadRows[rowIndex].NearNext.ExchangeChar = exchange;
-                                        this.spreadRows[rowIndex].NearNext.Code = this.exchanges[1].ScripRecords[num].Token;
+                                        this.spreadRows[rowIndex].NearNext.Code = this.exchanges[1].ScripRecords[num].ScripCode;
                                         this.spreadRows[rowIndex].NearNext.Index = num;
-                                        this.spreadRows[rowIndex].NearNext.ExpiryDate = this.exchanges[1].ScripRecords[num].ExpiryDate;
-                                        this.broadcastConverter.SendScripCodeToIQSIfSelective(exchange, this.exchanges[1].ScripRecords[num].Token, true);
+                                        this.spreadRows[rowIndex].NearNext.ExpiryDate = this.exchanges[1].ScripRecords[num].Expiry;
+                                        this.broadcastConverter.SendScripCodeToIQSIfSelective(exchange, this.exchanges[1].ScripRecords[num].ScripCode, true);
                                     }
-                                    else if (this.exchanges[1].ScripRecords[num].ExpiryDate == this.exchanges[1].ValidTokens[1])
+                                    else if (this.exchanges[1].ScripRecords[num].Expiry == this.exchanges[1].ValidTokens[1])
                                     {
-                                        this.spreadRows[rowIndex].CashNext.OtherCode = this.exchanges[1].ScripRecords[num].Token;
+                                        this.spreadRows[rowIndex].CashNext.OtherCode = this.exchanges[1].ScripRecords[num].ScripCode;
                                         this.spreadRows[rowIndex].CashNext.OtherIndex = num;
-                                        this.spreadRows[rowIndex].NearNext.OtherCode = this.exchanges[1].ScripRecords[num].Token;
+                                        this.spreadRows[rowIndex].NearNext.OtherCode = this.exchanges[1].ScripRecords[num].ScripCode;
                                         this.spreadRows[rowIndex].NearNext.OtherIndex = num;
                                         this.spreadRows[rowIndex].NextFar.ExchangeChar = exchange;
-                                        this.spreadRows[rowIndex].NextFar.Code = this.exchanges[1].ScripRecords[num].Token;
+                                        this.spreadRows[rowIndex].NextFar.Code = this.exchanges[1].ScripRecords[num].ScripCode;
                                         this.spreadRows[rowIndex].NextFar.Index = num;
-                                        this.spreadRows[rowIndex].NextFar.ExpiryDate = this.exchanges[1].ScripRecords[num].ExpiryDate;
-                                        this.spreadRows[rowIndex].NearNext.OtherExpiryDate = this.exchanges[1].ScripRecords[num].ExpiryDate;
-                                        this.broadcastConverter.SendScripCodeToIQSIfSelective(exchange, this.exchanges[1].ScripRecords[num].Token, true);
+                                        this.spreadRows[rowIndex].NextFar.ExpiryDate = this.exchanges[1].ScripRecords[num].Expiry;
+                                        this.spreadRows[rowIndex].NearNext.OtherExpiryDate = this.exchanges[1].ScripRecords[num].Expiry;
+                                        this.broadcastConverter.SendScripCodeToIQSIfSelective(exchange, this.exchanges[1].ScripRecords[num].ScripCode, true);
                                     }
-                                    else if (this.exchanges[1].ScripRecords[num].ExpiryDate == this.exchanges[1].ValidTokens[2])
+                                    else if (this.exchanges[1].ScripRecords[num].Expiry == this.exchanges[1].ValidTokens[2])
                                     {
-                                        this.spreadRows[rowIndex].NearFar.OtherCode = this.exchanges[1].ScripRecords[num].Token;
+                                        this.spreadRows[rowIndex].NearFar.OtherCode = this.exchanges[1].ScripRecords[num].ScripCode;
                                         this.spreadRows[rowIndex].NearFar.OtherIndex = num;
-                                        this.spreadRows[rowIndex].NextFar.OtherCode = this.exchanges[1].ScripRecords[num].Token;
+                                        this.spreadRows[rowIndex].NextFar.OtherCode = this.exchanges[1].ScripRecords[num].ScripCode;
                                         this.spreadRows[rowIndex].NextFar.OtherIndex = num;
-                                        this.spreadRows[rowIndex].NextFar.OtherExpiryDate = this.exchanges[1].ScripRecords[num].ExpiryDate;
-                                        this.broadcastConverter.SendScripCodeToIQSIfSelective(exchange, this.exchanges[1].ScripRecords[num].Token, true);
+                                        this.spreadRows[rowIndex].NextFar.OtherExpiryDate = this.exchanges[1].ScripRecords[num].Expiry;
+                                        this.broadcastConverter.SendScripCodeToIQSIfSelective(exchange, this.exchanges[1].ScripRecords[num].ScripCode, true);
                                     }
                                 }
                             }

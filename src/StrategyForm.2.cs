@@ -32,7 +32,7 @@ namespace CalmeTra
                     while (index1 < strategyParamSettings.ParamGrid.RowCount)
                     {
                         int int32 = Convert.ToInt32(strategyParamSettings.ParamGrid[1, index1].Value);
-                        TNewStudies thisType = Groups[num1].MStudiesCollection[int32].StudyObjectUI.thisType;
+                        TNewStudies thisType = (TNewStudies)Groups[num1].OrderBooks[int32].Info.Int92;
                         string str2 = thisType.ToString();
                         DataTable table1;
                         switch (thisType)
@@ -117,25 +117,25 @@ namespace CalmeTra
                                 string str7 = str6;
                                 if (str7 == "Higher")
                                 {
-                                    if (!(Groups[num1].MLogicCollection.MainStrat.Prediction <= 0f))
+                                    if (!(Groups[num1].OrderBooks[int32].Info.Variant243G.Level1 <= 0f))
                                         WriteDecimalSweep(ref state, strategyParamSettings, index1, new DataTable(), str1,
                                             "|Top Model Predn >" + int32, "Top Model Predn >" + int32);
                                 }
                                 else if (str7 == "Higher Equal")
                                 {
-                                    if (!(Groups[num1].MLogicCollection.MainStrat.PredictionOrEqual <= 0f))
+                                    if (!(Groups[num1].OrderBooks[int32].Info.Variant243G.Level1 <= 0f))
                                         WriteDecimalSweep(ref state, strategyParamSettings, index1, new DataTable(), str1,
                                             "|Top Model Predn >=" + int32, "Top Model Predn >=" + int32);
                                 }
                                 else if (str7 == "Lower")
                                 {
-                                    if (!(Groups[num1].MLogicCollection.MainStrat.PredictionBelow <= 0f))
+                                    if (!(Groups[num1].OrderBooks[int32].Info.Variant243G.Level1 <= 0f))
                                         WriteDecimalSweep(ref state, strategyParamSettings, index1, new DataTable(), str1,
                                             "|Top Model Predn <" + int32, "Top Model Predn <" + int32);
                                 }
                                 else if (str7 == "Lower Equal")
                                 {
-                                    if (!(Groups[num1].MLogicCollection.MainStrat.PredictionBelowOrEqual <= 0f))
+                                    if (!(Groups[num1].OrderBooks[int32].Info.Variant243G.Level1 <= 0f))
                                         WriteDecimalSweep(ref state, strategyParamSettings, index1, new DataTable(), str1,
                                             "|Top Model Predn <=" + int32, "Top Model Predn <=" + int32);
                                 }

@@ -100,10 +100,10 @@ namespace CalmeTra
                
                 int iIdx = (int)SelectionGrid[0, i].Value;
 
-                if (Groups[iIdx].Trades[0].BarPosition == null)
+                if (Groups[iIdx].Trades[0].Bars == null)
                 {
                   
-                        rejectionList.Add(string.Concat(Groups[iIdx].Trades[0].Exchange, EmbeddedStringTable.ReadString(9412), Groups[iIdx].Trades[0].ProductCode, EmbeddedStringTable.ReadString(9412), Groups[iIdx].Trades[0].StrategyName));
+                        rejectionList.Add(string.Concat(Groups[iIdx].Trades[0].Exchange, EmbeddedStringTable.ReadString(9412), Groups[iIdx].Trades[0].ProductCode, EmbeddedStringTable.ReadString(9412), Groups[iIdx].Trades[0].strategyName));
                   
                 }
                 else
@@ -204,7 +204,7 @@ namespace CalmeTra
             int i;
             byte[] sInstCode1 = new byte[4 + Marshal.SizeOf(typeof(PackedRecord))];
 
-            string[] pathParts = sInstCode.Split(new char[] { '\\' });
+            string[] pathParts = sInstCode.Split(new char[] { '\\', '/' });
             string[] nameParts = pathParts[pathParts.Length - 1].Split(new char[] { '_' });
             if (string.Compare(nameParts[0], EmbeddedStringTable.ReadString(2183), true) == 0)
                 seriesType = 63;
@@ -289,8 +289,8 @@ namespace CalmeTra
                 Groups[newIdx].Trades[0].Exchange = Exchange;
                 Groups[newIdx].Trades[0].ProductCode = ProductCode;
                 Groups[newIdx].Trades[0].ExchangeIndex = ErrorLogger.GetExchangeIndex(Exchange, ProductCode);
-                Groups[newIdx].Trades[0].ScripIndex = converter.Exchanges[Groups[newIdx].Trades[0].ExchangeIndex].FindScrip(ProductCode);
-                Groups[newIdx].Trades[0].StrategyName = new string(converter.Exchanges[Groups[newIdx].Trades[0].ExchangeIndex].Scrips[Groups[newIdx].Trades[0].ScripIndex].Name, 0, (int)converter.Exchanges[Groups[newIdx].Trades[0].ExchangeIndex].Scrips[Groups[newIdx].Trades[0].ScripIndex].NameLength);
+                Groups[newIdx].Trades[0].ScripIndex = converter.Exchanges[Groups[newIdx].Trades[0].ExchangeIndex].FindScripIndex(ProductCode);
+                Groups[newIdx].Trades[0].strategyName = new string(converter.Exchanges[Groups[newIdx].Trades[0].ExchangeIndex].ScripRecords[Groups[newIdx].Trades[0].ScripIndex].ScripName, 0, (int)converter.Exchanges[Groups[newIdx].Trades[0].ExchangeIndex].ScripRecords[Groups[newIdx].Trades[0].ScripIndex].Segment);
                 Groups[newIdx].Trades[0].Prices = new float[0];
                 Groups[newIdx].Trades[0].Quantities = new float[0];
                 Groups[newIdx].Trades[0].Averages = new float[0];
@@ -326,7 +326,7 @@ namespace CalmeTra
                 }
             }
 
-            if (!converter.IsLive && !converter.DataFeed.bFOConnected && !converter.DataFeed.bEQConnected && !converter.DataFeed.bCDConnected
+            if (!converter.IsLive && !converter.DataFeed.IsPrimaryLinked
                 && File.Exists(BroadCastConverterObj.IniFolder + @"\" + "ResetInfo.txt"))
             {
                 String[] fileLines = File.ReadAllLines(BroadCastConverterObj.IniFolder + @"\" + "ResetInfo.txt");

@@ -35,7 +35,7 @@ namespace ColorPickerUi
             this.Controls.ColorCombo.Items.Insert(0, new TestColorPicker.ColorPicker.ColorInfo(EmbeddedStringTable.ReadString(0xaaf2), firstColor));
             this.Controls.ColorCombo.Items.Insert(1, new TestColorPicker.ColorPicker.ColorInfo(EmbeddedStringTable.ReadString(0xab03), secondColor));
             this.Controls.ColorCombo.SelectedIndex = 0;
-            this.CheckRadioByIndex(this.Controls.RadioGroup, radioIndex);
+            CheckRadioByIndex(this.Controls.RadioGroup, radioIndex);
         }
 
         internal void ApplySecondLayout(string label1Text, int firstIndex, string label2Text, int secondIndex, string label3Text, string value3Text, string label4Text, int fourthIndex, string label5Text, string value5Text, string label6Text, int alignIndex, string label7Text, string value7Text, string label8Text, string value8Text, byte enumFirst, byte enumSecond, int radioIndex, Color firstColor, Color secondColor, int studyFilter)
@@ -81,7 +81,7 @@ namespace ColorPickerUi
             this.Controls.ColorCombo.Items.Insert(1, new TestColorPicker.ColorPicker.ColorInfo(EmbeddedStringTable.ReadString(0xab03), secondColor));
             this.Controls.ColorCombo.SelectedIndex = 0;
             this.PopulateEnumList(enumFirst, enumSecond);
-            this.CheckRadioByIndex(this.Controls.RadioGroup, radioIndex);
+            CheckRadioByIndex(this.Controls.RadioGroup, radioIndex);
         }
 
         internal void ApplyThirdLayout(int firstIndex, int secondIndex, string value3Text, int radioIndex, Color firstColor, Color secondColor, string optionTextA, string optionTextB, int studyFilter)
@@ -108,7 +108,7 @@ namespace ColorPickerUi
             this.Controls.OptionPanelB.Visible = true;
             this.Controls.OptionTextA.Text = optionTextA;
             this.Controls.OptionTextB.Text = optionTextB;
-            this.CheckRadioByIndex(this.Controls.RadioGroup, radioIndex);
+            CheckRadioByIndex(this.Controls.RadioGroup, radioIndex);
         }
 
         internal void ApplyFourthLayout(int firstIndex, int secondIndex, int thirdIndex, int fourthIndex, int fifthIndex, int alignIndex, int barSpacingIndex, int eighthIndex, int ninthIndex, int tenthIndex, byte enumFirst, byte enumSecond, int radioIndex, Color firstColor, Color secondColor)
@@ -158,7 +158,7 @@ namespace ColorPickerUi
             this.Controls.ColorCombo.Items.Insert(1, new TestColorPicker.ColorPicker.ColorInfo(EmbeddedStringTable.ReadString(0xab03), secondColor));
             this.Controls.ColorCombo.SelectedIndex = 0;
             this.PopulateEnumList(enumFirst, enumSecond);
-            this.CheckRadioByIndex(this.Controls.RadioGroup, radioIndex);
+            CheckRadioByIndex(this.Controls.RadioGroup, radioIndex);
         }
     }
 }

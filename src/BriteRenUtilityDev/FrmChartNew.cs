@@ -18,76 +18,76 @@ namespace CalmeTra
 		void MarkTurningPoints(int index, int styleIndex, float[] first, float[] second)
 		{
 			int limit = System.Math.Min(FNextRHSBarTick + 1, LastVisibleRecord);
-			Indicators[index].Styles[styleIndex].Values = new float[first.Length];
-			Indicators[index].Styles[styleIndex + 1].Values = new float[first.Length];
+			Indicators[index].Styles[styleIndex].Widths = new float[first.Length];
+			Indicators[index].Styles[styleIndex + 1].Widths = new float[first.Length];
 			int i = 2;
 			while (i < limit)
 			{
 				if (first[i] < second[i - 1] && second[i - 1] > first[i - 2])
-					Indicators[index].Styles[styleIndex].Values[i] = 1f;
+					Indicators[index].Styles[styleIndex].Widths[i] = 1f;
 				if (second[i] > first[i - 1] && first[i - 1] < second[i - 2])
-					Indicators[index].Styles[styleIndex + 1].Values[i] = 1f;
+					Indicators[index].Styles[styleIndex + 1].Widths[i] = 1f;
 				i++;
 			}
 		}
 		void MarkBandCrossings(float[][] bands, float[] values, int index, int styleIndex)
 		{
 			int limit = System.Math.Min(FNextRHSBarTick + 1, LastVisibleRecord);
-			Indicators[index].Styles[styleIndex].Values[0] = 0f;
+			Indicators[index].Styles[styleIndex].Widths[0] = 0f;
 			int i = 1;
 			while (i < limit)
 			{
-				Indicators[index].Styles[styleIndex].Values[i] = 0f;
-				Indicators[index].Styles[styleIndex + 1].Values[i] = 0f;
+				Indicators[index].Styles[styleIndex].Widths[i] = 0f;
+				Indicators[index].Styles[styleIndex + 1].Widths[i] = 0f;
 				if (bands[0][i - 1] > values[i - 1] && bands[0][i] < values[i])
-					Indicators[index].Styles[styleIndex].Values[i] = 1f;
+					Indicators[index].Styles[styleIndex].Widths[i] = 1f;
 				if (bands[1][i - 1] < values[i - 1] && bands[1][i] > values[i])
-					Indicators[index].Styles[styleIndex + 1].Values[i] = 1f;
+					Indicators[index].Styles[styleIndex + 1].Widths[i] = 1f;
 				i++;
 			}
 		}
 		void ComputePowerSeries(int index, int styleIndex, float[] source)
 		{
 			int limit = FNextRHSBarTick + 1;
-			int exponent = Series[index].Variant243F.Value / Series[index].Variant243F.Period;
-			Indicators[index].Styles[styleIndex].Values = new float[source.Length];
+			int exponent = Series[index].Variant243F.Param1 / Series[index].Variant243F.Period;
+			Indicators[index].Styles[styleIndex].Widths = new float[source.Length];
 			for (int i = 0; i < limit; i++)
-				Indicators[index].Styles[styleIndex].Values[i] = (float)System.Math.Pow((double)source[i], (double)exponent);
+				Indicators[index].Styles[styleIndex].Widths[i] = (float)System.Math.Pow((double)source[i], (double)exponent);
 		}
 		void SubtractBaseline(int index, int styleIndex, float[] source)
 		{
 			int limit = FNextRHSBarTick + 1;
-			Indicators[index].Styles[styleIndex].Values = new float[source.Length];
+			Indicators[index].Styles[styleIndex].Widths = new float[source.Length];
 			for (int i = 0; i < limit; i++)
-				Indicators[index].Styles[styleIndex].Values[i] = source[i] - Series[index].Variant243B.Constant;
+				Indicators[index].Styles[styleIndex].Widths[i] = source[i] - Series[index].Variant243B.SecondValue;
 		}
 		void ScaleSeries(int index, int styleIndex, float[] source)
 		{
 			int limit = FNextRHSBarTick + 1;
-			Indicators[index].Styles[styleIndex].Values = new float[source.Length];
+			Indicators[index].Styles[styleIndex].Widths = new float[source.Length];
 			for (int i = 0; i < limit; i++)
-				Indicators[index].Styles[styleIndex].Values[i] = source[i] * Series[index].Variant243B.Constant;
+				Indicators[index].Styles[styleIndex].Widths[i] = source[i] * Series[index].Variant243B.SecondValue;
 		}
 		void DivideSeries(int index, int styleIndex, float[] source)
 		{
 			int limit = FNextRHSBarTick + 1;
-			Indicators[index].Styles[styleIndex].Values = new float[source.Length];
+			Indicators[index].Styles[styleIndex].Widths = new float[source.Length];
 			for (int i = 0; i < limit; i++)
-				Indicators[index].Styles[styleIndex].Values[i] = source[i] / Series[index].Variant243B.Constant;
+				Indicators[index].Styles[styleIndex].Widths[i] = source[i] / Series[index].Variant243B.SecondValue;
 		}
 		void OffsetSeries(int index, int styleIndex, float[] source)
 		{
 			int limit = FNextRHSBarTick + 1;
-			Indicators[index].Styles[styleIndex].Values = new float[source.Length];
+			Indicators[index].Styles[styleIndex].Widths = new float[source.Length];
 			for (int i = 0; i < limit; i++)
-				Indicators[index].Styles[styleIndex].Values[i] = source[i] + Series[index].Variant243B.Constant;
+				Indicators[index].Styles[styleIndex].Widths[i] = source[i] + Series[index].Variant243B.SecondValue;
 		}
 		void ComputeRisingStreak(int index, int styleIndex, float[] source)
 		{
 			int streak = 0;
 			int limit = FNextRHSBarTick + 1;
-			Indicators[index].Styles[styleIndex].Values = new float[source.Length];
-			Indicators[index].Styles[styleIndex].Values[0] = 0f;
+			Indicators[index].Styles[styleIndex].Widths = new float[source.Length];
+			Indicators[index].Styles[styleIndex].Widths[0] = 0f;
 			for (int i = 1; i < limit; i++)
 			{
 				if (source[i - 1] > source[i])
@@ -98,7 +98,7 @@ namespace CalmeTra
 					streak = 0;
 				if (Series[index].Variant243F.Period <= streak)
 				{
-					Indicators[index].Styles[styleIndex].Values[i] = source[i];
+					Indicators[index].Styles[styleIndex].Widths[i] = source[i];
 				}
 			}
 		}
@@ -106,8 +106,8 @@ namespace CalmeTra
 		{
 			int streak = 0;
 			int limit = FNextRHSBarTick + 1;
-			Indicators[index].Styles[styleIndex].Values = new float[source.Length];
-			Indicators[index].Styles[styleIndex].Values[0] = 0f;
+			Indicators[index].Styles[styleIndex].Widths = new float[source.Length];
+			Indicators[index].Styles[styleIndex].Widths[0] = 0f;
 			for (int i = 1; i < limit; i++)
 			{
 				if (source[i - 1] < source[i])
@@ -118,7 +118,7 @@ namespace CalmeTra
 					streak = 0;
 				if (Series[index].Variant243F.Period <= streak)
 				{
-					Indicators[index].Styles[styleIndex].Values[i] = source[i];
+					Indicators[index].Styles[styleIndex].Widths[i] = source[i];
 				}
 			}
 		}
@@ -126,39 +126,39 @@ namespace CalmeTra
 		void MergeMaxSeries(int index, int styleIndex, float[][] sources)
 		{
 			int limit = FNextRHSBarTick + 1;
-			Indicators[index].Styles[styleIndex].Values = new float[Bars.Length];
+			Indicators[index].Styles[styleIndex].Widths = new float[Bars.Length];
 			for (int i = 0; i < limit; i++)
-				for (int j = 0; j < Series[index].Variant243F.SeriesCount; j++)
-					if (Indicators[index].Styles[styleIndex].Values[i] > sources[j][i] || Indicators[index].Styles[styleIndex].Values[i] == 0)
-						Indicators[index].Styles[styleIndex].Values[i] = sources[j][i];
+				for (int j = 0; j < Series[index].Variant243F.Param1; j++)
+					if (Indicators[index].Styles[styleIndex].Widths[i] > sources[j][i] || Indicators[index].Styles[styleIndex].Widths[i] == 0)
+						Indicators[index].Styles[styleIndex].Widths[i] = sources[j][i];
 		}
 		void MergeMinSeries(int index, int styleIndex, float[][] sources)
 		{
 			int limit = FNextRHSBarTick + 1;
-			Indicators[index].Styles[styleIndex].Values = new float[Bars.Length];
+			Indicators[index].Styles[styleIndex].Widths = new float[Bars.Length];
 			for (int i = 0; i < limit; i++)
-				for (int j = 0; j < Series[index].Variant243F.SeriesCount; j++)
-					if (Indicators[index].Styles[styleIndex].Values[i] < sources[j][i])
-						Indicators[index].Styles[styleIndex].Values[i] = sources[j][i];
+				for (int j = 0; j < Series[index].Variant243F.Param1; j++)
+					if (Indicators[index].Styles[styleIndex].Widths[i] < sources[j][i])
+						Indicators[index].Styles[styleIndex].Widths[i] = sources[j][i];
 		}
 		void CopyPriceSeries(int index, int styleIndex)
 		{
 			int limit = FNextRHSBarTick + 1;
-			Indicators[index].Styles[styleIndex].Values = new float[Bars.Length];
-			Indicators[index].Styles[styleIndex + 1].Values = new float[Bars.Length];
-			Indicators[index].Styles[styleIndex + 2].Values = new float[Bars.Length];
-			Indicators[index].Styles[styleIndex + 3].Values = new float[Bars.Length];
-			Indicators[index].Styles[styleIndex + 4].Values = new float[Bars.Length];
-			Indicators[index].Styles[styleIndex + 5].Values = new float[Bars.Length];
+			Indicators[index].Styles[styleIndex].Widths = new float[Bars.Length];
+			Indicators[index].Styles[styleIndex + 1].Widths = new float[Bars.Length];
+			Indicators[index].Styles[styleIndex + 2].Widths = new float[Bars.Length];
+			Indicators[index].Styles[styleIndex + 3].Widths = new float[Bars.Length];
+			Indicators[index].Styles[styleIndex + 4].Widths = new float[Bars.Length];
+			Indicators[index].Styles[styleIndex + 5].Widths = new float[Bars.Length];
 			for (int i = 0; i < limit; i++)
-				for (int j = 0; j < Series[index].Variant243G.Value; j++)
+				for (int j = 0; j < Series[index].Variant243G.Period; j++)
 				{
-					Indicators[index].Styles[styleIndex].Values[i] = Series[index].Variant243G.Level1;
-					Indicators[index].Styles[styleIndex + 1].Values[i] = Series[index].Variant243G.Level2;
-					Indicators[index].Styles[styleIndex + 2].Values[i] = Series[index].Variant243G.Level3;
-					Indicators[index].Styles[styleIndex + 3].Values[i] = Series[index].Variant243G.Level4;
-					Indicators[index].Styles[styleIndex + 4].Values[i] = Series[index].Variant243G.Level5;
-					Indicators[index].Styles[styleIndex + 5].Values[i] = Series[index].Variant243G.Level6;
+					Indicators[index].Styles[styleIndex].Widths[i] = Series[index].Variant243G.Level1;
+					Indicators[index].Styles[styleIndex + 1].Widths[i] = Series[index].Variant243G.Level2;
+					Indicators[index].Styles[styleIndex + 2].Widths[i] = Series[index].Variant243G.Level3;
+					Indicators[index].Styles[styleIndex + 3].Widths[i] = Series[index].Variant243G.Level4;
+					Indicators[index].Styles[styleIndex + 4].Widths[i] = Series[index].Variant243G.Level5;
+					Indicators[index].Styles[styleIndex + 5].Widths[i] = Series[index].Variant243G.Level6;
 				}
 		}
 		void ForwardFillFirstSeries(int index, int styleIndex, float[] first, float[] second)
@@ -170,9 +170,9 @@ namespace CalmeTra
 				for (int i = 1; i < limit; i++)
 				{
 					if (pivots[0][i - 1] == 0)
-						Indicators[index].Styles[styleIndex].Values[i] = Indicators[index].Styles[styleIndex].Values[i - 1];
+						Indicators[index].Styles[styleIndex].Widths[i] = Indicators[index].Styles[styleIndex].Widths[i - 1];
 					else
-						Indicators[index].Styles[styleIndex].Values[i] = pivots[0][i - 1];
+						Indicators[index].Styles[styleIndex].Widths[i] = pivots[0][i - 1];
 				}
 			}
 		}
@@ -185,9 +185,9 @@ namespace CalmeTra
 				for (int i = 1; i < limit; i++)
 				{
 					if (pivots[1][i - 1] == 0)
-						Indicators[index].Styles[styleIndex].Values[i] = Indicators[index].Styles[styleIndex].Values[i - 1];
+						Indicators[index].Styles[styleIndex].Widths[i] = Indicators[index].Styles[styleIndex].Widths[i - 1];
 					else
-						Indicators[index].Styles[styleIndex].Values[i] = pivots[1][i - 1];
+						Indicators[index].Styles[styleIndex].Widths[i] = pivots[1][i - 1];
 				}
 			}
 		}
@@ -213,7 +213,7 @@ namespace CalmeTra
 					if (value != 0)
 						pivots[0][j] = value;
 				}
-				Array.Copy(pivots[0], Indicators[index].Styles[styleIndex].Values, pivots[0].Length);
+				Array.Copy(pivots[0], Indicators[index].Styles[styleIndex].Widths, pivots[0].Length);
 			}
 		}
 	}

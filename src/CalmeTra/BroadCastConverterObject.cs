@@ -173,33 +173,33 @@ namespace CalmeTra
                 //an outstanding request is stored
                 if (Exchanges[_nBSEIndex].RetryCount > 0)
                 {
-                    Exchanges[_nBSEIndex].ScripRecords[Exchanges[_nBSEIndex].PendingIndex].RequestData = null;
-                    Exchanges[_nBSEIndex].ScripRecords[Exchanges[_nBSEIndex].PendingIndex].PendingCode = -1;
-                    Exchanges[_nBSEIndex].ScripRecords[Exchanges[_nBSEIndex].PendingIndex].ResponseCode = -1;
+                    Exchanges[_nBSEIndex].ScripRecords[Exchanges[_nBSEIndex].PendingIndex].TradeChart = null;
+                    Exchanges[_nBSEIndex].ScripRecords[Exchanges[_nBSEIndex].PendingIndex].Flags = -1;
+                    Exchanges[_nBSEIndex].ScripRecords[Exchanges[_nBSEIndex].PendingIndex].StatusCode = -1;
                     Exchanges[_nBSEIndex].PendingIndex = -1;
                     Exchanges[_nBSEIndex].RetryCount = 0;
                 }
-                else if (Exchanges[_nBSEIndex].ScripRecords[Exchanges[_nBSEIndex].PendingIndex].ResponseCode == -1
-                    && Exchanges[_nBSEIndex].ScripRecords[Exchanges[_nBSEIndex].PendingIndex].PendingCode == -1)
+                else if (Exchanges[_nBSEIndex].ScripRecords[Exchanges[_nBSEIndex].PendingIndex].StatusCode == -1
+                    && Exchanges[_nBSEIndex].ScripRecords[Exchanges[_nBSEIndex].PendingIndex].Flags == -1)
                 {
-                    Exchanges[_nBSEIndex].ScripRecords[Exchanges[_nBSEIndex].PendingIndex].RequestData = null;
-                    Exchanges[_nBSEIndex].ScripRecords[Exchanges[_nBSEIndex].PendingIndex].PendingCode = -1;
-                    Exchanges[_nBSEIndex].ScripRecords[Exchanges[_nBSEIndex].PendingIndex].ResponseCode = -1;
+                    Exchanges[_nBSEIndex].ScripRecords[Exchanges[_nBSEIndex].PendingIndex].TradeChart = null;
+                    Exchanges[_nBSEIndex].ScripRecords[Exchanges[_nBSEIndex].PendingIndex].Flags = -1;
+                    Exchanges[_nBSEIndex].ScripRecords[Exchanges[_nBSEIndex].PendingIndex].StatusCode = -1;
                     Exchanges[_nBSEIndex].PendingIndex = -1;
                     Exchanges[_nBSEIndex].RetryCount = 0;
                 }
-                else if (Exchanges[_nBSEIndex].ScripRecords[Exchanges[_nBSEIndex].PendingIndex].ResponseCode >= -1
-                    && Exchanges[_nBSEIndex].ScripRecords[Exchanges[_nBSEIndex].PendingIndex].PendingCode >= 0)
+                else if (Exchanges[_nBSEIndex].ScripRecords[Exchanges[_nBSEIndex].PendingIndex].StatusCode >= -1
+                    && Exchanges[_nBSEIndex].ScripRecords[Exchanges[_nBSEIndex].PendingIndex].Flags >= 0)
                 {
                     Exchanges[_nBSEIndex].RetryCount++;
                     return false;
                 }
             }
-            if (Exchanges[_nBSEIndex].ScripRecords[_InstType].PendingCode == -1)
+            if (Exchanges[_nBSEIndex].ScripRecords[_InstType].Flags == -1)
             {
                 _TD_DTTM = Exchanges[_nBSEIndex].PendingCount;
-                if (Exchanges[_nBSEIndex].ScripRecords[_InstType].EntryIndex != -1)
-                    _TD_DTTM = Exchanges[_nBSEIndex].ScripRecords[_InstType].Entries[0].DtTm;
+                if (Exchanges[_nBSEIndex].ScripRecords[_InstType].Mode != -1)
+                    _TD_DTTM = Exchanges[_nBSEIndex].ScripRecords[_InstType].IntradayChart[0].DtTm;
 
                 recMsg.Header.MsgType = 'r';
                 recMsg.Header.MsgLen = (UInt16)(Marshal.SizeOf(recMsg) - Marshal.SizeOf(new THeaderRecord()));

@@ -23,7 +23,7 @@ namespace ColorPickerUi
 			this.Controls.ColorList.Items.Insert( 1, new TestColorPicker.ColorPicker.ColorInfo( EmbeddedStringTable.ReadString( 43779 ), secondColor ) );
 			this.Controls.ColorList.SelectedIndex = 0;
 			this.PopulateEnumList( listKind, listValue );
-			this.CheckRadioByIndex( this.Controls.AlphaGroup, alphaIndex );
+			CheckRadioByIndex( this.Controls.AlphaGroup, alphaIndex );
 		}
 
 		internal void ShowLabeledPicker( string firstCaption, int firstValue, string secondCaption, string textValue, string thirdCaption, int thirdValue, byte listKind, byte listValue, int alphaIndex, Color firstColor, Color secondColor, int listMode, [Optional] PackedRecord defaults )
@@ -47,7 +47,7 @@ namespace ColorPickerUi
 			this.Controls.ColorList.Items.Insert( 1, new TestColorPicker.ColorPicker.ColorInfo( EmbeddedStringTable.ReadString( 43779 ), secondColor ) );
 			this.Controls.ColorList.SelectedIndex = 0;
 			this.PopulateEnumList( listKind, listValue );
-			this.CheckRadioByIndex( this.Controls.AlphaGroup, alphaIndex );
+			CheckRadioByIndex( this.Controls.AlphaGroup, alphaIndex );
 		}
 
 		internal void ShowLabeledPickerWithDefaults( string firstCaption, int firstValue, string secondCaption, string textValue, string thirdCaption, int thirdValue, byte listKind, byte listValue, int alphaIndex, Color firstColor, Color secondColor, int listMode, [Optional] PackedRecord defaults )
@@ -71,7 +71,7 @@ namespace ColorPickerUi
 			this.Controls.ColorList.Items.Insert( 1, new TestColorPicker.ColorPicker.ColorInfo( EmbeddedStringTable.ReadString( 43779 ), secondColor ) );
 			this.Controls.ColorList.SelectedIndex = 0;
 			this.PopulateEnumList( listKind, listValue );
-			this.CheckRadioByIndex( this.Controls.AlphaGroup, alphaIndex );
+			CheckRadioByIndex( this.Controls.AlphaGroup, alphaIndex );
 		}
 
 		internal void ShowTextOnlyPicker( string firstCaption, int firstValue, string secondCaption, string textValue, string thirdCaption, int thirdValue, byte listKind, byte listValue, int alphaIndex, Color firstColor, Color secondColor, int listMode, [Optional] PackedRecord defaults )
@@ -95,7 +95,7 @@ namespace ColorPickerUi
 			this.Controls.ColorList.Items.Insert( 1, new TestColorPicker.ColorPicker.ColorInfo( EmbeddedStringTable.ReadString( 43779 ), secondColor ) );
 			this.Controls.ColorList.SelectedIndex = 0;
 			this.PopulateEnumList( listKind, listValue );
-			this.CheckRadioByIndex( this.Controls.AlphaGroup, alphaIndex );
+			CheckRadioByIndex( this.Controls.AlphaGroup, alphaIndex );
 		}
 
 		internal void ShowAlphaPicker( int firstValue, int secondValue, string textValue, int fourthValue, byte listKind, byte listValue, int alphaIndex, Color firstColor, Color secondColor, int listMode, [Optional] PackedRecord defaults )
@@ -124,7 +124,7 @@ namespace ColorPickerUi
 			this.Controls.ColorList.Items.Insert( 1, new TestColorPicker.ColorPicker.ColorInfo( EmbeddedStringTable.ReadString( 43779 ), secondColor ) );
 			this.Controls.ColorList.SelectedIndex = 0;
 			this.PopulateEnumList( listKind, listValue );
-			this.CheckRadioByIndex( this.Controls.AlphaGroup, alphaIndex );
+			CheckRadioByIndex( this.Controls.AlphaGroup, alphaIndex );
 		}
 	}
 }

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using ColorPickerUi;
 
 using WeifenLuo.WinFormsUI.Docking;
-using ICSharpCode.SharpZipLib.Checksums;
+using ICSharpCode.SharpZipLib.Checksum;
 using nsoftware.IPWorks;
 
 namespace CalmeTra
@@ -26,75 +26,75 @@ namespace CalmeTra
             //----------------------------+
             // check if all data is loaded|
             //----------------------------|
-            if (Exchanges[FExchPos].ScripRecords[FScripPos].TickCount > -1 && Exchanges[FExchPos].ScripRecords[FScripPos].TickCount == Exchanges[FExchPos].ScripRecords[FScripPos].LastTickIndex + 1)
+            if (Exchanges[FExchPos].ScripRecords[FScripPos].Flags > -1 && Exchanges[FExchPos].ScripRecords[FScripPos].Flags == Exchanges[FExchPos].ScripRecords[FScripPos].StatusCode + 1)
             {
-                for (int x = 0; x < Exchanges[FExchPos].ScripRecords[FScripPos].TickCount; x++)
+                for (int x = 0; x < Exchanges[FExchPos].ScripRecords[FScripPos].Flags; x++)
                 {
                     if (Exchanges[FExchPos].SourceKind == EmbeddedStringTable.ReadString(9806))
                     {
-                        if ((Exchanges[FExchPos].ScripRecords[FScripPos].TickData[x].DtTm % 86400) < SessionStartSeconds)
+                        if ((Exchanges[FExchPos].ScripRecords[FScripPos].TradeChart[x].DtTm % 86400) < SessionStartSeconds)
                             continue;
                     }
 
-                    BarID = Exchanges[FExchPos].ScripRecords[FScripPos].TickData[x].DtTm / IDayBarSize;
+                    BarID = Exchanges[FExchPos].ScripRecords[FScripPos].TradeChart[x].DtTm / IDayBarSize;
                     if (BarID != BarAggVol)
                     {
                         BarAggVol = BarID;
                         LastID++;
                         Array.Resize(ref Bars, Bars.Length + 1);
-                        Bars[LastID].Id = Exchanges[FExchPos].ScripRecords[FScripPos].TickData[x].DtTm;
-                        Bars[LastID].Altitude = Exchanges[FExchPos].ScripRecords[FScripPos].TickData[x].Rate;
-                        Bars[LastID].Longitude = Exchanges[FExchPos].ScripRecords[FScripPos].TickData[x].Rate;
-                        Bars[LastID].Latitude = Exchanges[FExchPos].ScripRecords[FScripPos].TickData[x].Rate;
-                        Bars[LastID].Heading = Exchanges[FExchPos].ScripRecords[FScripPos].TickData[x].Rate;
-                        Bars[LastID].Ticks = Exchanges[FExchPos].ScripRecords[FScripPos].TickData[x].Qty;
-                        qty = (int)Exchanges[FExchPos].ScripRecords[FScripPos].TickData[x].Qty;
+                        Bars[LastID].Id = Exchanges[FExchPos].ScripRecords[FScripPos].TradeChart[x].DtTm;
+                        Bars[LastID].Altitude = Exchanges[FExchPos].ScripRecords[FScripPos].TradeChart[x].Rate;
+                        Bars[LastID].Longitude = Exchanges[FExchPos].ScripRecords[FScripPos].TradeChart[x].Rate;
+                        Bars[LastID].Latitude = Exchanges[FExchPos].ScripRecords[FScripPos].TradeChart[x].Rate;
+                        Bars[LastID].Heading = Exchanges[FExchPos].ScripRecords[FScripPos].TradeChart[x].Rate;
+                        Bars[LastID].Ticks = Exchanges[FExchPos].ScripRecords[FScripPos].TradeChart[x].Qty;
+                        qty = (int)Exchanges[FExchPos].ScripRecords[FScripPos].TradeChart[x].Qty;
                     }
                     else
                     {
-                        Bars[LastID].Id = Exchanges[FExchPos].ScripRecords[FScripPos].TickData[x].DtTm;
-                        if (Bars[LastID].Latitude > Exchanges[FExchPos].ScripRecords[FScripPos].TickData[x].Rate) Bars[LastID].Latitude = Exchanges[FExchPos].ScripRecords[FScripPos].TickData[x].Rate;
-                        if (Bars[LastID].Longitude < Exchanges[FExchPos].ScripRecords[FScripPos].TickData[x].Rate) Bars[LastID].Longitude = Exchanges[FExchPos].ScripRecords[FScripPos].TickData[x].Rate;
-                        Bars[LastID].Heading = Exchanges[FExchPos].ScripRecords[FScripPos].TickData[x].Rate;
-                        qty = (int)Exchanges[FExchPos].ScripRecords[FScripPos].TickData[x].Qty;
+                        Bars[LastID].Id = Exchanges[FExchPos].ScripRecords[FScripPos].TradeChart[x].DtTm;
+                        if (Bars[LastID].Latitude > Exchanges[FExchPos].ScripRecords[FScripPos].TradeChart[x].Rate) Bars[LastID].Latitude = Exchanges[FExchPos].ScripRecords[FScripPos].TradeChart[x].Rate;
+                        if (Bars[LastID].Longitude < Exchanges[FExchPos].ScripRecords[FScripPos].TradeChart[x].Rate) Bars[LastID].Longitude = Exchanges[FExchPos].ScripRecords[FScripPos].TradeChart[x].Rate;
+                        Bars[LastID].Heading = Exchanges[FExchPos].ScripRecords[FScripPos].TradeChart[x].Rate;
+                        qty = (int)Exchanges[FExchPos].ScripRecords[FScripPos].TradeChart[x].Qty;
                         Bars[LastID].Ticks = qty + Bars[LastID].Ticks;
                     }
                     LastCumQty += qty;
                 }
 
-                for (int x = 0; x < Exchanges[FExchPos].ScripRecords[FScripPos].TreeLastIndex + 1; x++)
+                for (int x = 0; x < Exchanges[FExchPos].ScripRecords[FScripPos].Mode + 1; x++)
                 {
 
                     if (Exchanges[FExchPos].SourceKind == EmbeddedStringTable.ReadString(9806))
                     {
-                        if ((Exchanges[FExchPos].ScripRecords[FScripPos].TreeData[x].DtTm % 86400) < SessionStartSeconds)
+                        if ((Exchanges[FExchPos].ScripRecords[FScripPos].IntradayChart[x].DtTm % 86400) < SessionStartSeconds)
                             continue;
                     }
 
-                    BarID = Exchanges[FExchPos].ScripRecords[FScripPos].TreeData[x].DtTm / IDayBarSize;
+                    BarID = Exchanges[FExchPos].ScripRecords[FScripPos].IntradayChart[x].DtTm / IDayBarSize;
                     if (BarID != BarAggVol)
                     {
                         BarAggVol = BarID;
                         LastID++;
                         Array.Resize(ref Bars, Bars.Length + 1);
-                        Bars[LastID].Id = Exchanges[FExchPos].ScripRecords[FScripPos].TreeData[x].DtTm;
-                        Bars[LastID].Altitude = Exchanges[FExchPos].ScripRecords[FScripPos].TreeData[x].Rate;
-                        Bars[LastID].Longitude = Exchanges[FExchPos].ScripRecords[FScripPos].TreeData[x].Rate;
-                        Bars[LastID].Latitude = Exchanges[FExchPos].ScripRecords[FScripPos].TreeData[x].Rate;
-                        Bars[LastID].Heading = Exchanges[FExchPos].ScripRecords[FScripPos].TreeData[x].Rate;
-                        qty = (int)Exchanges[FExchPos].ScripRecords[FScripPos].TreeData[x].Qty - LastCumQty;
+                        Bars[LastID].Id = Exchanges[FExchPos].ScripRecords[FScripPos].IntradayChart[x].DtTm;
+                        Bars[LastID].Altitude = Exchanges[FExchPos].ScripRecords[FScripPos].IntradayChart[x].Rate;
+                        Bars[LastID].Longitude = Exchanges[FExchPos].ScripRecords[FScripPos].IntradayChart[x].Rate;
+                        Bars[LastID].Latitude = Exchanges[FExchPos].ScripRecords[FScripPos].IntradayChart[x].Rate;
+                        Bars[LastID].Heading = Exchanges[FExchPos].ScripRecords[FScripPos].IntradayChart[x].Rate;
+                        qty = (int)Exchanges[FExchPos].ScripRecords[FScripPos].IntradayChart[x].Qty - LastCumQty;
                         Bars[LastID].Ticks = qty;
                     }
                     else
                     {
-                        Bars[LastID].Id = Exchanges[FExchPos].ScripRecords[FScripPos].TreeData[x].DtTm;
-                        if (Bars[LastID].Latitude > Exchanges[FExchPos].ScripRecords[FScripPos].TreeData[x].Rate) Bars[LastID].Latitude = Exchanges[FExchPos].ScripRecords[FScripPos].TreeData[x].Rate;
-                        if (Bars[LastID].Longitude < Exchanges[FExchPos].ScripRecords[FScripPos].TreeData[x].Rate) Bars[LastID].Longitude = Exchanges[FExchPos].ScripRecords[FScripPos].TreeData[x].Rate;
-                        Bars[LastID].Heading = Exchanges[FExchPos].ScripRecords[FScripPos].TreeData[x].Rate;
-                        qty = (int)Exchanges[FExchPos].ScripRecords[FScripPos].TreeData[x].Qty - LastCumQty;
+                        Bars[LastID].Id = Exchanges[FExchPos].ScripRecords[FScripPos].IntradayChart[x].DtTm;
+                        if (Bars[LastID].Latitude > Exchanges[FExchPos].ScripRecords[FScripPos].IntradayChart[x].Rate) Bars[LastID].Latitude = Exchanges[FExchPos].ScripRecords[FScripPos].IntradayChart[x].Rate;
+                        if (Bars[LastID].Longitude < Exchanges[FExchPos].ScripRecords[FScripPos].IntradayChart[x].Rate) Bars[LastID].Longitude = Exchanges[FExchPos].ScripRecords[FScripPos].IntradayChart[x].Rate;
+                        Bars[LastID].Heading = Exchanges[FExchPos].ScripRecords[FScripPos].IntradayChart[x].Rate;
+                        qty = (int)Exchanges[FExchPos].ScripRecords[FScripPos].IntradayChart[x].Qty - LastCumQty;
                         Bars[LastID].Ticks = qty + Bars[LastID].Ticks;
                     }
-                    LastCumQty = (int)Exchanges[FExchPos].ScripRecords[FScripPos].TreeData[x].Qty;
+                    LastCumQty = (int)Exchanges[FExchPos].ScripRecords[FScripPos].IntradayChart[x].Qty;
 
                 }
 
@@ -129,7 +129,7 @@ namespace CalmeTra
             else
                 CopyBarsFromCache(iExch, iCode);
 
-            SetChartInterval(FChartPeriod);
+            AggregateWeeklyBars(FChartPeriod);
 
             if (broadCastConverter.IsPaused)
                 BroadCastType(BroadCastConverterObj.PluginDirectory + broadCastConverter.AccountId + FName + EmbeddedStringTable.ReadString(12722));
@@ -169,9 +169,9 @@ namespace CalmeTra
             if (FExchPos < 0)
                 return;
             FScripPos = Exchanges[FExchPos].FindScripIndex(FCode);
-            if ((FScripPos < 0) || Exchanges[FExchPos].ScripRecords[FScripPos].LastTick.Ticks <= 0)
+            if ((FScripPos < 0) || Exchanges[FExchPos].ScripRecords[FScripPos].BidOffer.Counter <= 0)
                 return;
-            int TickTime = (int)BaseDate.AddSeconds((double)Exchanges[FExchPos].ScripRecords[FScripPos].LastUpdated).ToOADate();
+            int TickTime = (int)BaseDate.AddSeconds((double)Exchanges[FExchPos].ScripRecords[FScripPos].Volume).ToOADate();
             if (Bars[DataBarCnt - 1].Id == TickTime)
                 return;
             // calc aggregation period for last stored Art
@@ -181,21 +181,21 @@ namespace CalmeTra
             {
                 // same Aggregation period so update last Art
                 Bars[DataBarCnt - 1].Id = TickTime;
-                Bars[DataBarCnt - 1].Heading = Exchanges[FExchPos].ScripRecords[FScripPos].LastTick.Heading;
-                if (Exchanges[FExchPos].ScripRecords[FScripPos].LastTick.Latitude < Bars[DataBarCnt - 1].Latitude) Bars[DataBarCnt - 1].Latitude = Exchanges[FExchPos].ScripRecords[FScripPos].LastTick.Latitude;
-                if (Exchanges[FExchPos].ScripRecords[FScripPos].LastTick.Longitude > Bars[DataBarCnt - 1].Longitude) Bars[DataBarCnt - 1].Longitude = Exchanges[FExchPos].ScripRecords[FScripPos].LastTick.Longitude;
-                Bars[DataBarCnt - 1].Ticks = Bars[DataBarCnt - 1].Ticks + Exchanges[FExchPos].ScripRecords[FScripPos].LastTick.Ticks;
+                Bars[DataBarCnt - 1].Heading = Exchanges[FExchPos].ScripRecords[FScripPos].BidOffer.LastRate;
+                if (Exchanges[FExchPos].ScripRecords[FScripPos].BidOffer.YawValue < Bars[DataBarCnt - 1].Latitude) Bars[DataBarCnt - 1].Latitude = Exchanges[FExchPos].ScripRecords[FScripPos].BidOffer.YawValue;
+                if (Exchanges[FExchPos].ScripRecords[FScripPos].BidOffer.RollValue > Bars[DataBarCnt - 1].Longitude) Bars[DataBarCnt - 1].Longitude = Exchanges[FExchPos].ScripRecords[FScripPos].BidOffer.RollValue;
+                Bars[DataBarCnt - 1].Ticks = Bars[DataBarCnt - 1].Ticks + Exchanges[FExchPos].ScripRecords[FScripPos].BidOffer.Counter;
             }
             else
             {
                 DataBarCnt++;
                 Bars[DataBarCnt - 1].Id = TickTime;
 
-                Bars[DataBarCnt - 1].Altitude = Exchanges[FExchPos].ScripRecords[FScripPos].LastTick.Altitude;
-                Bars[DataBarCnt - 1].Longitude = Exchanges[FExchPos].ScripRecords[FScripPos].LastTick.Longitude;
-                Bars[DataBarCnt - 1].Latitude = Exchanges[FExchPos].ScripRecords[FScripPos].LastTick.Latitude;
-                Bars[DataBarCnt - 1].Heading = Exchanges[FExchPos].ScripRecords[FScripPos].LastTick.Heading;
-                Bars[DataBarCnt - 1].Ticks = Exchanges[FExchPos].ScripRecords[FScripPos].LastTick.Ticks;
+                Bars[DataBarCnt - 1].Altitude = Exchanges[FExchPos].ScripRecords[FScripPos].BidOffer.PitchValue;
+                Bars[DataBarCnt - 1].Longitude = Exchanges[FExchPos].ScripRecords[FScripPos].BidOffer.RollValue;
+                Bars[DataBarCnt - 1].Latitude = Exchanges[FExchPos].ScripRecords[FScripPos].BidOffer.YawValue;
+                Bars[DataBarCnt - 1].Heading = Exchanges[FExchPos].ScripRecords[FScripPos].BidOffer.LastRate;
+                Bars[DataBarCnt - 1].Ticks = Exchanges[FExchPos].ScripRecords[FScripPos].BidOffer.Counter;
             }
         }
 

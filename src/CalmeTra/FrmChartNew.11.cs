@@ -171,7 +171,7 @@ namespace CalmeTra
 		
 		private void OnRedrawClick(object sender, EventArgs e)
 		{
-			RedrawChart();
+			ClearPanel();
 		}
 		
 		private void OnToggleRowHeightClick(object sender, EventArgs e)
@@ -207,253 +207,253 @@ namespace CalmeTra
 			OpenStudyChart();
 		}
 		
-		private static void SetDropDownItemBlack1(object sender, EventArgs e)
+		private void SetDropDownItemBlack1(object sender, EventArgs e)
 		{
 			ToolStripDropDownItem obj = (ToolStripDropDownItem) sender;
 			obj.ForeColor = System.Drawing.Color.Black;
 		}
 		
-		private static void SetDropDownItemWhite1(object sender, EventArgs e)
+		private void SetDropDownItemWhite1(object sender, EventArgs e)
 		{
 			ToolStripDropDownItem obj = (ToolStripDropDownItem) sender;
 			obj.ForeColor = System.Drawing.Color.White;
 		}
 		
-		private static void SetDropDownItemBlack2(object sender, EventArgs e)
+		private void SetDropDownItemBlack2(object sender, EventArgs e)
 		{
 			ToolStripDropDownItem obj = (ToolStripDropDownItem) sender;
 			obj.ForeColor = System.Drawing.Color.Black;
 		}
 		
-		private static void SetDropDownItemWhite2(object sender, EventArgs e)
+		private void SetDropDownItemWhite2(object sender, EventArgs e)
 		{
 			ToolStripDropDownItem obj = (ToolStripDropDownItem) sender;
 			obj.ForeColor = System.Drawing.Color.White;
 		}
 		
-		private static void SetDropDownItemBlack3(object sender, EventArgs e)
+		private void SetDropDownItemBlack3(object sender, EventArgs e)
 		{
 			ToolStripDropDownItem obj = (ToolStripDropDownItem) sender;
 			obj.ForeColor = System.Drawing.Color.Black;
 		}
 		
-		private static void SetDropDownItemWhite3(object sender, EventArgs e)
+		private void SetDropDownItemWhite3(object sender, EventArgs e)
 		{
 			ToolStripDropDownItem obj = (ToolStripDropDownItem) sender;
 			obj.ForeColor = System.Drawing.Color.White;
 		}
 		
-		private static void SetDropDownItemBlack4(object sender, EventArgs e)
+		private void SetDropDownItemBlack4(object sender, EventArgs e)
 		{
 			ToolStripDropDownItem obj = (ToolStripDropDownItem) sender;
 			obj.ForeColor = System.Drawing.Color.Black;
 		}
 		
-		private static void SetDropDownItemWhite4(object sender, EventArgs e)
+		private void SetDropDownItemWhite4(object sender, EventArgs e)
 		{
 			ToolStripDropDownItem obj = (ToolStripDropDownItem) sender;
 			obj.ForeColor = System.Drawing.Color.White;
 		}
 		
-		private static void SetDropDownItemBlack5(object sender, EventArgs e)
+		private void SetDropDownItemBlack5(object sender, EventArgs e)
 		{
 			ToolStripDropDownItem obj = (ToolStripDropDownItem) sender;
 			obj.ForeColor = System.Drawing.Color.Black;
 		}
 		
-		private static void SetDropDownItemWhite5(object sender, EventArgs e)
+		private void SetDropDownItemWhite5(object sender, EventArgs e)
 		{
 			ToolStripDropDownItem obj = (ToolStripDropDownItem) sender;
 			obj.ForeColor = System.Drawing.Color.White;
 		}
 		
-		private static void SetMenuItemBlack1(object sender, EventArgs e)
+		private void SetMenuItemBlack1(object sender, EventArgs e)
 		{
 			ToolStripMenuItem obj = (ToolStripMenuItem) sender;
 			obj.ForeColor = System.Drawing.Color.Black;
 		}
 		
-		private static void SetMenuItemWhite1(object sender, EventArgs e)
+		private void SetMenuItemWhite1(object sender, EventArgs e)
 		{
 			ToolStripMenuItem obj = (ToolStripMenuItem) sender;
 			obj.ForeColor = System.Drawing.Color.White;
 		}
 		
-		private static void SetDropDownItemBlack6(object sender, EventArgs e)
+		private void SetDropDownItemBlack6(object sender, EventArgs e)
 		{
 			ToolStripDropDownItem obj = (ToolStripDropDownItem) sender;
 			obj.ForeColor = System.Drawing.Color.Black;
 		}
 		
-		private static void SetDropDownItemWhite6(object sender, EventArgs e)
+		private void SetDropDownItemWhite6(object sender, EventArgs e)
 		{
 			ToolStripDropDownItem obj = (ToolStripDropDownItem) sender;
 			obj.ForeColor = System.Drawing.Color.White;
 		}
 		
-		private static void SetDropDownItemBlack7(object sender, EventArgs e)
+		private void SetDropDownItemBlack7(object sender, EventArgs e)
 		{
 			ToolStripDropDownItem obj = (ToolStripDropDownItem) sender;
 			obj.ForeColor = System.Drawing.Color.Black;
 		}
 		
-		private static void SetDropDownItemWhite7(object sender, EventArgs e)
+		private void SetDropDownItemWhite7(object sender, EventArgs e)
 		{
 			ToolStripDropDownItem obj = (ToolStripDropDownItem) sender;
 			obj.ForeColor = System.Drawing.Color.White;
 		}
 		
-		private static void SetDropDownItemBlack8(object sender, EventArgs e)
+		private void SetDropDownItemBlack8(object sender, EventArgs e)
 		{
 			ToolStripDropDownItem obj = (ToolStripDropDownItem) sender;
 			obj.ForeColor = System.Drawing.Color.Black;
 		}
 		
-		private static void SetDropDownItemWhite8(object sender, EventArgs e)
+		private void SetDropDownItemWhite8(object sender, EventArgs e)
 		{
 			ToolStripDropDownItem obj = (ToolStripDropDownItem) sender;
 			obj.ForeColor = System.Drawing.Color.White;
 		}
 		
-		private static void SetDropDownItemBlack9(object sender, EventArgs e)
+		private void SetDropDownItemBlack9(object sender, EventArgs e)
 		{
 			ToolStripDropDownItem obj = (ToolStripDropDownItem) sender;
 			obj.ForeColor = System.Drawing.Color.Black;
 		}
 		
-		private static void SetDropDownItemWhite9(object sender, EventArgs e)
+		private void SetDropDownItemWhite9(object sender, EventArgs e)
 		{
 			ToolStripDropDownItem obj = (ToolStripDropDownItem) sender;
 			obj.ForeColor = System.Drawing.Color.White;
 		}
 		
-		private static void SetDropDownItemBlack10(object sender, EventArgs e)
+		private void SetDropDownItemBlack10(object sender, EventArgs e)
 		{
 			ToolStripDropDownItem obj = (ToolStripDropDownItem) sender;
 			obj.ForeColor = System.Drawing.Color.Black;
 		}
 		
-		private static void SetDropDownItemWhite10(object sender, EventArgs e)
+		private void SetDropDownItemWhite10(object sender, EventArgs e)
 		{
 			ToolStripDropDownItem obj = (ToolStripDropDownItem) sender;
 			obj.ForeColor = System.Drawing.Color.White;
 		}
 		
-		private static void SetDropDownItemBlack11(object sender, EventArgs e)
+		private void SetDropDownItemBlack11(object sender, EventArgs e)
 		{
 			ToolStripDropDownItem obj = (ToolStripDropDownItem) sender;
 			obj.ForeColor = System.Drawing.Color.Black;
 		}
 		
-		private static void SetDropDownItemWhite11(object sender, EventArgs e)
+		private void SetDropDownItemWhite11(object sender, EventArgs e)
 		{
 			ToolStripDropDownItem obj = (ToolStripDropDownItem) sender;
 			obj.ForeColor = System.Drawing.Color.White;
 		}
 		
-		private static void SetDropDownItemBlack12(object sender, EventArgs e)
+		private void SetDropDownItemBlack12(object sender, EventArgs e)
 		{
 			ToolStripDropDownItem obj = (ToolStripDropDownItem) sender;
 			obj.ForeColor = System.Drawing.Color.Black;
 		}
 		
-		private static void SetDropDownItemWhite12(object sender, EventArgs e)
+		private void SetDropDownItemWhite12(object sender, EventArgs e)
 		{
 			ToolStripDropDownItem obj = (ToolStripDropDownItem) sender;
 			obj.ForeColor = System.Drawing.Color.White;
 		}
 		
-		private static void SetDropDownItemBlack13(object sender, EventArgs e)
+		private void SetDropDownItemBlack13(object sender, EventArgs e)
 		{
 			ToolStripDropDownItem obj = (ToolStripDropDownItem) sender;
 			obj.ForeColor = System.Drawing.Color.Black;
 		}
 		
-		private static void SetDropDownItemWhite13(object sender, EventArgs e)
+		private void SetDropDownItemWhite13(object sender, EventArgs e)
 		{
 			ToolStripDropDownItem obj = (ToolStripDropDownItem) sender;
 			obj.ForeColor = System.Drawing.Color.White;
 		}
 		
-		private static void SetDropDownItemBlack14(object sender, EventArgs e)
+		private void SetDropDownItemBlack14(object sender, EventArgs e)
 		{
 			ToolStripDropDownItem obj = (ToolStripDropDownItem) sender;
 			obj.ForeColor = System.Drawing.Color.Black;
 		}
 		
-		private static void SetDropDownItemWhite14(object sender, EventArgs e)
+		private void SetDropDownItemWhite14(object sender, EventArgs e)
 		{
 			ToolStripDropDownItem obj = (ToolStripDropDownItem) sender;
 			obj.ForeColor = System.Drawing.Color.White;
 		}
 		
-		private static void SetDropDownItemBlack15(object sender, EventArgs e)
+		private void SetDropDownItemBlack15(object sender, EventArgs e)
 		{
 			ToolStripDropDownItem obj = (ToolStripDropDownItem) sender;
 			obj.ForeColor = System.Drawing.Color.Black;
 		}
 		
-		private static void SetDropDownItemWhite15(object sender, EventArgs e)
+		private void SetDropDownItemWhite15(object sender, EventArgs e)
 		{
 			ToolStripDropDownItem obj = (ToolStripDropDownItem) sender;
 			obj.ForeColor = System.Drawing.Color.White;
 		}
 		
-		private static void SetDropDownItemBlack16(object sender, EventArgs e)
+		private void SetDropDownItemBlack16(object sender, EventArgs e)
 		{
 			ToolStripDropDownItem obj = (ToolStripDropDownItem) sender;
 			obj.ForeColor = System.Drawing.Color.Black;
 		}
 		
-		private static void SetDropDownItemWhite16(object sender, EventArgs e)
+		private void SetDropDownItemWhite16(object sender, EventArgs e)
 		{
 			ToolStripDropDownItem obj = (ToolStripDropDownItem) sender;
 			obj.ForeColor = System.Drawing.Color.White;
 		}
 		
-		private static void SetDropDownItemBlack17(object sender, EventArgs e)
+		private void SetDropDownItemBlack17(object sender, EventArgs e)
 		{
 			ToolStripDropDownItem obj = (ToolStripDropDownItem) sender;
 			obj.ForeColor = System.Drawing.Color.Black;
 		}
 		
-		private static void SetDropDownItemWhite17(object sender, EventArgs e)
+		private void SetDropDownItemWhite17(object sender, EventArgs e)
 		{
 			ToolStripDropDownItem obj = (ToolStripDropDownItem) sender;
 			obj.ForeColor = System.Drawing.Color.White;
 		}
 		
-		private static void SetDropDownItemBlack18(object sender, EventArgs e)
+		private void SetDropDownItemBlack18(object sender, EventArgs e)
 		{
 			ToolStripDropDownItem obj = (ToolStripDropDownItem) sender;
 			obj.ForeColor = System.Drawing.Color.Black;
 		}
 		
-		private static void SetDropDownItemWhite18(object sender, EventArgs e)
+		private void SetDropDownItemWhite18(object sender, EventArgs e)
 		{
 			ToolStripDropDownItem obj = (ToolStripDropDownItem) sender;
 			obj.ForeColor = System.Drawing.Color.White;
 		}
 		
-		private static void SetDropDownItemBlack19(object sender, EventArgs e)
+		private void SetDropDownItemBlack19(object sender, EventArgs e)
 		{
 			ToolStripDropDownItem obj = (ToolStripDropDownItem) sender;
 			obj.ForeColor = System.Drawing.Color.Black;
 		}
 		
-		private static void SetDropDownItemWhite19(object sender, EventArgs e)
+		private void SetDropDownItemWhite19(object sender, EventArgs e)
 		{
 			ToolStripDropDownItem obj = (ToolStripDropDownItem) sender;
 			obj.ForeColor = System.Drawing.Color.White;
 		}
 		
-		private static void SetDropDownItemBlack20(object sender, EventArgs e)
+		private void SetDropDownItemBlack20(object sender, EventArgs e)
 		{
 			ToolStripDropDownItem obj = (ToolStripDropDownItem) sender;
 			obj.ForeColor = System.Drawing.Color.Black;
 		}
 		
-		private static void SetDropDownItemWhite20(object sender, EventArgs e)
+		private void SetDropDownItemWhite20(object sender, EventArgs e)
 		{
 			ToolStripDropDownItem obj = (ToolStripDropDownItem) sender;
 			obj.ForeColor = System.Drawing.Color.White;

@@ -11,12 +11,12 @@ namespace CalmeTra
 		private void AccumulateRows(int indicatorIndex, int lineIndex, float[][] rows)
 		{
 			int barCount = this.FNextRHSBarTick + 1;
-			this.Indicators[indicatorIndex].Styles[lineIndex].Values = new float[this.Bars.Length];
+			this.Indicators[indicatorIndex].Styles[lineIndex].Widths = new float[this.Bars.Length];
 			for (int bar = 0; bar < barCount; bar++)
 			{
-				for (int row = 0; row < this.Series[indicatorIndex].Variant243F.InputCount; row++)
+				for (int row = 0; row < this.Series[indicatorIndex].Variant243F.Param1; row++)
 				{
-					this.Indicators[indicatorIndex].Styles[lineIndex].Values[bar] += rows[row][bar];
+					this.Indicators[indicatorIndex].Styles[lineIndex].Widths[bar] += rows[row][bar];
 				}
 			}
 		}
@@ -24,32 +24,32 @@ namespace CalmeTra
 		private void StoreSeriesPair(int indicatorIndex, int lineIndex, float[] first, float[] second)
 		{
 			int barCount = this.FNextRHSBarTick + 1;
-			this.Indicators[indicatorIndex].Styles[lineIndex].Values = new float[first.Length];
-			this.Indicators[indicatorIndex].Styles[lineIndex + 1].Values = new float[second.Length];
+			this.Indicators[indicatorIndex].Styles[lineIndex].Widths = new float[first.Length];
+			this.Indicators[indicatorIndex].Styles[lineIndex + 1].Widths = new float[second.Length];
 			for (int bar = 0; bar < barCount; bar++)
 			{
-				this.Indicators[indicatorIndex].Styles[lineIndex].Values[bar] = first[bar];
-				this.Indicators[indicatorIndex].Styles[lineIndex + 1].Values[bar] = second[bar];
+				this.Indicators[indicatorIndex].Styles[lineIndex].Widths[bar] = first[bar];
+				this.Indicators[indicatorIndex].Styles[lineIndex + 1].Widths[bar] = second[bar];
 			}
 		}
 
 		private void ScaleByPercent(int indicatorIndex, int lineIndex, float[] source)
 		{
 			int barCount = this.FNextRHSBarTick + 1;
-			this.Indicators[indicatorIndex].Styles[lineIndex].Values = new float[source.Length];
+			this.Indicators[indicatorIndex].Styles[lineIndex].Widths = new float[source.Length];
 			for (int bar = 0; bar < barCount; bar++)
 			{
-				this.Indicators[indicatorIndex].Styles[lineIndex].Values[bar] = source[bar] * (float)this.Series[indicatorIndex].Variant243F.Param1 / 100f;
+				this.Indicators[indicatorIndex].Styles[lineIndex].Widths[bar] = source[bar] * (float)this.Series[indicatorIndex].Variant243F.Param1 / 100f;
 			}
 		}
 
 		private void WeightedSum(int indicatorIndex, int lineIndex, float[] first, float[] second)
 		{
 			int barCount = this.FNextRHSBarTick + 1;
-			this.Indicators[indicatorIndex].Styles[lineIndex].Values = new float[this.Bars.Length];
+			this.Indicators[indicatorIndex].Styles[lineIndex].Widths = new float[this.Bars.Length];
 			for (int bar = 0; bar < barCount; bar++)
 			{
-				this.Indicators[indicatorIndex].Styles[lineIndex].Values[bar] = first[bar] * (float)this.Series[indicatorIndex].Variant243G.Weight1 + second[bar] * (float)this.Series[indicatorIndex].Variant243G.Weight2;
+				this.Indicators[indicatorIndex].Styles[lineIndex].Widths[bar] = first[bar] * (float)this.Series[indicatorIndex].Variant243G.Multiplier + second[bar] * (float)this.Series[indicatorIndex].Variant243G.Step;
 			}
 		}
 
@@ -60,14 +60,14 @@ namespace CalmeTra
 				return;
 			}
 			int barCount = this.FNextRHSBarTick + 1;
-			this.Indicators[indicatorIndex].Styles[lineIndex].Values = new float[source.Length];
+			this.Indicators[indicatorIndex].Styles[lineIndex].Widths = new float[source.Length];
 			float alpha = 2f / (float)(this.Series[indicatorIndex].Variant243F.Param1 - 1);
 			int lag = (int)Math.Round((double)(this.Series[indicatorIndex].Variant243F.Param1 - 1) / 2.0);
-			this.Indicators[indicatorIndex].Styles[lineIndex].Values[this.Series[indicatorIndex].Variant243F.Param1 - 2] = source[this.Series[indicatorIndex].Variant243F.Param1 - 2];
+			this.Indicators[indicatorIndex].Styles[lineIndex].Widths[this.Series[indicatorIndex].Variant243F.Param1 - 2] = source[this.Series[indicatorIndex].Variant243F.Param1 - 2];
 			int bar = this.Series[indicatorIndex].Variant243F.Param1 - 1;
 			while (bar < barCount)
 			{
-				this.Indicators[indicatorIndex].Styles[lineIndex].Values[bar] = alpha * (source[bar] - source[bar - lag]) + (1f - alpha) * this.Indicators[indicatorIndex].Styles[lineIndex].Values[bar - 1];
+				this.Indicators[indicatorIndex].Styles[lineIndex].Widths[bar] = alpha * (source[bar] - source[bar - lag]) + (1f - alpha) * this.Indicators[indicatorIndex].Styles[lineIndex].Widths[bar - 1];
 				bar++;
 			}
 		}
@@ -79,12 +79,12 @@ namespace CalmeTra
 				return;
 			}
 			int lastBar = this.FNextRHSBarTick;
-			this.Indicators[indicatorIndex].Styles[lineIndex].Values = new float[source.Length];
-			this.Indicators[indicatorIndex].Styles[lineIndex].Values[0] = source[0];
+			this.Indicators[indicatorIndex].Styles[lineIndex].Widths = new float[source.Length];
+			this.Indicators[indicatorIndex].Styles[lineIndex].Widths[0] = source[0];
 			int bar = 1;
 			while (bar <= lastBar)
 			{
-				this.Indicators[indicatorIndex].Styles[lineIndex].Values[bar] = (this.Indicators[indicatorIndex].Styles[lineIndex].Values[bar - 1] * (float)(period - 1) + source[bar]) / (float)period;
+				this.Indicators[indicatorIndex].Styles[lineIndex].Widths[bar] = (this.Indicators[indicatorIndex].Styles[lineIndex].Widths[bar - 1] * (float)(period - 1) + source[bar]) / (float)period;
 				bar++;
 			}
 			this.ShiftSeries(indicatorIndex, lineIndex, shift);
@@ -95,7 +95,7 @@ namespace CalmeTra
 			try
 			{
 				float[] weightedPrices = new float[this.Bars.Length];
-				this.Indicators[indicatorIndex].Styles[lineIndex].Values = new float[this.Bars.Length];
+				this.Indicators[indicatorIndex].Styles[lineIndex].Widths = new float[this.Bars.Length];
 				int barCount = Math.Min(this.FNextRHSBarTick + 1, this.LastVisibleRecord);
 				DateTime currentDay = default(DateTime);
 				DateTime previousDay = default(DateTime);
@@ -142,7 +142,7 @@ namespace CalmeTra
 								}
 								if (currentDay == DateTime.FromOADate((double)this.Bars[index].Id).Date)
 								{
-									this.Indicators[indicatorIndex].Styles[lineIndex].Values[index] = (float)priceVolumeSum / (float)volumeSum;
+									this.Indicators[indicatorIndex].Styles[lineIndex].Widths[index] = (float)priceVolumeSum / (float)volumeSum;
 								}
 							}
 							else
@@ -154,7 +154,7 @@ namespace CalmeTra
 								}
 								if (currentDay == this.BaseDate.AddSeconds((double)this.Bars[index].Id).Date)
 								{
-									this.Indicators[indicatorIndex].Styles[lineIndex].Values[index] = (float)priceVolumeSum / (float)volumeSum;
+									this.Indicators[indicatorIndex].Styles[lineIndex].Widths[index] = (float)priceVolumeSum / (float)volumeSum;
 								}
 							}
 						}
@@ -171,17 +171,17 @@ namespace CalmeTra
 		private void ComputeLowBand(int indicatorIndex, int lineIndex, float[] source, SensorSample[] bars)
 		{
 			int barCount = this.FNextRHSBarTick + 1;
-			this.Indicators[indicatorIndex].Styles[lineIndex].Values = new float[source.Length];
+			this.Indicators[indicatorIndex].Styles[lineIndex].Widths = new float[source.Length];
 			float lowest = bars[0].Latitude;
 			int bar = 0;
 			while (bar < barCount)
 			{
-				if (bars[bar].Id > this.Series[indicatorIndex].Variant243G.Param1 && bars[bar].Id <= this.Series[indicatorIndex].Variant243G.Param2)
+				if (bars[bar].Id > this.Series[indicatorIndex].Variant243G.Length && bars[bar].Id <= this.Series[indicatorIndex].Variant243G.MinBars)
 				{
-					this.Indicators[indicatorIndex].Styles[lineIndex].Values[bar] = lowest;
+					this.Indicators[indicatorIndex].Styles[lineIndex].Widths[bar] = lowest;
 					if (lowest == bars[0].Latitude)
 					{
-						this.Indicators[indicatorIndex].Styles[lineIndex].Values[bar] = bars[bar].Latitude;
+						this.Indicators[indicatorIndex].Styles[lineIndex].Widths[bar] = bars[bar].Latitude;
 						lowest = bars[bar].Latitude;
 					}
 					if (bar != barCount - 1)
@@ -199,17 +199,17 @@ namespace CalmeTra
 		private void ComputeHighBand(int indicatorIndex, int lineIndex, float[] source, SensorSample[] bars)
 		{
 			int barCount = this.FNextRHSBarTick + 1;
-			this.Indicators[indicatorIndex].Styles[lineIndex].Values = new float[source.Length];
+			this.Indicators[indicatorIndex].Styles[lineIndex].Widths = new float[source.Length];
 			float highest = bars[0].Longitude;
 			int bar = 0;
 			while (bar < barCount)
 			{
-				if (bars[bar].Id > this.Series[indicatorIndex].Variant243G.Param1 && bars[bar].Id <= this.Series[indicatorIndex].Variant243G.Param2)
+				if (bars[bar].Id > this.Series[indicatorIndex].Variant243G.Length && bars[bar].Id <= this.Series[indicatorIndex].Variant243G.MinBars)
 				{
-					this.Indicators[indicatorIndex].Styles[lineIndex].Values[bar] = highest;
+					this.Indicators[indicatorIndex].Styles[lineIndex].Widths[bar] = highest;
 					if (highest == bars[0].Longitude)
 					{
-						this.Indicators[indicatorIndex].Styles[lineIndex].Values[bar] = bars[bar].Longitude;
+						this.Indicators[indicatorIndex].Styles[lineIndex].Widths[bar] = bars[bar].Longitude;
 						highest = bars[bar].Longitude;
 					}
 					if (bar != barCount - 1)
@@ -228,22 +228,22 @@ namespace CalmeTra
 		{
 			int start = 0;
 			int barCount = this.FNextRHSBarTick + 1;
-			this.Indicators[indicatorIndex].Styles[lineIndex].Values = new float[source.Length];
+			this.Indicators[indicatorIndex].Styles[lineIndex].Widths = new float[source.Length];
 			int bar = 0;
 			while (bar < barCount)
 			{
-				if (bars[bar].Id > this.Series[indicatorIndex].Variant243G.Param1)
+				if (bars[bar].Id > this.Series[indicatorIndex].Variant243G.Length)
 				{
 					start = bar;
 					break;
 				}
 				bar++;
 			}
-			this.Indicators[indicatorIndex].Styles[lineIndex].Values[start] = source[start];
+			this.Indicators[indicatorIndex].Styles[lineIndex].Widths[start] = source[start];
 			int index = start + 1;
 			while (index < barCount)
 			{
-				this.Indicators[indicatorIndex].Styles[lineIndex].Values[index] = this.Indicators[indicatorIndex].Styles[lineIndex].Values[index - 1] + source[index];
+				this.Indicators[indicatorIndex].Styles[lineIndex].Widths[index] = this.Indicators[indicatorIndex].Styles[lineIndex].Widths[index - 1] + source[index];
 				index++;
 			}
 		}
@@ -255,7 +255,7 @@ namespace CalmeTra
 				float[] firstPass = new float[source.Length];
 				int halfPeriod = (int)Math.Round((period + 1) / 2.0);
 				this.CalculateSMA(indicatorIndex, lineIndex, period, 0, source);
-				Array.Copy(this.Indicators[indicatorIndex].Styles[lineIndex].Values, firstPass, source.Length);
+				Array.Copy(this.Indicators[indicatorIndex].Styles[lineIndex].Widths, firstPass, source.Length);
 				this.CalculateSMA(indicatorIndex, lineIndex, halfPeriod, 0, firstPass);
 			}
 		}

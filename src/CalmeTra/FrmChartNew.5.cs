@@ -7,25 +7,15 @@ namespace CalmeTra
 {
     public partial class FrmChartNew : Form
     {
-        public char FChartPeriod;
-        public int IDayBarSize;
 
-        private float[] highPrices;
-        private float[] lowPrices;
-        private float[] closePrices;
 
-        public int LastVisibleRecord;
         #region Private Datafiles
 
-        internal PackedRecord[] Series;
         #endregion
         #region private DataFile
-        internal SensorSample[] Bars;
         #endregion
         #region Private Chartdata
-        internal GroupFlags[] Indicators;
         #endregion
-        public int FNextRHSBarTick;
 
         // Senkou Span B: midpoint of the 52-period high and low
         private void ComputeSenkouSpanB(int indicatorIndex, int styleIndex)
@@ -38,41 +28,41 @@ namespace CalmeTra
                 .ToArray();
             ComputeRollingMax(indicatorIndex, Indicators[indicatorIndex].Count, 52, fastK);
 
-            if (Indicators[indicatorIndex].Styles[styleIndex].Values != null)
+            if (Indicators[indicatorIndex].Styles[styleIndex].Widths != null)
             {
-                fastK = Indicators[indicatorIndex].Styles[styleIndex].Values;
+                fastK = Indicators[indicatorIndex].Styles[styleIndex].Widths;
 
                 slowK = Bars.AsEnumerable()
                     .Select(bar => bar.Latitude)
                     .ToArray();
                 ComputeRollingMinimum(indicatorIndex, Indicators[indicatorIndex].Count, 52, slowK);
 
-                if (Indicators[indicatorIndex].Styles[Indicators[indicatorIndex].Count].Values == null) return;
-                slowK = Indicators[indicatorIndex].Styles[styleIndex].Values;
+                if (Indicators[indicatorIndex].Styles[Indicators[indicatorIndex].Count].Widths == null) return;
+                slowK = Indicators[indicatorIndex].Styles[styleIndex].Widths;
 
                 for (int i = 0; i < slowK.Length; i++)
                     if (fastK[i] != 0f && slowK[i] != 0f)
                         Indicators[indicatorIndex]
                             .Styles[Indicators[indicatorIndex].Count]
-                            .Values[i] = (fastK[i] + slowK[i]) / 2f;
+                            .Widths[i] = (fastK[i] + slowK[i]) / 2f;
             }
         }
 
         // Average of the first two lines of the indicator
         private void ComputeSpanAverage(int indicatorIndex, int styleIndex)
         {
-            Indicators[indicatorIndex].Styles[styleIndex].Values = new float[Bars.Length];
+            Indicators[indicatorIndex].Styles[styleIndex].Widths = new float[Bars.Length];
 
             for (int i = 51; i < LastVisibleRecord; i++)
             {
-                if (Indicators[indicatorIndex].Styles[0].Values[i] != 0f &&
-                    Indicators[indicatorIndex].Styles[1].Values[i] != 0f)
+                if (Indicators[indicatorIndex].Styles[0].Widths[i] != 0f &&
+                    Indicators[indicatorIndex].Styles[1].Widths[i] != 0f)
                     Indicators[indicatorIndex]
                         .Styles[Indicators[indicatorIndex].Count]
-                        .Values[i] = (Indicators[indicatorIndex]
-                            .Styles[0].Values[i] +
+                        .Widths[i] = (Indicators[indicatorIndex]
+                            .Styles[0].Widths[i] +
                             Indicators[indicatorIndex]
-                            .Styles[1].Values[i]) / 2f;
+                            .Styles[1].Widths[i]) / 2f;
             }
         }
 
@@ -87,22 +77,22 @@ namespace CalmeTra
                 .ToArray();
             ComputeRollingMax(indicatorIndex, Indicators[indicatorIndex].Count, 26, fastK);
 
-            if (Indicators[indicatorIndex].Styles[styleIndex].Values != null)
+            if (Indicators[indicatorIndex].Styles[styleIndex].Widths != null)
             {
-                fastK = Indicators[indicatorIndex].Styles[styleIndex].Values;
+                fastK = Indicators[indicatorIndex].Styles[styleIndex].Widths;
 
                 slowK = Bars.AsEnumerable()
                     .Select(bar => bar.Latitude)
                     .ToArray();
                 ComputeRollingMinimum(indicatorIndex, Indicators[indicatorIndex].Count, 26, slowK);
 
-                if (Indicators[indicatorIndex].Styles[Indicators[indicatorIndex].Count].Values == null) return;
-                slowK = Indicators[indicatorIndex].Styles[styleIndex].Values;
+                if (Indicators[indicatorIndex].Styles[Indicators[indicatorIndex].Count].Widths == null) return;
+                slowK = Indicators[indicatorIndex].Styles[styleIndex].Widths;
 
                 for (int i = 0; i < slowK.Length; i++)
                     Indicators[indicatorIndex]
                         .Styles[Indicators[indicatorIndex].Count]
-                        .Values[i] = (fastK[i] + slowK[i]) / 2f;
+                        .Widths[i] = (fastK[i] + slowK[i]) / 2f;
             }
         }
 
@@ -117,22 +107,22 @@ namespace CalmeTra
                 .ToArray();
             ComputeRollingMax(indicatorIndex, Indicators[indicatorIndex].Count, 9, fastK);
 
-            if (Indicators[indicatorIndex].Styles[Indicators[indicatorIndex].Count].Values != null)
+            if (Indicators[indicatorIndex].Styles[Indicators[indicatorIndex].Count].Widths != null)
             {
-                fastK = Indicators[indicatorIndex].Styles[Indicators[indicatorIndex].Count].Values;
+                fastK = Indicators[indicatorIndex].Styles[Indicators[indicatorIndex].Count].Widths;
 
                 slowK = Bars.AsEnumerable()
                     .Select(bar => bar.Latitude)
                     .ToArray();
                 ComputeRollingMinimum(indicatorIndex, Indicators[indicatorIndex].Count, 9, slowK);
 
-                if (Indicators[indicatorIndex].Styles[Indicators[indicatorIndex].Count].Values == null) return;
-                slowK = Indicators[indicatorIndex].Styles[Indicators[indicatorIndex].Count].Values;
+                if (Indicators[indicatorIndex].Styles[Indicators[indicatorIndex].Count].Widths == null) return;
+                slowK = Indicators[indicatorIndex].Styles[Indicators[indicatorIndex].Count].Widths;
 
                 for (int i = 0; i < slowK.Length; i++)
                     Indicators[indicatorIndex]
                         .Styles[Indicators[indicatorIndex].Count]
-                        .Values[i] = (fastK[i] + slowK[i]) / 2f;
+                        .Widths[i] = (fastK[i] + slowK[i]) / 2f;
             }
         }
         // Directional movement index and average directional index
@@ -163,8 +153,8 @@ namespace CalmeTra
             {
                 if (IDayBarSize == 0 && FChartPeriod == 'I') return;
 
-                Indicators[indicatorIndex].Styles[styleIndex].Values = new float[Bars.Length];
-                Indicators[indicatorIndex].Styles[styleIndex + 2].Values = new float[Bars.Length];
+                Indicators[indicatorIndex].Styles[styleIndex].Widths = new float[Bars.Length];
+                Indicators[indicatorIndex].Styles[styleIndex + 2].Widths = new float[Bars.Length];
 
                 for (int idx = 1; idx < FNextRHSBarTick + 1; idx++)
                 {
@@ -255,9 +245,9 @@ namespace CalmeTra
                 }
 
                 // Final assignment
-                Indicators[indicatorIndex].Styles[0].Values = plusDI;
-                Indicators[indicatorIndex].Styles[1].Values = minusDI;
-                Indicators[indicatorIndex].Styles[2].Values = adx;
+                Indicators[indicatorIndex].Styles[0].Widths = plusDI;
+                Indicators[indicatorIndex].Styles[1].Widths = minusDI;
+                Indicators[indicatorIndex].Styles[2].Widths = adx;
             }
         }
     }

@@ -32,9 +32,9 @@ namespace CalmeTra
                 }
                 else
                 {
-                    lowPrice = Exchanges[FExchPos].ScripRecords[FScripPos].RBpP01;
-                    highPrice = Exchanges[FExchPos].ScripRecords[FScripPos].RBqP01;
-                    closePrice = Exchanges[FExchPos].ScripRecords[FScripPos].RBqQ01;
+                    lowPrice = Exchanges[FExchPos].ScripRecords[FScripPos].BidOffer.YawValue;
+                    highPrice = Exchanges[FExchPos].ScripRecords[FScripPos].BidOffer.RollValue;
+                    closePrice = Exchanges[FExchPos].ScripRecords[FScripPos].LastPrice;
                 }
                 if (lowPrice <= 0 || highPrice <= 0 || closePrice <= 0)
                     return;

@@ -9,21 +9,21 @@ namespace CalmeTra
 			bool a = !(this.series[this.selectedIndex].Flag2 == 'R');
 			if (!a)
 			{
-				this.series[this.selectedIndex].Alt.Level1Percent = this.chartScale.SecondValue;
-				this.series[this.selectedIndex].Alt.Level2Percent = this.chartScale.FirstValue;
-				this.series[this.selectedIndex].Alt.Level3Percent = this.chartScale.ThirdValue;
-				this.series[this.selectedIndex].Alt.Level4Percent = this.chartScale.FourthValue;
-				this.series[this.selectedIndex].Alt.Level5Percent = this.chartScale.FifthValue;
-				this.series[this.selectedIndex].Alt.Level1Point.Value = this.series[this.selectedIndex].Alt.StartPoint.Value - (this.series[this.selectedIndex].Alt.StartPoint.Value - this.series[this.selectedIndex].Alt.EndPoint.Value) * this.chartScale.SecondValue / 100f;
-				this.series[this.selectedIndex].Alt.Level2Point.Value = this.series[this.selectedIndex].Alt.StartPoint.Value - (this.series[this.selectedIndex].Alt.StartPoint.Value - this.series[this.selectedIndex].Alt.EndPoint.Value) * this.chartScale.FirstValue / 100f;
-				this.series[this.selectedIndex].Alt.Level3Point.Value = this.series[this.selectedIndex].Alt.StartPoint.Value - (this.series[this.selectedIndex].Alt.StartPoint.Value - this.series[this.selectedIndex].Alt.EndPoint.Value) * this.chartScale.ThirdValue / 100f;
-				this.series[this.selectedIndex].Alt.Level4Point.Value = this.series[this.selectedIndex].Alt.StartPoint.Value - (this.series[this.selectedIndex].Alt.StartPoint.Value - this.series[this.selectedIndex].Alt.EndPoint.Value) * this.chartScale.FourthValue / 100f;
-				this.series[this.selectedIndex].Alt.Level5Point.Value = this.series[this.selectedIndex].Alt.StartPoint.Value - (this.series[this.selectedIndex].Alt.StartPoint.Value - this.series[this.selectedIndex].Alt.EndPoint.Value) * this.chartScale.FifthValue / 100f;
-				this.series[this.selectedIndex].Alt.Level1Point.Position = this.series[this.selectedIndex].Alt.EndPoint.Position;
-				this.series[this.selectedIndex].Alt.Level2Point.Position = this.series[this.selectedIndex].Alt.EndPoint.Position;
-				this.series[this.selectedIndex].Alt.Level3Point.Position = this.series[this.selectedIndex].Alt.EndPoint.Position;
-				this.series[this.selectedIndex].Alt.Level4Point.Position = this.series[this.selectedIndex].Alt.EndPoint.Position;
-				this.series[this.selectedIndex].Alt.Level5Point.Position = this.series[this.selectedIndex].Alt.EndPoint.Position;
+				this.series[this.selectedIndex].Alt.Open = this.chartScale.SecondValue;
+				this.series[this.selectedIndex].Alt.High = this.chartScale.FirstValue;
+				this.series[this.selectedIndex].Alt.Low = this.chartScale.ThirdValue;
+				this.series[this.selectedIndex].Alt.Close = this.chartScale.FourthValue;
+				this.series[this.selectedIndex].Alt.Average = this.chartScale.FifthValue;
+				this.series[this.selectedIndex].Alt.Bid2.Price = this.series[this.selectedIndex].Alt.Bid.Price - (this.series[this.selectedIndex].Alt.Bid.Price - this.series[this.selectedIndex].Alt.Offer.Price) * this.chartScale.SecondValue / 100f;
+				this.series[this.selectedIndex].Alt.Offer2.Price = this.series[this.selectedIndex].Alt.Bid.Price - (this.series[this.selectedIndex].Alt.Bid.Price - this.series[this.selectedIndex].Alt.Offer.Price) * this.chartScale.FirstValue / 100f;
+				this.series[this.selectedIndex].Alt.Bid3.Price = this.series[this.selectedIndex].Alt.Bid.Price - (this.series[this.selectedIndex].Alt.Bid.Price - this.series[this.selectedIndex].Alt.Offer.Price) * this.chartScale.ThirdValue / 100f;
+				this.series[this.selectedIndex].Alt.Offer3.Price = this.series[this.selectedIndex].Alt.Bid.Price - (this.series[this.selectedIndex].Alt.Bid.Price - this.series[this.selectedIndex].Alt.Offer.Price) * this.chartScale.FourthValue / 100f;
+				this.series[this.selectedIndex].Alt.Bid4.Price = this.series[this.selectedIndex].Alt.Bid.Price - (this.series[this.selectedIndex].Alt.Bid.Price - this.series[this.selectedIndex].Alt.Offer.Price) * this.chartScale.FifthValue / 100f;
+				this.series[this.selectedIndex].Alt.Bid2.BarId = this.series[this.selectedIndex].Alt.Offer.BarId;
+				this.series[this.selectedIndex].Alt.Offer2.BarId = this.series[this.selectedIndex].Alt.Offer.BarId;
+				this.series[this.selectedIndex].Alt.Bid3.BarId = this.series[this.selectedIndex].Alt.Offer.BarId;
+				this.series[this.selectedIndex].Alt.Offer3.BarId = this.series[this.selectedIndex].Alt.Offer.BarId;
+				this.series[this.selectedIndex].Alt.Bid4.BarId = this.series[this.selectedIndex].Alt.Offer.BarId;
 			}
 			else
 			{
@@ -35,16 +35,16 @@ namespace CalmeTra
 					this.series[this.selectedIndex].Extra.Level3Percent = this.chartScale.ThirdValue;
 					this.series[this.selectedIndex].Extra.Level4Percent = this.chartScale.FourthValue;
 					this.series[this.selectedIndex].Extra.Level5Percent = this.chartScale.FifthValue;
-					this.series[this.selectedIndex].Extra.Level1Point.Value = this.series[this.selectedIndex].Extra.BasePoint.Value - (this.series[this.selectedIndex].Extra.StartPoint.Value - this.series[this.selectedIndex].Extra.EndPoint.Value) * this.chartScale.SecondValue / 100f;
-					this.series[this.selectedIndex].Extra.Level2Point.Value = this.series[this.selectedIndex].Extra.BasePoint.Value - (this.series[this.selectedIndex].Extra.StartPoint.Value - this.series[this.selectedIndex].Extra.EndPoint.Value) * this.chartScale.FirstValue / 100f;
-					this.series[this.selectedIndex].Extra.Level3Point.Value = this.series[this.selectedIndex].Extra.BasePoint.Value - (this.series[this.selectedIndex].Extra.StartPoint.Value - this.series[this.selectedIndex].Extra.EndPoint.Value) * this.chartScale.ThirdValue / 100f;
-					this.series[this.selectedIndex].Extra.Level4Point.Value = this.series[this.selectedIndex].Extra.BasePoint.Value - (this.series[this.selectedIndex].Extra.StartPoint.Value - this.series[this.selectedIndex].Extra.EndPoint.Value) * this.chartScale.FourthValue / 100f;
-					this.series[this.selectedIndex].Extra.Level5Point.Value = this.series[this.selectedIndex].Extra.BasePoint.Value - (this.series[this.selectedIndex].Extra.StartPoint.Value - this.series[this.selectedIndex].Extra.EndPoint.Value) * this.chartScale.FifthValue / 100f;
-					this.series[this.selectedIndex].Extra.Level1Point.Position = this.series[this.selectedIndex].Extra.EndPoint.Position;
-					this.series[this.selectedIndex].Extra.Level2Point.Position = this.series[this.selectedIndex].Extra.EndPoint.Position;
-					this.series[this.selectedIndex].Extra.Level3Point.Position = this.series[this.selectedIndex].Extra.EndPoint.Position;
-					this.series[this.selectedIndex].Extra.Level4Point.Position = this.series[this.selectedIndex].Extra.EndPoint.Position;
-					this.series[this.selectedIndex].Extra.Level5Point.Position = this.series[this.selectedIndex].Extra.EndPoint.Position;
+					this.series[this.selectedIndex].Extra.Level1Point.Price = this.series[this.selectedIndex].Extra.BidDeep.Price - (this.series[this.selectedIndex].Extra.Bid.Price - this.series[this.selectedIndex].Extra.Offer.Price) * this.chartScale.SecondValue / 100f;
+					this.series[this.selectedIndex].Extra.Level2Point.Price = this.series[this.selectedIndex].Extra.BidDeep.Price - (this.series[this.selectedIndex].Extra.Bid.Price - this.series[this.selectedIndex].Extra.Offer.Price) * this.chartScale.FirstValue / 100f;
+					this.series[this.selectedIndex].Extra.Level3Point.Price = this.series[this.selectedIndex].Extra.BidDeep.Price - (this.series[this.selectedIndex].Extra.Bid.Price - this.series[this.selectedIndex].Extra.Offer.Price) * this.chartScale.ThirdValue / 100f;
+					this.series[this.selectedIndex].Extra.Level4Point.Price = this.series[this.selectedIndex].Extra.BidDeep.Price - (this.series[this.selectedIndex].Extra.Bid.Price - this.series[this.selectedIndex].Extra.Offer.Price) * this.chartScale.FourthValue / 100f;
+					this.series[this.selectedIndex].Extra.Level5Point.Price = this.series[this.selectedIndex].Extra.BidDeep.Price - (this.series[this.selectedIndex].Extra.Bid.Price - this.series[this.selectedIndex].Extra.Offer.Price) * this.chartScale.FifthValue / 100f;
+					this.series[this.selectedIndex].Extra.Level1Point.BarId = this.series[this.selectedIndex].Extra.Offer.BarId;
+					this.series[this.selectedIndex].Extra.Level2Point.BarId = this.series[this.selectedIndex].Extra.Offer.BarId;
+					this.series[this.selectedIndex].Extra.Level3Point.BarId = this.series[this.selectedIndex].Extra.Offer.BarId;
+					this.series[this.selectedIndex].Extra.Level4Point.BarId = this.series[this.selectedIndex].Extra.Offer.BarId;
+					this.series[this.selectedIndex].Extra.Level5Point.BarId = this.series[this.selectedIndex].Extra.Offer.BarId;
 				}
 			}
 		}

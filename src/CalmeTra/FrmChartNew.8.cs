@@ -9,11 +9,6 @@ namespace CalmeTra
     {
 
         public int LastVisibleRecord = int.MaxValue;
-        public int FirstVisibleRecord = 0;
-        public float yMin = 0f;
-        public float yMax = 0f;
-        private ElementState[] axes;
-        internal SensorSample[] Bars;
         private void UpdateChannelRange(float[] series, int channel)
         {
             if (channel == 4)

@@ -144,9 +144,7 @@ namespace CalmeTra
             int count = FNextRHSBarTick + 1;
             int offset = 0;
             List<float> values = InArray.ToList();
-            if (isStrongSignal == null)
-                isStrongSignal = new Predicate<float>(MatchesStrongSignal);
-            firstValid = values.FindIndex(isStrongSignal);
+            firstValid = values.FindIndex(v => v != 0f);
             if (firstValid < 0)
                 firstValid = 0;
             Period = firstValid + Period;
@@ -154,7 +152,7 @@ namespace CalmeTra
                 offset = ShiftBy;
             else
                 offset = firstValid;
-            Indicators[Index].Styles[OutCol].Values = new float[InArray.Length];
+            Indicators[Index].Styles[OutCol].Widths = new float[InArray.Length];
             try
                 {
                 for (int i = firstValid; i < count; i++)
@@ -163,7 +161,7 @@ namespace CalmeTra
                         break;
                     if (i < Period - 1 - offset)
                         {
-                        Indicators[Index].Styles[OutCol].Values[i] = 0f;
+                        Indicators[Index].Styles[OutCol].Widths[i] = 0f;
                         }
                     else
                         {
@@ -180,7 +178,7 @@ namespace CalmeTra
                         sum /= divisor;
                         if (i + ShiftBy >= count)
                             break;
-                        Indicators[Index].Styles[OutCol].Values[i + ShiftBy] = sum;
+                        Indicators[Index].Styles[OutCol].Widths[i + ShiftBy] = sum;
                         sum = 0f;
                         }
                     }
@@ -199,7 +197,7 @@ namespace CalmeTra
 
             int count = FNextRHSBarTick + 1;
             float[] output = new float[InArray.Length];
-            Indicators[Index].Styles[OutCol].Values = output;
+            Indicators[Index].Styles[OutCol].Widths = output;
             for (int i = 0; i < count; i++)
                 {
                 if (i < Period - 1)
@@ -223,7 +221,7 @@ namespace CalmeTra
                 return;
 
             float[] output = new float[InArray.Length];
-            Indicators[Index].Styles[OutCol].Values = output;
+            Indicators[Index].Styles[OutCol].Widths = output;
             int count = FNextRHSBarTick + 1;
             output[0] = InArray[0];
             float multiplier = 2f / (Period + 1);
@@ -241,7 +239,7 @@ namespace CalmeTra
             double multiplier = 2f / (Period + 1);
             int start = 0;
             float[] output = new float[InArray.Length];
-            Indicators[Index].Styles[OutCol].Values = output;
+            Indicators[Index].Styles[OutCol].Widths = output;
             int count = FNextRHSBarTick + 1;
 
             while (previous.ToString() != EmbeddedStringTable.ReadString(10234))
@@ -274,7 +272,7 @@ namespace CalmeTra
                 return;
 
             float[] output = new float[InArray.Length];
-            Indicators[Index].Styles[OutCol].Values = output;
+            Indicators[Index].Styles[OutCol].Widths = output;
             int count = FNextRHSBarTick + 1;
             int weightTotal = Period;
             for (int i = 0; i < count; i++)
@@ -307,7 +305,7 @@ namespace CalmeTra
                 return;
 
             float[] output = new float[InArray.Length];
-            Indicators[Index].Styles[OutCol].Values = output;
+            Indicators[Index].Styles[OutCol].Widths = output;
             int count = FNextRHSBarTick + 1;
             int weightTotal = Period;
             for (int i = 0; i < count; i++)
@@ -336,23 +334,23 @@ namespace CalmeTra
             float[] slow = null;
             float[] fast = null;
 
-            CalculateMovingAverage(Index, OutCol, Series[Index].Variant243A.SlowPeriod, Series[Index].Variant243A.SlowType, 0, InArray);
-            slow = Indicators[Index].Styles[OutCol].Values;
+            CalculateMovingAverage(Index, OutCol, Series[Index].Variant243A.SlowPeriod, Series[Index].Variant243A.MaType, 0, InArray);
+            slow = Indicators[Index].Styles[OutCol].Widths;
             if (slow == null)
                 return;
 
             int count = Math.Min(FNextRHSBarTick + 1, LastVisibleRecord);
-            Indicators[Index].Styles[OutCol].Values = null;
-            CalculateMovingAverage(Index, OutCol, Series[Index].Variant243A.FastPeriod, Series[Index].Variant243A.FastType, 0, InArray);
-            fast = Indicators[Index].Styles[OutCol].Values;
+            Indicators[Index].Styles[OutCol].Widths = null;
+            CalculateMovingAverage(Index, OutCol, Series[Index].Variant243A.FastPeriod, Series[Index].Variant243A.MaType, 0, InArray);
+            fast = Indicators[Index].Styles[OutCol].Widths;
             if (fast == null)
                 return;
 
-            Indicators[Index].Styles[OutCol].Values = new float[fast.Length];
+            Indicators[Index].Styles[OutCol].Widths = new float[fast.Length];
             for (int i = 0; i < count; i++)
                 {
                 if (fast[i] != 0 && slow[i] != 0)
-                    Indicators[Index].Styles[OutCol].Values[i] = fast[i] - slow[i];
+                    Indicators[Index].Styles[OutCol].Widths[i] = fast[i] - slow[i];
                 }
             }
 
@@ -361,22 +359,22 @@ namespace CalmeTra
             float[] slow = null;
             float[] fast = null;
 
-            CalculateMovingAverage(Index, OutCol, Series[Index].Variant243A.SlowPeriod, Series[Index].Variant243A.SlowType, 0, InArray);
-            slow = Indicators[Index].Styles[OutCol].Values;
+            CalculateMovingAverage(Index, OutCol, Series[Index].Variant243A.SlowPeriod, Series[Index].Variant243A.MaType, 0, InArray);
+            slow = Indicators[Index].Styles[OutCol].Widths;
             if (slow == null)
                 return;
 
             int count = Math.Min(FNextRHSBarTick + 1, LastVisibleRecord);
-            Indicators[Index].Styles[OutCol].Values = null;
-            CalculateMovingAverage(Index, OutCol, Series[Index].Variant243A.FastPeriod, Series[Index].Variant243A.FastType, 0, InArray);
-            fast = Indicators[Index].Styles[OutCol].Values;
+            Indicators[Index].Styles[OutCol].Widths = null;
+            CalculateMovingAverage(Index, OutCol, Series[Index].Variant243A.FastPeriod, Series[Index].Variant243A.MaType, 0, InArray);
+            fast = Indicators[Index].Styles[OutCol].Widths;
             if (fast == null)
                 return;
 
-            Indicators[Index].Styles[OutCol].Values = new float[fast.Length];
+            Indicators[Index].Styles[OutCol].Widths = new float[fast.Length];
             for (int i = 0; i < count; i++)
                 {
-                Indicators[Index].Styles[OutCol].Values[i] = fast[i] - slow[i];
+                Indicators[Index].Styles[OutCol].Widths[i] = fast[i] - slow[i];
                 }
             }
 
@@ -386,16 +384,16 @@ namespace CalmeTra
             float[] signal = null;
 
             CalculateMACD(Index, OutCol, InArray);
-            if (Indicators[Index].Styles[OutCol].Values == null)
+            if (Indicators[Index].Styles[OutCol].Widths == null)
                 return;
 
-            macd = Indicators[Index].Styles[OutCol].Values;
+            macd = Indicators[Index].Styles[OutCol].Widths;
             int count = Math.Min(FNextRHSBarTick + 1, LastVisibleRecord);
-            CalculateMovingAverage(Index, OutCol, Series[Index].Variant243A.SignalPeriod, Series[Index].Variant243A.SignalType, 0, macd);
-            signal = Indicators[Index].Styles[OutCol].Values;
+            CalculateMovingAverage(Index, OutCol, Series[Index].Variant243A.SignalPeriod, Series[Index].Variant243A.MaType, 0, macd);
+            signal = Indicators[Index].Styles[OutCol].Widths;
             for (int i = 0; i < count; i++)
                 {
-                Indicators[Index].Styles[OutCol].Values[i] = macd[i] - signal[i];
+                Indicators[Index].Styles[OutCol].Widths[i] = macd[i] - signal[i];
                 }
             }
         }

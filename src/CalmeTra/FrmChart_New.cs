@@ -36,27 +36,27 @@ namespace CalmeTra
 
             #region Signal arrays: non-zero values are set to 1
 
-            var drSet = Series[chartIndex].AdditionalDRSet;
+            var drSet = Series[chartIndex].Header108;
 
             bool noLongSignals = longSignals == null;
-            if (!noLongSignals) longSignalCol = NormalizeSignalColumn(longSignals, drSet.DR);
+            if (!noLongSignals) longSignalCol = NormalizeSignalColumn(longSignals, drSet.FirstIndex);
 
             bool noLongFilters = longFilters == null;
-            if (!noLongFilters) longFilterCol = NormalizeSignalColumn(longFilters, drSet.UpMoveStop);
+            if (!noLongFilters) longFilterCol = NormalizeSignalColumn(longFilters, drSet.SecondIndex);
 
             bool noLongExits = longExits == null;
-            if (!noLongExits) longExitCol = NormalizeSignalColumn(longExits, drSet.DnMoveStop);
+            if (!noLongExits) longExitCol = NormalizeSignalColumn(longExits, drSet.ThirdIndex);
 
             bool noLongStops = stopLines[0] == null;
 
             bool noShortSignals = shortSignals == null;
-            if (!noShortSignals) shortSignalCol = NormalizeSignalColumn(shortSignals, drSet.UpNRG);
+            if (!noShortSignals) shortSignalCol = NormalizeSignalColumn(shortSignals, drSet.FourthIndex);
 
             bool noShortFilters = shortFilters == null;
-            if (!noShortFilters) shortFilterCol = NormalizeSignalColumn(shortFilters, drSet.DnNRG);
+            if (!noShortFilters) shortFilterCol = NormalizeSignalColumn(shortFilters, drSet.FifthComboIndex);
 
             bool noShortExits = shortExits == null;
-            if (!noShortExits) shortExitCol = NormalizeSignalColumn(shortExits, drSet.DnExit);
+            if (!noShortExits) shortExitCol = NormalizeSignalColumn(shortExits, drSet.AlignSelector);
 
             bool noShortStops = stopLines[1] == null;
 
@@ -66,22 +66,22 @@ namespace CalmeTra
                 equityLine = firstLine + 4, sizeLine = firstLine + 5, trailLine = firstLine + 6;
 
             for (int line = firstLine; line <= trailLine; line++)
-                Indicators[chartIndex].Lines[line].Values = new float[prices[0].Length];
+                Indicators[chartIndex].Styles[line].Widths = new float[prices[0].Length];
 
-            float[] exitValues = Indicators[chartIndex].Lines[exitLine].Values;
-            float[] entryValues = Indicators[chartIndex].Lines[entryLine].Values;
-            float[] stopValues = Indicators[chartIndex].Lines[stopLine].Values;
-            float[] targetValues = Indicators[chartIndex].Lines[targetLine].Values;
-            float[] equityValues = Indicators[chartIndex].Lines[equityLine].Values;
-            float[] sizeValues = Indicators[chartIndex].Lines[sizeLine].Values;
-            float[] trailValues = Indicators[chartIndex].Lines[trailLine].Values;
+            float[] exitValues = Indicators[chartIndex].Styles[exitLine].Widths;
+            float[] entryValues = Indicators[chartIndex].Styles[entryLine].Widths;
+            float[] stopValues = Indicators[chartIndex].Styles[stopLine].Widths;
+            float[] targetValues = Indicators[chartIndex].Styles[targetLine].Widths;
+            float[] equityValues = Indicators[chartIndex].Styles[equityLine].Widths;
+            float[] sizeValues = Indicators[chartIndex].Styles[sizeLine].Widths;
+            float[] trailValues = Indicators[chartIndex].Styles[trailLine].Widths;
 
-            var set = Series[chartIndex].TradeSet;
-            bool showPercent = set.ShowPercent == 1;
-            float commissionPercent = set.CommissionPercent;
+            var set = Series[chartIndex].Variant243H;
+            bool showPercent = set.IsBlock == 1;
+            float commissionPercent = set.Tolerance;
 
-            int start = FNextRHSBarTick + set.StartOffset + 1;
-            int end = Math.Abs(FNextRHSBarTick - set.EndOffset + 1);
+            int start = FNextRHSBarTick + set.Reference + 1;
+            int end = Math.Abs(FNextRHSBarTick - set.FillCount + 1);
             if (start < 0) start = 1;
             if (start > prices[0].Length) return;
             if (end > prices[0].Length) return;
@@ -95,10 +95,10 @@ namespace CalmeTra
 
                     #region Breakout of the last signal bar
 
-                    if (set.UseBreakout == 1 && !longExitHit && lastLongSignal >= 0)
+                    if (set.IsIceberg == 1 && !longExitHit && lastLongSignal >= 0)
                     {
                         float level = prices[0][lastLongSignal];
-                        float trigger = set.BreakoutInPoints == 1 ? level + set.BreakoutAmount : level + set.BreakoutAmount * level / 100f;
+                        float trigger = set.Qualifier == 1 ? level + set.Weight : level + set.Weight * level / 100f;
                         if (prices[0][bar] > trigger || level == 0)
                         {
                             lastLongSignal = bar;
@@ -110,10 +110,10 @@ namespace CalmeTra
                         }
                     }
 
-                    if (set.UseBreakout == 1 && !shortExitHit && lastShortSignal >= 0)
+                    if (set.IsIceberg == 1 && !shortExitHit && lastShortSignal >= 0)
                     {
                         float level = prices[0][lastShortSignal];
-                        float trigger = set.BreakoutInPoints == 1 ? level - set.BreakoutAmount : level - set.BreakoutAmount * level / 100f;
+                        float trigger = set.Qualifier == 1 ? level - set.Weight : level - set.Weight * level / 100f;
                         if (prices[0][bar] < trigger)
                         {
                             lastShortSignal = bar;
@@ -127,17 +127,17 @@ namespace CalmeTra
 
                     #endregion
 
-                    if (set.SkipSaturday == 1)
+                    if (set.IsPostOnly == 1)
                     {
                         DateTime barDate;
                         if (FChartPeriod == 'D' || FChartPeriod == 'W' || FChartPeriod == 'Q' || FChartPeriod == 'M' || FChartPeriod == 'H' || FChartPeriod == 'Y')
-                            barDate = DateTime.FromOADate(Bars[bar].BarTimes);
+                            barDate = DateTime.FromOADate(Bars[bar].Id);
                         else
-                            barDate = BaseDate.AddSeconds(Bars[bar].BarTimes);
+                            barDate = BaseDate.AddSeconds(Bars[bar].Id);
                         if (barDate.DayOfWeek == DayOfWeek.Saturday) continue;
                     }
 
-                    if (set.LimitLosses == 1 && lossStreak == set.MaxLosses) continue;
+                    if (set.IsFok == 1 && lossStreak == set.Priority) continue;
 
                     #region Long side
 
@@ -151,14 +151,14 @@ namespace CalmeTra
                         if (longOpen && longSignal) shortSignalInLong = false;
                         if (shortOpen && longSignal) longSignalInShort = true;
 
-                        if (exitBar > -1 && set.ReverseOnSignal == 1 && longSignal && exitBar == bar)
+                        if (exitBar > -1 && set.IsAuction == 1 && longSignal && exitBar == bar)
                         {
                             longSignal = false;
                             pendingLongReverse = true;
                             deferredLong = true;
                             deferredShort = false;
                         }
-                        if (longSignal && set.ReverseOnSignal == 1 && (shortOpen || StrMode == EmbeddedStringTable.ReadString(9562)))
+                        if (longSignal && set.IsAuction == 1 && (shortOpen || StrMode == EmbeddedStringTable.ReadString(9562)))
                         {
                             longSignal = false;
                             pendingLongReverse = true;
@@ -166,7 +166,7 @@ namespace CalmeTra
                             deferredShort = false;
                         }
                         if (!longSignalInShort) pendingLongReverse = false;
-                        if (!shortOpen && set.ReenterAfterReverse == 1 && pendingLongReverse)
+                        if (!shortOpen && set.IsReduce == 1 && pendingLongReverse)
                         {
                             longSignal = true;
                             pendingLongReverse = false;
@@ -178,8 +178,8 @@ namespace CalmeTra
                             exitBar = bar;
                             exitValues[exitBar] = prices[1][exitBar];
                             BookExit(quantity * (entryPrice - prices[1][exitBar]), capital, commission, showPercent, commissionPercent, equityValues, bar, ref equity);
-                            barSeries[trade].Height = Bars[bar].BarTimes;
-                            barSeries[trade].Rate = Bars[bar].closePrices;
+                            barSeries[trade].Height = Bars[bar].Id;
+                            barSeries[trade].Rate = Bars[bar].Heading;
                             SetTradeCaption(trade, captionUp);
                             barSeries[trade].Revision = bar;
                             barSeries[trade].Right = trailValues[bar];
@@ -197,21 +197,21 @@ namespace CalmeTra
                         {
                             longBreakoutEntry = false;
                             longJustEntered = true;
-                            if (!noLongStops && set.StopMode == 0 && lows[bar] < stopLines[0][bar])
+                            if (!noLongStops && set.Flag1 == 0 && lows[bar] < stopLines[0][bar])
                             {
                                 equityValues[bar] = equity - commission;
                                 longSignal = false;
                                 continue;
                             }
-                            if (set.UseStartTime == 1 && FChartPeriod == '7' && !(shortOpen || longOpen)
-                                && BaseDate.AddSeconds(Bars[bar].BarTimes).TimeOfDay <= BaseDate.AddSeconds(set.StartTime).TimeOfDay)
+                            if (set.IsOpening == 1 && FChartPeriod == '7' && !(shortOpen || longOpen)
+                                && BaseDate.AddSeconds(Bars[bar].Id).TimeOfDay <= BaseDate.AddSeconds(set.Timestamp).TimeOfDay)
                             {
                                 equityValues[bar] = equityValues[bar - 1];
                                 longSignal = false;
                                 continue;
                             }
-                            if (set.UseEndTime == 1 && FChartPeriod == '7' && !(shortOpen || longOpen)
-                                && BaseDate.AddSeconds(Bars[bar].BarTimes).TimeOfDay >= BaseDate.AddSeconds(set.EndTime).TimeOfDay)
+                            if (set.IsClosing == 1 && FChartPeriod == '7' && !(shortOpen || longOpen)
+                                && BaseDate.AddSeconds(Bars[bar].Id).TimeOfDay >= BaseDate.AddSeconds(set.OrderId).TimeOfDay)
                             {
                                 equityValues[bar] = equityValues[bar - 1];
                                 longSignal = false;
@@ -220,43 +220,43 @@ namespace CalmeTra
 
                             inLong = true;
                             longOpen = true;
-                            entryBar = bar + set.EntryDelay;
-                            if (set.UseSignalPrice == 1)
+                            entryBar = bar + set.Latency;
+                            if (set.Route == 1)
                             {
                                 entryPrice = prices[0][entryBar];
-                                slippage = entryPrice * set.SlippagePercent / 100f;
+                                slippage = entryPrice * set.Open / 100f;
                                 entryPrice += slippage;
-                                if (entryPrice > Bars[entryBar].highPrices) entryPrice = Bars[entryBar].highPrices;
+                                if (entryPrice > Bars[entryBar].Longitude) entryPrice = Bars[entryBar].Longitude;
                             }
-                            else entryPrice = Bars[entryBar].closePrices;
+                            else entryPrice = Bars[entryBar].Heading;
 
-                            if (set.StopUnit == 0)
+                            if (set.Lane == 0)
                             {
-                                if (set.StopLoss != 0) stopPrice = entryPrice - set.StopLoss + set.StopOffset;
-                                if (set.ProfitTarget != 0) targetPrice = entryPrice + set.ProfitTarget;
+                                if (set.StopPrice != 0) stopPrice = entryPrice - set.StopPrice + set.Price;
+                                if (set.Limit != 0) targetPrice = entryPrice + set.Limit;
                             }
                             else
                             {
-                                if (set.StopLoss != 0) stopPrice = entryPrice - set.StopLoss * entryPrice / 100f + set.StopOffset * entryPrice / 100f;
-                                if (set.ProfitTarget != 0) targetPrice = entryPrice + set.ProfitTarget * entryPrice / 100f;
+                                if (set.StopPrice != 0) stopPrice = entryPrice - set.StopPrice * entryPrice / 100f + set.Price * entryPrice / 100f;
+                                if (set.Limit != 0) targetPrice = entryPrice + set.Limit * entryPrice / 100f;
                             }
 
-                            capital = set.LongCapital;
-                            if (set.Compound == 1) capital += equity;
-                            barWidth = set.LongCapital;
-                            commission = capital * set.CommissionPercent / 100f;
+                            capital = set.Bid;
+                            if (set.IsGtc == 1) capital += equity;
+                            barWidth = set.Bid;
+                            commission = capital * set.Tolerance / 100f;
 
-                            if (set.RiskSizing == 1)
+                            if (set.IsHidden == 1)
                             {
-                                if (set.StopUnit == 0) quantity = Convert.ToInt32(Math.Truncate((double)(set.LongRisk / set.StopLoss)));
-                                else quantity = Convert.ToInt32(Math.Truncate((double)(set.LongRisk / (set.StopLoss * entryPrice / 100f))));
-                                if (set.LotSize != 1) quantity -= quantity % set.LotSize;
+                                if (set.Lane == 0) quantity = Convert.ToInt32(Math.Truncate((double)(set.High / set.StopPrice)));
+                                else quantity = Convert.ToInt32(Math.Truncate((double)(set.High / (set.StopPrice * entryPrice / 100f))));
+                                if (set.BidQty != 1) quantity -= quantity % set.BidQty;
                             }
-                            else if (set.FixedQuantity == 1) quantity = set.Quantity;
+                            else if (set.IsMarket == 1) quantity = set.Quantity;
                             else
                             {
                                 quantity = Convert.ToInt32(Math.Truncate((double)(capital / entryPrice)));
-                                if (set.LotSize != 1) quantity -= quantity % set.LotSize;
+                                if (set.BidQty != 1) quantity -= quantity % set.BidQty;
                             }
 
                             entryValues[entryBar] = entryPrice;
@@ -272,11 +272,11 @@ namespace CalmeTra
                             barSeries[trade].Kind = 0;
                             barSeries[trade].Ticks = quantity;
                             barSeries[trade].Scale = entryPrice;
-                            barSeries[trade].Width = Bars[bar].BarTimes;
-                            barSeries[trade].Left = Bars[bar].highPrices;
-                            barSeries[trade].Top = Bars[bar].lowPrices;
+                            barSeries[trade].Width = Bars[bar].Id;
+                            barSeries[trade].Left = Bars[bar].Longitude;
+                            barSeries[trade].Top = Bars[bar].Latitude;
 
-                            if (!noLongStops && set.StopLoss != 0)
+                            if (!noLongStops && set.StopPrice != 0)
                             {
                                 float shown = stopPrice > stopLines[0][entryBar] ? stopPrice : stopLines[0][entryBar];
                                 trailValues[entryBar] = shown;
@@ -295,14 +295,14 @@ namespace CalmeTra
                                 barSeries[trade].Bottom = stopLines[0][entryBar];
                                 barSeries[trade].Right = stopLines[0][entryBar];
                             }
-                            if (set.StopMode == 1)
+                            if (set.Flag1 == 1)
                             {
                                 trailValues[bar] = stopPrice;
                                 barSeries[trade].Bottom = stopPrice;
                                 barSeries[trade].Right = stopPrice;
                             }
-                            barSeries[trade].Height = Bars[bar].BarTimes;
-                            barSeries[trade].Rate = Bars[bar].closePrices;
+                            barSeries[trade].Height = Bars[bar].Id;
+                            barSeries[trade].Rate = Bars[bar].Heading;
                             SetTradeCaption(trade, captionDate);
                             barSeries[trade].Version = bar;
                             shortSignal = false;
@@ -315,29 +315,29 @@ namespace CalmeTra
                         {
                             if (trailActive)
                             {
-                                stopPrice = trailBase + trailDistance * set.TrailFactor;
+                                stopPrice = trailBase + trailDistance * set.Close;
                                 trailStarted = true;
                                 trailActive = false;
                             }
-                            if (set.TrailStep != 0 && breakEvenHit)
+                            if (set.AverageTrade != 0 && breakEvenHit)
                             {
-                                if (set.StopUnit == 0) stopPrice = breakEvenPrice - set.TrailStep;
-                                else stopPrice = breakEvenPrice - set.TrailStep * breakEvenPrice / 100f;
+                                if (set.Lane == 0) stopPrice = breakEvenPrice - set.AverageTrade;
+                                else stopPrice = breakEvenPrice - set.AverageTrade * breakEvenPrice / 100f;
                                 if (stopPrice < stopValues[bar - 1]) stopPrice = stopValues[bar - 1];
                                 breakEvenHit = false;
                             }
-                            if (set.ProfitTarget != 0 && highs[bar] >= targetPrice)
+                            if (set.Limit != 0 && highs[bar] >= targetPrice)
                             {
                                 exitBar = bar;
                                 targetHit = true;
                             }
-                            if (set.StopLoss != 0 && lows[bar] <= stopPrice && lows[bar] != 0)
+                            if (set.StopPrice != 0 && lows[bar] <= stopPrice && lows[bar] != 0)
                             {
                                 exitBar = bar;
                                 stopHit = true;
                             }
 
-                            bool useStopLine = set.UseTrail == 1 && set.StopMode == 1 ? trailStarted : true;
+                            bool useStopLine = set.IsStop == 1 && set.Flag1 == 1 ? trailStarted : true;
                             if (useStopLine && !noLongStops)
                             {
                                 if (stopLineLevel == 0)
@@ -352,31 +352,31 @@ namespace CalmeTra
                             }
                             if (!noLongExits && longExits[longExitCol][bar] == 1)
                             {
-                                exitBar = bar + set.ExitDelay;
+                                exitBar = bar + set.Version;
                                 longExitHit = true;
                             }
 
-                            if (!noLongStops && set.StopLoss != 0)
+                            if (!noLongStops && set.StopPrice != 0)
                             {
-                                float maxDistance = set.StopUnit == 0 ? set.StopLoss : set.StopLoss * prices[0][entryBar] / 100f;
-                                if (set.StopMode == 0) trailDistance = Math.Min(Math.Abs(prices[0][entryBar] - stopLines[0][entryBar]), maxDistance);
+                                float maxDistance = set.Lane == 0 ? set.StopPrice : set.StopPrice * prices[0][entryBar] / 100f;
+                                if (set.Flag1 == 0) trailDistance = Math.Min(Math.Abs(prices[0][entryBar] - stopLines[0][entryBar]), maxDistance);
                                 else trailDistance = maxDistance;
                             }
                             else if (noLongStops)
-                                trailDistance = set.StopUnit == 0 ? set.StopLoss : set.StopLoss * prices[0][entryBar] / 100f;
+                                trailDistance = set.Lane == 0 ? set.StopPrice : set.StopPrice * prices[0][entryBar] / 100f;
                             else
                                 trailDistance = prices[0][entryBar] - stopLines[0][entryBar];
 
-                            if (set.UseTrail == 1)
+                            if (set.IsStop == 1)
                             {
-                                trailTrigger = prices[0][entryBar] + trailDistance * set.TrailActivation;
+                                trailTrigger = prices[0][entryBar] + trailDistance * set.OfferRate;
                                 trailTrigger = (float)Math.Round((double)trailTrigger, 2);
                                 if (highs[bar] > trailTrigger)
                                 {
                                     trailActive = true;
-                                    if (!noLongStops && set.StopLoss != 0)
+                                    if (!noLongStops && set.StopPrice != 0)
                                     {
-                                        if (set.StopMode == 0) trailBase = Math.Max(stopValues[entryBar], stopLines[0][entryBar]);
+                                        if (set.Flag1 == 0) trailBase = Math.Max(stopValues[entryBar], stopLines[0][entryBar]);
                                         else trailBase = stopValues[entryBar];
                                     }
                                     else if (noLongStops) trailBase = stopValues[entryBar];
@@ -384,11 +384,11 @@ namespace CalmeTra
                                 }
                             }
 
-                            bool useBreakEven = set.UseTrail == 1 && set.TrailAfterBreakEven == 1 ? trailStarted : true;
-                            if (useBreakEven && set.BreakEvenTrigger != 0)
+                            bool useBreakEven = set.IsStop == 1 && set.Venue == 1 ? trailStarted : true;
+                            if (useBreakEven && set.BidRate != 0)
                             {
-                                if (set.StopUnit == 0) breakEvenPrice = prices[0][entryBar] + set.BreakEvenTrigger;
-                                else breakEvenPrice = prices[0][entryBar] + set.BreakEvenTrigger * prices[0][entryBar] / 100f;
+                                if (set.Lane == 0) breakEvenPrice = prices[0][entryBar] + set.BidRate;
+                                else breakEvenPrice = prices[0][entryBar] + set.BidRate * prices[0][entryBar] / 100f;
                                 breakEvenPrice = (float)Math.Round((double)breakEvenPrice, 2);
                                 if (highs[bar] >= breakEvenPrice)
                                 {
@@ -404,7 +404,7 @@ namespace CalmeTra
                             }
 
                             float profit = quantity * (lows[bar] - entryPrice);
-                            stopPrice += set.StopOffset;
+                            stopPrice += set.Price;
                             if (stopPrice < stopValues[bar - 1]) stopPrice = stopValues[bar - 1];
                             stopValues[bar] = stopPrice;
                             targetValues[bar] = targetPrice;
@@ -413,16 +413,16 @@ namespace CalmeTra
                             else equityValues[bar] = profit + equity - commission;
 
                             barsInTrade++;
-                            if (barsInTrade >= set.MaxBars) maxBarsHit = true;
+                            if (barsInTrade >= set.Retries) maxBarsHit = true;
 
-                            if (!noLongStops && set.StopLoss != 0) trailValues[bar] = stopPrice > stopLineLevel ? stopPrice : stopLineLevel;
+                            if (!noLongStops && set.StopPrice != 0) trailValues[bar] = stopPrice > stopLineLevel ? stopPrice : stopLineLevel;
                             else if (noLongStops) trailValues[bar] = stopPrice;
                             else trailValues[bar] = stopLineLevel;
 
-                            if (set.UseExitTime == 1 && FChartPeriod == '7'
-                                && BaseDate.AddSeconds(Bars[bar].BarTimes).TimeOfDay >= BaseDate.AddSeconds(set.ExitTime).TimeOfDay)
+                            if (set.Channel == 1 && FChartPeriod == '7'
+                                && BaseDate.AddSeconds(Bars[bar].Id).TimeOfDay >= BaseDate.AddSeconds(set.ExecId).TimeOfDay)
                             {
-                                exitBar = bar + set.ExitDelay;
+                                exitBar = bar + set.Version;
                                 longExitHit = true;
                             }
                         }
@@ -432,19 +432,19 @@ namespace CalmeTra
                         // Profit target reached
                         if (targetHit)
                         {
-                            if (set.TargetFill == 2)
+                            if (set.Pool == 2)
                             {
-                                exitValues[exitBar] = Bars[exitBar].closePrices;
-                                BookExit(quantity * (Bars[exitBar].closePrices - entryPrice), capital, commission, showPercent, commissionPercent, equityValues, bar, ref equity);
-                                barSeries[trade].Height = Bars[bar].BarTimes;
-                                barSeries[trade].Rate = Bars[exitBar].closePrices;
+                                exitValues[exitBar] = Bars[exitBar].Heading;
+                                BookExit(quantity * (Bars[exitBar].Heading - entryPrice), capital, commission, showPercent, commissionPercent, equityValues, bar, ref equity);
+                                barSeries[trade].Height = Bars[bar].Id;
+                                barSeries[trade].Rate = Bars[exitBar].Heading;
                                 barSeries[trade].Right = trailValues[bar];
                             }
                             else
                             {
                                 exitValues[exitBar] = targetPrice;
                                 BookExit(quantity * (targetPrice - entryPrice), capital, commission, showPercent, commissionPercent, equityValues, bar, ref equity);
-                                barSeries[trade].Height = Bars[bar].BarTimes;
+                                barSeries[trade].Height = Bars[bar].Id;
                                 barSeries[trade].Rate = targetPrice;
                             }
                             SetTradeCaption(trade, captionOpen);
@@ -463,25 +463,25 @@ namespace CalmeTra
                         // Stop reached
                         if (stopHit)
                         {
-                            if (set.StopFill == 2)
+                            if (set.Bucket == 2)
                             {
-                                exitValues[exitBar] = Bars[exitBar].closePrices;
-                                BookExit(quantity * (Bars[exitBar].closePrices - entryPrice), capital, commission, showPercent, commissionPercent, equityValues, bar, ref equity);
-                                barSeries[trade].Height = Bars[bar].BarTimes;
-                                barSeries[trade].Rate = Bars[exitBar].closePrices;
+                                exitValues[exitBar] = Bars[exitBar].Heading;
+                                BookExit(quantity * (Bars[exitBar].Heading - entryPrice), capital, commission, showPercent, commissionPercent, equityValues, bar, ref equity);
+                                barSeries[trade].Height = Bars[bar].Id;
+                                barSeries[trade].Rate = Bars[exitBar].Heading;
                             }
                             else
                             {
                                 exitValues[exitBar] = stopPrice;
                                 BookExit(quantity * (stopPrice - entryPrice), capital, commission, showPercent, commissionPercent, equityValues, bar, ref equity);
-                                barSeries[trade].Height = Bars[bar].BarTimes;
+                                barSeries[trade].Height = Bars[bar].Id;
                                 barSeries[trade].Rate = stopPrice;
                             }
                             barSeries[trade].Revision = bar;
                             barSeries[trade].Right = trailValues[bar];
                             if (breakEvenHit)
                             {
-                                barSeries[trade].Height = Bars[bar].BarTimes;
+                                barSeries[trade].Height = Bars[bar].Id;
                                 barSeries[trade].Rate = highs[bar];
                                 SetTradeCaption(trade, captionHigh);
                             }
@@ -501,18 +501,18 @@ namespace CalmeTra
                         // Stop line reached
                         if (stopLineHit)
                         {
-                            if (set.StopFill == 2)
+                            if (set.Bucket == 2)
                             {
-                                exitValues[exitBar] = Bars[exitBar].closePrices;
-                                BookExit(quantity * (Bars[exitBar].closePrices - entryPrice), capital, commission, showPercent, commissionPercent, equityValues, bar, ref equity);
-                                barSeries[trade].Height = Bars[bar].BarTimes;
-                                barSeries[trade].Rate = Bars[exitBar].closePrices;
+                                exitValues[exitBar] = Bars[exitBar].Heading;
+                                BookExit(quantity * (Bars[exitBar].Heading - entryPrice), capital, commission, showPercent, commissionPercent, equityValues, bar, ref equity);
+                                barSeries[trade].Height = Bars[bar].Id;
+                                barSeries[trade].Rate = Bars[exitBar].Heading;
                             }
                             else
                             {
                                 exitValues[exitBar] = stopLines[0][exitBar];
                                 BookExit(quantity * (stopLines[0][bar] - entryPrice), capital, commission, showPercent, commissionPercent, equityValues, bar, ref equity);
-                                barSeries[trade].Height = Bars[bar].BarTimes;
+                                barSeries[trade].Height = Bars[bar].Id;
                                 barSeries[trade].Rate = stopLines[0][exitBar];
                             }
                             SetTradeCaption(trade, captionClose);
@@ -532,12 +532,12 @@ namespace CalmeTra
                         if (longExitHit)
                         {
                             exitValues[exitBar] = prices[1][exitBar];
-                            slippage = prices[1][exitBar] * set.SlippagePercent / 100f;
+                            slippage = prices[1][exitBar] * set.Open / 100f;
                             prices[1][exitBar] += slippage;
-                            if (prices[1][exitBar] > Bars[exitBar].highPrices) prices[1][exitBar] = Bars[exitBar].highPrices;
+                            if (prices[1][exitBar] > Bars[exitBar].Longitude) prices[1][exitBar] = Bars[exitBar].Longitude;
                             BookExit(quantity * (prices[1][exitBar] - entryPrice), capital, commission, showPercent, commissionPercent, equityValues, bar, ref equity);
-                            barSeries[trade].Height = Bars[bar].BarTimes;
-                            barSeries[trade].Rate = Bars[bar].closePrices;
+                            barSeries[trade].Height = Bars[bar].Id;
+                            barSeries[trade].Rate = Bars[bar].Heading;
                             SetTradeCaption(trade, captionDown);
                             barSeries[trade].Revision = bar;
                             barSeries[trade].Right = trailValues[bar];
@@ -555,12 +555,12 @@ namespace CalmeTra
                         if (maxBarsHit)
                         {
                             exitValues[exitBar] = prices[1][exitBar];
-                            slippage = prices[1][exitBar] * set.SlippagePercent / 100f;
+                            slippage = prices[1][exitBar] * set.Open / 100f;
                             prices[1][exitBar] += slippage;
-                            if (prices[1][exitBar] > Bars[exitBar].highPrices) prices[1][exitBar] = Bars[exitBar].highPrices;
+                            if (prices[1][exitBar] > Bars[exitBar].Longitude) prices[1][exitBar] = Bars[exitBar].Longitude;
                             BookExit(quantity * (prices[1][exitBar] - entryPrice), capital, commission, showPercent, commissionPercent, equityValues, bar, ref equity);
-                            barSeries[trade].Height = Bars[bar].BarTimes;
-                            barSeries[trade].Rate = Bars[bar].closePrices;
+                            barSeries[trade].Height = Bars[bar].Id;
+                            barSeries[trade].Rate = Bars[bar].Heading;
                             SetTradeCaption(trade, captionTime);
                             barSeries[trade].Revision = bar;
                             barSeries[trade].Right = trailValues[bar];
@@ -590,14 +590,14 @@ namespace CalmeTra
                         if (longOpen && shortSignal) shortSignalInLong = true;
                         if (shortOpen && shortSignal) longSignalInShort = false;
 
-                        if (exitBar > -1 && set.ReverseOnSignal == 1 && shortSignal && exitBar == bar)
+                        if (exitBar > -1 && set.IsAuction == 1 && shortSignal && exitBar == bar)
                         {
                             shortSignal = false;
                             pendingShortReverse = true;
                             deferredShort = true;
                             deferredLong = false;
                         }
-                        if (shortSignal && set.ReverseOnSignal == 1 && (longOpen || StrMode == EmbeddedStringTable.ReadString(9632)))
+                        if (shortSignal && set.IsAuction == 1 && (longOpen || StrMode == EmbeddedStringTable.ReadString(9632)))
                         {
                             shortSignal = false;
                             pendingShortReverse = true;
@@ -605,7 +605,7 @@ namespace CalmeTra
                             deferredLong = false;
                         }
                         if (!shortSignalInLong) pendingShortReverse = false;
-                        if (!longOpen && set.ReenterAfterReverse == 1 && pendingShortReverse)
+                        if (!longOpen && set.IsReduce == 1 && pendingShortReverse)
                         {
                             shortSignal = true;
                             pendingShortReverse = false;
@@ -617,8 +617,8 @@ namespace CalmeTra
                             exitBar = bar;
                             exitValues[exitBar] = prices[1][exitBar];
                             BookExit(quantity * (prices[1][exitBar] - entryPrice), capital, commission, showPercent, commissionPercent, equityValues, bar, ref equity);
-                            barSeries[trade].Height = Bars[bar].BarTimes;
-                            barSeries[trade].Rate = Bars[bar].closePrices;
+                            barSeries[trade].Height = Bars[bar].Id;
+                            barSeries[trade].Rate = Bars[bar].Heading;
                             SetTradeCaption(trade, captionDown);
                             barSeries[trade].Revision = bar;
                             barSeries[trade].Right = trailValues[bar];
@@ -637,21 +637,21 @@ namespace CalmeTra
                         {
                             shortBreakoutEntry = false;
                             shortJustEntered = true;
-                            if (!noShortStops && set.StopMode == 0 && lows[bar] > stopLines[1][bar])
+                            if (!noShortStops && set.Flag1 == 0 && lows[bar] > stopLines[1][bar])
                             {
                                 equityValues[bar] = equity - commission;
                                 shortSignal = false;
                                 continue;
                             }
-                            if (set.UseStartTime == 1 && FChartPeriod == '7' && !(shortOpen || longOpen)
-                                && BaseDate.AddSeconds(Bars[bar].BarTimes).TimeOfDay <= BaseDate.AddSeconds(set.StartTime).TimeOfDay)
+                            if (set.IsOpening == 1 && FChartPeriod == '7' && !(shortOpen || longOpen)
+                                && BaseDate.AddSeconds(Bars[bar].Id).TimeOfDay <= BaseDate.AddSeconds(set.Timestamp).TimeOfDay)
                             {
                                 equityValues[bar] = equityValues[bar - 1];
                                 shortSignal = false;
                                 continue;
                             }
-                            if (set.UseEndTime == 1 && FChartPeriod == '7' && !(shortOpen || longOpen)
-                                && BaseDate.AddSeconds(Bars[bar].BarTimes).TimeOfDay >= BaseDate.AddSeconds(set.EndTime).TimeOfDay)
+                            if (set.IsClosing == 1 && FChartPeriod == '7' && !(shortOpen || longOpen)
+                                && BaseDate.AddSeconds(Bars[bar].Id).TimeOfDay >= BaseDate.AddSeconds(set.OrderId).TimeOfDay)
                             {
                                 equityValues[bar] = equityValues[bar - 1];
                                 shortSignal = false;
@@ -660,47 +660,47 @@ namespace CalmeTra
 
                             inShort = true;
                             shortOpen = true;
-                            entryBar = bar + set.EntryDelay;
-                            if (set.UseSignalPrice == 1)
+                            entryBar = bar + set.Latency;
+                            if (set.Route == 1)
                             {
                                 entryPrice = prices[0][entryBar];
-                                slippage = entryPrice * set.SlippagePercent / 100f;
+                                slippage = entryPrice * set.Open / 100f;
                                 entryPrice -= slippage;
-                                if (entryPrice < Bars[entryBar].lowPrices) entryPrice = Bars[entryBar].lowPrices;
+                                if (entryPrice < Bars[entryBar].Latitude) entryPrice = Bars[entryBar].Latitude;
                             }
-                            else entryPrice = Bars[entryBar].closePrices;
+                            else entryPrice = Bars[entryBar].Heading;
 
-                            if (set.StopUnit == 0)
+                            if (set.Lane == 0)
                             {
-                                if (set.StopLoss != 0) stopPrice = entryPrice + set.StopLoss + set.StopOffset;
-                                if (set.ProfitTarget != 0) targetPrice = entryPrice - set.ProfitTarget;
+                                if (set.StopPrice != 0) stopPrice = entryPrice + set.StopPrice + set.Price;
+                                if (set.Limit != 0) targetPrice = entryPrice - set.Limit;
                             }
                             else
                             {
-                                if (set.StopLoss != 0) stopPrice = entryPrice + set.StopLoss * entryPrice / 100f + set.StopOffset * entryPrice / 100f;
-                                if (set.ProfitTarget != 0) targetPrice = entryPrice - set.ProfitTarget * entryPrice / 100f;
+                                if (set.StopPrice != 0) stopPrice = entryPrice + set.StopPrice * entryPrice / 100f + set.Price * entryPrice / 100f;
+                                if (set.Limit != 0) targetPrice = entryPrice - set.Limit * entryPrice / 100f;
                             }
 
-                            capital = set.ShortCapital;
-                            if (set.Compound == 1) capital += equity;
-                            commission = capital * set.CommissionPercent / 100f;
+                            capital = set.Offer;
+                            if (set.IsGtc == 1) capital += equity;
+                            commission = capital * set.Tolerance / 100f;
 
-                            if (set.RiskSizing == 1)
+                            if (set.IsHidden == 1)
                             {
-                                if (set.StopUnit == 0) quantity = Convert.ToInt32(Math.Truncate((double)(set.ShortRisk / set.StopLoss)));
-                                else quantity = Convert.ToInt32(Math.Truncate((double)(set.ShortRisk / (set.StopLoss * entryPrice / 100f))));
-                                if (set.LotSize != 1) quantity -= quantity % set.LotSize;
+                                if (set.Lane == 0) quantity = Convert.ToInt32(Math.Truncate((double)(set.Low / set.StopPrice)));
+                                else quantity = Convert.ToInt32(Math.Truncate((double)(set.Low / (set.StopPrice * entryPrice / 100f))));
+                                if (set.BidQty != 1) quantity -= quantity % set.BidQty;
                             }
-                            else if (set.FixedQuantity == 1) quantity = set.Quantity;
+                            else if (set.IsMarket == 1) quantity = set.Quantity;
                             else
                             {
                                 quantity = Convert.ToInt32(Math.Truncate((double)(capital / entryPrice)));
-                                if (set.LotSize != 1) quantity -= quantity % set.LotSize;
+                                if (set.BidQty != 1) quantity -= quantity % set.BidQty;
                             }
 
                             entryValues[entryBar] = entryPrice;
-                            if (set.StopLoss != 0) stopValues[entryBar] = stopPrice;
-                            if (set.ProfitTarget != 0) targetValues[entryBar] = targetPrice;
+                            if (set.StopPrice != 0) stopValues[entryBar] = stopPrice;
+                            if (set.Limit != 0) targetValues[entryBar] = targetPrice;
                             sizeValues[entryBar] = quantity;
                             equityValues[entryBar] = equity - commission;
                             if (equity < 0) lossStreak++; else lossStreak = 0;
@@ -711,11 +711,11 @@ namespace CalmeTra
                             barSeries[trade].Kind = 1;
                             barSeries[trade].Ticks = quantity;
                             barSeries[trade].Scale = entryPrice;
-                            barSeries[trade].Width = Bars[bar].BarTimes;
-                            barSeries[trade].Left = Bars[bar].highPrices;
-                            barSeries[trade].Top = Bars[bar].lowPrices;
+                            barSeries[trade].Width = Bars[bar].Id;
+                            barSeries[trade].Left = Bars[bar].Longitude;
+                            barSeries[trade].Top = Bars[bar].Latitude;
 
-                            if (!noShortStops && set.StopLoss != 0)
+                            if (!noShortStops && set.StopPrice != 0)
                             {
                                 float shown = stopPrice < stopLines[1][entryBar] ? stopPrice : stopLines[1][entryBar];
                                 trailValues[bar] = shown;
@@ -734,14 +734,14 @@ namespace CalmeTra
                                 barSeries[trade].Bottom = stopLines[1][entryBar];
                                 barSeries[trade].Right = stopLines[1][entryBar];
                             }
-                            if (set.StopMode == 1)
+                            if (set.Flag1 == 1)
                             {
                                 trailValues[bar] = stopPrice;
                                 barSeries[trade].Bottom = stopPrice;
                                 barSeries[trade].Right = stopPrice;
                             }
-                            barSeries[trade].Height = Bars[bar].BarTimes;
-                            barSeries[trade].Rate = Bars[bar].closePrices;
+                            barSeries[trade].Height = Bars[bar].Id;
+                            barSeries[trade].Rate = Bars[bar].Heading;
                             SetTradeCaption(trade, captionDate);
                             barSeries[trade].Version = bar;
                             longSignal = false;
@@ -755,29 +755,29 @@ namespace CalmeTra
                         {
                             if (trailActive)
                             {
-                                stopPrice = trailBase - trailDistance * set.TrailFactor;
+                                stopPrice = trailBase - trailDistance * set.Close;
                                 trailStarted = true;
                                 trailActive = false;
                             }
-                            if (set.TrailStep != 0 && breakEvenHit)
+                            if (set.AverageTrade != 0 && breakEvenHit)
                             {
-                                if (set.StopUnit == 0) stopPrice = breakEvenPrice + set.TrailStep;
-                                else stopPrice = breakEvenPrice + set.TrailStep * breakEvenPrice / 100f;
+                                if (set.Lane == 0) stopPrice = breakEvenPrice + set.AverageTrade;
+                                else stopPrice = breakEvenPrice + set.AverageTrade * breakEvenPrice / 100f;
                                 if (stopPrice > stopValues[bar - 1]) stopPrice = stopValues[bar - 1];
                                 breakEvenHit = false;
                             }
-                            if (set.ProfitTarget != 0 && lows[bar] <= targetPrice)
+                            if (set.Limit != 0 && lows[bar] <= targetPrice)
                             {
                                 exitBar = bar;
                                 targetHit = true;
                             }
-                            if (set.StopLoss != 0 && highs[bar] >= stopPrice)
+                            if (set.StopPrice != 0 && highs[bar] >= stopPrice)
                             {
                                 exitBar = bar;
                                 stopHit = true;
                             }
 
-                            bool useStopLine = set.UseTrail == 1 && set.StopMode == 1 ? trailStarted : true;
+                            bool useStopLine = set.IsStop == 1 && set.Flag1 == 1 ? trailStarted : true;
                             if (useStopLine && !noShortStops)
                             {
                                 if (stopLineLevel == 0)
@@ -792,31 +792,31 @@ namespace CalmeTra
                             }
                             if (!noShortExits && shortExits[shortExitCol][bar] == 1)
                             {
-                                exitBar = bar + set.ExitDelay;
+                                exitBar = bar + set.Version;
                                 shortExitHit = true;
                             }
 
-                            if (!noShortStops && set.StopLoss != 0)
+                            if (!noShortStops && set.StopPrice != 0)
                             {
-                                float maxDistance = set.StopUnit == 0 ? set.StopLoss : set.StopLoss * prices[0][entryBar] / 100f;
-                                if (set.StopMode == 0) trailDistance = Math.Min(Math.Abs(prices[0][entryBar] - stopLines[1][entryBar]), maxDistance);
+                                float maxDistance = set.Lane == 0 ? set.StopPrice : set.StopPrice * prices[0][entryBar] / 100f;
+                                if (set.Flag1 == 0) trailDistance = Math.Min(Math.Abs(prices[0][entryBar] - stopLines[1][entryBar]), maxDistance);
                                 else trailDistance = maxDistance;
                             }
                             else if (noShortStops)
-                                trailDistance = set.StopUnit == 0 ? set.StopLoss : set.StopLoss * prices[0][entryBar] / 100f;
+                                trailDistance = set.Lane == 0 ? set.StopPrice : set.StopPrice * prices[0][entryBar] / 100f;
                             else
                                 trailDistance = prices[0][entryBar] - stopLines[1][entryBar];
 
-                            if (set.UseTrail == 1)
+                            if (set.IsStop == 1)
                             {
-                                trailTrigger = prices[0][entryBar] - trailDistance * set.TrailActivation;
+                                trailTrigger = prices[0][entryBar] - trailDistance * set.OfferRate;
                                 trailTrigger = (float)Math.Round((double)trailTrigger, 2);
                                 if (lows[bar] < trailTrigger)
                                 {
                                     trailActive = true;
-                                    if (!noShortStops && set.StopLoss != 0)
+                                    if (!noShortStops && set.StopPrice != 0)
                                     {
-                                        if (set.StopMode == 0) trailBase = Math.Min(stopValues[entryBar], stopLines[1][entryBar]);
+                                        if (set.Flag1 == 0) trailBase = Math.Min(stopValues[entryBar], stopLines[1][entryBar]);
                                         else trailBase = stopValues[entryBar];
                                     }
                                     else if (noShortStops) trailBase = stopValues[entryBar];
@@ -824,11 +824,11 @@ namespace CalmeTra
                                 }
                             }
 
-                            bool useBreakEven = set.UseTrail == 1 && set.TrailAfterBreakEven == 1 ? trailStarted : true;
-                            if (useBreakEven && set.BreakEvenTrigger != 0)
+                            bool useBreakEven = set.IsStop == 1 && set.Venue == 1 ? trailStarted : true;
+                            if (useBreakEven && set.BidRate != 0)
                             {
-                                if (set.StopUnit == 0) breakEvenPrice = prices[0][entryBar] - set.BreakEvenTrigger;
-                                else breakEvenPrice = prices[0][entryBar] - set.BreakEvenTrigger * prices[0][entryBar] / 100f;
+                                if (set.Lane == 0) breakEvenPrice = prices[0][entryBar] - set.BidRate;
+                                else breakEvenPrice = prices[0][entryBar] - set.BidRate * prices[0][entryBar] / 100f;
                                 breakEvenPrice = (float)Math.Round((double)breakEvenPrice, 2);
                                 if (lows[bar] <= breakEvenPrice)
                                 {
@@ -844,7 +844,7 @@ namespace CalmeTra
                             }
 
                             float profit = quantity * (entryPrice - highs[bar]);
-                            stopPrice += set.StopOffset;
+                            stopPrice += set.Price;
                             if (stopPrice > stopValues[bar - 1]) stopPrice = stopValues[bar - 1];
                             stopValues[bar] = stopPrice;
                             targetValues[bar] = targetPrice;
@@ -853,9 +853,9 @@ namespace CalmeTra
                             else equityValues[bar] = profit + equity - commission;
 
                             barsInTrade++;
-                            if (barsInTrade >= set.MaxBars) maxBarsHit = true;
+                            if (barsInTrade >= set.Retries) maxBarsHit = true;
 
-                            if (!noShortStops && set.StopLoss != 0)
+                            if (!noShortStops && set.StopPrice != 0)
                             {
                                 trailValues[bar] = stopPrice < stopLineLevel ? stopPrice : stopLineLevel;
                                 if (stopLineLevel == 0) trailValues[bar] = stopPrice;
@@ -863,10 +863,10 @@ namespace CalmeTra
                             else if (noShortStops) trailValues[bar] = stopPrice;
                             else trailValues[bar] = stopLineLevel;
 
-                            if (set.UseExitTime == 1 && FChartPeriod == '7'
-                                && BaseDate.AddSeconds(Bars[bar].BarTimes).TimeOfDay >= BaseDate.AddSeconds(set.ExitTime).TimeOfDay)
+                            if (set.Channel == 1 && FChartPeriod == '7'
+                                && BaseDate.AddSeconds(Bars[bar].Id).TimeOfDay >= BaseDate.AddSeconds(set.ExecId).TimeOfDay)
                             {
-                                exitBar = bar + set.ExitDelay;
+                                exitBar = bar + set.Version;
                                 shortExitHit = true;
                             }
                         }
@@ -876,18 +876,18 @@ namespace CalmeTra
                         // Profit target reached
                         if (targetHit)
                         {
-                            if (set.StopFill == 2)
+                            if (set.Bucket == 2)
                             {
-                                exitValues[exitBar] = Bars[exitBar].closePrices;
-                                BookExit(quantity * (entryPrice - Bars[exitBar].closePrices), capital, commission, showPercent, commissionPercent, equityValues, bar, ref equity);
-                                barSeries[trade].Height = Bars[bar].BarTimes;
-                                barSeries[trade].Rate = Bars[exitBar].closePrices;
+                                exitValues[exitBar] = Bars[exitBar].Heading;
+                                BookExit(quantity * (entryPrice - Bars[exitBar].Heading), capital, commission, showPercent, commissionPercent, equityValues, bar, ref equity);
+                                barSeries[trade].Height = Bars[bar].Id;
+                                barSeries[trade].Rate = Bars[exitBar].Heading;
                             }
                             else
                             {
                                 exitValues[exitBar] = targetPrice;
                                 BookExit(quantity * (entryPrice - targetPrice), capital, commission, showPercent, commissionPercent, equityValues, bar, ref equity);
-                                barSeries[trade].Height = Bars[bar].BarTimes;
+                                barSeries[trade].Height = Bars[bar].Id;
                                 barSeries[trade].Rate = targetPrice;
                             }
                             SetTradeCaption(trade, captionOpen);
@@ -901,29 +901,29 @@ namespace CalmeTra
                             trailDistance = 0;
                             if (deferredLong) lastShortSignal = -1; else lastLongSignal = -1;
                             deferredLong = false;
-                            if (!shortOpen && set.ReenterAfterReverse == 1 && pendingLongReverse) repeatBar = true;
+                            if (!shortOpen && set.IsReduce == 1 && pendingLongReverse) repeatBar = true;
                         }
 
                         // Stop reached
                         if (stopHit)
                         {
-                            if (set.TargetFill == 2)
+                            if (set.Pool == 2)
                             {
-                                exitValues[exitBar] = Bars[exitBar].closePrices;
-                                BookExit(quantity * (entryPrice - Bars[exitBar].closePrices), capital, commission, showPercent, commissionPercent, equityValues, bar, ref equity);
-                                barSeries[trade].Height = Bars[bar].BarTimes;
-                                barSeries[trade].Rate = Bars[exitBar].closePrices;
+                                exitValues[exitBar] = Bars[exitBar].Heading;
+                                BookExit(quantity * (entryPrice - Bars[exitBar].Heading), capital, commission, showPercent, commissionPercent, equityValues, bar, ref equity);
+                                barSeries[trade].Height = Bars[bar].Id;
+                                barSeries[trade].Rate = Bars[exitBar].Heading;
                             }
                             else
                             {
                                 exitValues[exitBar] = stopPrice;
                                 BookExit(quantity * (entryPrice - stopPrice), capital, commission, showPercent, commissionPercent, equityValues, bar, ref equity);
-                                barSeries[trade].Height = Bars[bar].BarTimes;
+                                barSeries[trade].Height = Bars[bar].Id;
                                 barSeries[trade].Rate = stopPrice;
                             }
                             if (breakEvenHit)
                             {
-                                barSeries[trade].Height = Bars[bar].BarTimes;
+                                barSeries[trade].Height = Bars[bar].Id;
                                 barSeries[trade].Rate = lows[bar];
                                 SetTradeCaption(trade, captionHigh);
                             }
@@ -938,24 +938,24 @@ namespace CalmeTra
                             trailDistance = 0;
                             if (deferredLong) lastShortSignal = -1; else lastLongSignal = -1;
                             deferredLong = false;
-                            if (!shortOpen && set.ReenterAfterReverse == 1 && pendingLongReverse) repeatBar = true;
+                            if (!shortOpen && set.IsReduce == 1 && pendingLongReverse) repeatBar = true;
                         }
 
                         // Stop line reached
                         if (shortStopLineHit)
                         {
-                            if (set.TargetFill == 2)
+                            if (set.Pool == 2)
                             {
-                                exitValues[exitBar] = Bars[exitBar].closePrices;
-                                BookExit(quantity * (entryPrice - Bars[exitBar].closePrices), capital, commission, showPercent, commissionPercent, equityValues, bar, ref equity);
-                                barSeries[trade].Height = Bars[bar].BarTimes;
-                                barSeries[trade].Rate = Bars[exitBar].closePrices;
+                                exitValues[exitBar] = Bars[exitBar].Heading;
+                                BookExit(quantity * (entryPrice - Bars[exitBar].Heading), capital, commission, showPercent, commissionPercent, equityValues, bar, ref equity);
+                                barSeries[trade].Height = Bars[bar].Id;
+                                barSeries[trade].Rate = Bars[exitBar].Heading;
                             }
                             else
                             {
                                 exitValues[exitBar] = stopLines[1][exitBar];
                                 BookExit(quantity * (entryPrice - stopLines[1][exitBar]), capital, commission, showPercent, commissionPercent, equityValues, bar, ref equity);
-                                barSeries[trade].Height = Bars[bar].BarTimes;
+                                barSeries[trade].Height = Bars[bar].Id;
                                 barSeries[trade].Rate = stopLines[1][exitBar];
                             }
                             SetTradeCaption(trade, captionVolume);
@@ -969,19 +969,19 @@ namespace CalmeTra
                             trailDistance = 0;
                             if (deferredLong) lastShortSignal = -1; else lastLongSignal = -1;
                             deferredLong = false;
-                            if (!shortOpen && set.ReenterAfterReverse == 1 && pendingLongReverse) repeatBar = true;
+                            if (!shortOpen && set.IsReduce == 1 && pendingLongReverse) repeatBar = true;
                         }
 
                         // Exit signal
                         if (shortExitHit)
                         {
                             exitValues[exitBar] = prices[1][exitBar];
-                            slippage = prices[1][exitBar] * set.SlippagePercent / 100f;
+                            slippage = prices[1][exitBar] * set.Open / 100f;
                             prices[1][exitBar] -= slippage;
-                            if (prices[1][exitBar] < Bars[exitBar].lowPrices) prices[1][exitBar] = Bars[exitBar].lowPrices;
+                            if (prices[1][exitBar] < Bars[exitBar].Latitude) prices[1][exitBar] = Bars[exitBar].Latitude;
                             BookExit(quantity * (entryPrice - prices[1][exitBar]), capital, commission, showPercent, commissionPercent, equityValues, bar, ref equity);
-                            barSeries[trade].Height = Bars[bar].BarTimes;
-                            barSeries[trade].Rate = Bars[bar].closePrices;
+                            barSeries[trade].Height = Bars[bar].Id;
+                            barSeries[trade].Rate = Bars[bar].Heading;
                             SetTradeCaption(trade, captionUp);
                             barSeries[trade].Revision = bar;
                             barSeries[trade].Right = trailValues[bar];
@@ -999,12 +999,12 @@ namespace CalmeTra
                         if (maxBarsHit)
                         {
                             exitValues[exitBar] = prices[1][exitBar];
-                            slippage = prices[1][exitBar] * set.SlippagePercent / 100f;
+                            slippage = prices[1][exitBar] * set.Open / 100f;
                             prices[1][exitBar] -= slippage;
-                            if (prices[1][exitBar] < Bars[exitBar].lowPrices) prices[1][exitBar] = Bars[exitBar].lowPrices;
+                            if (prices[1][exitBar] < Bars[exitBar].Latitude) prices[1][exitBar] = Bars[exitBar].Latitude;
                             BookExit(quantity * (entryPrice - prices[1][exitBar]), capital, commission, showPercent, commissionPercent, equityValues, bar, ref equity);
-                            barSeries[trade].Height = Bars[bar].BarTimes;
-                            barSeries[trade].Rate = Bars[bar].closePrices;
+                            barSeries[trade].Height = Bars[bar].Id;
+                            barSeries[trade].Rate = Bars[bar].Heading;
                             SetTradeCaption(trade, captionTime);
                             barSeries[trade].Revision = bar;
                             barSeries[trade].Right = trailValues[bar];
@@ -1073,22 +1073,22 @@ namespace CalmeTra
 
         void TrackTradeRange(int trade, int bar)
         {
-            float barHigh = Bars[bar].highPrices;
-            float barLow = Bars[bar].lowPrices;
-            if (barSeries[trade].Left < barHigh) barSeries[trade].Left = Bars[bar].highPrices;
-            if (barSeries[trade].Top > barLow) barSeries[trade].Top = Bars[bar].lowPrices;
+            float barHigh = Bars[bar].Longitude;
+            float barLow = Bars[bar].Latitude;
+            if (barSeries[trade].Left < barHigh) barSeries[trade].Left = Bars[bar].Longitude;
+            if (barSeries[trade].Top > barLow) barSeries[trade].Top = Bars[bar].Latitude;
         }
 
         void RefreshOpenTrade(int trade, int bar, float[] trailValues)
         {
             if (trade == -1) return;
             if (new string(barSeries[trade].Label, 0, barSeries[trade].Status) != captionDate) return;
-            barSeries[trade].Height = Bars[bar].BarTimes;
-            barSeries[trade].Rate = Bars[bar].closePrices;
+            barSeries[trade].Height = Bars[bar].Id;
+            barSeries[trade].Rate = Bars[bar].Heading;
             barSeries[trade].Right = trailValues[bar];
             barSeries[trade].Revision = bar;
-            if (Bars[bar].BarTimes == 0) barSeries[trade].Height = Bars[bar - 1].BarTimes;
-            if (Bars[bar].closePrices == 0) barSeries[trade].Rate = Bars[bar - 1].closePrices;
+            if (Bars[bar].Id == 0) barSeries[trade].Height = Bars[bar - 1].Id;
+            if (Bars[bar].Heading == 0) barSeries[trade].Rate = Bars[bar - 1].Heading;
         }
         #endregion
     }

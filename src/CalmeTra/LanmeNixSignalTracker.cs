@@ -103,7 +103,7 @@ namespace CalmeTra
 					}
 					return;
 				}
-				lastRate = this.TradeSymbols[exchangeIndex].ScripRecords[scripIndex].LastTradedPrice;
+				lastRate = this.TradeSymbols[exchangeIndex].ScripRecords[scripIndex].PriceChange;
 				if (lastRate == 0f)
 				{
 					lastRate = this.TradeSymbols[exchangeIndex].ScripRecords[scripIndex].ClosePrice;

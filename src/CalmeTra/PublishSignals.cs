@@ -677,12 +677,12 @@ namespace CalmeTra
 			double Percentage;
 
 			Percentage = Math.Round(((ExchSegment[uIndex].ScripRecords[Index].PrevDayClose +
-				ExchSegment[uIndex].ScripRecords[Index].FinalDayClose + ExchSegment[uIndex].ScripRecords[Index].TwoDayBackClose) / 3F), 2);
+				ExchSegment[uIndex].ScripRecords[Index].FinalDayClose + ExchSegment[uIndex].ScripRecords[Index].LastPrice) / 3F), 2);
 			//Test For AHigh !
 			if ((chkAllFnOBse.Checked) && (ExchSegment[uIndex].ScripRecords[Index].AHigh) && (!ExchSegment[uIndex].ScripRecords[Index].RittenAHigh))
 			{
 				strMessage = "AHigh" + ":" + ExchSegment[uIndex].ScripRecords[Index].PrevDayClose;
-				FireExchSegMessage(ExchSegment[uIndex].ExchangeChar, ExchSegment[uIndex].ScripRecords[Index].ScripCode, ExchSegment[uIndex].ScripRecords[Index].LastTradedPrice, strMessage, "AHigh");
+				FireExchSegMessage(ExchSegment[uIndex].ExchangeChar, ExchSegment[uIndex].ScripRecords[Index].ScripCode, ExchSegment[uIndex].ScripRecords[Index].AveragePrice, strMessage, "AHigh");
 
 				ExchSegment[uIndex].ScripRecords[Index].RittenAHigh = true;
 			}
@@ -691,106 +691,106 @@ namespace CalmeTra
 			if ((chkALowBse.Checked) && (ExchSegment[uIndex].ScripRecords[Index].ALow) && (!ExchSegment[uIndex].ScripRecords[Index].RittenALow))
 			{
 				strMessage = "ALow" + ":" + ExchSegment[uIndex].ScripRecords[Index].FinalDayClose.ToString();
-				FireExchSegMessage(ExchSegment[uIndex].ExchangeChar, ExchSegment[uIndex].ScripRecords[Index].ScripCode, ExchSegment[uIndex].ScripRecords[Index].LastTradedPrice, strMessage, "ALow");
+				FireExchSegMessage(ExchSegment[uIndex].ExchangeChar, ExchSegment[uIndex].ScripRecords[Index].ScripCode, ExchSegment[uIndex].ScripRecords[Index].AveragePrice, strMessage, "ALow");
 
 				ExchSegment[uIndex].ScripRecords[Index].RittenALow = true;
 			}
 			
 			//Test Gainers !
 			if ((chkAllLGainersBse.Checked) && (ExchSegment[uIndex].ScripRecords[Index].AHigh) && (!ExchSegment[uIndex].ScripRecords[Index].RittenGainers) &&
-				(ExchSegment[uIndex].ScripRecords[Index].PrevTradedPrice > ExchSegment[uIndex].ScripRecords[Index].PrevDayClose) &&
-				(ExchSegment[uIndex].ScripRecords[Index].LastTradedPrice < ExchSegment[uIndex].ScripRecords[Index].PrevDayClose))
+				(ExchSegment[uIndex].ScripRecords[Index].PriceChange > ExchSegment[uIndex].ScripRecords[Index].PrevDayClose) &&
+				(ExchSegment[uIndex].ScripRecords[Index].AveragePrice < ExchSegment[uIndex].ScripRecords[Index].PrevDayClose))
 			{
 				strMessage = "Gainers" + ":" + ExchSegment[uIndex].ScripRecords[Index].PrevDayClose.ToString();
-				FireExchSegMessage(ExchSegment[uIndex].ExchangeChar, ExchSegment[uIndex].ScripRecords[Index].ScripCode, ExchSegment[uIndex].ScripRecords[Index].LastTradedPrice, strMessage, "Gainers");
+				FireExchSegMessage(ExchSegment[uIndex].ExchangeChar, ExchSegment[uIndex].ScripRecords[Index].ScripCode, ExchSegment[uIndex].ScripRecords[Index].AveragePrice, strMessage, "Gainers");
 
 				ExchSegment[uIndex].ScripRecords[Index].RittenGainers = true;
 			}
 
 			//Test Losers !
 			if ((chkAllGainersBse.Checked) && (ExchSegment[uIndex].ScripRecords[Index].ALow) && (!ExchSegment[uIndex].ScripRecords[Index].RittenLosers) &&
-				(ExchSegment[uIndex].ScripRecords[Index].PrevTradedPrice < ExchSegment[uIndex].ScripRecords[Index].FinalDayClose) &&
-				(ExchSegment[uIndex].ScripRecords[Index].LastTradedPrice > ExchSegment[uIndex].ScripRecords[Index].FinalDayClose))
+				(ExchSegment[uIndex].ScripRecords[Index].PriceChange < ExchSegment[uIndex].ScripRecords[Index].FinalDayClose) &&
+				(ExchSegment[uIndex].ScripRecords[Index].AveragePrice > ExchSegment[uIndex].ScripRecords[Index].FinalDayClose))
 			{
 				strMessage = "Losers" + ":" + ExchSegment[uIndex].ScripRecords[Index].FinalDayClose.ToString();
-				FireExchSegMessage(ExchSegment[uIndex].ExchangeChar, ExchSegment[uIndex].ScripRecords[Index].ScripCode, ExchSegment[uIndex].ScripRecords[Index].LastTradedPrice, strMessage, "Losers");
+				FireExchSegMessage(ExchSegment[uIndex].ExchangeChar, ExchSegment[uIndex].ScripRecords[Index].ScripCode, ExchSegment[uIndex].ScripRecords[Index].AveragePrice, strMessage, "Losers");
 
 				ExchSegment[uIndex].ScripRecords[Index].RittenLosers = true;
 			}
 
 			//Crossed above the upper level ?
-			if ((chkAllAverageBse.Checked) && (ExchSegment[uIndex].ScripRecords[Index].PrevTradedPrice != 0) &&
-				(ExchSegment[uIndex].ScripRecords[Index].LastTradedPrice > ExchSegment[uIndex].ScripRecords[Index].UpperLevel) &&
-				(ExchSegment[uIndex].ScripRecords[Index].PrevTradedPrice < ExchSegment[uIndex].ScripRecords[Index].UpperLevel))
+			if ((chkAllAverageBse.Checked) && (ExchSegment[uIndex].ScripRecords[Index].PriceChange != 0) &&
+				(ExchSegment[uIndex].ScripRecords[Index].AveragePrice > ExchSegment[uIndex].ScripRecords[Index].Rho) &&
+				(ExchSegment[uIndex].ScripRecords[Index].PriceChange < ExchSegment[uIndex].ScripRecords[Index].Rho))
 			{
-				strMessage = "F&O Gainers" + ":" + ExchSegment[uIndex].ScripRecords[Index].UpperLevel.ToString();
-				FireExchSegMessage(ExchSegment[uIndex].ExchangeChar, ExchSegment[uIndex].ScripRecords[Index].ScripCode, ExchSegment[uIndex].ScripRecords[Index].LastTradedPrice, strMessage, "F&O");
+				strMessage = "F&O Gainers" + ":" + ExchSegment[uIndex].ScripRecords[Index].Rho.ToString();
+				FireExchSegMessage(ExchSegment[uIndex].ExchangeChar, ExchSegment[uIndex].ScripRecords[Index].ScripCode, ExchSegment[uIndex].ScripRecords[Index].AveragePrice, strMessage, "F&O");
 			}
 
 			//Crossed below the lower level ?
-			if ((chkAllMOverviewBse.Checked) && (ExchSegment[uIndex].ScripRecords[Index].PrevTradedPrice != 0) &&
-				(ExchSegment[uIndex].ScripRecords[Index].LastTradedPrice < ExchSegment[uIndex].ScripRecords[Index].LowerLevel) &&
-				(ExchSegment[uIndex].ScripRecords[Index].PrevTradedPrice > ExchSegment[uIndex].ScripRecords[Index].LowerLevel))
+			if ((chkAllMOverviewBse.Checked) && (ExchSegment[uIndex].ScripRecords[Index].PriceChange != 0) &&
+				(ExchSegment[uIndex].ScripRecords[Index].AveragePrice < ExchSegment[uIndex].ScripRecords[Index].Theta) &&
+				(ExchSegment[uIndex].ScripRecords[Index].PriceChange > ExchSegment[uIndex].ScripRecords[Index].Theta))
 			{
-				strMessage = "F&O Losers" + ":" + ExchSegment[uIndex].ScripRecords[Index].LowerLevel.ToString();
-				FireExchSegMessage(ExchSegment[uIndex].ExchangeChar, ExchSegment[uIndex].ScripRecords[Index].ScripCode, ExchSegment[uIndex].ScripRecords[Index].LastTradedPrice, strMessage, "F&O");
+				strMessage = "F&O Losers" + ":" + ExchSegment[uIndex].ScripRecords[Index].Theta.ToString();
+				FireExchSegMessage(ExchSegment[uIndex].ExchangeChar, ExchSegment[uIndex].ScripRecords[Index].ScripCode, ExchSegment[uIndex].ScripRecords[Index].AveragePrice, strMessage, "F&O");
 			}
 			
 			//Crossed above the average ?
-			if ((chkAllNormalBse.Checked) && (ExchSegment[uIndex].ScripRecords[Index].PrevTradedPrice != 0) &&
-				(Percentage > ExchSegment[uIndex].ScripRecords[Index].PrevTradedPrice) && (Percentage < ExchSegment[uIndex].ScripRecords[Index].LastTradedPrice))
+			if ((chkAllNormalBse.Checked) && (ExchSegment[uIndex].ScripRecords[Index].PriceChange != 0) &&
+				(Percentage > ExchSegment[uIndex].ScripRecords[Index].PriceChange) && (Percentage < ExchSegment[uIndex].ScripRecords[Index].AveragePrice))
 			{
 				strMessage = "Beta/Sensex" + ":" + Percentage.ToString();
-				FireExchSegMessage(ExchSegment[uIndex].ExchangeChar, ExchSegment[uIndex].ScripRecords[Index].ScripCode, ExchSegment[uIndex].ScripRecords[Index].LastTradedPrice, strMessage, "BetaSensex");
+				FireExchSegMessage(ExchSegment[uIndex].ExchangeChar, ExchSegment[uIndex].ScripRecords[Index].ScripCode, ExchSegment[uIndex].ScripRecords[Index].AveragePrice, strMessage, "BetaSensex");
 			}
 
 			//Crossed below the average ?
-			if ((chkAllMinorIndexBse.Checked) && (ExchSegment[uIndex].ScripRecords[Index].PrevTradedPrice != 0) &&
-				(Percentage < ExchSegment[uIndex].ScripRecords[Index].PrevTradedPrice) && (Percentage > ExchSegment[uIndex].ScripRecords[Index].LastTradedPrice))
+			if ((chkAllMinorIndexBse.Checked) && (ExchSegment[uIndex].ScripRecords[Index].PriceChange != 0) &&
+				(Percentage < ExchSegment[uIndex].ScripRecords[Index].PriceChange) && (Percentage > ExchSegment[uIndex].ScripRecords[Index].AveragePrice))
 			{
 				strMessage = "Beta/Sensex" + ":" + Percentage.ToString();
-				FireExchSegMessage(ExchSegment[uIndex].ExchangeChar, ExchSegment[uIndex].ScripRecords[Index].ScripCode, ExchSegment[uIndex].ScripRecords[Index].LastTradedPrice, strMessage, "BetaSensex");
+				FireExchSegMessage(ExchSegment[uIndex].ExchangeChar, ExchSegment[uIndex].ScripRecords[Index].ScripCode, ExchSegment[uIndex].ScripRecords[Index].AveragePrice, strMessage, "BetaSensex");
 			}
 			
 			//Volume above the average volume ?
 			if ((chkAllCircuitBse.Checked) && (!ExchSegment[uIndex].ScripRecords[Index].RittenContributors) &&
-				(ExchSegment[uIndex].ScripRecords[Index].DayDetails.Volume > ExchSegment[uIndex].ScripRecords[Index].AverageVolume))
+				(ExchSegment[uIndex].ScripRecords[Index].BidOffer.Counter > ExchSegment[uIndex].ScripRecords[Index].AverageVolume))
 			{
 				strMessage = "Contributor" + ":" +  System.Convert.ToInt64(ExchSegment[uIndex].ScripRecords[Index].AverageVolume).ToString();
-				FireExchSegMessage(ExchSegment[uIndex].ExchangeChar, ExchSegment[uIndex].ScripRecords[Index].ScripCode, ExchSegment[uIndex].ScripRecords[Index].LastTradedPrice, strMessage,"Contributors");
+				FireExchSegMessage(ExchSegment[uIndex].ExchangeChar, ExchSegment[uIndex].ScripRecords[Index].ScripCode, ExchSegment[uIndex].ScripRecords[Index].AveragePrice, strMessage,"Contributors");
 				ExchSegment[uIndex].ScripRecords[Index].RittenContributors = true;
 			}
 
 			//Crossed above PrevDayClose ?
-			if ((chkAllBetaBse.Checked) && (ExchSegment[uIndex].ScripRecords[Index].PrevTradedPrice != 0) &&
-				(ExchSegment[uIndex].ScripRecords[Index].LastTradedPrice > ExchSegment[uIndex].ScripRecords[Index].PrevDayClose) &&
-				(ExchSegment[uIndex].ScripRecords[Index].PrevTradedPrice < ExchSegment[uIndex].ScripRecords[Index].PrevDayClose))
+			if ((chkAllBetaBse.Checked) && (ExchSegment[uIndex].ScripRecords[Index].PriceChange != 0) &&
+				(ExchSegment[uIndex].ScripRecords[Index].AveragePrice > ExchSegment[uIndex].ScripRecords[Index].PrevDayClose) &&
+				(ExchSegment[uIndex].ScripRecords[Index].PriceChange < ExchSegment[uIndex].ScripRecords[Index].PrevDayClose))
 			{
 				strMessage = "Average" + ":" + ExchSegment[uIndex].ScripRecords[Index].PrevDayClose.ToString();
-				FireExchSegMessage(ExchSegment[uIndex].ExchangeChar, ExchSegment[uIndex].ScripRecords[Index].ScripCode, ExchSegment[uIndex].ScripRecords[Index].LastTradedPrice, strMessage, "Average");
+				FireExchSegMessage(ExchSegment[uIndex].ExchangeChar, ExchSegment[uIndex].ScripRecords[Index].ScripCode, ExchSegment[uIndex].ScripRecords[Index].AveragePrice, strMessage, "Average");
 			}
 
 			//Crossed below FinalDayClose ?
-			if ((chkAllContributorsBse.Checked) && (ExchSegment[uIndex].ScripRecords[Index].PrevTradedPrice != 0) &&
-				(ExchSegment[uIndex].ScripRecords[Index].LastTradedPrice < ExchSegment[uIndex].ScripRecords[Index].FinalDayClose) &&
-				(ExchSegment[uIndex].ScripRecords[Index].PrevTradedPrice > ExchSegment[uIndex].ScripRecords[Index].FinalDayClose))
+			if ((chkAllContributorsBse.Checked) && (ExchSegment[uIndex].ScripRecords[Index].PriceChange != 0) &&
+				(ExchSegment[uIndex].ScripRecords[Index].AveragePrice < ExchSegment[uIndex].ScripRecords[Index].FinalDayClose) &&
+				(ExchSegment[uIndex].ScripRecords[Index].PriceChange > ExchSegment[uIndex].ScripRecords[Index].FinalDayClose))
 			{
 				strMessage = "Overview" + ":" + ExchSegment[uIndex].ScripRecords[Index].FinalDayClose.ToString();
-				FireExchSegMessage(ExchSegment[uIndex].ExchangeChar, ExchSegment[uIndex].ScripRecords[Index].ScripCode, ExchSegment[uIndex].ScripRecords[Index].LastTradedPrice, strMessage, "Overview");
+				FireExchSegMessage(ExchSegment[uIndex].ExchangeChar, ExchSegment[uIndex].ScripRecords[Index].ScripCode, ExchSegment[uIndex].ScripRecords[Index].AveragePrice, strMessage, "Overview");
 			}
 
 			//No buyers ?
-			if ((chkAllAHighBse.Checked) && (ExchSegment[uIndex].ScripRecords[Index].DepthDetails[0].BuyQuantity == 0F))
+			if ((chkAllAHighBse.Checked) && (ExchSegment[uIndex].ScripRecords[Index].Depth[0].RawCounter == 0F))
 			{
 				strMessage = "Normal";
-				FireExchSegMessage(ExchSegment[uIndex].ExchangeChar, ExchSegment[uIndex].ScripRecords[Index].ScripCode, ExchSegment[uIndex].ScripRecords[Index].LastTradedPrice, strMessage, "Normal");
+				FireExchSegMessage(ExchSegment[uIndex].ExchangeChar, ExchSegment[uIndex].ScripRecords[Index].ScripCode, ExchSegment[uIndex].ScripRecords[Index].AveragePrice, strMessage, "Normal");
 			}
 
 			//No sellers ?
-			if ((chkAllIndexBse.Checked) && (ExchSegment[uIndex].ScripRecords[Index].DepthDetails[0].SellQuantity == 0F))
+			if ((chkAllIndexBse.Checked) && (ExchSegment[uIndex].ScripRecords[Index].Depth[0].RawOffset == 0F))
 			{
 				strMessage = "Circuit";
-				FireExchSegMessage(ExchSegment[uIndex].ExchangeChar, ExchSegment[uIndex].ScripRecords[Index].ScripCode, ExchSegment[uIndex].ScripRecords[Index].LastTradedPrice, strMessage, "Circuit");
+				FireExchSegMessage(ExchSegment[uIndex].ExchangeChar, ExchSegment[uIndex].ScripRecords[Index].ScripCode, ExchSegment[uIndex].ScripRecords[Index].AveragePrice, strMessage, "Circuit");
 			}
 		}
 
@@ -824,9 +824,9 @@ namespace CalmeTra
 			string strCompMessage;
 			double Percentage;
 
-			if ((ExchSegment[uIndex].ScripRecords[Index].PrevDayClose > 0F) && (ExchSegment[uIndex].ScripRecords[Index].FinalDayClose > 0F) && (ExchSegment[uIndex].ScripRecords[Index].TwoDayBackClose > 0F))
+			if ((ExchSegment[uIndex].ScripRecords[Index].PrevDayClose > 0F) && (ExchSegment[uIndex].ScripRecords[Index].FinalDayClose > 0F) && (ExchSegment[uIndex].ScripRecords[Index].LastPrice > 0F))
 			{
-				Percentage = Math.Round((float)((ExchSegment[uIndex].ScripRecords[Index].PrevDayClose + ExchSegment[uIndex].ScripRecords[Index].FinalDayClose + ExchSegment[uIndex].ScripRecords[Index].TwoDayBackClose) / 3F), 2);
+				Percentage = Math.Round((float)((ExchSegment[uIndex].ScripRecords[Index].PrevDayClose + ExchSegment[uIndex].ScripRecords[Index].FinalDayClose + ExchSegment[uIndex].ScripRecords[Index].LastPrice) / 3F), 2);
 			}
 			else
 			{
@@ -837,7 +837,7 @@ namespace CalmeTra
 			if ((chkAllFnOBse.Checked) && (ExchSegment[uIndex].ScripRecords[Index].AHigh) && (!ExchSegment[uIndex].ScripRecords[Index].RittenAHigh))
 			{
 				strCompMessage = "AHigh" + ":" + ExchSegment[uIndex].ScripRecords[Index].PrevDayClose;
-				FireExchSegMessage(ExchSegment[uIndex].ExchangeChar, ExchSegment[uIndex].ScripRecords[Index].ScripCode, ExchSegment[uIndex].ScripRecords[Index].LastTradedPrice, strCompMessage, "AHigh");
+				FireExchSegMessage(ExchSegment[uIndex].ExchangeChar, ExchSegment[uIndex].ScripRecords[Index].ScripCode, ExchSegment[uIndex].ScripRecords[Index].AveragePrice, strCompMessage, "AHigh");
 				ExchSegment[uIndex].ScripRecords[Index].RittenAHigh = true;
 			}
 
@@ -845,111 +845,111 @@ namespace CalmeTra
 			if ((chkALowBse.Checked) && (ExchSegment[uIndex].ScripRecords[Index].ALow) && (!ExchSegment[uIndex].ScripRecords[Index].RittenALow))
 			{
 				strCompMessage = "ALow" + ":" + ExchSegment[uIndex].ScripRecords[Index].FinalDayClose;
-				FireExchSegMessage(ExchSegment[uIndex].ExchangeChar, ExchSegment[uIndex].ScripRecords[Index].ScripCode, ExchSegment[uIndex].ScripRecords[Index].LastTradedPrice, strCompMessage, "ALow");
+				FireExchSegMessage(ExchSegment[uIndex].ExchangeChar, ExchSegment[uIndex].ScripRecords[Index].ScripCode, ExchSegment[uIndex].ScripRecords[Index].AveragePrice, strCompMessage, "ALow");
 				ExchSegment[uIndex].ScripRecords[Index].RittenALow = true;
 			}
 			
 			//Test Gainers !
 			if ((chkAllLGainersBse.Checked) && (ExchSegment[uIndex].ScripRecords[Index].AHigh) && (!ExchSegment[uIndex].ScripRecords[Index].RittenGainers) &&
-				(ExchSegment[uIndex].ScripRecords[Index].PrevTradedPrice > ExchSegment[uIndex].ScripRecords[Index].PrevDayClose) &&
-				(ExchSegment[uIndex].ScripRecords[Index].LastTradedPrice < ExchSegment[uIndex].ScripRecords[Index].PrevDayClose))
+				(ExchSegment[uIndex].ScripRecords[Index].PriceChange > ExchSegment[uIndex].ScripRecords[Index].PrevDayClose) &&
+				(ExchSegment[uIndex].ScripRecords[Index].AveragePrice < ExchSegment[uIndex].ScripRecords[Index].PrevDayClose))
 			{
 				strCompMessage = "Gainers" + ":" + ExchSegment[uIndex].ScripRecords[Index].PrevDayClose;
-				FireExchSegMessage(ExchSegment[uIndex].ExchangeChar, ExchSegment[uIndex].ScripRecords[Index].ScripCode, ExchSegment[uIndex].ScripRecords[Index].LastTradedPrice, strCompMessage, "Gainers");
+				FireExchSegMessage(ExchSegment[uIndex].ExchangeChar, ExchSegment[uIndex].ScripRecords[Index].ScripCode, ExchSegment[uIndex].ScripRecords[Index].AveragePrice, strCompMessage, "Gainers");
 				ExchSegment[uIndex].ScripRecords[Index].RittenGainers = true;
 			}
 
 			//Test Losers !
 			if ((chkAllGainersBse.Checked) && (ExchSegment[uIndex].ScripRecords[Index].ALow) && (!ExchSegment[uIndex].ScripRecords[Index].RittenLosers) &&
-				(ExchSegment[uIndex].ScripRecords[Index].PrevTradedPrice < ExchSegment[uIndex].ScripRecords[Index].FinalDayClose) &&
-				(ExchSegment[uIndex].ScripRecords[Index].LastTradedPrice > ExchSegment[uIndex].ScripRecords[Index].FinalDayClose))
+				(ExchSegment[uIndex].ScripRecords[Index].PriceChange < ExchSegment[uIndex].ScripRecords[Index].FinalDayClose) &&
+				(ExchSegment[uIndex].ScripRecords[Index].AveragePrice > ExchSegment[uIndex].ScripRecords[Index].FinalDayClose))
 			{
 				strCompMessage = "Losers" + ":" + ExchSegment[uIndex].ScripRecords[Index].FinalDayClose;
-				FireExchSegMessage(ExchSegment[uIndex].ExchangeChar, ExchSegment[uIndex].ScripRecords[Index].ScripCode, ExchSegment[uIndex].ScripRecords[Index].LastTradedPrice, strCompMessage, "Losers");
+				FireExchSegMessage(ExchSegment[uIndex].ExchangeChar, ExchSegment[uIndex].ScripRecords[Index].ScripCode, ExchSegment[uIndex].ScripRecords[Index].AveragePrice, strCompMessage, "Losers");
 				ExchSegment[uIndex].ScripRecords[Index].RittenLosers = true;
 			}
 
 			//Day high reached the upper level ?
 			if ((chkAllAverageBse.Checked) &&
-				(ExchSegment[uIndex].ScripRecords[Index].DayDetails.High >= ExchSegment[uIndex].ScripRecords[Index].UpperLevel) &&
-				(ExchSegment[uIndex].ScripRecords[Index].LastTradedPrice != ExchSegment[uIndex].ScripRecords[Index].DayDetails.Low) &&
-				(ExchSegment[uIndex].ScripRecords[Index].UpperLevelRef != 0F) &&
+				(ExchSegment[uIndex].ScripRecords[Index].BidOffer.RollValue >= ExchSegment[uIndex].ScripRecords[Index].Rho) &&
+				(ExchSegment[uIndex].ScripRecords[Index].AveragePrice != ExchSegment[uIndex].ScripRecords[Index].BidOffer.YawValue) &&
+				(ExchSegment[uIndex].ScripRecords[Index].Fee != 0F) &&
 				(System.Array.IndexOf<int>(intExchIndexes, uIndex) > -1) && (!IsIndexScrip(bcr)) && (bcr.ZJunk3 != 'G'))
 			{
-				strCompMessage = "F&O Gainers" + ":" + ExchSegment[uIndex].ScripRecords[Index].UpperLevel;
-				FireExchSegMessage(ExchSegment[uIndex].ExchangeChar, ExchSegment[uIndex].ScripRecords[Index].ScripCode, ExchSegment[uIndex].ScripRecords[Index].LastTradedPrice, strCompMessage, "F&O");
+				strCompMessage = "F&O Gainers" + ":" + ExchSegment[uIndex].ScripRecords[Index].Rho;
+				FireExchSegMessage(ExchSegment[uIndex].ExchangeChar, ExchSegment[uIndex].ScripRecords[Index].ScripCode, ExchSegment[uIndex].ScripRecords[Index].AveragePrice, strCompMessage, "F&O");
 			}
 
 			//Day low reached the lower level ?
 			if ((chkAllMOverviewBse.Checked) &&
-				(ExchSegment[uIndex].ScripRecords[Index].DayDetails.Low <= ExchSegment[uIndex].ScripRecords[Index].LowerLevel) &&
-				(ExchSegment[uIndex].ScripRecords[Index].LastTradedPrice != ExchSegment[uIndex].ScripRecords[Index].DayDetails.High) &&
-				(ExchSegment[uIndex].ScripRecords[Index].LowerLevel != 0F) &&
+				(ExchSegment[uIndex].ScripRecords[Index].BidOffer.YawValue <= ExchSegment[uIndex].ScripRecords[Index].Theta) &&
+				(ExchSegment[uIndex].ScripRecords[Index].AveragePrice != ExchSegment[uIndex].ScripRecords[Index].BidOffer.RollValue) &&
+				(ExchSegment[uIndex].ScripRecords[Index].Theta != 0F) &&
 				(System.Array.IndexOf<int>(intExchIndexes, uIndex) > -1) && (!IsIndexScrip(bcr)) && (bcr.ZJunk3 != 'G'))
 			{
-				strCompMessage = "F&O Losers" + ":" + ExchSegment[uIndex].ScripRecords[Index].LowerLevel;
-				FireExchSegMessage(ExchSegment[uIndex].ExchangeChar, ExchSegment[uIndex].ScripRecords[Index].ScripCode, ExchSegment[uIndex].ScripRecords[Index].LastTradedPrice, strCompMessage, "F&O");
+				strCompMessage = "F&O Losers" + ":" + ExchSegment[uIndex].ScripRecords[Index].Theta;
+				FireExchSegMessage(ExchSegment[uIndex].ExchangeChar, ExchSegment[uIndex].ScripRecords[Index].ScripCode, ExchSegment[uIndex].ScripRecords[Index].AveragePrice, strCompMessage, "F&O");
 			}
 
 			//Crossed above the average ?
-			if ((chkAllNormalBse.Checked) && (ExchSegment[uIndex].ScripRecords[Index].PrevTradedPrice != 0) && (Percentage != 0F) &&
-				(Percentage > ExchSegment[uIndex].ScripRecords[Index].PrevTradedPrice) && (Percentage < ExchSegment[uIndex].ScripRecords[Index].LastTradedPrice))
+			if ((chkAllNormalBse.Checked) && (ExchSegment[uIndex].ScripRecords[Index].PriceChange != 0) && (Percentage != 0F) &&
+				(Percentage > ExchSegment[uIndex].ScripRecords[Index].PriceChange) && (Percentage < ExchSegment[uIndex].ScripRecords[Index].AveragePrice))
 			{
 				strCompMessage = "Beta/Sensex" + ":" + Percentage;
-				FireExchSegMessage(ExchSegment[uIndex].ExchangeChar, ExchSegment[uIndex].ScripRecords[Index].ScripCode, ExchSegment[uIndex].ScripRecords[Index].LastTradedPrice, strCompMessage, "BetaSensex");
+				FireExchSegMessage(ExchSegment[uIndex].ExchangeChar, ExchSegment[uIndex].ScripRecords[Index].ScripCode, ExchSegment[uIndex].ScripRecords[Index].AveragePrice, strCompMessage, "BetaSensex");
 			}
 
 			//Crossed below the average ?
-			if ((chkAllMinorIndexBse.Checked) && (ExchSegment[uIndex].ScripRecords[Index].PrevTradedPrice != 0) && (Percentage != 0F) &&
-				(Percentage < ExchSegment[uIndex].ScripRecords[Index].PrevTradedPrice) && (Percentage > ExchSegment[uIndex].ScripRecords[Index].LastTradedPrice))
+			if ((chkAllMinorIndexBse.Checked) && (ExchSegment[uIndex].ScripRecords[Index].PriceChange != 0) && (Percentage != 0F) &&
+				(Percentage < ExchSegment[uIndex].ScripRecords[Index].PriceChange) && (Percentage > ExchSegment[uIndex].ScripRecords[Index].AveragePrice))
 			{
 				strCompMessage = "Beta/Sensex" + ":" + Percentage;
-				FireExchSegMessage(ExchSegment[uIndex].ExchangeChar, ExchSegment[uIndex].ScripRecords[Index].ScripCode, ExchSegment[uIndex].ScripRecords[Index].LastTradedPrice, strCompMessage, "BetaSensex");
+				FireExchSegMessage(ExchSegment[uIndex].ExchangeChar, ExchSegment[uIndex].ScripRecords[Index].ScripCode, ExchSegment[uIndex].ScripRecords[Index].AveragePrice, strCompMessage, "BetaSensex");
 			}
 
 			//Volume above the average volume ?
 			if ((chkAllCircuitBse.Checked) && (!ExchSegment[uIndex].ScripRecords[Index].RittenContributors) &&
-				(ExchSegment[uIndex].ScripRecords[Index].DayDetails.Volume > ExchSegment[uIndex].ScripRecords[Index].AverageVolume))
+				(ExchSegment[uIndex].ScripRecords[Index].BidOffer.Counter > ExchSegment[uIndex].ScripRecords[Index].AverageVolume))
 			{
 				strCompMessage = "Contributor" + ":" + System.Convert.ToInt64(ExchSegment[uIndex].ScripRecords[Index].AverageVolume).ToString();
-				FireExchSegMessage(ExchSegment[uIndex].ExchangeChar, ExchSegment[uIndex].ScripRecords[Index].ScripCode, ExchSegment[uIndex].ScripRecords[Index].LastTradedPrice, strCompMessage, "Contributors");
+				FireExchSegMessage(ExchSegment[uIndex].ExchangeChar, ExchSegment[uIndex].ScripRecords[Index].ScripCode, ExchSegment[uIndex].ScripRecords[Index].AveragePrice, strCompMessage, "Contributors");
 				ExchSegment[uIndex].ScripRecords[Index].RittenContributors = true;
 			}
 
 			//Crossed above PrevDayClose ?
-			if ((chkAllBetaBse.Checked) && (ExchSegment[uIndex].ScripRecords[Index].PrevTradedPrice != 0) &&
-				(ExchSegment[uIndex].ScripRecords[Index].LastTradedPrice > ExchSegment[uIndex].ScripRecords[Index].PrevDayClose) &&
-				(ExchSegment[uIndex].ScripRecords[Index].PrevTradedPrice < ExchSegment[uIndex].ScripRecords[Index].PrevDayClose))
+			if ((chkAllBetaBse.Checked) && (ExchSegment[uIndex].ScripRecords[Index].PriceChange != 0) &&
+				(ExchSegment[uIndex].ScripRecords[Index].AveragePrice > ExchSegment[uIndex].ScripRecords[Index].PrevDayClose) &&
+				(ExchSegment[uIndex].ScripRecords[Index].PriceChange < ExchSegment[uIndex].ScripRecords[Index].PrevDayClose))
 			{
 				strCompMessage = "Average" + ":" + ExchSegment[uIndex].ScripRecords[Index].PrevDayClose;
-				FireExchSegMessage(ExchSegment[uIndex].ExchangeChar, ExchSegment[uIndex].ScripRecords[Index].ScripCode, ExchSegment[uIndex].ScripRecords[Index].LastTradedPrice, strCompMessage, "Average");
+				FireExchSegMessage(ExchSegment[uIndex].ExchangeChar, ExchSegment[uIndex].ScripRecords[Index].ScripCode, ExchSegment[uIndex].ScripRecords[Index].AveragePrice, strCompMessage, "Average");
 			}
 
 			//Crossed below FinalDayClose ?
-			if ((chkAllContributorsBse.Checked) && (ExchSegment[uIndex].ScripRecords[Index].PrevTradedPrice != 0) &&
-				(ExchSegment[uIndex].ScripRecords[Index].LastTradedPrice < ExchSegment[uIndex].ScripRecords[Index].FinalDayClose) &&
-				(ExchSegment[uIndex].ScripRecords[Index].PrevTradedPrice > ExchSegment[uIndex].ScripRecords[Index].FinalDayClose))
+			if ((chkAllContributorsBse.Checked) && (ExchSegment[uIndex].ScripRecords[Index].PriceChange != 0) &&
+				(ExchSegment[uIndex].ScripRecords[Index].AveragePrice < ExchSegment[uIndex].ScripRecords[Index].FinalDayClose) &&
+				(ExchSegment[uIndex].ScripRecords[Index].PriceChange > ExchSegment[uIndex].ScripRecords[Index].FinalDayClose))
 			{
 				strCompMessage = "Overview" + ":" + ExchSegment[uIndex].ScripRecords[Index].FinalDayClose;
-				FireExchSegMessage(ExchSegment[uIndex].ExchangeChar, ExchSegment[uIndex].ScripRecords[Index].ScripCode, ExchSegment[uIndex].ScripRecords[Index].LastTradedPrice, strCompMessage, "Overview");
+				FireExchSegMessage(ExchSegment[uIndex].ExchangeChar, ExchSegment[uIndex].ScripRecords[Index].ScripCode, ExchSegment[uIndex].ScripRecords[Index].AveragePrice, strCompMessage, "Overview");
 			}
 
 			//No buyers while the exchange is open ?
 			if ((chkAllAHighBse.Checked) && 
-				(ExchSegment[uIndex].ScripRecords[Index].DepthDetails[0].BuyQuantity == 0F) && 
+				(ExchSegment[uIndex].ScripRecords[Index].Depth[0].RawCounter == 0F) && 
 				(ExchSegment[uIndex].ExchangeStatus == TNewExchangeStatus.nesOpen))
 			{
 				strCompMessage = "Normal";
-				FireExchSegMessage(ExchSegment[uIndex].ExchangeChar, ExchSegment[uIndex].ScripRecords[Index].ScripCode, ExchSegment[uIndex].ScripRecords[Index].LastTradedPrice, strCompMessage, "Normal");
+				FireExchSegMessage(ExchSegment[uIndex].ExchangeChar, ExchSegment[uIndex].ScripRecords[Index].ScripCode, ExchSegment[uIndex].ScripRecords[Index].AveragePrice, strCompMessage, "Normal");
 			}
 
 			//No sellers while the exchange is open ?
 			if ((chkAllIndexBse.Checked) && 
-				(ExchSegment[uIndex].ScripRecords[Index].DepthDetails[0].SellQuantity == 0F) && 
+				(ExchSegment[uIndex].ScripRecords[Index].Depth[0].RawOffset == 0F) && 
 				(ExchSegment[uIndex].ExchangeStatus == TNewExchangeStatus.nesOpen))
 			{
 				strCompMessage = "Circuit";
-				FireExchSegMessage(ExchSegment[uIndex].ExchangeChar, ExchSegment[uIndex].ScripRecords[Index].ScripCode, ExchSegment[uIndex].ScripRecords[Index].LastTradedPrice, strCompMessage, "Circuit");
+				FireExchSegMessage(ExchSegment[uIndex].ExchangeChar, ExchSegment[uIndex].ScripRecords[Index].ScripCode, ExchSegment[uIndex].ScripRecords[Index].AveragePrice, strCompMessage, "Circuit");
 			}
 		}
 

@@ -117,27 +117,27 @@ namespace CalmeTra
             int vtint, qtint, alloctot;
             long qqcnt = 0;
             vtint = Groups[idx1].Trades[idx2].ExchangeIndex;
-            qtint = Groups[idx1].Trades[idx2].ItemIndex;
-            if (converter.Exchanges[vtint].Items[qtint].TickCount <= 0)
+            qtint = Groups[idx1].Trades[idx2].ScripIndex;
+            if (converter.Exchanges[vtint].ScripRecords[qtint].Flags <= 0)
                 return false;
-            alloctot = odq.Length + converter.Exchanges[vtint].Items[qtint].TickCount + converter.Exchanges[vtint].Items[qtint].SnapshotCount;
+            alloctot = odq.Length + converter.Exchanges[vtint].ScripRecords[qtint].Flags + converter.Exchanges[vtint].ScripRecords[qtint].Mode;
             Array.Resize(ref odq, alloctot + 1);
-            if (converter.Exchanges[vtint].Items[qtint].TickCount > 0 && converter.Exchanges[vtint].Items[qtint].TickCount == converter.Exchanges[vtint].Items[qtint].LastTickIndex + 1)
+            if (converter.Exchanges[vtint].ScripRecords[qtint].Flags > 0 && converter.Exchanges[vtint].ScripRecords[qtint].Flags == converter.Exchanges[vtint].ScripRecords[qtint].StatusCode + 1)
             {
-                for (int i = 0; i < converter.Exchanges[vtint].Items[qtint].TickCount; i++)
+                for (int i = 0; i < converter.Exchanges[vtint].ScripRecords[qtint].Flags; i++)
                 {
-                    if (converter.Exchanges[vtint].Items[qtint].Ticks[i].DtTm % 86400 < ServerPort)
+                    if (converter.Exchanges[vtint].ScripRecords[qtint].TradeChart[i].DtTm % 86400 < ServerPort)
                         continue;
                     yi++;
                     try
                     {
-                        odq[yi].Level = converter.Exchanges[vtint].Items[qtint].Ticks[i].DtTm;
-                        odq[yi].Open = converter.Exchanges[vtint].Items[qtint].Ticks[i].Rate;
-                        odq[yi].High = converter.Exchanges[vtint].Items[qtint].Ticks[i].Rate;
-                        odq[yi].Low = converter.Exchanges[vtint].Items[qtint].Ticks[i].Rate;
-                        odq[yi].Close = converter.Exchanges[vtint].Items[qtint].Ticks[i].Rate;
-                        odq[yi].Volume = (int)converter.Exchanges[vtint].Items[qtint].Ticks[i].Qty;
-                        qqcnt += converter.Exchanges[vtint].Items[qtint].Ticks[i].Qty;
+                        odq[yi].Level = converter.Exchanges[vtint].ScripRecords[qtint].TradeChart[i].DtTm;
+                        odq[yi].Open = converter.Exchanges[vtint].ScripRecords[qtint].TradeChart[i].Rate;
+                        odq[yi].High = converter.Exchanges[vtint].ScripRecords[qtint].TradeChart[i].Rate;
+                        odq[yi].Low = converter.Exchanges[vtint].ScripRecords[qtint].TradeChart[i].Rate;
+                        odq[yi].Close = converter.Exchanges[vtint].ScripRecords[qtint].TradeChart[i].Rate;
+                        odq[yi].Volume = (int)converter.Exchanges[vtint].ScripRecords[qtint].TradeChart[i].Qty;
+                        qqcnt += converter.Exchanges[vtint].ScripRecords[qtint].TradeChart[i].Qty;
                     }
                     catch (Exception e1)
                     {
@@ -145,18 +145,18 @@ namespace CalmeTra
                     }
                 }
             }
-            for (int i = 0; i < converter.Exchanges[vtint].Items[qtint].SnapshotCount; i++)
+            for (int i = 0; i < converter.Exchanges[vtint].ScripRecords[qtint].Mode; i++)
             {
-                if (converter.Exchanges[vtint].Items[qtint].Snapshots[i].DtTm % 86400 < ServerPort)
+                if (converter.Exchanges[vtint].ScripRecords[qtint].IntradayChart[i].DtTm % 86400 < ServerPort)
                     continue;
                 yi++;
-                odq[yi].Level = converter.Exchanges[vtint].Items[qtint].Snapshots[i].DtTm;
-                odq[yi].Open = converter.Exchanges[vtint].Items[qtint].Snapshots[i].Rate;
-                odq[yi].High = converter.Exchanges[vtint].Items[qtint].Snapshots[i].Rate;
-                odq[yi].Low = converter.Exchanges[vtint].Items[qtint].Snapshots[i].Rate;
-                odq[yi].Close = converter.Exchanges[vtint].Items[qtint].Snapshots[i].Rate;
-                odq[yi].Volume = (int)((long)converter.Exchanges[vtint].Items[qtint].Snapshots[i].Qty - qqcnt);
-                qqcnt = converter.Exchanges[vtint].Items[qtint].Snapshots[i].Qty;
+                odq[yi].Level = converter.Exchanges[vtint].ScripRecords[qtint].IntradayChart[i].DtTm;
+                odq[yi].Open = converter.Exchanges[vtint].ScripRecords[qtint].IntradayChart[i].Rate;
+                odq[yi].High = converter.Exchanges[vtint].ScripRecords[qtint].IntradayChart[i].Rate;
+                odq[yi].Low = converter.Exchanges[vtint].ScripRecords[qtint].IntradayChart[i].Rate;
+                odq[yi].Close = converter.Exchanges[vtint].ScripRecords[qtint].IntradayChart[i].Rate;
+                odq[yi].Volume = (int)((long)converter.Exchanges[vtint].ScripRecords[qtint].IntradayChart[i].Qty - qqcnt);
+                qqcnt = converter.Exchanges[vtint].ScripRecords[qtint].IntradayChart[i].Qty;
             }
             Array.Resize(ref odq, yi);
             return true;

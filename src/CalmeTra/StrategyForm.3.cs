@@ -22,16 +22,16 @@ namespace CalmeTra
             {
                 case 3:
                 case 7:
-                    return this.Groups[groupIndex].Trades[tradeIndex].stopConfigurationCoefficients;
+                    return this.Groups[groupIndex].Trades[tradeIndex].Heading;
                 case 4:
                 case 8:
-                    return this.Groups[groupIndex].Trades[tradeIndex].targetConfigurationCoefficients;
+                    return this.Groups[groupIndex].Trades[tradeIndex].Altitude;
                 default:
                 case 1:
-                    return this.Groups[groupIndex].Trades[tradeIndex].basicConfigurationCoefficients;
+                    return this.Groups[groupIndex].Trades[tradeIndex].Longitude;
                 case 2:
                 case 6:
-                    return this.Groups[groupIndex].Trades[tradeIndex].lineConfigurationCoefficients;
+                    return this.Groups[groupIndex].Trades[tradeIndex].Latitude;
             }
         }
 

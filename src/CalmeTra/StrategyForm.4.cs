@@ -17,9 +17,9 @@ namespace CalmeTra
                     SelectionGrid.RowCount += 1;
                     SelectionGrid[0, count].Value = i;
                     SelectionGrid[1, count].Value = GetStatusLabel(Groups[i].Series);
-                    SelectionGrid[2, count].Value = Groups[i].Trades[0].Execchar;
-                    SelectionGrid[3, count].Value = Groups[i].Trades[0].ScripId;
-                    SelectionGrid[4, count].Value = Groups[i].Trades[0].Signal;
+                    SelectionGrid[2, count].Value = Groups[i].Trades[0].Exchange;
+                    SelectionGrid[3, count].Value = Groups[i].Trades[0].ProductCode;
+                    SelectionGrid[4, count].Value = Groups[i].Trades[0].strategyName;
                     SelectionGrid[7, count].Value = Groups[i].Flags.ToString();
                     SelectionGrid[8, count].Value = false;
                     count++;
@@ -31,9 +31,9 @@ namespace CalmeTra
                     {
                         SelectionGrid[0, count].Value = i;
                         SelectionGrid[1, count].Value = GetStatusLabel(Groups[i].Series);
-                        SelectionGrid[2, count].Value = Groups[i].Trades[j].Execchar;
-                        SelectionGrid[3, count].Value = Groups[i].Trades[j].ScripId;
-                        SelectionGrid[4, count].Value = Groups[i].Trades[j].Signal;
+                        SelectionGrid[2, count].Value = Groups[i].Trades[j].Exchange;
+                        SelectionGrid[3, count].Value = Groups[i].Trades[j].ProductCode;
+                        SelectionGrid[4, count].Value = Groups[i].Trades[j].strategyName;
                         SelectionGrid[7, count].Value = Groups[i].Flags.ToString();
                         count++;
                     }
@@ -88,32 +88,32 @@ namespace CalmeTra
                             if ((int)GridSignalReport[27, l].Value != i || (int)GridSignalReport[28, l].Value != j ||
                                 (int)GridSignalReport[29, l].Value != k)
                                 continue;
-                            if ("NULL" == new string(Groups[i].Trades[j].Signals[k].Variables).Trim())
+                            if ("NULL" == new string(Groups[i].Trades[j].Signals[k].Label).Trim())
                             {
                                 RefreshReport();
                                 continue;
                             }
-                            roundPnL = (Groups[i].Trades[j].Signals[k].hit_price -
-                                          Groups[i].Trades[j].Signals[k].roundVal)
-                                         * Groups[i].Trades[j].Signals[k].nofqty;
-                            hitPnL = (Groups[i].Trades[j].Signals[k].roundVal -
-                                         Groups[i].Trades[j].Signals[k].hit_price)
+                            roundPnL = (Groups[i].Trades[j].Signals[k].Rate -
+                                          Groups[i].Trades[j].Signals[k].Scale)
+                                         * Groups[i].Trades[j].Signals[k].Ticks;
+                            hitPnL = (Groups[i].Trades[j].Signals[k].Scale -
+                                         Groups[i].Trades[j].Signals[k].Rate)
                                         *
-                                        Groups[i].Trades[j].Signals[k].nofqty;
-                            string svar = new string(Groups[i].Trades[j].Signals[k].Variables, 0,
-                                (int)Groups[i].Trades[j].Signals[k].varlen);
+                                        Groups[i].Trades[j].Signals[k].Ticks;
+                            string svar = new string(Groups[i].Trades[j].Signals[k].Label, 0,
+                                (int)Groups[i].Trades[j].Signals[k].Status);
                             if (svar.Trim() != "NULL")
                             {
-                                GridSignalReport[8, l].Value = BaseTime.AddSeconds(Groups[i].Trades[j].Signals[k].HitTime);
+                                GridSignalReport[8, l].Value = BaseTime.AddSeconds(Groups[i].Trades[j].Signals[k].Height);
                             }
-                            GridSignalReport[10, l].Value = new string(Groups[i].Trades[j].Signals[k].Variables, 0,
-                                (int)Groups[i].Trades[j].Signals[k].varlen);
-                            if (Groups[i].Trades[j].Signals[k].CheckTarg == 0)
+                            GridSignalReport[10, l].Value = new string(Groups[i].Trades[j].Signals[k].Label, 0,
+                                (int)Groups[i].Trades[j].Signals[k].Status);
+                            if (Groups[i].Trades[j].Signals[k].Kind == 0)
                             {
                                 GridSignalReport[11, l].Value = roundPnL;
                                 GridSignalReport[12, l].Value = 0;
                                 GridSignalReport[13, l].Value = 0;
-                                pnl = Groups[i].Trades[j].Signals[k].hitControlPrice;
+                                pnl = Groups[i].Trades[j].Signals[k].Left;
                                 ch = 'B';
                             }
                             else
@@ -121,20 +121,20 @@ namespace CalmeTra
                                 GridSignalReport[11, l].Value = hitPnL;
                                 GridSignalReport[12, l].Value = 0;
                                 GridSignalReport[13, l].Value = 0;
-                                pnl = Groups[i].Trades[j].Signals[k].hitExpectPrice;
+                                pnl = Groups[i].Trades[j].Signals[k].Top;
                                 ch = 'S';
                             }
-                            if (Groups[i].Trades[j].roundVal > pnl && ch == 'B')
+                            if (Groups[i].Trades[j].LastPrice > pnl && ch == 'B')
                             {
                                 GridSignalReport[23, l].Value = pnl.ToString("0.##");
                             }
-                            if (Groups[i].Trades[j].roundVal < pnl && ch == 'S')
+                            if (Groups[i].Trades[j].LastPrice < pnl && ch == 'S')
                             {
                                 GridSignalReport[23, l].Value = pnl.ToString("0.##");
                             }
-                            DailyLogEntries.Add(Groups[i].Trades[j].Execchar + "|" + Groups[i].Trades[j].Signal + "|"
-                                + BaseTime.AddSeconds(Groups[i].Trades[j].Signals[k].SigEntryTime)
-                                + "|" + BaseTime.AddSeconds(Groups[i].Trades[j].Signals[k].HitTime) + "|" + i + "|" + j + "|" + k);
+                            DailyLogEntries.Add(Groups[i].Trades[j].Exchange + "|" + Groups[i].Trades[j].strategyName + "|"
+                                + BaseTime.AddSeconds(Groups[i].Trades[j].Signals[k].Width)
+                                + "|" + BaseTime.AddSeconds(Groups[i].Trades[j].Signals[k].Height) + "|" + i + "|" + j + "|" + k);
 
                             File.AppendAllLines(BroadCastConverterObj.LayoutDirectory + @"\Logs\HitLogger" + DateTime.Today.ToString("dd_MM_yy") + ".csv", DailyLogEntries);
                             DailyLogEntries.Clear();

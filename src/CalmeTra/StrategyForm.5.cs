@@ -15,9 +15,9 @@ namespace CalmeTra
 			int studyCount;
 
 			TNewStudies studyType =
-				(TNewStudies)Groups[layoutIndex].ExchangeInfo.StudyType;
+				(TNewStudies)Groups[layoutIndex].ExchangeInfo.Int92;
 
-			if (Groups[layoutIndex].Trades[displayIndex].BarPosition == null)
+			if (Groups[layoutIndex].Trades[displayIndex].Bars == null)
 			{
 				return null;
 			}
@@ -32,7 +32,7 @@ namespace CalmeTra
 			#region Get System Position Index
 			for (int i = 2; i < Groups[layoutIndex].OrderBooks.Length; i++)
 			{
-				if (Groups[layoutIndex].OrderBooks[i].Settings.StudyType == (int)studyType)
+				if (Groups[layoutIndex].OrderBooks[i].Info.Int92 == (int)studyType)
 				{
 					systemPosIndex = i;
 					break;
@@ -41,142 +41,142 @@ namespace CalmeTra
 			#endregion
 
 			int startPosSystem;
-			if (Groups[layoutIndex].OrderBooks[systemPosIndex].Settings.ProInputSettings.StartDate <= MessageTypeCode)
+			if (Groups[layoutIndex].OrderBooks[systemPosIndex].Info.Header47.FirstIndex <= MessageTypeCode)
 			{
 				startPosSystem = Groups[layoutIndex].OrderBooks[
-					systemPosIndex].Settings.ProInputSettings.StartDate;
+					systemPosIndex].Info.Header47.FirstIndex;
 			}
 			else
 			{
 				startPosSystem = Groups[layoutIndex].OrderBooks[
-					systemPosIndex].Settings.ProInputSettings.StartDate - HeaderSize;
+					systemPosIndex].Info.Header47.FirstIndex - HeaderSize;
 			}
 
 			int endPosSystem;
-			if (Groups[layoutIndex].OrderBooks[systemPosIndex].Settings.ProInputSettings.EndDate <= MessageTypeCode)
+			if (Groups[layoutIndex].OrderBooks[systemPosIndex].Info.Header47.SecondIndex <= MessageTypeCode)
 			{
 				endPosSystem = Groups[layoutIndex].OrderBooks[
-					systemPosIndex].Settings.ProInputSettings.EndDate;
+					systemPosIndex].Info.Header47.SecondIndex;
 			}
 			else
 			{
 				endPosSystem = Groups[layoutIndex].OrderBooks[
-					systemPosIndex].Settings.ProInputSettings.EndDate - HeaderSize;
+					systemPosIndex].Info.Header47.SecondIndex - HeaderSize;
 			}
 
 			int startPosPrimary;
-			if (Groups[layoutIndex].OrderBooks[systemPosIndex].Settings.ProInputSettings.StartPosPrimary <= MessageTypeCode)
+			if (Groups[layoutIndex].OrderBooks[systemPosIndex].Info.Header47.ThirdIndex <= MessageTypeCode)
 			{
 				startPosPrimary = Groups[layoutIndex].OrderBooks[
-					systemPosIndex].Settings.ProInputSettings.StartPosPrimary;
+					systemPosIndex].Info.Header47.ThirdIndex;
 			}
 			else
 			{
 				startPosPrimary = Groups[layoutIndex].OrderBooks[
-					systemPosIndex].Settings.ProInputSettings.StartPosPrimary - HeaderSize;
+					systemPosIndex].Info.Header47.ThirdIndex - HeaderSize;
 			}
 
 			int entryPos;
-			if (Groups[layoutIndex].OrderBooks[systemPosIndex].Settings.ProInputSettings.EntryPos <= MessageTypeCode)
+			if (Groups[layoutIndex].OrderBooks[systemPosIndex].Info.Header47.FourthIndex <= MessageTypeCode)
 			{
 				entryPos = Groups[layoutIndex].OrderBooks[
-					systemPosIndex].Settings.ProInputSettings.EntryPos;
+					systemPosIndex].Info.Header47.FourthIndex;
 			}
 			else
 			{
 				entryPos = Groups[layoutIndex].OrderBooks[
-					systemPosIndex].Settings.ProInputSettings.EntryPos - HeaderSize;
+					systemPosIndex].Info.Header47.FourthIndex - HeaderSize;
 			}
 
 			int endPosPrimary;
-			if (Groups[layoutIndex].OrderBooks[systemPosIndex].Settings.ProInputSettings.EndPosPrimary <= MessageTypeCode)
+			if (Groups[layoutIndex].OrderBooks[systemPosIndex].Info.Header47.FifthComboIndex <= MessageTypeCode)
 			{
 				endPosPrimary = Groups[layoutIndex].OrderBooks[
-					systemPosIndex].Settings.ProInputSettings.EndPosPrimary;
+					systemPosIndex].Info.Header47.FifthComboIndex;
 			}
 			else
 			{
 				endPosPrimary = Groups[layoutIndex].OrderBooks[
-					systemPosIndex].Settings.ProInputSettings.EndPosPrimary - HeaderSize;
+					systemPosIndex].Info.Header47.FifthComboIndex - HeaderSize;
 			}
 
 			int startPosSecondary;
-			if (Groups[layoutIndex].OrderBooks[systemPosIndex].Settings.ProInputSettings.StartPosSecondary <= MessageTypeCode)
+			if (Groups[layoutIndex].OrderBooks[systemPosIndex].Info.Header47.AlignSelector <= MessageTypeCode)
 			{
 				startPosSecondary = Groups[layoutIndex].OrderBooks[
-					systemPosIndex].Settings.ProInputSettings.StartPosSecondary;
+					systemPosIndex].Info.Header47.AlignSelector;
 			}
 			else
 			{
 				startPosSecondary = Groups[layoutIndex].OrderBooks[
-					systemPosIndex].Settings.ProInputSettings.StartPosSecondary - HeaderSize;
+					systemPosIndex].Info.Header47.AlignSelector - HeaderSize;
 			}
 
 			int endPosSecondary;
-			if (Groups[layoutIndex].OrderBooks[systemPosIndex].Settings.ProInputSettings.EndPosSecondary <= MessageTypeCode)
+			if (Groups[layoutIndex].OrderBooks[systemPosIndex].Info.Header47.BarSpacing <= MessageTypeCode)
 			{
 				endPosSecondary = Groups[layoutIndex].OrderBooks[
-					systemPosIndex].Settings.ProInputSettings.EndPosSecondary;
+					systemPosIndex].Info.Header47.BarSpacing;
 			}
 			else
 			{
 				endPosSecondary = Groups[layoutIndex].OrderBooks[
-					systemPosIndex].Settings.ProInputSettings.EndPosSecondary - HeaderSize;
+					systemPosIndex].Info.Header47.BarSpacing - HeaderSize;
 			}
 
 			int exitPos;
-			if (Groups[layoutIndex].OrderBooks[systemPosIndex].Settings.ProInputSettings.ExitPos <= MessageTypeCode)
+			if (Groups[layoutIndex].OrderBooks[systemPosIndex].Info.Header47.ChoiceEight <= MessageTypeCode)
 			{
 				exitPos = Groups[layoutIndex].OrderBooks[
-					systemPosIndex].Settings.ProInputSettings.ExitPos;
+					systemPosIndex].Info.Header47.ChoiceEight;
 			}
 			else
 			{
 				exitPos = Groups[layoutIndex].OrderBooks[
-					systemPosIndex].Settings.ProInputSettings.ExitPos - HeaderSize;
+					systemPosIndex].Info.Header47.ChoiceEight - HeaderSize;
 			}
 
 			for (int i = 2; i < Groups[layoutIndex].OrderBooks.Length; i++)
 			{
-				Groups[layoutIndex].OrderBooks[i].Checked = false;
+				Groups[layoutIndex].OrderBooks[i].IsEnabled = false;
 			}
 
 			float[][] rangeData = new float[2][];
 
-			if (Groups[layoutIndex].OrderBooks[systemPosIndex].Settings.ProInputSettings.RangeStart <= MessageTypeCode)
+			if (Groups[layoutIndex].OrderBooks[systemPosIndex].Info.Header47.ChoiceNine <= MessageTypeCode)
 			{
 				rangeData[0] = SelectSeries(layoutIndex, systemPosIndex, displayIndex,
-					Groups[layoutIndex].OrderBooks[systemPosIndex].Settings.ProInputSettings.RangeStart);
+					Groups[layoutIndex].OrderBooks[systemPosIndex].Info.Header47.ChoiceNine);
 			}
 			else
 			{
 				int rangeStart = Groups[layoutIndex].OrderBooks[
-					systemPosIndex].Settings.ProInputSettings.RangeStart - HeaderSize;
+					systemPosIndex].Info.Header47.ChoiceNine - HeaderSize;
 				rangeData[0] = GetStudyValues(
 					layoutIndex, rangeStart, displayIndex, out studyCount)[0];
 			}
 
 			for (int i = 2; i < Groups[layoutIndex].OrderBooks.Length; i++)
 			{
-				Groups[layoutIndex].OrderBooks[i].Checked = false;
+				Groups[layoutIndex].OrderBooks[i].IsEnabled = false;
 			}
 
-			if (Groups[layoutIndex].OrderBooks[systemPosIndex].Settings.ProInputSettings.RangeEnd <= MessageTypeCode)
+			if (Groups[layoutIndex].OrderBooks[systemPosIndex].Info.Header47.ChoiceTen <= MessageTypeCode)
 			{
 				rangeData[1] = SelectSeries(layoutIndex, systemPosIndex, displayIndex,
-					Groups[layoutIndex].OrderBooks[systemPosIndex].Settings.ProInputSettings.RangeEnd);
+					Groups[layoutIndex].OrderBooks[systemPosIndex].Info.Header47.ChoiceTen);
 			}
 			else
 			{
 				int rangeEnd = Groups[layoutIndex].OrderBooks[
-					systemPosIndex].Settings.ProInputSettings.RangeEnd - HeaderSize;
+					systemPosIndex].Info.Header47.ChoiceTen - HeaderSize;
 				rangeData[1] = GetStudyValues(
 					layoutIndex, rangeEnd, displayIndex, out studyCount)[0];
 			}
 
 			for (int i = 2; i < Groups[layoutIndex].OrderBooks.Length; i++)
 			{
-				Groups[layoutIndex].OrderBooks[i].Checked = false;
+				Groups[layoutIndex].OrderBooks[i].IsEnabled = false;
 			}
 
 			float[][] data1 = GetStudyValues(
@@ -184,7 +184,7 @@ namespace CalmeTra
 
 			for (int i = 2; i < Groups[layoutIndex].OrderBooks.Length; i++)
 			{
-				Groups[layoutIndex].OrderBooks[i].Checked = false;
+				Groups[layoutIndex].OrderBooks[i].IsEnabled = false;
 			}
 
 			float[][] data2 = GetStudyValues(
@@ -192,7 +192,7 @@ namespace CalmeTra
 
 			for (int i = 2; i < Groups[layoutIndex].OrderBooks.Length; i++)
 			{
-				Groups[layoutIndex].OrderBooks[i].Checked = false;
+				Groups[layoutIndex].OrderBooks[i].IsEnabled = false;
 			}
 
 			float[][] data3 = GetStudyValues(
@@ -200,7 +200,7 @@ namespace CalmeTra
 
 			for (int i = 2; i < Groups[layoutIndex].OrderBooks.Length; i++)
 			{
-				Groups[layoutIndex].OrderBooks[i].Checked = false;
+				Groups[layoutIndex].OrderBooks[i].IsEnabled = false;
 			}
 
 			float[][] data4 = GetStudyValues(
@@ -208,7 +208,7 @@ namespace CalmeTra
 
 			for (int i = 2; i < Groups[layoutIndex].OrderBooks.Length; i++)
 			{
-				Groups[layoutIndex].OrderBooks[i].Checked = false;
+				Groups[layoutIndex].OrderBooks[i].IsEnabled = false;
 			}
 
 			float[][] data5 = GetStudyValues(
@@ -216,7 +216,7 @@ namespace CalmeTra
 
 			for (int i = 2; i < Groups[layoutIndex].OrderBooks.Length; i++)
 			{
-				Groups[layoutIndex].OrderBooks[i].Checked = false;
+				Groups[layoutIndex].OrderBooks[i].IsEnabled = false;
 			}
 
 			float[][] data6 = GetStudyValues(
@@ -224,7 +224,7 @@ namespace CalmeTra
 
 			for (int i = 2; i < Groups[layoutIndex].OrderBooks.Length; i++)
 			{
-				Groups[layoutIndex].OrderBooks[i].Checked = false;
+				Groups[layoutIndex].OrderBooks[i].IsEnabled = false;
 			}
 
 			float[][] data7 = GetStudyValues(
@@ -232,7 +232,7 @@ namespace CalmeTra
 
 			for (int i = 2; i < Groups[layoutIndex].OrderBooks.Length; i++)
 			{
-				Groups[layoutIndex].OrderBooks[i].Checked = false;
+				Groups[layoutIndex].OrderBooks[i].IsEnabled = false;
 			}
 
 			float[][] data8 = GetStudyValues(
@@ -254,20 +254,20 @@ namespace CalmeTra
 			float[] dataDisplay;
 			float[] dataPos;
 
-			float[] dataColEntry = Groups[layoutIndex].Trades[displayIndex].DataSeriesEntry;
-			float[] dataColStop = Groups[layoutIndex].Trades[displayIndex].DataSeriesStop;
-			float[] dataColTake = Groups[layoutIndex].Trades[displayIndex].DataSeriesTake;
-			int[] priceHold = Groups[layoutIndex].Trades[displayIndex].DataPriceHold;
+			float[] dataColEntry = Groups[layoutIndex].Trades[displayIndex].Longitude;
+			float[] dataColStop = Groups[layoutIndex].Trades[displayIndex].Latitude;
+			float[] dataColTake = Groups[layoutIndex].Trades[displayIndex].Heading;
+			int[] priceHold = Groups[layoutIndex].Trades[displayIndex].Id;
 
 			if (Groups[layoutIndex].OrderBooks[
-				systemPosIndex].Settings.ProTradeSettings.EntryLimitAtClose == 0)
+				systemPosIndex].Info.Variant243H.Side == 0)
 			{
 				dataDisplay = dataColEntry;
 			}
 			else
 			{
 				if (Groups[layoutIndex].OrderBooks[
-					systemPosIndex].Settings.ProTradeSettings.EntryLimitAtClose == 1)
+					systemPosIndex].Info.Variant243H.Side == 1)
 				{
 					dataDisplay = dataColStop;
 				}
@@ -278,14 +278,14 @@ namespace CalmeTra
 			}
 
 			if (Groups[layoutIndex].OrderBooks[
-				systemPosIndex].Settings.ProTradeSettings.StopLimitAtClose == 0)
+				systemPosIndex].Info.Variant243H.Kind == 0)
 			{
 				dataPos = dataColEntry;
 			}
 			else
 			{
 				if (Groups[layoutIndex].OrderBooks[
-					systemPosIndex].Settings.ProTradeSettings.StopLimitAtClose == 1)
+					systemPosIndex].Info.Variant243H.Kind == 1)
 				{
 					dataPos = dataColStop;
 				}
@@ -300,14 +300,14 @@ namespace CalmeTra
 			TradeSimulator.SimulateTrades2(
 				data1, data2, data3, data5, data6, data7, combined, rangeData,
 				dataDisplay, dataPos, dataColTake, dataColEntry, dataColStop,
-				priceHold, Groups[layoutIndex].OrderBooks[systemPosIndex].Settings.ProTradeSettings,
+				priceHold, Groups[layoutIndex].OrderBooks[systemPosIndex].Info.Variant243H,
 				Groups[layoutIndex].Segment,
-				Groups[layoutIndex].OrderBooks[systemPosIndex].Settings.ProInputSettings.SimParam1,
-				Groups[layoutIndex].OrderBooks[systemPosIndex].Settings.ProInputSettings.SimParam2,
-				Groups[layoutIndex].OrderBooks[systemPosIndex].Settings.ProInputSettings.SimParam3,
-				Groups[layoutIndex].OrderBooks[systemPosIndex].Settings.ProInputSettings.SimParam4,
-				Groups[layoutIndex].OrderBooks[systemPosIndex].Settings.ProInputSettings.SimParam5,
-				Groups[layoutIndex].OrderBooks[systemPosIndex].Settings.ProInputSettings.SimParam6,
+				Groups[layoutIndex].OrderBooks[systemPosIndex].Info.Header108.FirstIndex,
+				Groups[layoutIndex].OrderBooks[systemPosIndex].Info.Header108.SecondIndex,
+				Groups[layoutIndex].OrderBooks[systemPosIndex].Info.Header108.ThirdIndex,
+				Groups[layoutIndex].OrderBooks[systemPosIndex].Info.Header108.FifthComboIndex,
+				Groups[layoutIndex].OrderBooks[systemPosIndex].Info.Header108.AlignSelector,
+				Groups[layoutIndex].OrderBooks[systemPosIndex].Info.Header108.BarSpacing,
 				out records);
 
 			if (records == null)

@@ -4,7 +4,6 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Threading;
 using ColorPickerUi;
-using CustomControl;
 using ICSharpCode.SharpZipLib.Zip;
 using CalmeTra.Classes;
 using nsoftware.IPWorks;

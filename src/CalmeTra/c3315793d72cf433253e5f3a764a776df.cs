@@ -18,7 +18,7 @@ state.Progress = 0;
 state.Messages = new List<string>();
 for (int i = 0; i < MaxRetryCount; i++)
 {
-state.Items[i] = new SampleFeatureExtractor(SwitchState.On, this, new ReplyHandler(ProcessRow), i + 1);
+state.Items[i] = new SampleFeatureExtractor(1, this, new ReplyHandler(ProcessRow), i + 1);
 }
 int j = ReportItems.Length;
 Array.Resize(ref ReportItems, j + 1);
@@ -37,7 +37,7 @@ if (Groups[state.JobId].Series == SeriesType.InstitutionalForex)
 suffix = "_Forex";
 if (Groups[state.JobId].Series == SeriesType.RetailForex)
 suffix = "_Forex";
-string exportPath = BroadCastConverterObj.ExportDirectory + suffix + @"\" + Groups[state.JobId].Trades[0].Name + @"\" + DateTime.Now.ToString("dd.MM.yyyy HH.mm.ss") + ".html";
+string exportPath = BroadCastConverterObj.ExportDirectory + suffix + @"\" + Groups[state.JobId].Trades[0].strategyName + @"\" + DateTime.Now.ToString("dd.MM.yyyy HH.mm.ss") + ".html";
 System.IO.File.WriteAllLines(exportPath, resultLines);
 }
 }
@@ -65,7 +65,7 @@ for (int headerIndex = 0; headerIndex < headers.Length; headerIndex++)
 {
 string[] studyAndIndex = headers[headerIndex].Split('|');
 int studyIndex = System.Convert.ToInt32(studyAndIndex[1]);
-TNewStudies studyName = (TNewStudies)Groups[state.JobId].OrderBooks[studyIndex].Info.StudyType;
+TNewStudies studyName = (TNewStudies)Groups[state.JobId].OrderBooks[studyIndex].Info.Int92;
 switch (studyName)
 {
 case TNewStudies.Above_Line:
@@ -75,12 +75,12 @@ case TNewStudies.Above_Level:
 int logic_type = System.Convert.ToInt32(studyAndIndex[2]);
 if (logic_type == 1)
 {
-Groups[state.JobId].OrderBooks[studyIndex].Info.LineSettings.Level = System.Convert.ToSingle(values[j]);
+Groups[state.JobId].OrderBooks[studyIndex].Info.Variant243G.Level1 = System.Convert.ToSingle(values[j]);
 j++;
 }
 else if (logic_type == 2)
 {
-Groups[state.JobId].OrderBooks[studyIndex].Info.LineSettings.Period = System.Convert.ToInt32(values[j]);
+Groups[state.JobId].OrderBooks[studyIndex].Info.Variant243G.Length = System.Convert.ToInt32(values[j]);
 j++;
 }
 break;
@@ -88,52 +88,52 @@ case TNewStudies.ATR_Band:
 logic_type = System.Convert.ToInt32(studyAndIndex[2]);
 if (logic_type == 1)
 {
-Groups[state.JobId].OrderBooks[studyIndex].Info.BandSettings.AtrPeriod = System.Convert.ToInt32(values[j]);
+Groups[state.JobId].OrderBooks[studyIndex].Info.Variant243A.FastPeriod = System.Convert.ToInt32(values[j]);
 j++;
 }
 else if (logic_type == 2)
 {
-Groups[state.JobId].OrderBooks[studyIndex].Info.BandSettings.AveragePeriod = System.Convert.ToInt32(values[j]);
+Groups[state.JobId].OrderBooks[studyIndex].Info.Variant243A.SlowPeriod = System.Convert.ToInt32(values[j]);
 j++;
 }
 else if (logic_type == 3)
 {
-Groups[state.JobId].OrderBooks[studyIndex].Info.BandSettings.Value = System.Convert.ToSingle(values[j]);
+Groups[state.JobId].OrderBooks[studyIndex].Info.Variant243A.APerChange = System.Convert.ToSingle(values[j]);
 j++;
 }
 break;
 case TNewStudies.Cut_Level_Up:
 case TNewStudies.Cut_Level_Down:
-Groups[state.JobId].OrderBooks[studyIndex].Info.LevelSettings.Value = System.Convert.ToSingle(values[j]);
+Groups[state.JobId].OrderBooks[studyIndex].Info.Variant243F.Level = System.Convert.ToSingle(values[j]);
 j++;
 break;
 case TNewStudies.Binary_Operations:
-Groups[state.JobId].OrderBooks[studyIndex].Info.LineSettings.Level = System.Convert.ToSingle(values[j]);
+Groups[state.JobId].OrderBooks[studyIndex].Info.Variant243G.Level1 = System.Convert.ToSingle(values[j]);
 j++;
 break;
 case TNewStudies.Range_Highest:
 case TNewStudies.Range_Lowest:
-Groups[state.JobId].OrderBooks[studyIndex].Info.RangeSettings.Period = System.Convert.ToInt32(values[j]);
+Groups[state.JobId].OrderBooks[studyIndex].Info.Variant243C.Period = System.Convert.ToInt32(values[j]);
 j++;
 break;
 case TNewStudies.ATR_Percent:
-Groups[state.JobId].OrderBooks[studyIndex].Info.LevelSettings.Percent = System.Convert.ToInt32(values[j]);
+Groups[state.JobId].OrderBooks[studyIndex].Info.Variant243F.Param1 = System.Convert.ToInt32(values[j]);
 j++;
 break;
 case TNewStudies.Volatility_Trail_Stoploss_in_Pcnt:
-Groups[state.JobId].OrderBooks[studyIndex].Info.LineSettings.StopLossPercent = System.Convert.ToSingle(values[j]);
+Groups[state.JobId].OrderBooks[studyIndex].Info.Variant243G.Multiplier = System.Convert.ToSingle(values[j]);
 j++;
 break;
 case TNewStudies.Super_Trend:
 logic_type = System.Convert.ToInt32(studyAndIndex[2]);
 if (logic_type == 1)
 {
-Groups[state.JobId].OrderBooks[studyIndex].Info.SuperTrendSettings.Period = System.Convert.ToInt32(values[j]);
+Groups[state.JobId].OrderBooks[studyIndex].Info.Variant243D.Minimum = System.Convert.ToInt32(values[j]);
 j++;
 }
 else if (logic_type == 2)
 {
-Groups[state.JobId].OrderBooks[studyIndex].Info.SuperTrendSettings.Multiplier = System.Convert.ToSingle(values[j]);
+Groups[state.JobId].OrderBooks[studyIndex].Info.Variant243D.Ratio = System.Convert.ToSingle(values[j]);
 j++;
 }
 break;
@@ -141,17 +141,17 @@ case TNewStudies.Super_Trend_Buy_Sell_Lines:
 logic_type = System.Convert.ToInt32(studyAndIndex[2]);
 if (logic_type == 1)
 {
-Groups[state.JobId].OrderBooks[studyIndex].Info.LineSettings.LookbackPeriod = System.Convert.ToInt32(values[j]);
+Groups[state.JobId].OrderBooks[studyIndex].Info.Variant243G.Period = System.Convert.ToInt32(values[j]);
 j++;
 }
 else if (logic_type == 2)
 {
-Groups[state.JobId].OrderBooks[studyIndex].Info.LineSettings.StopLossPercent = System.Convert.ToSingle(values[j]);
+Groups[state.JobId].OrderBooks[studyIndex].Info.Variant243G.Multiplier = System.Convert.ToSingle(values[j]);
 j++;
 }
 else if (logic_type == 3)
 {
-Groups[state.JobId].OrderBooks[studyIndex].Info.LineSettings.Multiplier = System.Convert.ToSingle(values[j]);
+Groups[state.JobId].OrderBooks[studyIndex].Info.Variant243G.Step = System.Convert.ToSingle(values[j]);
 j++;
 }
 break;
@@ -159,7 +159,7 @@ case TNewStudies.Strategy_Pro:
 switch (studyAndIndex[0].Trim())
 {
 case "Stop Loss in Pcnt":
-Groups[state.JobId].OrderBooks[studyIndex].Info.StrategySettings.StopLossPercent = System.Convert.ToSingle(values[j]);
+Groups[state.JobId].OrderBooks[studyIndex].Info.Variant243H.High = System.Convert.ToSingle(values[j]);
 j++;
 break;
 }
@@ -200,7 +200,7 @@ while (ReportItems[itemIndex].Labels.Count != 0)
 int freeIndex = -1;
 for (int workerIndex = 0; workerIndex < MaxRetryCount; workerIndex++)
 {
-if (state.Items[workerIndex].State == SwitchState.Off)
+if (state.Items[workerIndex].State == SwitchState.On)
 {
 freeIndex = workerIndex;
 break;

@@ -15,7 +15,7 @@ namespace CalmeTra
     public class FormScripSelection : DockContent
     {
         private DateTime PreDate = new DateTime(1980, 1, 1, 0, 0, 0, 0);
-        StringLookup.ExchangeData[] FarrExchMstr;
+        StringLookup.BroadcastConverter[] FarrExchMstr;
         private struct
             ScripEntry
         {
@@ -116,7 +116,7 @@ namespace CalmeTra
             int ExchangeCode = (int)(Enum.Parse(typeof(TNewExchangesIntellect), cbExchCode.Text.Trim()));
             txtSearch.Text = "";
             FExchPos = cbExchCode.SelectedIndex;
-            if (FarrExchMstr[FExchPos].SourceKind == "E")
+            if (FarrExchMstr[FExchPos].RecordType == 'C')
             {
                 cmbISType.Items.Clear();
                 cmbISType.Items.Add("Equity");
@@ -129,7 +129,7 @@ namespace CalmeTra
             cmbISType.Enabled = true;
             cmbISType.Items.Clear();
 
-            if (FarrExchMstr[FExchPos].ExchangeChar == 'N' && FarrExchMstr[FExchPos].SourceKind == "D")
+            if (FarrExchMstr[FExchPos].ExchangeChar == 'N' && FarrExchMstr[FExchPos].RecordType == 'D')
             {
                 cmbISType.Items.Add(Constants.ArrayOFISType[0]);
                 cmbISType.Items.Add(Constants.ArrayOFISType[1]);
@@ -140,7 +140,7 @@ namespace CalmeTra
             }
             else
             {
-                if (FarrExchMstr[FExchPos].ExchangeChar == 'C' && FarrExchMstr[FExchPos].SourceKind == "D")
+                if (FarrExchMstr[FExchPos].ExchangeChar == 'C' && FarrExchMstr[FExchPos].RecordType == 'D')
                 {
                     cmbISType.Items.Add(Constants.ArrayOFISType[5]);
                     cmbISType.Items.Add(Constants.ArrayOFISType[6]);
@@ -156,9 +156,9 @@ namespace CalmeTra
             string str;
             for (int i = 0; i < FarrExchMstr[FExchPos].RecordCount; i++)
             {
-                   if (FarrExchMstr[FExchPos].ScripRecords[i].FDescLen > 11) FarrExchMstr[FExchPos].ScripRecords[i].FDescLen = 11;
-                   str = new string(FarrExchMstr[FExchPos].ScripRecords[i].FDesc, 0, FarrExchMstr[FExchPos].ScripRecords[i].FDescLen) + "|"
-                       + FarrExchMstr[FExchPos].ScripRecords[i].FToken;
+                   if (FarrExchMstr[FExchPos].ScripRecords[i].Series > 11) FarrExchMstr[FExchPos].ScripRecords[i].Series = 11;
+                   str = new string(FarrExchMstr[FExchPos].ScripRecords[i].ExpiryText, 0, FarrExchMstr[FExchPos].ScripRecords[i].Series) + "|"
+                       + FarrExchMstr[FExchPos].ScripRecords[i].ScripCode;
                     source.Add(str);
             }
 
@@ -180,11 +180,11 @@ namespace CalmeTra
 
             for (int i = 0; i < FarrExchMstr[FExchPos].RecordCount; i++)
             {
-                if (FarrExchMstr[FExchPos].ScripRecords[i].FISType != Array.IndexOf(Constants.ArrayOFISType, cmbISType.Text))
+                if (FarrExchMstr[FExchPos].ScripRecords[i].ProductType != Array.IndexOf(Constants.ArrayOFISType, cmbISType.Text))
                     continue;
 
-                str = new string(FarrExchMstr[FExchPos].ScripRecords[i].FDesc,0, FarrExchMstr[FExchPos].ScripRecords[i].FDescLen) + "|"
-                    + FarrExchMstr[FExchPos].ScripRecords[i].FToken;
+                str = new string(FarrExchMstr[FExchPos].ScripRecords[i].ExpiryText,0, FarrExchMstr[FExchPos].ScripRecords[i].Series) + "|"
+                    + FarrExchMstr[FExchPos].ScripRecords[i].ScripCode;
                 
                     source.Add(str);
             }
@@ -252,10 +252,10 @@ namespace CalmeTra
             this.DialogResult = DialogResult.Yes;
             FExchType = FarrExchMstr[FExchPos].SourceKind;
             FExch = FarrExchMstr[FExchPos].ExchangeChar;
-            FCode = FarrExchMstr[FExchPos].ScripRecords[FScripPos].FToken;
-            if (FarrExchMstr[FExchPos].ScripRecords[FScripPos].FNameLen > 11) FarrExchMstr[FExchPos].ScripRecords[FScripPos].FNameLen = 11;
-            FName = new string(FarrExchMstr[FExchPos].ScripRecords[FScripPos].FName, 0, FarrExchMstr[FExchPos].ScripRecords[FScripPos].FNameLen);
-            FDesc = new string(FarrExchMstr[FExchPos].ScripRecords[FScripPos].FDesc, 0, FarrExchMstr[FExchPos].ScripRecords[FScripPos].FDescLen);
+            FCode = FarrExchMstr[FExchPos].ScripRecords[FScripPos].ScripCode;
+            if (FarrExchMstr[FExchPos].ScripRecords[FScripPos].Segment > 11) FarrExchMstr[FExchPos].ScripRecords[FScripPos].Segment = 11;
+            FName = new string(FarrExchMstr[FExchPos].ScripRecords[FScripPos].ScripName, 0, FarrExchMstr[FExchPos].ScripRecords[FScripPos].Segment);
+            FDesc = new string(FarrExchMstr[FExchPos].ScripRecords[FScripPos].ExpiryText, 0, FarrExchMstr[FExchPos].ScripRecords[FScripPos].Series);
             txtSearch.Text = "";
         }
 

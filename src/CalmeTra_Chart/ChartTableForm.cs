@@ -60,26 +60,26 @@ namespace ColorPickerUi
                 if (this.objHistory.FChartPeriod == 'I')
                 {
                     DataGridViewCell dataGridViewCell = this.dgData[0, i];
-                    System.DateTime dateTime = this.dt_null.AddSeconds((double)this.objHistory.Bars[this.iRowPosition].dt);
+                    System.DateTime dateTime = this.dt_null.AddSeconds((double)this.objHistory.Bars[this.iRowPosition].Id);
                     dataGridViewCell.Value = dateTime.ToString("dd.MM.yyyy HH:mm:ss");
                 }
                 else if (this.objHistory.FChartPeriod == '7')
                 {
                     DataGridViewCell dataGridViewCell2 = this.dgData[0, i];
-                    System.DateTime dateTime = this.dt_null.AddSeconds((double)this.objHistory.Bars[this.iRowPosition].dt);
+                    System.DateTime dateTime = this.dt_null.AddSeconds((double)this.objHistory.Bars[this.iRowPosition].Id);
                     dataGridViewCell2.Value = dateTime.ToString("dd.MM.yyyy HH:mm");
                 }
                 else
                 {
                     DataGridViewCell dataGridViewCell3 = this.dgData[0, i];
-                    System.DateTime dateTime = System.DateTime.FromOADate((double)this.objHistory.Bars[this.iRowPosition].dt);
+                    System.DateTime dateTime = System.DateTime.FromOADate((double)this.objHistory.Bars[this.iRowPosition].Id);
                     dataGridViewCell3.Value = dateTime.ToString("dd.MM.yyyy");
                 }
-                this.dgData[1, i].Value = this.objHistory.Bars[this.iRowPosition].dblO.ToString("N5");
-                this.dgData[2, i].Value = this.objHistory.Bars[this.iRowPosition].dblH.ToString("N5");
-                this.dgData[3, i].Value = this.objHistory.Bars[this.iRowPosition].dblL.ToString("N5");
-                this.dgData[4, i].Value = this.objHistory.Bars[this.iRowPosition].dblC.ToString("N5");
-                this.dgData[5, i].Value = this.objHistory.Bars[this.iRowPosition].lngV;
+                this.dgData[1, i].Value = this.objHistory.Bars[this.iRowPosition].Altitude.ToString("N5");
+                this.dgData[2, i].Value = this.objHistory.Bars[this.iRowPosition].Longitude.ToString("N5");
+                this.dgData[3, i].Value = this.objHistory.Bars[this.iRowPosition].Latitude.ToString("N5");
+                this.dgData[4, i].Value = this.objHistory.Bars[this.iRowPosition].Heading.ToString("N5");
+                this.dgData[5, i].Value = this.objHistory.Bars[this.iRowPosition].Ticks;
                 //------
                 this.iRowPosition--;
             }
@@ -245,12 +245,12 @@ namespace ColorPickerUi
             this.iRowPosition = this.objHistory.FNextRHSBarTick;
             for (int i = 0; i <= this.objHistory.FNextRHSBarTick; i++)
             {
-                if ((pozBar == 0 && this.objHistory.Bars[this.iRowPosition].lngV > pozPrice)
-                    || (pozBar == 1 && this.objHistory.Bars[this.iRowPosition].lngV >= pozPrice) 
-                    || (pozBar == 2 && this.objHistory.Bars[this.iRowPosition].lngV < pozPrice)
-                    || (pozBar == 3 && this.objHistory.Bars[this.iRowPosition].lngV <= pozPrice)
-                    || (pozBar == 4 && this.objHistory.Bars[this.iRowPosition].lngV != pozPrice) 
-                    || (pozBar == 5 && this.objHistory.Bars[this.iRowPosition].lngV == pozPrice))
+                if ((pozBar == 0 && this.objHistory.Bars[this.iRowPosition].Ticks > pozPrice)
+                    || (pozBar == 1 && this.objHistory.Bars[this.iRowPosition].Ticks >= pozPrice) 
+                    || (pozBar == 2 && this.objHistory.Bars[this.iRowPosition].Ticks < pozPrice)
+                    || (pozBar == 3 && this.objHistory.Bars[this.iRowPosition].Ticks <= pozPrice)
+                    || (pozBar == 4 && this.objHistory.Bars[this.iRowPosition].Ticks != pozPrice) 
+                    || (pozBar == 5 && this.objHistory.Bars[this.iRowPosition].Ticks == pozPrice))
                 {
                     numrow++;
                 }
@@ -262,36 +262,36 @@ namespace ColorPickerUi
             numrow = 0;
             for (int i = 0; i <= this.objHistory.FNextRHSBarTick; i++)
             {
-                if ((pozBar == 0 && this.objHistory.Bars[this.iRowPosition].lngV > pozPrice)
-                    || (pozBar == 1 && this.objHistory.Bars[this.iRowPosition].lngV >= pozPrice) 
-                    || (pozBar == 2 && this.objHistory.Bars[this.iRowPosition].lngV < pozPrice)
-                    || (pozBar == 3 && this.objHistory.Bars[this.iRowPosition].lngV <= pozPrice)
-                    || (pozBar == 4 && this.objHistory.Bars[this.iRowPosition].lngV != pozPrice) 
-                    || (pozBar == 5 && this.objHistory.Bars[this.iRowPosition].lngV == pozPrice))
+                if ((pozBar == 0 && this.objHistory.Bars[this.iRowPosition].Ticks > pozPrice)
+                    || (pozBar == 1 && this.objHistory.Bars[this.iRowPosition].Ticks >= pozPrice) 
+                    || (pozBar == 2 && this.objHistory.Bars[this.iRowPosition].Ticks < pozPrice)
+                    || (pozBar == 3 && this.objHistory.Bars[this.iRowPosition].Ticks <= pozPrice)
+                    || (pozBar == 4 && this.objHistory.Bars[this.iRowPosition].Ticks != pozPrice) 
+                    || (pozBar == 5 && this.objHistory.Bars[this.iRowPosition].Ticks == pozPrice))
                 {
                     if (this.objHistory.FChartPeriod == 'I')
                     {
                         DataGridViewCell dataGridViewCell = this.dgData[0, numrow];
-                        System.DateTime dateTime = this.dt_null.AddSeconds((double)this.objHistory.Bars[this.iRowPosition].dt);
+                        System.DateTime dateTime = this.dt_null.AddSeconds((double)this.objHistory.Bars[this.iRowPosition].Id);
                         dataGridViewCell.Value = dateTime.ToString("dd.MM.yyyy HH:mm:ss");
                     }
                     else if (this.objHistory.FChartPeriod == '7')
                     {
                         DataGridViewCell dataGridViewCell2 = this.dgData[0, numrow];
-                        System.DateTime dateTime = this.dt_null.AddSeconds((double)this.objHistory.Bars[this.iRowPosition].dt);
+                        System.DateTime dateTime = this.dt_null.AddSeconds((double)this.objHistory.Bars[this.iRowPosition].Id);
                         dataGridViewCell2.Value = dateTime.ToString("dd.MM.yyyy HH:mm");
                     }
                     else
                     {
                         DataGridViewCell dataGridViewCell3 = this.dgData[0, numrow];
-                        System.DateTime dateTime = System.DateTime.FromOADate((double)this.objHistory.Bars[this.iRowPosition].dt);
+                        System.DateTime dateTime = System.DateTime.FromOADate((double)this.objHistory.Bars[this.iRowPosition].Id);
                         dataGridViewCell3.Value = dateTime.ToString("dd.MM.yyyy");
                     }
-                    this.dgData[1, numrow].Value = this.objHistory.Bars[this.iRowPosition].dblO.ToString("N5");
-                    this.dgData[2, numrow].Value = this.objHistory.Bars[this.iRowPosition].dblH.ToString("N5");
-                    this.dgData[3, numrow].Value = this.objHistory.Bars[this.iRowPosition].dblL.ToString("N5");
-                    this.dgData[4, numrow].Value = this.objHistory.Bars[this.iRowPosition].dblC.ToString("N5");
-                    this.dgData[5, numrow].Value = this.objHistory.Bars[this.iRowPosition].lngV;
+                    this.dgData[1, numrow].Value = this.objHistory.Bars[this.iRowPosition].Altitude.ToString("N5");
+                    this.dgData[2, numrow].Value = this.objHistory.Bars[this.iRowPosition].Longitude.ToString("N5");
+                    this.dgData[3, numrow].Value = this.objHistory.Bars[this.iRowPosition].Latitude.ToString("N5");
+                    this.dgData[4, numrow].Value = this.objHistory.Bars[this.iRowPosition].Heading.ToString("N5");
+                    this.dgData[5, numrow].Value = this.objHistory.Bars[this.iRowPosition].Ticks;
 
                     numrow++;
                 }
@@ -320,26 +320,26 @@ namespace ColorPickerUi
                 if (this.objHistory.FChartPeriod == 'I')
                 {
                     DataGridViewCell dataGridViewCell = this.dgData[0, i];
-                    System.DateTime dateTime = this.dt_null.AddSeconds((double)this.objHistory.Bars[this.iRowPosition].dt);
+                    System.DateTime dateTime = this.dt_null.AddSeconds((double)this.objHistory.Bars[this.iRowPosition].Id);
                     dataGridViewCell.Value = dateTime.ToString("dd.MM.yyyy HH:mm:ss");
                 }
                 else if (this.objHistory.FChartPeriod == '7')
                 {
                     DataGridViewCell dataGridViewCell2 = this.dgData[0, i];
-                    System.DateTime dateTime = this.dt_null.AddSeconds((double)this.objHistory.Bars[this.iRowPosition].dt);
+                    System.DateTime dateTime = this.dt_null.AddSeconds((double)this.objHistory.Bars[this.iRowPosition].Id);
                     dataGridViewCell2.Value = dateTime.ToString("dd.MM.yyyy HH:mm");
                 }
                 else
                 {
                     DataGridViewCell dataGridViewCell3 = this.dgData[0, i];
-                    System.DateTime dateTime = System.DateTime.FromOADate((double)this.objHistory.Bars[this.iRowPosition].dt);
+                    System.DateTime dateTime = System.DateTime.FromOADate((double)this.objHistory.Bars[this.iRowPosition].Id);
                     dataGridViewCell3.Value = dateTime.ToString("dd.MM.yyyy");
                 }
-                this.dgData[1, i].Value = this.objHistory.Bars[this.iRowPosition].dblO.ToString("N5");
-                this.dgData[2, i].Value = this.objHistory.Bars[this.iRowPosition].dblH.ToString("N5");
-                this.dgData[3, i].Value = this.objHistory.Bars[this.iRowPosition].dblL.ToString("N5");
-                this.dgData[4, i].Value = this.objHistory.Bars[this.iRowPosition].dblC.ToString("N5");
-                this.dgData[5, i].Value = this.objHistory.Bars[this.iRowPosition].lngV;
+                this.dgData[1, i].Value = this.objHistory.Bars[this.iRowPosition].Altitude.ToString("N5");
+                this.dgData[2, i].Value = this.objHistory.Bars[this.iRowPosition].Longitude.ToString("N5");
+                this.dgData[3, i].Value = this.objHistory.Bars[this.iRowPosition].Latitude.ToString("N5");
+                this.dgData[4, i].Value = this.objHistory.Bars[this.iRowPosition].Heading.ToString("N5");
+                this.dgData[5, i].Value = this.objHistory.Bars[this.iRowPosition].Ticks;
                 this.iRowPosition--;
             }
             //----

@@ -236,14 +236,14 @@ namespace ColorPickerUi
                     else
                         NinthIndex = Controls.NinthIndex.SelectedIndex;
 
-                    UpperBound = GridController.FirstIndex.SelectedIndex;
-                    LowerBound = GridController.SecondIndex.SelectedIndex;
-                    Multiplier = GridController.ThirdIndex.SelectedIndex;
-                    Offset = GridController.FourthIndex.SelectedIndex;
-                    Opacity = GridController.FifthComboIndex.SelectedIndex;
-                    Level = GridController.AlignSelector.SelectedIndex;
-                    HeaderColor = GridController.cboBackColor1x.BackColor;
-                    SelectionColor = GridController.cboBackColor2x.BackColor;
+                    UpperBound = GridController.FirstTypeCombo.SelectedIndex;
+                    LowerBound = GridController.FirstModeCombo.SelectedIndex;
+                    Multiplier = GridController.UpperChoiceCombo.SelectedIndex;
+                    Offset = GridController.LowerChoiceCombo.SelectedIndex;
+                    Opacity = GridController.SecondModeCombo.SelectedIndex;
+                    Level = GridController.ThirdModeCombo.SelectedIndex;
+                    HeaderColor = GridController.GreenBar.BackColor;
+                    SelectionColor = GridController.RedBar.BackColor;
                     DateIndex = (int)Controls.DateIndex.Value.ToOADate();
                     ColumnWidth = (int)Controls.txtDateTo.Value.ToOADate();
                     chartForm.CandleForm.SeriesWidth = System.Convert.ToByte(Controls.comboSeriesWidth.SelectedItem);

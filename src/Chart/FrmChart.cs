@@ -27,8 +27,8 @@ namespace CalmeTra
 			else if (e.KeyCode == Keys.F1 || e.KeyCode == Keys.F2)
 			{
 				int exchangeIndex = StringLookup.ErrorLogger.GetExchangeIndex(this.FExch, this.FCode);
-				int index = this.Exchanges[exchangeIndex].bottom_chart_price_list_index_by_code(this.FCode);
-				float ftrade_price = this.Exchanges[exchangeIndex].m_aPriceList[index].FTradePrice;
+				int index = this.Exchanges[exchangeIndex].FindScripIndex(this.FCode);
+				float ftrade_price = this.Exchanges[exchangeIndex].ScripRecords[index].BidOffer.LastRate;
 				string text = string.Concat(new object[]
 				{
 					this.FExch,
@@ -73,7 +73,7 @@ namespace CalmeTra
 					return;
 				}
 				this.ChartType = TChartTypes.LINE_HOURLY;
-				this.optionsPanel.chartTypeCombo.SelectedIndex = 1;
+				this.optionsPanel.ChartTypeCombo.SelectedIndex = 1;
 			}
 			else if (e.Control && e.KeyCode == Keys.C)
 			{
@@ -144,14 +144,14 @@ namespace CalmeTra
 			{
 				this.showPriceAxis = true;
 			}
-			else if (e.KeyCode == Keys.D || e.KeyCode == Keys.I || e.KeyCode == Keys.W || e.KeyCode == Keys.M || e.KeyCode == Keys.Q || e.KeyCode == Keys.H || e.KeyCode == Keys.Y)
+			else if (!e.Control && (e.KeyCode == Keys.D || e.KeyCode == Keys.I || e.KeyCode == Keys.W || e.KeyCode == Keys.M || e.KeyCode == Keys.Q || e.KeyCode == Keys.H || e.KeyCode == Keys.Y))
 			{
 				if (e.KeyCode == Keys.I && this.IDayBarSize > 0)
 				{
 					this.FChartPeriod = '7';
 					if (this.tradeMarkers != null && this.tradeMarkers.Length > 0)
 					{
-						this.Set_StringChart_as_Current(e.KeyCode.ToString()[0]);
+						this.AggregateWeeklyBars(e.KeyCode.ToString()[0]);
 						this.BasicsMinMax();
 						this.chartPanel.Invalidate();
 					}
@@ -185,7 +185,7 @@ namespace CalmeTra
 				this.SnapToHigh = true;
 				Point position = new Point(Cursor.Position.X, Cursor.Position.Y);
 				int barIndex = this.XToVisibleIndex(position.X);
-				int y = this.PriceToY(this.Bars[barIndex].highPrices, 0);
+				int y = this.PriceToY(this.Bars[barIndex].Longitude, 0);
 				Cursor.Position = this.chartPanel.PointToScreen(new Point(this.RecordToX(barIndex), y));
 			}
 			else if (e.KeyCode == Keys.H)
@@ -213,7 +213,7 @@ namespace CalmeTra
 					return;
 				}
 				this.ChartType = TChartTypes.PRIMARY;
-				this.optionsPanel.chartTypeCombo.SelectedIndex = 0;
+				this.optionsPanel.ChartTypeCombo.SelectedIndex = 0;
 			}
 			else if (e.Control && e.KeyCode == Keys.Left)
 			{
@@ -240,13 +240,13 @@ namespace CalmeTra
 					position2.X = this.RecordToX(barIndex2);
 					if (this.SnapToHigh)
 					{
-						position2.Y = this.PriceToY(this.Bars[barIndex2].highPrices, 0);
+						position2.Y = this.PriceToY(this.Bars[barIndex2].Longitude, 0);
 					}
 					else
 					{
 						if (this.SnapToLow)
 						{
-							position2.Y = this.PriceToY(this.Bars[barIndex2].lowPrices, 0);
+							position2.Y = this.PriceToY(this.Bars[barIndex2].Latitude, 0);
 						}
 					}
 					Cursor.Position = this.chartPanel.PointToScreen(position2);
@@ -287,14 +287,14 @@ namespace CalmeTra
 				this.SnapToLow = true;
 				Point position = new Point(Cursor.Position.X, Cursor.Position.Y);
 				int barIndex = this.XToVisibleIndex(position.X);
-				int y = this.PriceToY(this.Bars[barIndex].lowPrices, 0);
+				int y = this.PriceToY(this.Bars[barIndex].Latitude, 0);
 				Cursor.Position = this.chartPanel.PointToScreen(new Point(this.RecordToX(barIndex), y));
 			}
 			else if (e.KeyCode == Keys.L)
 			{
 				this.FScaleType = 'L';
 				this.ChartType = TChartTypes.LINE;
-				this.optionsPanel.chartTypeCombo.SelectedIndex = 2;
+				this.optionsPanel.ChartTypeCombo.SelectedIndex = 2;
 			}
 			else if (e.KeyCode == Keys.M)
 			{
@@ -334,13 +334,13 @@ namespace CalmeTra
 					position2.X = this.RecordToX(barIndex2);
 					if (this.SnapToHigh)
 					{
-						position2.Y = this.PriceToY(this.Bars[barIndex2].highPrices, 0);
+						position2.Y = this.PriceToY(this.Bars[barIndex2].Longitude, 0);
 					}
 					else
 					{
 						if (this.SnapToLow)
 						{
-							position2.Y = this.PriceToY(this.Bars[barIndex2].lowPrices, 0);
+							position2.Y = this.PriceToY(this.Bars[barIndex2].Latitude, 0);
 						}
 					}
 					Cursor.Position = this.chartPanel.PointToScreen(position2);
@@ -451,7 +451,7 @@ namespace CalmeTra
 					point = this.chartPanel.PointToClient(Cursor.Position);
 					for (int studyIndex = 0; studyIndex < this.studyCount; studyIndex++)
 					{
-						if (this.axes[studyIndex].IsReady && this.IsPointInBar(point.X, point.Y, studyIndex))
+						if (this.axes[studyIndex].IsVisible && this.IsPointInBar(point.X, point.Y, studyIndex))
 						{
 							hitIndex = studyIndex;
 							break;
@@ -514,13 +514,13 @@ namespace CalmeTra
 						this.chartPanel.Invalidate();
 						return;
 					}
-					if (this.exportPending && this.series[this.selectedIndex].Extra.FiRegionSide == 1)
+					if (this.exportPending && this.series[this.selectedIndex].Extra.State == 1)
 					{
 						this.MarkSeriesUpdated(point.X, point.Y);
 						this.chartPanel.Invalidate();
 						return;
 					}
-					if (this.exportPending && this.series[this.selectedIndex].Extra.FiRegionSide == 2)
+					if (this.exportPending && this.series[this.selectedIndex].Extra.State == 2)
 					{
 						this.CommitSeriesUpdate(point.X, point.Y);
 						this.chartPanel.Invalidate();
@@ -529,17 +529,17 @@ namespace CalmeTra
 				}
 				else if (this.addPending)
 				{
-					if (this.series[this.selectedIndex].LeftSpread.iBuySellChartType == 0)
+					if (this.series[this.selectedIndex].LeftSpread.Levels == 0)
 					{
 						this.AppendAuxPoint(point.X, point.Y, hitIndex);
 						return;
 					}
-					if (this.series[this.selectedIndex].LeftSpread.iBuySellChartType == 1)
+					if (this.series[this.selectedIndex].LeftSpread.Levels == 1)
 					{
 						this.IncrementAuxCount(point.X, point.Y);
 						return;
 					}
-					if (this.series[this.selectedIndex].LeftSpread.iBuySellChartType == 2)
+					if (this.series[this.selectedIndex].LeftSpread.Levels == 2)
 					{
 						this.FinishAuxUpdate(point.X, point.Y);
 						this.chartPanel.Invalidate();
@@ -548,12 +548,12 @@ namespace CalmeTra
 				}
 				else if (this.configurePending)
 				{
-					if (this.series[this.selectedIndex].RightSpread.iBuySellChartType == 0)
+					if (this.series[this.selectedIndex].RightSpread.Levels == 0)
 					{
 						this.AppendPoint(point.X, point.Y, hitIndex);
 						return;
 					}
-					if (this.series[this.selectedIndex].RightSpread.iBuySellChartType == 1)
+					if (this.series[this.selectedIndex].RightSpread.Levels == 1)
 					{
 						this.AppendSecondaryPoint(point.X, point.Y);
 						this.chartPanel.Invalidate();
@@ -603,7 +603,7 @@ namespace CalmeTra
 				if (this.FChartPeriod == '7')
 				{
 					int index_by_exchange = StringLookup.ErrorLogger.GetExchangeIndex(this.FExch, this.FCode);
-					int index_by_code = this.Exchanges[index_by_exchange].bottom_chart_price_list_index_by_code(this.FCode);
+					int index_by_code = this.Exchanges[index_by_exchange].FindScripIndex(this.FCode);
 					if (index_by_code < 0)
 					{
 						return;

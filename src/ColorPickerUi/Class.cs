@@ -5,10 +5,6 @@ namespace ColorPickerUi
 {
     partial class ColorPickerForm : Form
     {
-        public int FirstIndex;
-        public int SecondIndex;
-        public int ThirdIndex;
-        internal new PickerControls Controls;
         internal void ShowColorDialog(string firstCaption , int firstSelection , string secondCaption, string valueText , string thirdCaption , int thirdSelection , byte firstListCode , byte secondListCode , int radioIndex , Color firstColor , Color secondColor , int listMode)
         {
             FillStudyList(Controls.FirstCombo, 0,listMode);
@@ -35,7 +31,7 @@ namespace ColorPickerUi
             PopulateEnumList(firstListCode,secondListCode);
             CheckRadioByIndex(Controls.RadioGroup,radioIndex);
         }
-        internal void ShowColorDialogWithCheck(string firstCaption, int firstSelection, string secondCaption, string valueText , int checkState, byte firstListCode , byte secondListCode , int radioIndex , Color firstColor , Color secondColor , int listMode, PackedRecord options = null)
+        internal void ShowColorDialogWithCheck(string firstCaption, int firstSelection, string secondCaption, string valueText , int checkState, byte firstListCode , byte secondListCode , int radioIndex , Color firstColor , Color secondColor , int listMode, PackedRecord options = default(PackedRecord))
         {
             FillStudyList(Controls.FirstCombo, 0,listMode);
             Controls.FirstLabel.Text = firstCaption;
@@ -126,7 +122,7 @@ namespace ColorPickerUi
             CheckRadioByIndex(Controls.RadioGroup, radioIndex);
         }
 
-        internal void ShowGradientDialogWithOptional(int firstSelection , int secondSelection, string valueText , byte firstListCode , byte secondListCode , int radioIndex , Color firstColor , Color secondColor , int listMode, PackedRecord options=null)
+        internal void ShowGradientDialogWithOptional(int firstSelection , int secondSelection, string valueText , byte firstListCode , byte secondListCode , int radioIndex , Color firstColor , Color secondColor , int listMode, PackedRecord options=default(PackedRecord))
         {
             FillStudyList(Controls.FirstCombo, 0 , listMode);
             FillStudyList(Controls.SecondCombo, 0 , listMode);

@@ -1,3 +1,4 @@
+using OptionalArgType = ColorPickerUi.PackedRecord;
 using ResourceText = ColorPickerUi.EmbeddedStringTable;
 using System.Drawing;
 using System.Runtime.CompilerServices;
@@ -7,7 +8,7 @@ namespace ColorPickerUi
 {
 	internal partial class ColorPickerForm : Form
 	{
-		internal void ShowColorSet(string firstCaption, int firstValue, int actionValue, string secondCaption, int secondValue, int colorValue, string thirdCaption, int thirdValue, byte enumFirst, byte enumSecond, int radioIndex, Color firstColor, Color secondColor, int studyCount, [Optional] OptionalArgType options)
+		internal void ShowColorSet(string firstCaption, int firstValue, int actionValue, string secondCaption, int secondValue, int colorValue, string thirdCaption, int thirdValue, byte enumFirst, byte enumSecond, int radioIndex, Color firstColor, Color secondColor, int studyCount, [Optional] OptionalArgType OptionValues)
 		{
 			this.Controls.FirstLabel.Visible = true;
 			this.Controls.SecondLabel.Visible = true;
@@ -25,17 +26,17 @@ namespace ColorPickerUi
 			this.Controls.ThirdIndex.Visible = true;
 			this.Controls.ActionSelector.Visible = true;
 			this.Controls.ColorIndex.Visible = true;
-			this.Controls.ActionSelector.SelectedIndex = this.FindMatchingItemIndex(actionValue, OptionValues.Choices.ActionSelector, this.Controls.ActionSelector);
-			this.Controls.ColorIndex.SelectedIndex = this.FindMatchingItemIndex(colorValue, OptionValues.Choices.ColorIndex, this.Controls.ColorIndex);
-			this.Controls.FirstIndex.SelectedIndex = this.FindMatchingItemIndex(firstValue, OptionValues.Choices.FirstIndex, this.Controls.FirstIndex);
-			this.Controls.SecondIndex.SelectedIndex = this.FindMatchingItemIndex(secondValue, OptionValues.Choices.SecondIndex, this.Controls.SecondIndex);
-			this.Controls.ThirdIndex.SelectedIndex = this.FindMatchingItemIndex(thirdValue, OptionValues.Choices.ThirdIndex, this.Controls.ThirdIndex);
+			this.Controls.ActionSelector.SelectedIndex = this.FindMatchingItemIndex(actionValue, OptionValues.Header108.ActionSelector, this.Controls.ActionSelector);
+			this.Controls.ColorIndex.SelectedIndex = this.FindMatchingItemIndex(colorValue, OptionValues.Header108.ColorIndex, this.Controls.ColorIndex);
+			this.Controls.FirstIndex.SelectedIndex = this.FindMatchingItemIndex(firstValue, OptionValues.Header108.FirstIndex, this.Controls.FirstIndex);
+			this.Controls.SecondIndex.SelectedIndex = this.FindMatchingItemIndex(secondValue, OptionValues.Header108.SecondIndex, this.Controls.SecondIndex);
+			this.Controls.ThirdIndex.SelectedIndex = this.FindMatchingItemIndex(thirdValue, OptionValues.Header108.ThirdIndex, this.Controls.ThirdIndex);
 			this.Controls.ColorCombo.Items.Clear();
 			this.Controls.ColorCombo.Items.Insert(0, new TestColorPicker.ColorPicker.ColorInfo(ResourceText.ReadString(43762), firstColor));
 			this.Controls.ColorCombo.Items.Insert(1, new TestColorPicker.ColorPicker.ColorInfo(ResourceText.ReadString(43779), secondColor));
 			this.Controls.ColorCombo.SelectedIndex = 0;
 			this.PopulateEnumList(enumFirst, enumSecond);
-			this.CheckRadioByIndex(this.Controls.RadioGroup, radioIndex);
+			CheckRadioByIndex(this.Controls.RadioGroup, radioIndex);
 		}
 
 		internal void ShowTextColorSet(string firstCaption, int firstValue, string secondCaption, int secondValue, string thirdCaption, int thirdValue, string fourthCaption, string firstText, string fifthCaption, string secondText, byte enumFirst, byte enumSecond, int radioIndex, Color firstColor, Color secondColor, int studyCount)
@@ -68,10 +69,10 @@ namespace ColorPickerUi
 			this.Controls.ColorCombo.Items.Insert(0, new TestColorPicker.ColorPicker.ColorInfo(ResourceText.ReadString(43762), firstColor));
 			this.Controls.ColorCombo.Items.Insert(1, new TestColorPicker.ColorPicker.ColorInfo(ResourceText.ReadString(43779), secondColor));
 			this.Controls.ColorCombo.SelectedIndex = 0;
-			this.CheckRadioByIndex(this.Controls.RadioGroup, radioIndex);
+			CheckRadioByIndex(this.Controls.RadioGroup, radioIndex);
 		}
 
-		internal void ShowDetailedLayout(int firstValue, int secondValue, int thirdValue, int fourthValue, int fifthValue, int alignValue, int spacingValue, int eighthValue, int numberValue, int tenthValue, byte enumFirst, byte enumSecond, int radioIndex, Color firstColor, Color secondColor, int studyCount, [Optional] OptionalArgType options)
+		internal void ShowDetailedLayout(int firstValue, int secondValue, int thirdValue, int fourthValue, int fifthValue, int alignValue, int spacingValue, int eighthValue, int numberValue, int tenthValue, byte enumFirst, byte enumSecond, int radioIndex, Color firstColor, Color secondColor, int studyCount, [Optional] OptionalArgType OptionValues)
 		{
 			this.FillStudyList(this.Controls.FirstIndex, 0, studyCount);
 			this.FillStudyList(this.Controls.SecondIndex, 0, studyCount);
@@ -111,15 +112,15 @@ namespace ColorPickerUi
 			this.Controls.BarSpacing.Visible = true;
 			this.Controls.ChoiceEight.Visible = true;
 			this.Controls.ChoiceTen.Visible = true;
-			this.Controls.ChoiceTen.SelectedIndex = this.FindMatchingItemIndex(tenthValue, OptionValues.Choices.ChoiceTen, this.Controls.ChoiceTen);
-			this.Controls.FirstIndex.SelectedIndex = this.FindMatchingItemIndex(firstValue, OptionValues.Choices.FirstIndex, this.Controls.FirstIndex);
-			this.Controls.SecondIndex.SelectedIndex = this.FindMatchingItemIndex(secondValue, OptionValues.Choices.SecondIndex, this.Controls.SecondIndex);
-			this.Controls.ThirdIndex.SelectedIndex = this.FindMatchingItemIndex(thirdValue, OptionValues.Choices.ThirdIndex, this.Controls.ThirdIndex);
-			this.Controls.FourthIndex.SelectedIndex = this.FindMatchingItemIndex(fourthValue, OptionValues.Choices.FourthIndex, this.Controls.FourthIndex);
-			this.Controls.FifthComboIndex.SelectedIndex = this.FindMatchingItemIndex(fifthValue, OptionValues.Choices.FifthComboIndex, this.Controls.FifthComboIndex);
-			this.Controls.AlignSelector.SelectedIndex = this.FindMatchingItemIndex(alignValue, OptionValues.Choices.AlignSelector, this.Controls.AlignSelector);
-			this.Controls.BarSpacing.SelectedIndex = this.FindMatchingItemIndex(spacingValue, OptionValues.Choices.BarSpacing, this.Controls.BarSpacing);
-			this.Controls.ChoiceEight.SelectedIndex = this.FindMatchingItemIndex(eighthValue, OptionValues.Choices.ChoiceEight, this.Controls.ChoiceEight);
+			this.Controls.ChoiceTen.SelectedIndex = this.FindMatchingItemIndex(tenthValue, OptionValues.Header108.ChoiceTen, this.Controls.ChoiceTen);
+			this.Controls.FirstIndex.SelectedIndex = this.FindMatchingItemIndex(firstValue, OptionValues.Header108.FirstIndex, this.Controls.FirstIndex);
+			this.Controls.SecondIndex.SelectedIndex = this.FindMatchingItemIndex(secondValue, OptionValues.Header108.SecondIndex, this.Controls.SecondIndex);
+			this.Controls.ThirdIndex.SelectedIndex = this.FindMatchingItemIndex(thirdValue, OptionValues.Header108.ThirdIndex, this.Controls.ThirdIndex);
+			this.Controls.FourthIndex.SelectedIndex = this.FindMatchingItemIndex(fourthValue, OptionValues.Header108.FourthIndex, this.Controls.FourthIndex);
+			this.Controls.FifthComboIndex.SelectedIndex = this.FindMatchingItemIndex(fifthValue, OptionValues.Header108.FifthComboIndex, this.Controls.FifthComboIndex);
+			this.Controls.AlignSelector.SelectedIndex = this.FindMatchingItemIndex(alignValue, OptionValues.Header108.AlignSelector, this.Controls.AlignSelector);
+			this.Controls.BarSpacing.SelectedIndex = this.FindMatchingItemIndex(spacingValue, OptionValues.Header108.BarSpacing, this.Controls.BarSpacing);
+			this.Controls.ChoiceEight.SelectedIndex = this.FindMatchingItemIndex(eighthValue, OptionValues.Header108.ChoiceEight, this.Controls.ChoiceEight);
 			this.Controls.NumberBox.Visible = true;
 			this.Controls.NumberBox.Text = numberValue.ToString();
 			this.Controls.ColorCombo.Items.Clear();
@@ -127,7 +128,7 @@ namespace ColorPickerUi
 			this.Controls.ColorCombo.Items.Insert(1, new TestColorPicker.ColorPicker.ColorInfo(ResourceText.ReadString(43779), secondColor));
 			this.Controls.ColorCombo.SelectedIndex = 0;
 			this.PopulateEnumList(enumFirst, enumSecond);
-			this.CheckRadioByIndex(this.Controls.RadioGroup, radioIndex);
+			CheckRadioByIndex(this.Controls.RadioGroup, radioIndex);
 		}
 	}
 }

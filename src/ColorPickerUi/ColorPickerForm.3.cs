@@ -31,7 +31,7 @@ namespace ColorPickerUi
             Controls.ColorCombo.Items.Insert(1, (Object)new ColorInfo(EmbeddedStringTable.ReadString(43779), secondColor));
             Controls.ColorCombo.SelectedIndex = 0;
             this.PopulateEnumList(enumFirst, enumSecond);
-            this.CheckRadioByIndex(Controls.OptionGroup, optionIndex);
+            CheckRadioByIndex(Controls.OptionGroup, optionIndex);
         }
 
         internal void ShowSimplePage(string firstLabel, int firstIndex, string valueText, int optionIndex, string secondLabel, Color firstColor, Color secondColor, int studyType)
@@ -54,7 +54,7 @@ namespace ColorPickerUi
             Controls.ColorCombo.Items.Insert(1, (Object)new ColorInfo(EmbeddedStringTable.ReadString(43779), secondColor));
             Controls.ColorCombo.SelectedIndex = 0;
 
-            this.CheckRadioByIndex(Controls.OptionGroup, optionIndex);
+            CheckRadioByIndex(Controls.OptionGroup, optionIndex);
         }
 
         internal void ShowDetailedPage(string firstLabel, int firstIndex, int secondIndex, string extraText, string fourthLabel, string firstText, byte enumFirst, byte enumSecond, int optionIndex, Color firstColor, Color secondColor, int studyType, [Optional] PackedRecord defaults)
@@ -87,7 +87,7 @@ namespace ColorPickerUi
             Controls.ColorCombo.SelectedIndex = 0;
 
             this.PopulateEnumList(enumFirst, enumSecond);
-            this.CheckRadioByIndex(Controls.OptionGroup, optionIndex);
+            CheckRadioByIndex(Controls.OptionGroup, optionIndex);
         }
 
         internal void ShowExtendedPage(string firstLabel, int firstIndex, string secondLabel, int secondIndex, string thirdLabel, int thirdIndex, string fourthLabel, string firstText, string footerText, string secondText, string headerText, string thirdText, string lastLabel, string fourthText, int optionIndex, Color firstColor, Color secondColor, int studyType, [Optional] PackedRecord defaults)
@@ -135,7 +135,7 @@ namespace ColorPickerUi
             Controls.ColorCombo.Items.Insert(1, (Object)new ColorInfo(EmbeddedStringTable.ReadString(43779), secondColor));
             Controls.ColorCombo.SelectedIndex = 0;
 
-            this.CheckRadioByIndex(Controls.OptionGroup, optionIndex);
+            CheckRadioByIndex(Controls.OptionGroup, optionIndex);
         }
 
         internal void ShowCompactPage(string firstLabel, int firstIndex, string secondLabel, string valueText, string thirdLabel, int thirdIndex, string fourthLabel, string firstText, string footerText, string secondText, byte enumFirst, byte enumSecond, int optionIndex, Color firstColor, Color secondColor, int studyType)
@@ -175,7 +175,7 @@ namespace ColorPickerUi
             Controls.ColorCombo.SelectedIndex = 0;
 
             this.PopulateEnumList(enumFirst, enumSecond);
-            this.CheckRadioByIndex(Controls.OptionGroup, optionIndex);
+            CheckRadioByIndex(Controls.OptionGroup, optionIndex);
         }
     }
 }

@@ -46,7 +46,7 @@ namespace ColorPickerUi
 			this.Controls.ChoiceNineCombo.Visible = false;
 			this.Controls.ChoiceTenCombo.Visible = false;
 			this.Controls.ActionCombo.Visible = false;
-			this.Controls.ColorCombo.Visible = false;
+			this.Controls.ColorIndexCombo.Visible = false;
 			this.Controls.ChannelCombo.Visible = false;
 			this.Controls.NinthCombo.Visible = false;
 			this.Controls.ExtraFieldG.Visible = false;
@@ -108,7 +108,7 @@ namespace ColorPickerUi
 				IEnumerable<RadioButton> enumerable = groupBox.Controls.OfType<RadioButton>();
 				if (IsRadioChecked == null)
 				{
-					IsRadioChecked = new Func<RadioButton, bool>(IsChecked);
+					IsRadioChecked = new Func<RadioButton, bool>(rb => rb.Checked);
 				}
 				result = enumerable.SingleOrDefault(IsRadioChecked).TabIndex;
 			}
@@ -127,7 +127,7 @@ namespace ColorPickerUi
 				IEnumerable<RadioButton> enumerable = container.Controls.OfType<RadioButton>();
 				if (IsRadioSelected == null)
 				{
-					IsRadioSelected = new Func<RadioButton, bool>(HasNoText);
+					IsRadioSelected = new Func<RadioButton, bool>(rb => rb.Text == "");
 				}
 				result = enumerable.Last(IsRadioSelected).TabIndex;
 			}
@@ -246,55 +246,5 @@ namespace ColorPickerUi
 		{
 			ColorPickerForm.CheckRadioByIndex(this.Controls.RadioGroup, radioIndex);
 		}
-
-		internal SettingsPanel2 Details;
-
-		public int FirstIndex;
-
-		public int SecondIndex;
-
-		public int ThirdIndex;
-
-		public int FourthIndex;
-
-		public int FifthComboIndex;
-
-		public int AlignSelector;
-
-		public int BarSpacing;
-
-		public int ChoiceEight;
-
-		public int ChoiceNine;
-
-		public int ChoiceTen;
-
-		public int ActionSelector;
-
-		public int ColorIndex;
-
-		public int ChannelIndex;
-
-		public int NinthIndex;
-
-		public int DateIndex;
-
-		public int BaseOffset;
-
-		public TabControl MainTabs;
-
-		private Label HeaderLabel;
-
-		private Label FooterLabel;
-
-		private static Func<RadioButton, bool> IsRadioChecked;
-
-		private static Func<RadioButton, bool> IsRadioSelected;
-
-		internal new ControlSet Controls;
-
-		public int PreviousRow;
-
-		public static readonly int NoSelection;
 	}
 }

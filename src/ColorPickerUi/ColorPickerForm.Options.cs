@@ -1,3 +1,4 @@
+using OptionalArgType = ColorPickerUi.PackedRecord;
 using ResourceText = ColorPickerUi.EmbeddedStringTable;
 using System.Windows.Forms;
 using System.Drawing;
@@ -31,9 +32,9 @@ namespace ColorPickerUi
             Controls.ActionSelector.SelectedIndex = actionValue;
             Controls.ColorIndex.SelectedIndex = colorValue;
 
-            Controls.FirstIndex.SelectedIndex = FindMatchingItemIndex(firstValue, optionValues.Choices.FirstIndex, Controls.FirstIndex);
-            Controls.SecondIndex.SelectedIndex = FindMatchingItemIndex(secondValue, optionValues.Choices.SecondIndex, Controls.SecondIndex);
-            Controls.ThirdIndex.SelectedIndex = FindMatchingItemIndex(thirdValue, optionValues.Choices.ThirdIndex, Controls.ThirdIndex);
+            Controls.FirstIndex.SelectedIndex = FindMatchingItemIndex(firstValue, optionValues.Header108.FirstIndex, Controls.FirstIndex);
+            Controls.SecondIndex.SelectedIndex = FindMatchingItemIndex(secondValue, optionValues.Header108.SecondIndex, Controls.SecondIndex);
+            Controls.ThirdIndex.SelectedIndex = FindMatchingItemIndex(thirdValue, optionValues.Header108.ThirdIndex, Controls.ThirdIndex);
 
             Controls.ColorComboBox.Items.Clear();
             Controls.ColorComboBox.Items.Insert(0, new ColorPicker.ColorInfo(ResourceText.ReadString(43762), primaryColor));
@@ -84,15 +85,15 @@ namespace ColorPickerUi
             Controls.ColorIndex.Visible = true;
             Controls.ChannelIndex.Visible = true;
             Controls.NinthIndex.Visible = true;
-            Controls.ActionSelector.SelectedIndex = FindMatchingItemIndex(actionValue, optionValues.Choices.ActionSelector, Controls.ActionSelector);
-            Controls.ColorIndex.SelectedIndex = FindMatchingItemIndex(colorValue, optionValues.Choices.ColorIndex, Controls.ColorIndex);
-            Controls.FirstIndex.SelectedIndex = FindMatchingItemIndex(firstValue, optionValues.Choices.FirstIndex, Controls.FirstIndex);
-            Controls.SecondIndex.SelectedIndex = FindMatchingItemIndex(secondValue, optionValues.Choices.SecondIndex, Controls.SecondIndex);
-            Controls.ThirdIndex.SelectedIndex = FindMatchingItemIndex(thirdValue, optionValues.Choices.ThirdIndex, Controls.ThirdIndex);
-            Controls.FourthIndex.SelectedIndex = FindMatchingItemIndex(fourthValue, optionValues.Choices.FourthIndex, Controls.FourthIndex);
-            Controls.FifthComboIndex.SelectedIndex = FindMatchingItemIndex(fifthValue, optionValues.Choices.FifthComboIndex, Controls.FifthComboIndex);
-            Controls.ChannelIndex.SelectedIndex = FindMatchingItemIndex(channelValue, optionValues.Choices.ChannelIndex, Controls.ChannelIndex);
-            Controls.NinthIndex.SelectedIndex = FindMatchingItemIndex(ninthValue, optionValues.Choices.NinthIndex, Controls.NinthIndex);
+            Controls.ActionSelector.SelectedIndex = FindMatchingItemIndex(actionValue, optionValues.Header108.ActionSelector, Controls.ActionSelector);
+            Controls.ColorIndex.SelectedIndex = FindMatchingItemIndex(colorValue, optionValues.Header108.ColorIndex, Controls.ColorIndex);
+            Controls.FirstIndex.SelectedIndex = FindMatchingItemIndex(firstValue, optionValues.Header108.FirstIndex, Controls.FirstIndex);
+            Controls.SecondIndex.SelectedIndex = FindMatchingItemIndex(secondValue, optionValues.Header108.SecondIndex, Controls.SecondIndex);
+            Controls.ThirdIndex.SelectedIndex = FindMatchingItemIndex(thirdValue, optionValues.Header108.ThirdIndex, Controls.ThirdIndex);
+            Controls.FourthIndex.SelectedIndex = FindMatchingItemIndex(fourthValue, optionValues.Header108.FourthIndex, Controls.FourthIndex);
+            Controls.FifthComboIndex.SelectedIndex = FindMatchingItemIndex(fifthValue, optionValues.Header108.FifthComboIndex, Controls.FifthComboIndex);
+            Controls.ChannelIndex.SelectedIndex = FindMatchingItemIndex(channelValue, optionValues.Header108.ChannelIndex, Controls.ChannelIndex);
+            Controls.NinthIndex.SelectedIndex = FindMatchingItemIndex(ninthValue, optionValues.Header108.NinthIndex, Controls.NinthIndex);
             Controls.FirstTextField.Text = firstFieldText;
             Controls.SecondTextField.Text = secondFieldText;
 

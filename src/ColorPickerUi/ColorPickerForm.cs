@@ -1,3 +1,4 @@
+using OptionalArgType = ColorPickerUi.PackedRecord;
 using ResourceText = ColorPickerUi.EmbeddedStringTable;
 namespace ColorPickerUi
 {

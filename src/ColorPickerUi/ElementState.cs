@@ -13,6 +13,7 @@ namespace ColorPickerUi
         public int Depth;
         public float OffsetX;
         public float OffsetY;
+        public float Top;
         public int Count;
         public List<int> Selected = new List<int>();
     }

@@ -11,9 +11,9 @@ namespace ColorPickerUi
 	// Shared helpers: error log, record <-> bytes, exchange index, bar file paths, radio-group tags.
 	internal static class ErrorLogger
 	{
-		// BroadCastConverterObj.ErrorDirectory / DataDirectory hold the same folders once the converter is built.
-		private static readonly string ErrorFolder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Error");
-		private static readonly string DataFolder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data");
+		// The converter's folders.
+		private static readonly string ErrorFolder = CalmeTra.BroadCastConverterObj.ErrorDirectory;
+		private static readonly string DataFolder = CalmeTra.BroadCastConverterObj.DataDirectory;
 		private static readonly object logLock = new object();
 
 		public static void LogError(Exception ex)

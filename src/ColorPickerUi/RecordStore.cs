@@ -190,7 +190,7 @@ namespace CalmeTra
             sheetGridGroups.Rows[0].Cells[2].Value = "";
 
             for (int i = 0; i < MaxGroupCate; i++)
-                comboBoxGroupCate.Items.Add(new String(RecordStore.Exchanges[i].GrType));
+                comboBoxGroupCate.Items.Add(new String(RecordStore.Exchanges[i].Code));
             
             comboBoxGroupCate.SelectedIndex=1;
             sheetGridGroups.Columns[1].Visible = false;
@@ -287,9 +287,9 @@ namespace CalmeTra
 
             for(int i=0; i<MaxGroupCate;i++)
             {
-                sheetGridGroups.Rows[i].Cells[0].Value = ( this.GroupsArray[0].ScripGroups[i].GrName);
-                sheetGridGroups.Rows[i].Cells[1].Value = ( this.GroupsArray[0].ScripGroups[i].GrType);
-                sheetGridGroups.Rows[i].Cells[2].Value = ( this.GroupsArray[0].ScripGroups[i].GrCode);
+                sheetGridGroups.Rows[i].Cells[0].Value = ( this.GroupsArray[0].ScripGroups[i].Label);
+                sheetGridGroups.Rows[i].Cells[1].Value = ( this.GroupsArray[0].ScripGroups[i].Total);
+                sheetGridGroups.Rows[i].Cells[2].Value = ( this.GroupsArray[0].ScripGroups[i].Id);
     
             }
         }
@@ -426,9 +426,9 @@ namespace CalmeTra
                     for (int i = 0; i < MaxGroupCate; i++)
                     {
                         k++; int rowIndex = sheetGridGroups.Rows.Add();
-                        sheetGridGroups.Rows[k].Cells[0].Value = (this.GroupsArray[count].ScripGroups[i].GrName);
-                        sheetGridGroups.Rows[k].Cells[1].Value = (this.GroupsArray[count].ScripGroups[i].GrType);
-                        sheetGridGroups.Rows[k].Cells[2].Value = (this.GroupsArray[count].ScripGroups[i].GrCode);
+                        sheetGridGroups.Rows[k].Cells[0].Value = (this.GroupsArray[count].ScripGroups[i].Label);
+                        sheetGridGroups.Rows[k].Cells[1].Value = (this.GroupsArray[count].ScripGroups[i].Total);
+                        sheetGridGroups.Rows[k].Cells[2].Value = (this.GroupsArray[count].ScripGroups[i].Id);
                     }
                 }
                 catch (Exception Ex)

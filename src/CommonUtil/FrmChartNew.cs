@@ -11,7 +11,7 @@ namespace CalmeTra
             int ind1, ind2;
             float[] maxarray1;
             float[] maxarray2;
-            var lastLetBar = Math.Max(Series[AIndex].Variant243A.Period, Series[AIndex].Variant243A.SignalPeriod);
+            var lastLetBar = Math.Max(Series[AIndex].Variant243A.FastPeriod, Series[AIndex].Variant243A.SignalPeriod);
             
             if (lastLetBar > FNextRHSBarTick) return;
                 
@@ -19,12 +19,12 @@ namespace CalmeTra
             maxarray2 = new float[AArray.Length];
 
             CalculateMovingAverage(AIndex, ARegressionType, Series[AIndex].Variant243A.SignalPeriod, 
-                Series[AIndex].Variant243A.SignalMaType, 0, AArray);
-            Array.Copy(Indicators[AIndex].Styles[ARegressionType].CalcData, maxarray1, maxarray1.Length);
-
-            CalculateMovingAverage(AIndex, ARegressionType, Series[AIndex].Variant243A.Period, 
                 Series[AIndex].Variant243A.MaType, 0, AArray);
-            Array.Copy(Indicators[AIndex].Styles[ARegressionType].CalcData, maxarray2, maxarray2.Length);
+            Array.Copy(Indicators[AIndex].Styles[ARegressionType].Widths, maxarray1, maxarray1.Length);
+
+            CalculateMovingAverage(AIndex, ARegressionType, Series[AIndex].Variant243A.FastPeriod, 
+                Series[AIndex].Variant243A.MaType, 0, AArray);
+            Array.Copy(Indicators[AIndex].Styles[ARegressionType].Widths, maxarray2, maxarray2.Length);
 
             var maxList1 = maxarray1.ToList();
             ind1 = maxList1.FindIndex(e => e != 0f);
@@ -37,7 +37,7 @@ namespace CalmeTra
             var length = FNextRHSBarTick + 1;
             for (var i = minInd; i < length; i++)
             {
-                Indicators[AIndex].Styles[ARegressionType].CalcData[i] = 100 *
+                Indicators[AIndex].Styles[ARegressionType].Widths[i] = 100 *
                                                                          Math.Abs((maxarray1[i] -
                                                                           maxarray2[i])/
                                                                          maxarray2[i]);
@@ -49,8 +49,8 @@ namespace CalmeTra
             
             if (FNextRHSBarTick < Series[AIndex].Variant243G.Period) return;
             
-            Indicators[AIndex].Styles[ARegressionType].CalcData = new float[AArray.Length];
-            Indicators[AIndex].Styles[ARegressionType+1].CalcData = new float[AArray.Length];
+            Indicators[AIndex].Styles[ARegressionType].Widths = new float[AArray.Length];
+            Indicators[AIndex].Styles[ARegressionType+1].Widths = new float[AArray.Length];
             var NextHRSBarTick = FNextRHSBarTick + 1;
             var BarCount = Series[AIndex].Variant243G.Period - 1;
 
@@ -73,19 +73,19 @@ namespace CalmeTra
                     }
                 }
 
-                Indicators[AIndex].Styles[ARegressionType].CalcData[i] =
+                Indicators[AIndex].Styles[ARegressionType].Widths[i] =
                      100f*(Series[AIndex].Variant243G.Period - (i - temp1)) /
                     Series[AIndex].Variant243G.Period;
 
-                Indicators[AIndex].Styles[ARegressionType + 1].CalcData[i] =
+                Indicators[AIndex].Styles[ARegressionType + 1].Widths[i] =
                     100f*(Series[AIndex].Variant243G.Period - (i - temp2)) /
                     Series[AIndex].Variant243G.Period;
 
-                if (Indicators[AIndex].Styles[ARegressionType].CalcData[i] <= 0)
-                    Indicators[AIndex].Styles[ARegressionType].CalcData[i] = 100;
+                if (Indicators[AIndex].Styles[ARegressionType].Widths[i] <= 0)
+                    Indicators[AIndex].Styles[ARegressionType].Widths[i] = 100;
 
-                if (Indicators[AIndex].Styles[ARegressionType + 1].CalcData[i] <= 0)
-                    Indicators[AIndex].Styles[ARegressionType + 1].CalcData[i] = 100;
+                if (Indicators[AIndex].Styles[ARegressionType + 1].Widths[i] <= 0)
+                    Indicators[AIndex].Styles[ARegressionType + 1].Widths[i] = 100;
             }
         }
         private void CalculateAdaptiveAverage(int AIndex, int ARegressionType, int APeriod, int AShift, float[] AVariance)
@@ -97,21 +97,21 @@ namespace CalmeTra
             factor = (float)(Convert.ToDecimal(2) / (decimal)(APeriod + 1));
             
             CalculateMomentumOscillator(AIndex, ARegressionType, AVariance, 9);
-            Array.Copy(Indicators[AIndex].Styles[ARegressionType].CalcData, temparray, Bars.Length);
+            Array.Copy(Indicators[AIndex].Styles[ARegressionType].Widths, temparray, Bars.Length);
             var length = FNextRHSBarTick + 1;
 
             for (var i = 0; i < length; i++)
             {
                 if (float.IsNaN(temparray[i]))
                 {
-                    Indicators[AIndex].Styles[ARegressionType].CalcData[i] = AVariance[i];
+                    Indicators[AIndex].Styles[ARegressionType].Widths[i] = AVariance[i];
                 }
                 else
-                    Indicators[AIndex].Styles[ARegressionType].CalcData[i] = (AVariance[i] * factor *
+                    Indicators[AIndex].Styles[ARegressionType].Widths[i] = (AVariance[i] * factor *
                                                                               (Math.Abs(temparray[i]) / 100f) +
                                                                               Indicators[AIndex].
                                                                                   Styles[ARegressionType].
-                                                                                  CalcData[i - 1] *
+                                                                                  Widths[i - 1] *
                                                                               (1 -
                                                                                factor *
                                                                                (Math.Abs(temparray[i]) / 100f)));
@@ -124,7 +124,7 @@ namespace CalmeTra
 
             if (FNextRHSBarTick < APeriod) return;
 
-            Indicators[AIndex].Styles[ARegressionType].CalcData = new float[Bars.Length];
+            Indicators[AIndex].Styles[ARegressionType].Widths = new float[Bars.Length];
             var length = FNextRHSBarTick + 1;
 
             for (var i = 0; i < length; i++)
@@ -134,7 +134,7 @@ namespace CalmeTra
 
                 if (i == 0)
                 {
-                    Indicators[AIndex].Styles[ARegressionType].CalcData[i] = float.NaN;
+                    Indicators[AIndex].Styles[ARegressionType].Widths[i] = float.NaN;
                     for (var j = 1; j < APeriod; j++)
                     {
                         if (AArray[j] > AArray[j - 1])
@@ -155,7 +155,7 @@ namespace CalmeTra
                     }
                 }
 
-                Indicators[AIndex].Styles[ARegressionType].CalcData[i] = (upSum - downSum) / (upSum + downSum) * 100f;
+                Indicators[AIndex].Styles[ARegressionType].Widths[i] = (upSum - downSum) / (upSum + downSum) * 100f;
             }
         }
         private void CalculateSpread(int AIndex, int ARegressionType, float[][] AArrays)
@@ -166,59 +166,59 @@ namespace CalmeTra
             for (var i = 0; i < length; i++)
                 spread[i] = AArrays[1][i] - AArrays[0][i];
 
-            CalculateMovingAverage(AIndex, ARegressionType, Series[AIndex].Variant243A.Period,
+            CalculateMovingAverage(AIndex, ARegressionType, Series[AIndex].Variant243A.FastPeriod,
                 Series[AIndex].Variant243A.MaType, 0, spread);
         }
         private void CalculateMacd(int AIndex, float[] AArray, float[] AHighArray, float[] ALowArray)
         {
-            CalculateMovingAverage(AIndex, 0, Series[AIndex].Variant243G.AveragePeriod,
+            CalculateMovingAverage(AIndex, 0, Series[AIndex].Variant243G.Period,
                 Series[AIndex].Variant243G.AverageType, 0, AArray);
-            CalculateAtrSeries(AIndex, 1, Series[AIndex].Variant243G.RangePeriod, AHighArray, ALowArray, AArray);
+            CalculateAtrSeries(AIndex, 1, Series[AIndex].Variant243G.Length, AHighArray, ALowArray, AArray);
 
-            if (Indicators[AIndex].Styles[1].CalcData == null) return;
+            if (Indicators[AIndex].Styles[1].Widths == null) return;
 
-            Array.Copy(Indicators[AIndex].Styles[1].CalcData, AArray, AArray.Length);
+            Array.Copy(Indicators[AIndex].Styles[1].Widths, AArray, AArray.Length);
             var length = FNextRHSBarTick + 1;
-            Indicators[AIndex].Styles[2].CalcData = new float[AArray.Length];
+            Indicators[AIndex].Styles[2].Widths = new float[AArray.Length];
 
             for (var i = 0; i < length; i++)
             {
-                Indicators[AIndex].Styles[1].CalcData[i] = Indicators[AIndex].Styles[0].CalcData[i] +
+                Indicators[AIndex].Styles[1].Widths[i] = Indicators[AIndex].Styles[0].Widths[i] +
                                                            Series[AIndex].Variant243G.Period * AArray[i];
-                Indicators[AIndex].Styles[2].CalcData[i] = Indicators[AIndex].Styles[0].CalcData[i] -
+                Indicators[AIndex].Styles[2].Widths[i] = Indicators[AIndex].Styles[0].Widths[i] -
                                                            Series[AIndex].Variant243G.Period * AArray[i];
 
-                if (Indicators[AIndex].Styles[2].CalcData[i] < 0 ||
-                    Indicators[AIndex].Styles[1].CalcData[i] == 0 ||
-                    Indicators[AIndex].Styles[0].CalcData[i] == 0)
+                if (Indicators[AIndex].Styles[2].Widths[i] < 0 ||
+                    Indicators[AIndex].Styles[1].Widths[i] == 0 ||
+                    Indicators[AIndex].Styles[0].Widths[i] == 0)
                 {
-                    Indicators[AIndex].Styles[2].CalcData[i] = float.NaN;
-                    Indicators[AIndex].Styles[1].CalcData[i] = float.NaN;
+                    Indicators[AIndex].Styles[2].Widths[i] = float.NaN;
+                    Indicators[AIndex].Styles[1].Widths[i] = float.NaN;
                 }
             }
         }
         private void CalculateTrix(int AIndex, float[] FIndArray)
         {
-            if (FNextRHSBarTick < Series[AIndex].Variant243A.Period) return;
+            if (FNextRHSBarTick < Series[AIndex].Variant243A.FastPeriod) return;
 
-            CalculateEMA(AIndex, 0, Series[AIndex].Variant243A.Period, 0, FIndArray);
-            Array.Copy(Indicators[AIndex].Styles[0].CalcData, FIndArray, FIndArray.Length);
-            CalculateEMA(AIndex, 0, Series[AIndex].Variant243A.Period, 0, FIndArray);
-            Array.Copy(Indicators[AIndex].Styles[0].CalcData, FIndArray, FIndArray.Length);
-            CalculateEMA(AIndex, 0, Series[AIndex].Variant243A.Period, 0, FIndArray);
-            Array.Copy(Indicators[AIndex].Styles[0].CalcData, FIndArray, FIndArray.Length);
+            CalculateEMA(AIndex, 0, Series[AIndex].Variant243A.FastPeriod, 0, FIndArray);
+            Array.Copy(Indicators[AIndex].Styles[0].Widths, FIndArray, FIndArray.Length);
+            CalculateEMA(AIndex, 0, Series[AIndex].Variant243A.FastPeriod, 0, FIndArray);
+            Array.Copy(Indicators[AIndex].Styles[0].Widths, FIndArray, FIndArray.Length);
+            CalculateEMA(AIndex, 0, Series[AIndex].Variant243A.FastPeriod, 0, FIndArray);
+            Array.Copy(Indicators[AIndex].Styles[0].Widths, FIndArray, FIndArray.Length);
             var rightPad = Math.Min(FNextRHSBarTick, LastVisibleRecord);
             
             for (var i = 1; i <= rightPad; i++)
-                Indicators[AIndex].Styles[0].CalcData[i] = (float)((FIndArray[i] - FIndArray[i - 1]) / FIndArray[i - 1] * 100);
-            Indicators[AIndex].Styles[0].CalcData[0] = 0;
+                Indicators[AIndex].Styles[0].Widths[i] = (float)((FIndArray[i] - FIndArray[i - 1]) / FIndArray[i - 1] * 100);
+            Indicators[AIndex].Styles[0].Widths[0] = 0;
         }
         private void CalculateVwap2(int AIndex, int ALevel1)
         {
             long volume = 0;
             double rsum = 0;
             var maxarray = new float[Bars.Length];
-            Indicators[AIndex].Styles[ALevel1].CalcData = new float[Bars.Length];
+            Indicators[AIndex].Styles[ALevel1].Widths = new float[Bars.Length];
 
             var count = Math.Min(FNextRHSBarTick + 1, LastVisibleRecord);
             for (var i = 0; i < count; i++)
@@ -226,7 +226,7 @@ namespace CalmeTra
                 maxarray[i] = ((Bars[i].Latitude + Bars[i].Longitude + Bars[i].Heading) / 3.0f) * Bars[i].Ticks;
             }
             
-            Indicators[AIndex].Styles[ALevel1].CalcData[0] = (Bars[0].Latitude + Bars[0].Longitude + Bars[0].Heading) / 3;
+            Indicators[AIndex].Styles[ALevel1].Widths[0] = (Bars[0].Latitude + Bars[0].Longitude + Bars[0].Heading) / 3;
 
             volume = Bars[0].Ticks;
             rsum = maxarray[0];
@@ -235,7 +235,7 @@ namespace CalmeTra
             {
                 volume = volume + Bars[i].Ticks;
                 rsum = rsum + maxarray[i];
-                Indicators[AIndex].Styles[ALevel1].CalcData[i] = (float)rsum / volume;
+                Indicators[AIndex].Styles[ALevel1].Widths[i] = (float)rsum / volume;
             }
         }
     } 

@@ -66,11 +66,11 @@ namespace CalmeTra
             || detailCheckBox02.Checked || detailCheckBox01.Checked || openCheckBox.Checked || optionCheckBox13.Checked))
                         return;
 
-                    chCategory = Convert.ToChar(arg_Records[0].Extended.StreamNumber);
-                    intFeedIx = ErrorLogger.GetExchangeIndex(chCategory, arg_Records[0].Extended.ScripCode);
-                    strScripName = Convert.ToString(exchangeBooks[intFeedIx].GetSymbol(arg_Records[0].Extended.ScripCode));
-                    intSctyIx = exchangeBooks[intFeedIx].GetSecurityIndex(arg_Records[0].Extended.ScripCode);
-                    strTradeSource = new string(arg_Records[0].Extended.MessageText, 0, (int)arg_Records[0].Extended.MessageLength).TrimEnd();
+                    chCategory = Convert.ToChar(arg_Records[0].Extended.Code);
+                    intFeedIx = ErrorLogger.GetExchangeIndex(chCategory, arg_Records[0].Extended.Index);
+                    strScripName = Convert.ToString(exchangeBooks[intFeedIx].GetScripName(arg_Records[0].Extended.Index));
+                    intSctyIx = exchangeBooks[intFeedIx].FindScripIndex(arg_Records[0].Extended.Index);
+                    strTradeSource = new string(arg_Records[0].Extended.Notes, 0, (int)arg_Records[0].Extended.Mode).TrimEnd();
 
                     if (!(
                         optionCheckBox08.Checked && strTradeSource.Contains(EmbeddedStringTable.ReadString(50529)) ||
@@ -97,13 +97,13 @@ namespace CalmeTra
 
                         var txtlist = new string[] {
                             chCategory.ToString(),
-                            arg_Records[0].Extended.ScripCode.ToString(),
-                            baseTime.AddSeconds(arg_Records[0].Extended.TimeSeconds).ToString("dd MMM HH:mm:ss"),
+                            arg_Records[0].Extended.Index.ToString(),
+                            baseTime.AddSeconds(arg_Records[0].Extended.Timestamp).ToString("dd MMM HH:mm:ss"),
                             strScripName,
-                            exchangeBooks[intFeedIx].Securities[intSctyIx].Rate.ToString(EmbeddedStringTable.ReadString(50922)),
-                            exchangeBooks[intFeedIx].Securities[intSctyIx].Volume.ToString(),
-                            exchangeBooks[intFeedIx].Securities[intSctyIx].AveragePrice.ToString(EmbeddedStringTable.ReadString(9258)),
-                            new string(arg_Records[0].Extended.MessageText, 0, (int)arg_Records[0].Extended.MessageLength).TrimEnd()
+                            exchangeBooks[intFeedIx].ScripRecords[intSctyIx].PriceChange.ToString(EmbeddedStringTable.ReadString(50922)),
+                            exchangeBooks[intFeedIx].ScripRecords[intSctyIx].BidOffer.Counter.ToString(),
+                            exchangeBooks[intFeedIx].ScripRecords[intSctyIx].LowPrice.ToString(EmbeddedStringTable.ReadString(9258)),
+                            new string(arg_Records[0].Extended.Notes, 0, (int)arg_Records[0].Extended.Mode).TrimEnd()
                    };
 
                         if (grid.Rows.Count >= 15000)

@@ -13,36 +13,36 @@ namespace CalmeTra
         private void RangeDataPoints(int i, int j, float[] values)
         {
             int lastRecord = Math.Min(FNextRHSBarTick, LastVisibleRecord);
-            Indicators[i].Styles[j].FYPoints = new float[values.Length];
-            Indicators[i].Styles[j + 1].FYPoints = new float[values.Length];
+            Indicators[i].Styles[j].Widths = new float[values.Length];
+            Indicators[i].Styles[j + 1].Widths = new float[values.Length];
             for (int tick = 1; tick <= lastRecord; tick++)
             {
-                Indicators[i].Styles[j + 1].FYPoints[tick] = 0f;
-                Indicators[i].Styles[j].FYPoints[tick] = 0f;
-                if (Series[i].Header47.FYCrossover == 0)
+                Indicators[i].Styles[j + 1].Widths[tick] = 0f;
+                Indicators[i].Styles[j].Widths[tick] = 0f;
+                if (Series[i].Header47.SecondIndex == 0)
                 {
                     //Cross up under
-                    if ((values[tick - 1] < Series[i].Variant243F.AverageCross)
-                        && (values[tick] > Series[i].Variant243F.AverageCross))
-                        Indicators[i].Styles[j + 1].FYPoints[tick] = 1f;
+                    if ((values[tick - 1] < Series[i].Variant243F.Level)
+                        && (values[tick] > Series[i].Variant243F.Level))
+                        Indicators[i].Styles[j + 1].Widths[tick] = 1f;
                 }
                 else
                     //Cross down over
-                    if ((values[tick - 1] > Series[i].Variant243F.AverageCross)
-                        && (values[tick] < Series[i].Variant243F.AverageCross))
-                        Indicators[i].Styles[j + 1].FYPoints[tick] = 1f;
-                if (Series[i].Header47.XCrossover == 0)
+                    if ((values[tick - 1] > Series[i].Variant243F.Level)
+                        && (values[tick] < Series[i].Variant243F.Level))
+                        Indicators[i].Styles[j + 1].Widths[tick] = 1f;
+                if (Series[i].Header47.FirstIndex == 0)
                 {
                     //Cross up under
-                    if ((values[tick - 1] < Series[i].Variant243F.AverageCross2)
-                        && (values[tick] > Series[i].Variant243F.AverageCross2))
-                        Indicators[i].Styles[j].FYPoints[tick] = 1f;
+                    if ((values[tick - 1] < Series[i].Variant243F.Param1)
+                        && (values[tick] > Series[i].Variant243F.Param1))
+                        Indicators[i].Styles[j].Widths[tick] = 1f;
                 }
                 else
                     //Cross down over
-                    if ((values[tick - 1] > Series[i].Variant243F.AverageCross2)
-                        && (values[tick] < Series[i].Variant243F.AverageCross2))
-                        Indicators[i].Styles[j].FYPoints[tick] = 1f;
+                    if ((values[tick - 1] > Series[i].Variant243F.Param1)
+                        && (values[tick] < Series[i].Variant243F.Param1))
+                        Indicators[i].Styles[j].Widths[tick] = 1f;
             } //for
         }
         #endregion
@@ -51,26 +51,26 @@ namespace CalmeTra
         #region Level crossings for RHS Extended
         private void RangeDataPointsExt(int i, int j, float[] values, float[] opened, float[] closed)
         {
-            if (FNextRHSBarTick < Series[i].Variant243G.AverageCross2)
+            if (FNextRHSBarTick < Series[i].Variant243G.Length)
                 return;
             int lastRecord = FNextRHSBarTick + 1;
             float[] vpoints = new float[Bars.Length];
-            Indicators[i].Styles[j + 1].FYPoints = new float[Bars.Length];
+            Indicators[i].Styles[j + 1].Widths = new float[Bars.Length];
 
             ComputeWilliamsRange(i, j, values, opened, closed);
 
-            Array.Copy(Indicators[i].Styles[j].FYPoints, vpoints, vpoints.Length);
+            Array.Copy(Indicators[i].Styles[j].Widths, vpoints, vpoints.Length);
 
             for (int tick = 1; tick < lastRecord; tick++)
             {
-                Indicators[i].Styles[j + 1].FYPoints[tick] = 0f;
-                Indicators[i].Styles[j].FYPoints[tick] = 0f;
+                Indicators[i].Styles[j + 1].Widths[tick] = 0f;
+                Indicators[i].Styles[j].Widths[tick] = 0f;
                 if ((vpoints[tick - 1] < Series[i].Single38)
                     && (vpoints[tick] > Series[i].Single38))
-                    Indicators[i].Styles[j + 1].FYPoints[tick] = 1f;
+                    Indicators[i].Styles[j + 1].Widths[tick] = 1f;
                 if ((vpoints[tick - 1] > Series[i].Single42)
                     && (vpoints[tick] < Series[i].Single42))
-                    Indicators[i].Styles[j].FYPoints[tick] = 1f;
+                    Indicators[i].Styles[j].Widths[tick] = 1f;
             } //for
         }
         #endregion
@@ -81,38 +81,38 @@ namespace CalmeTra
         private void MarkCrossovers(int i, int j, float[] values, float[] opened, float[] closed)
         {
 
-            if ((FNextRHSBarTick < Math.Max(Series[i].Variant243G.AverageCross2, Series[i].Variant243G.AverageCross)))
+            if ((FNextRHSBarTick < Math.Max(Series[i].Variant243G.Length, Series[i].Variant243G.Period)))
                 return;
             int lastRecord = Math.Min(FNextRHSBarTick, LastVisibleRecord);
             float gapPerc = 0;
             float[] vpoints = new float[Bars.Length];
             float[] vpoints2 = new float[Bars.Length];
 
-            Indicators[i].Styles[j + 1].FYPoints = new float[vpoints2.Length];
+            Indicators[i].Styles[j + 1].Widths = new float[vpoints2.Length];
 
             ComputeWilliamsRange(i, j, values, opened, closed);
 
-            Array.Copy(Indicators[i].Styles[j].FYPoints, vpoints, vpoints.Length);
+            Array.Copy(Indicators[i].Styles[j].Widths, vpoints, vpoints.Length);
 
-            CalculateMovingAverage(i, Indicators[i].Count, Series[i].Variant243G.AverageCross, Series[i].Variant243G.AverageType, 0, vpoints);
+            CalculateMovingAverage(i, Indicators[i].Count, Series[i].Variant243G.Period, Series[i].Variant243G.AverageType, 0, vpoints);
 
-            Array.Copy(Indicators[i].Styles[j].FYPoints, vpoints2, vpoints2.Length);
+            Array.Copy(Indicators[i].Styles[j].Widths, vpoints2, vpoints2.Length);
 
             //gap up down
             for (int tick2 = 1; tick2 <= lastRecord; tick2++)
             {
-                Indicators[i].Styles[j].FYPoints[tick2] = 0f;
-                Indicators[i].Styles[j + 1].FYPoints[tick2] = 0f;
+                Indicators[i].Styles[j].Widths[tick2] = 0f;
+                Indicators[i].Styles[j + 1].Widths[tick2] = 0f;
                 gapPerc = ((values[tick2] - values[tick2 - 1]) * 100f) / (values[tick2 - 1]);
                 if ((vpoints[tick2 - 1] < vpoints2[tick2 - 1]) && (vpoints[tick2] > vpoints2[tick2]))
                 {
-                    if (gapPerc >= Series[i].Variant243G.AverageCrossPerc)
-                        Indicators[i].Styles[j + 1].FYPoints[tick2] = 1f;
+                    if (gapPerc >= Series[i].Variant243G.Level1)
+                        Indicators[i].Styles[j + 1].Widths[tick2] = 1f;
                 }
                 else if ((vpoints[tick2 - 1] > vpoints2[tick2 - 1]) && (vpoints[tick2] < vpoints2[tick2]))
                 {
-                    if (gapPerc <= -Series[i].Variant243G.AverageCrossPerc)
-                        Indicators[i].Styles[j].FYPoints[tick2] = 1f;
+                    if (gapPerc <= -Series[i].Variant243G.Level1)
+                        Indicators[i].Styles[j].Widths[tick2] = 1f;
                 }
             } //for
         }

@@ -16,37 +16,30 @@ namespace CalmeTra
       int num2 = Math.Min(this.FNextRHSBarTick + 1, this.LastVisibleRecord);
       for (int i = 0; i < num2; i++)
       {
-        float num3 = this.Bars[i].High - this.Bars[i].Low;
-        float num4 = this.Bars[i].High - this.Bars[i].Close;
-        float num5 = this.Bars[i].Low - this.Bars[i].Close;
+        float num3 = this.Bars[i].Longitude - this.Bars[i].Latitude;
+        float num4 = this.Bars[i].Longitude - this.Bars[i].Heading;
+        float num5 = this.Bars[i].Latitude - this.Bars[i].Heading;
         num[i] = Math.Max(Math.Max(num3, num4), num5);
       }
       return num;
     }
     
-    private float[] highPrices;
     
-    private float[] lowPrices;
     
-    private float[] closePrices;
     
-    public int LastVisibleRecord;
     
-    internal StringLookup.BarRecord[] Bars;
     
-    public int FNextRHSBarTick;
     
-    internal StringLookup.IndicatorSeries[] Indicators;
     
     private void ComputeStandardDeviation(int ChartIndex, int IndicatorIndex, float[] DataPoints, int Periods, char DataPointType)
     {
       float[] array = new float[DataPoints.Length];
       this.CalculateSMA(ChartIndex, IndicatorIndex, Periods, 0, DataPoints);
-      Array.Copy(this.Indicators[ChartIndex].StudyData[IndicatorIndex].Values, array, array.Length);
+      Array.Copy(this.Indicators[ChartIndex].Styles[IndicatorIndex].Widths, array, array.Length);
       int num = Math.Min(this.FNextRHSBarTick + 1, this.LastVisibleRecord);
       for (int i = 0; i < num; i++)
       {
-        this.Indicators[ChartIndex].StudyData[IndicatorIndex].Values[i] = 0f;
+        this.Indicators[ChartIndex].Styles[IndicatorIndex].Widths[i] = 0f;
         if (i >= Periods - 1)
         {
           float num2 = 0f;
@@ -55,7 +48,7 @@ namespace CalmeTra
             float num3 = array[i] - DataPoints[i - j];
             num2 += num3 * num3;
           }
-          this.Indicators[ChartIndex].StudyData[IndicatorIndex].Values[i] = Convert.ToSingle(Math.Sqrt((double)(num2 / (float)Periods)));
+          this.Indicators[ChartIndex].Styles[IndicatorIndex].Widths[i] = Convert.ToSingle(Math.Sqrt((double)(num2 / (float)Periods)));
         }
       }
     }

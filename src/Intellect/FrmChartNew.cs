@@ -16,17 +16,17 @@ namespace CalmeTra
             int lEndIndex;
             int i;
 
-            this.Indicators[aPaneNum].Styles[aRefNum].pPlotArr = new float[this.Bars.Length];
+            this.Indicators[aPaneNum].Styles[aRefNum].Widths = new float[this.Bars.Length];
 
             lEndIndex = Math.Min(this.FNextRHSBarTick + 1, this.LastVisibleRecord) - 1;
 
-            la2dProfitScore = this.GetPairedSeries(this.Series[aPaneNum].Header47.Primary, this.Series[aPaneNum].Header47.Secondary, this.Series[aPaneNum].Header47.PairFirst, this.Series[aPaneNum].Header47.PairSecond);
+            la2dProfitScore = this.GetPairedSeries(this.Series[aPaneNum].Header47.FirstIndex, this.Series[aPaneNum].Header47.SecondIndex, this.Series[aPaneNum].Header47.FirstIndex, this.Series[aPaneNum].Header47.SecondIndex);
 
             for (i = 0; i <= lEndIndex; i++)
             {
                 if (la2dProfitScore[0][i] != 0)
                 {
-                    if ((this.Series[aPaneNum].Header47.Primary >= 4) || (this.Series[aPaneNum].Header47.Primary == 0) || (this.Series[aPaneNum].Header47.Primary == 2))
+                    if ((this.Series[aPaneNum].Header47.FirstIndex >= 4) || (this.Series[aPaneNum].Header47.FirstIndex == 0) || (this.Series[aPaneNum].Header47.FirstIndex == 2))
                     {
                         lSign = 1;
                     }
@@ -35,25 +35,25 @@ namespace CalmeTra
 
                 if (la2dProfitScore[1][i] != 0)
                 {
-                    if (this.Series[aPaneNum].Header47.Secondary >= 4)
+                    if (this.Series[aPaneNum].Header47.SecondIndex >= 4)
                     {
                         lSign = -1;
                     }
-                    else if ((this.Series[aPaneNum].Header47.Secondary == 0) || (this.Series[aPaneNum].Header47.Secondary == 2))
+                    else if ((this.Series[aPaneNum].Header47.SecondIndex == 0) || (this.Series[aPaneNum].Header47.SecondIndex == 2))
                     {
                         lSign = 1;
                     }
                     else lSign = -1;
                 }
 
-                this.Indicators[aPaneNum].Styles[aRefNum].pPlotArr[i] = lSign;
+                this.Indicators[aPaneNum].Styles[aRefNum].Widths[i] = lSign;
             }
         }
 
         private void InitTracePair(int aPaneNum, int aRefNum, float[] aaProfit, float[] aaLoss)
         {
-            this.Indicators[aPaneNum].Styles[aRefNum].pPlotArr = new float[this.Bars.Length];
-            this.Indicators[aPaneNum].Styles[aRefNum + 1].pPlotArr = new float[this.Bars.Length];
+            this.Indicators[aPaneNum].Styles[aRefNum].Widths = new float[this.Bars.Length];
+            this.Indicators[aPaneNum].Styles[aRefNum + 1].Widths = new float[this.Bars.Length];
 
             this.MarkTrendReversalsByPercent(aaProfit, aaLoss, aPaneNum, aRefNum);
         }
@@ -65,20 +65,20 @@ namespace CalmeTra
 
             try
             {
-                this.Indicators[aPaneNum].Styles[aRefNum].pPlotArr = new float[this.Bars.Length];
-                this.Indicators[aPaneNum].Styles[aRefNum + 1].pPlotArr = new float[this.Bars.Length];
+                this.Indicators[aPaneNum].Styles[aRefNum].Widths = new float[this.Bars.Length];
+                this.Indicators[aPaneNum].Styles[aRefNum + 1].Widths = new float[this.Bars.Length];
 
                 lEndIndex = Math.Min(this.FNextRHSBarTick + 1, this.LastVisibleRecord) - 1;
 
-                this.Indicators[aPaneNum].Styles[aRefNum + 1].pPlotArr[0] = 0;
-                this.Indicators[aPaneNum].Styles[aRefNum].pPlotArr[0] = 0;
+                this.Indicators[aPaneNum].Styles[aRefNum + 1].Widths[0] = 0;
+                this.Indicators[aPaneNum].Styles[aRefNum].Widths[0] = 0;
 
                 if (aMode == 1)
                 {
                     for (i = 1; i <= lEndIndex; i++)
                     {
                         if (aaProfit[i] == 0)
-                            this.Indicators[aPaneNum].Styles[aRefNum + 1].pPlotArr[i] = 1;
+                            this.Indicators[aPaneNum].Styles[aRefNum + 1].Widths[i] = 1;
                     }
                 }
                 else if (aMode == 2)
@@ -86,15 +86,15 @@ namespace CalmeTra
                     for (i = 1; i <= lEndIndex; i++)
                     {
                         if (aaProfit[i] == 0)
-                            this.Indicators[aPaneNum].Styles[aRefNum].pPlotArr[i] = 1;
+                            this.Indicators[aPaneNum].Styles[aRefNum].Widths[i] = 1;
                     }
                 }
                 else
                 {
                     for (i = 1; i <= lEndIndex; i++)
                     {
-                        if (this.Indicators[aPaneNum].Styles[aRefNum + 1].pPlotArr[i] == 1 || this.Indicators[aPaneNum].Styles[aRefNum].pPlotArr[i] == 1)
-                            this.Indicators[aPaneNum].Styles[aRefNum].pPlotArr[i] = 1;
+                        if (this.Indicators[aPaneNum].Styles[aRefNum + 1].Widths[i] == 1 || this.Indicators[aPaneNum].Styles[aRefNum].Widths[i] == 1)
+                            this.Indicators[aPaneNum].Styles[aRefNum].Widths[i] = 1;
                     }
                 }
             }
@@ -110,18 +110,18 @@ namespace CalmeTra
             float ladAverageHoldDaysPct = 0;
             int i;
 
-            this.Indicators[aPaneNum].Styles[aRefNum].pPlotArr = new float[this.Bars.Length];
-            this.Indicators[aPaneNum].Styles[aRefNum + 1].pPlotArr = new float[this.Bars.Length];
+            this.Indicators[aPaneNum].Styles[aRefNum].Widths = new float[this.Bars.Length];
+            this.Indicators[aPaneNum].Styles[aRefNum + 1].Widths = new float[this.Bars.Length];
 
             int[] laForecast = new int[8];
-            laForecast[0] = this.Series[aPaneNum].Header47.Primary;
-            laForecast[1] = this.Series[aPaneNum].Header47.Secondary;
-            laForecast[2] = this.Series[aPaneNum].Header47.Forecast1;
-            laForecast[3] = this.Series[aPaneNum].Header47.Forecast2;
-            laForecast[4] = this.Series[aPaneNum].Header47.Forecast3;
-            laForecast[5] = this.Series[aPaneNum].Header47.Forecast4;
-            laForecast[6] = this.Series[aPaneNum].Header47.Forecast5;
-            laForecast[7] = this.Series[aPaneNum].Header47.Forecast6;
+            laForecast[0] = this.Series[aPaneNum].Header47.FirstIndex;
+            laForecast[1] = this.Series[aPaneNum].Header47.SecondIndex;
+            laForecast[2] = this.Series[aPaneNum].Header47.ThirdIndex;
+            laForecast[3] = this.Series[aPaneNum].Header47.FourthIndex;
+            laForecast[4] = this.Series[aPaneNum].Header47.FifthComboIndex;
+            laForecast[5] = this.Series[aPaneNum].Header47.AlignSelector;
+            laForecast[6] = this.Series[aPaneNum].Header47.BarSpacing;
+            laForecast[7] = this.Series[aPaneNum].Header47.ChoiceEight;
 
             byte[] laStoplossOn = new byte[8];
             laStoplossOn[0] = this.Series[aPaneNum].Trade149.Primary;
@@ -133,10 +133,10 @@ namespace CalmeTra
             laStoplossOn[6] = this.Series[aPaneNum].Trade149.Forecast5;
             laStoplossOn[7] = this.Series[aPaneNum].Trade149.Forecast6;
 
-            int lScoreIndType = this.Series[aPaneNum].Header47.ScoreIndType;
+            int lScoreIndType = this.Series[aPaneNum].Header47.TwentiethIndex;
             for (i = 0; i < this.Series[aPaneNum].Byte46; i++)
                 if (laForecast[i] > 4 && !this.Indicators[laForecast[i] - 4].IsEnabled)
-                    this.GetSpreadModelForecastArray(laForecast[i] - 4);
+                    this.ComputeStudy(laForecast[i] - 4);
 
             int lEndIndex = Math.Min(this.FNextRHSBarTick + 1, this.LastVisibleRecord) - 1;
             int j;
@@ -164,20 +164,20 @@ namespace CalmeTra
                 }
                 if (lProfScoreFound)
                 {
-                    for (lBar = j; lBar < j + this.Series[aPaneNum].Header47.ScoreIndPlotBars; lBar++)
+                    for (lBar = j; lBar < j + this.Series[aPaneNum].Header47.FourthIndex; lBar++)
                     {
                         if (lBar > lEndIndex)
                             continue;
 
                         if (lScoreIndType == 1)
                         {
-                            this.Indicators[aPaneNum].Styles[aRefNum].pPlotArr[lBar] = 0;
-                            this.Indicators[aPaneNum].Styles[aRefNum + 1].pPlotArr[lBar] = 1;
+                            this.Indicators[aPaneNum].Styles[aRefNum].Widths[lBar] = 0;
+                            this.Indicators[aPaneNum].Styles[aRefNum + 1].Widths[lBar] = 1;
                         }
                         else if (lScoreIndType == 2)
                         {
-                            this.Indicators[aPaneNum].Styles[aRefNum].pPlotArr[lBar] = 1;
-                            this.Indicators[aPaneNum].Styles[aRefNum + 1].pPlotArr[lBar] = 0;
+                            this.Indicators[aPaneNum].Styles[aRefNum].Widths[lBar] = 1;
+                            this.Indicators[aPaneNum].Styles[aRefNum + 1].Widths[lBar] = 0;
                         }
                     }
                 }
@@ -190,18 +190,18 @@ namespace CalmeTra
             float ladAverageHoldDaysPct = 0;
             int i;
 
-            this.Indicators[aPaneNum].Styles[aRefNum].pPlotArr = new float[this.Bars.Length];
-            this.Indicators[aPaneNum].Styles[aRefNum + 1].pPlotArr = new float[this.Bars.Length];
+            this.Indicators[aPaneNum].Styles[aRefNum].Widths = new float[this.Bars.Length];
+            this.Indicators[aPaneNum].Styles[aRefNum + 1].Widths = new float[this.Bars.Length];
 
             int[] laForecast = new int[8];
-            laForecast[0] = this.Series[aPaneNum].Header47.Primary;
-            laForecast[1] = this.Series[aPaneNum].Header47.Secondary;
-            laForecast[2] = this.Series[aPaneNum].Header47.Forecast1;
-            laForecast[3] = this.Series[aPaneNum].Header47.Forecast2;
-            laForecast[4] = this.Series[aPaneNum].Header47.Forecast3;
-            laForecast[5] = this.Series[aPaneNum].Header47.Forecast4;
-            laForecast[6] = this.Series[aPaneNum].Header47.Forecast5;
-            laForecast[7] = this.Series[aPaneNum].Header47.Forecast6;
+            laForecast[0] = this.Series[aPaneNum].Header47.FirstIndex;
+            laForecast[1] = this.Series[aPaneNum].Header47.SecondIndex;
+            laForecast[2] = this.Series[aPaneNum].Header47.ThirdIndex;
+            laForecast[3] = this.Series[aPaneNum].Header47.FourthIndex;
+            laForecast[4] = this.Series[aPaneNum].Header47.FifthComboIndex;
+            laForecast[5] = this.Series[aPaneNum].Header47.AlignSelector;
+            laForecast[6] = this.Series[aPaneNum].Header47.BarSpacing;
+            laForecast[7] = this.Series[aPaneNum].Header47.ChoiceEight;
 
             byte[] laStoplossOn = new byte[8];
             laStoplossOn[0] = this.Series[aPaneNum].Trade149.Primary;
@@ -213,10 +213,10 @@ namespace CalmeTra
             laStoplossOn[6] = this.Series[aPaneNum].Trade149.Forecast5;
             laStoplossOn[7] = this.Series[aPaneNum].Trade149.Forecast6;
 
-            int lScoreIndType = this.Series[aPaneNum].Header47.ScoreIndType;
+            int lScoreIndType = this.Series[aPaneNum].Header47.TwentiethIndex;
             for (i = 0; i < this.Series[aPaneNum].Byte46; i++)
                 if (laForecast[i] > 4 && !this.Indicators[laForecast[i] - 4].IsEnabled)
-                    this.GetSpreadModelForecastArray(laForecast[i] - 4);
+                    this.ComputeStudy(laForecast[i] - 4);
 
             int lEndIndex = Math.Min(this.FNextRHSBarTick + 1, this.LastVisibleRecord) - 1;
             int j;
@@ -248,20 +248,20 @@ namespace CalmeTra
                 }
                 if (lProfScoreFound)
                 {
-                    for (lBar = j; lBar < j + this.Series[aPaneNum].Header47.ScoreIndPlotBars; lBar++)
+                    for (lBar = j; lBar < j + this.Series[aPaneNum].Header47.FourthIndex; lBar++)
                     {
                         if (lBar > lEndIndex)
                             continue;
 
                         if (lScoreIndType == 1)
                         {
-                            this.Indicators[aPaneNum].Styles[aRefNum].pPlotArr[lBar] = 0;
-                            this.Indicators[aPaneNum].Styles[aRefNum + 1].pPlotArr[lBar] = 1;
+                            this.Indicators[aPaneNum].Styles[aRefNum].Widths[lBar] = 0;
+                            this.Indicators[aPaneNum].Styles[aRefNum + 1].Widths[lBar] = 1;
                         }
                         else if (lScoreIndType == 2)
                         {
-                            this.Indicators[aPaneNum].Styles[aRefNum].pPlotArr[lBar] = 1;
-                            this.Indicators[aPaneNum].Styles[aRefNum + 1].pPlotArr[lBar] = 0;
+                            this.Indicators[aPaneNum].Styles[aRefNum].Widths[lBar] = 1;
+                            this.Indicators[aPaneNum].Styles[aRefNum + 1].Widths[lBar] = 0;
                         }
                     }
                 }
@@ -273,23 +273,23 @@ namespace CalmeTra
             int lEndIndex;
             int i;
 
-            this.Indicators[aPaneNum].Styles[aRefNum].pPlotArr = new float[aaClose.Length];
+            this.Indicators[aPaneNum].Styles[aRefNum].Widths = new float[aaClose.Length];
             float[] laSar = new float[aaClose.Length];
 
-            this.CalculateSmaSeries(aPaneNum, this.Indicators[aPaneNum].Count, this.Series[aPaneNum].Variant243G.AveragePeriod);
+            this.CalculateSmaSeries(aPaneNum, this.Indicators[aPaneNum].Count, this.Series[aPaneNum].Variant243G.Period);
 
-            if (this.Indicators[aPaneNum].Styles[this.Indicators[aPaneNum].Count].pPlotArr != null)
+            if (this.Indicators[aPaneNum].Styles[this.Indicators[aPaneNum].Count].Widths != null)
             {
-                this.CalculateAlignedSar(aPaneNum, aRefNum, this.Series[aPaneNum].Variant243G.SarAcceleration, 0, aaHigh, aaLow, aaClose);
-                Array.Copy(this.Indicators[aPaneNum].Styles[aRefNum].pPlotArr, laSar, laSar.Length);
+                this.CalculateAlignedSar(aPaneNum, aRefNum, this.Series[aPaneNum].Variant243G.Step, 0, aaHigh, aaLow, aaClose);
+                Array.Copy(this.Indicators[aPaneNum].Styles[aRefNum].Widths, laSar, laSar.Length);
 
                 lEndIndex = Math.Min(this.FNextRHSBarTick + 1, this.LastVisibleRecord) - 1;
 
                 for (i = 0; i <= lEndIndex; i++)
                 {
-                    this.Indicators[aPaneNum].Styles[aRefNum].pPlotArr[i] = 0;
+                    this.Indicators[aPaneNum].Styles[aRefNum].Widths[i] = 0;
                     if (aaClose[i] > laSar[i])
-                        this.Indicators[aPaneNum].Styles[aRefNum].pPlotArr[i] = 1;
+                        this.Indicators[aPaneNum].Styles[aRefNum].Widths[i] = 1;
                 }
             }
         }

@@ -48,11 +48,11 @@ namespace CalmeTra
                         if ((!activeStatuses.Contains(strtradingsym) && !(Convert.ToSingle(dgv_Positional[4, i].Value) == 0)) == true) continue;
 
                         float stopvalue = Convert.ToSingle(dgv_Positional[2, i].Value);
-                        if (((dgv_Positional[0, i].Value.ToString() == "Buy") == true))
+                        if (((dgv_Positional[0, i].Value.ToString() == "BUY") == true))
                         {
                             BuySell = 'B';
                         }
-                        if (((dgv_Positional[0, i].Value.ToString() == "Sell") == true))
+                        if (((dgv_Positional[0, i].Value.ToString() == "SELL") == true))
                         {
                             BuySell = 'S';
                         }
@@ -91,11 +91,11 @@ namespace CalmeTra
                         if ((!activeStatuses.Contains(strtradingsym) && !(Convert.ToSingle(dgvSecondary[4, i].Value) == 0)) == true) continue;
 
                         float stopvalue = Convert.ToSingle(dgvSecondary[2, i].Value);
-                        if (((dgvSecondary[0, i].Value.ToString() == "Buy") == true))
+                        if (((dgvSecondary[0, i].Value.ToString() == "BUY") == true))
                         {
                             BuySell = 'B';
                         }
-                        if (((dgvSecondary[0, i].Value.ToString() == "Sell") == true))
+                        if (((dgvSecondary[0, i].Value.ToString() == "SELL") == true))
                         {
                             BuySell = 'S';
                         }
@@ -134,11 +134,11 @@ namespace CalmeTra
                         if ((!activeStatuses.Contains(strtradingsym) && !(Convert.ToSingle(dgvArchive[4, i].Value) == 0)) == true) continue;
 
                         float stopvalue = Convert.ToSingle(dgvArchive[2, i].Value);
-                        if (((dgvArchive[0, i].Value.ToString() == "Buy") == true))
+                        if (((dgvArchive[0, i].Value.ToString() == "BUY") == true))
                         {
                             BuySell = 'B';
                         }
-                        if (((dgvArchive[0, i].Value.ToString() == "Sell") == true))
+                        if (((dgvArchive[0, i].Value.ToString() == "SELL") == true))
                         {
                             BuySell = 'S';
                         }

@@ -12,80 +12,80 @@ namespace CalmeTra
 			chartLocation.Y = e.Location.Y;
 
 			// Move the points of the tool being placed
-			if (addPending && series[selectedIndex].LeftSpread.DragHandle == 1)
+			if (addPending && series[selectedIndex].LeftSpread.Levels == 1)
 			{
-				series[selectedIndex].LeftSpread.Start.Price = ConvertToPrice(e.Location.Y, series[selectedIndex].Count);
-				series[selectedIndex].LeftSpread.Start.BarId = Bars[XToVisibleIndex(e.Location.X)].Id;
+				series[selectedIndex].LeftSpread.Offer.Price = ConvertToPrice(e.Location.Y, series[selectedIndex].Count);
+				series[selectedIndex].LeftSpread.Offer.BarId = Bars[XToVisibleIndex(e.Location.X)].Id;
 				chartPanel.Invalidate();
 			}
-			else if (addPending && series[selectedIndex].LeftSpread.DragHandle == 2)
+			else if (addPending && series[selectedIndex].LeftSpread.Levels == 2)
 			{
-				series[selectedIndex].LeftSpread.End.Price = ConvertToPrice(e.Location.Y, series[selectedIndex].Count);
-				series[selectedIndex].LeftSpread.End.BarId = Bars[XToVisibleIndex(e.Location.X)].Id;
+				series[selectedIndex].LeftSpread.BidDeep.Price = ConvertToPrice(e.Location.Y, series[selectedIndex].Count);
+				series[selectedIndex].LeftSpread.BidDeep.BarId = Bars[XToVisibleIndex(e.Location.X)].Id;
 				chartPanel.Invalidate();
 			}
 			else if (configurePending)
 			{
-				if (series[selectedIndex].RightSpread.DragHandle == 1)
+				if (series[selectedIndex].RightSpread.Levels == 1)
 				{
-					series[selectedIndex].RightSpread.Start.Price = ConvertToPrice(e.Location.Y, series[selectedIndex].Count);
-					series[selectedIndex].RightSpread.Start.BarId = Bars[XToVisibleIndex(e.Location.X)].Id;
+					series[selectedIndex].RightSpread.Offer.Price = ConvertToPrice(e.Location.Y, series[selectedIndex].Count);
+					series[selectedIndex].RightSpread.Offer.BarId = Bars[XToVisibleIndex(e.Location.X)].Id;
 					chartPanel.Invalidate();
 					return;
 				}
 
-				if (series[selectedIndex].RightSpread.DragHandle == 3)
+				if (series[selectedIndex].RightSpread.Levels == 3)
 				{
-					series[selectedIndex].RightSpread.End.BarId = Bars[XToVisibleIndex(e.Location.X)].Id;
-					series[selectedIndex].RightSpread.End.Price = ConvertToPrice(e.Location.Y, series[selectedIndex].Count);
+					series[selectedIndex].RightSpread.BidDeep.BarId = Bars[XToVisibleIndex(e.Location.X)].Id;
+					series[selectedIndex].RightSpread.BidDeep.Price = ConvertToPrice(e.Location.Y, series[selectedIndex].Count);
 
 					// The projected point keeps the offset between anchor and end, taken from the start point
-					int anchorY = PriceToY(series[selectedIndex].RightSpread.Anchor.Price, series[selectedIndex].Count);
-					int startY = PriceToY(series[selectedIndex].RightSpread.Start.Price, series[selectedIndex].Count);
-					int endY = PriceToY(series[selectedIndex].RightSpread.End.Price, series[selectedIndex].Count);
+					int anchorY = PriceToY(series[selectedIndex].RightSpread.Bid.Price, series[selectedIndex].Count);
+					int startY = PriceToY(series[selectedIndex].RightSpread.Offer.Price, series[selectedIndex].Count);
+					int endY = PriceToY(series[selectedIndex].RightSpread.BidDeep.Price, series[selectedIndex].Count);
 
-					series[selectedIndex].RightSpread.Projected.BarId = Bars[FindBarIndex2(series[selectedIndex].RightSpread.Start.BarId) - (FindBarIndex2(series[selectedIndex].RightSpread.Anchor.BarId) - FindBarIndex2(series[selectedIndex].RightSpread.End.BarId))].Id;
-					series[selectedIndex].RightSpread.Projected.Price = ConvertToPrice(startY - (anchorY - endY), series[selectedIndex].Count);
+					series[selectedIndex].RightSpread.OfferDeep.BarId = Bars[FindBarIndex2(series[selectedIndex].RightSpread.Offer.BarId) - (FindBarIndex2(series[selectedIndex].RightSpread.Bid.BarId) - FindBarIndex2(series[selectedIndex].RightSpread.BidDeep.BarId))].Id;
+					series[selectedIndex].RightSpread.OfferDeep.Price = ConvertToPrice(startY - (anchorY - endY), series[selectedIndex].Count);
 					chartPanel.Invalidate();
 				}
 			}
-			else if (exportPending && series[selectedIndex].Extra.ActivePoint == 1)
+			else if (exportPending && series[selectedIndex].Extra.State == 1)
 			{
-				series[selectedIndex].Extra.Start.Price = ConvertToPrice(e.Location.Y, series[selectedIndex].Count);
-				series[selectedIndex].Extra.Start.BarId = Bars[XToVisibleIndex(e.Location.X)].Id;
+				series[selectedIndex].Extra.Offer.Price = ConvertToPrice(e.Location.Y, series[selectedIndex].Count);
+				series[selectedIndex].Extra.Offer.BarId = Bars[XToVisibleIndex(e.Location.X)].Id;
 				chartPanel.Invalidate();
 			}
-			else if (exportPending && series[selectedIndex].Extra.ActivePoint == 2)
+			else if (exportPending && series[selectedIndex].Extra.State == 2)
 			{
-				series[selectedIndex].Extra.End.Price = ConvertToPrice(e.Location.Y, series[selectedIndex].Count);
-				series[selectedIndex].Extra.End.BarId = Bars[XToVisibleIndex(e.Location.X)].Id;
+				series[selectedIndex].Extra.BidDeep.Price = ConvertToPrice(e.Location.Y, series[selectedIndex].Count);
+				series[selectedIndex].Extra.BidDeep.BarId = Bars[XToVisibleIndex(e.Location.X)].Id;
 				chartPanel.Invalidate();
 			}
 
 			if (hasMarkers && autoScale)
 			{
-				series[selectedIndex].Alt.Start.Price = ConvertToPrice(e.Location.Y, series[selectedIndex].Count);
-				series[selectedIndex].Alt.Start.BarId = Bars[XToVisibleIndex(e.Location.X)].Id;
+				series[selectedIndex].Alt.Offer.Price = ConvertToPrice(e.Location.Y, series[selectedIndex].Count);
+				series[selectedIndex].Alt.Offer.BarId = Bars[XToVisibleIndex(e.Location.X)].Id;
 				ApplyRowLayout();
 				chartPanel.Invalidate();
 			}
 			else if (isRangeFrozen && autoScale)
 			{
-				series[selectedIndex].Pair.Start.Price = ConvertToPrice(e.Location.Y, series[selectedIndex].Count);
-				series[selectedIndex].Pair.Anchor.Price = series[selectedIndex].Pair.Start.Price;
+				series[selectedIndex].Pair.End.Price = ConvertToPrice(e.Location.Y, series[selectedIndex].Count);
+				series[selectedIndex].Pair.Start.Price = series[selectedIndex].Pair.End.Price;
 				chartPanel.Invalidate();
 			}
 			else if ((isDirty || isResizing || isDragging2) && autoScale)
 			{
-				series[selectedIndex].Pair.Start.Price = ConvertToPrice(e.Location.Y, series[selectedIndex].Count);
-				series[selectedIndex].Pair.Start.BarId = Bars[XToVisibleIndex(e.Location.X)].Id;
+				series[selectedIndex].Pair.End.Price = ConvertToPrice(e.Location.Y, series[selectedIndex].Count);
+				series[selectedIndex].Pair.End.BarId = Bars[XToVisibleIndex(e.Location.X)].Id;
 				series[selectedIndex].IsClosed = true;
 				chartPanel.Invalidate();
 			}
 			else if (canDragRange && autoScale)
 			{
-				series[selectedIndex].Stamp.Start.Price = ConvertToPrice(e.Location.Y, series[selectedIndex].Count);
-				series[selectedIndex].Stamp.Start.BarId = Bars[XToVisibleIndex(e.Location.X)].Id;
+				series[selectedIndex].Stamp.Bid1.Price = ConvertToPrice(e.Location.Y, series[selectedIndex].Count);
+				series[selectedIndex].Stamp.Bid1.BarId = Bars[XToVisibleIndex(e.Location.X)].Id;
 				series[selectedIndex].IsClosed = true;
 				chartPanel.Invalidate();
 			}

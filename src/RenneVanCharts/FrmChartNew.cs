@@ -17,17 +17,17 @@ namespace CalmeTra
                 numArray = new float[this.Bars.Length];
                 float[] numArray2 = new float[this.Bars.Length];
 
-                var simpInd = this.Indicators[i].Results[j];
-                simpInd.Indicator = new float[this.Bars.Length];
+                var simpInd = this.Indicators[i].Styles[j];
+                simpInd.Widths = new float[this.Bars.Length];
                 int num3 = Math.Min(this.FNextRHSBarTick + 1, this.LastVisibleRecord);
 
                 for (num4 = 0; num4 < num3; num4++)
                 {
-                    numArray[num4] = (((this.Bars[num4].High + this.Bars[num4].Low) + this.Bars[num4].Close) + this.Bars[num4].Close) / 4f * ((float)this.Bars[num4].Volume);
+                    numArray[num4] = (((this.Bars[num4].Longitude + this.Bars[num4].Latitude) + this.Bars[num4].Heading) + this.Bars[num4].Heading) / 4f * ((float)this.Bars[num4].Ticks);
                 }
 
-                simpInd.Indicator[0] = (((this.Bars[0].High + this.Bars[0].Low) + this.Bars[0].Close) + this.Bars[0].Close) / 4f;
-                num = this.Bars[0].Volume;
+                simpInd.Widths[0] = (((this.Bars[0].Longitude + this.Bars[0].Latitude) + this.Bars[0].Heading) + this.Bars[0].Heading) / 4f;
+                num = this.Bars[0].Ticks;
                 num2 = numArray[0];
 
                 for (num4 = 1; num4 < num3; num4++)
@@ -37,18 +37,18 @@ namespace CalmeTra
                         continue;
                     }
 
-                    if (this.IsDifferentDay(this.Bars[num4 - 1].Timestamp, this.Bars[num4].Timestamp))
+                    if (this.IsDifferentDay(this.Bars[num4 - 1].Id, this.Bars[num4].Id))
                     {
                         //averaging will be only for intraday, 24 hour will be different
-                        num = this.Bars[num4].Volume;
+                        num = this.Bars[num4].Ticks;
                         num2 = numArray[num4];
-                        simpInd.Indicator[num4] = ((float)num2) / ((float)num);
+                        simpInd.Widths[num4] = ((float)num2) / ((float)num);
                     }
                     else
                     {
-                        num += this.Bars[num4].Volume;
+                        num += this.Bars[num4].Ticks;
                         num2 += numArray[num4];
-                        simpInd.Indicator[num4] = ((float)num2) / ((float)num);
+                        simpInd.Widths[num4] = ((float)num2) / ((float)num);
                     }
                 }
             }
@@ -76,11 +76,11 @@ namespace CalmeTra
         {
             int UpperBound;
 
-            Indicators[p].Results[j].Indicator = new float[Bars.Length];
+            Indicators[p].Styles[j].Widths = new float[Bars.Length];
             UpperBound = Math.Min(FNextRHSBarTick + 1, LastVisibleRecord);
 
             for (int i = 0; i < UpperBound; i++)
-                Indicators[p].Results[j].Indicator[i] = (Bars[i].High + Bars[i].Low + Bars[i].Close + Bars[i].Close) / 4f;
+                Indicators[p].Styles[j].Widths[i] = (Bars[i].Longitude + Bars[i].Latitude + Bars[i].Heading + Bars[i].Heading) / 4f;
         }
 
         private void CalculateRsi(int r, int b, float[] calcHigh, float[] calcLow, float[] calcClose, float[] calcPriceAppreciation)
@@ -104,16 +104,16 @@ namespace CalmeTra
                     negVolTypicalHCL[i] = calcTypicalHLC[i] * calcPriceAppreciation[i];
             }
 
-            CalculateSMA(r, b, this.Series[r].Inputs.Length, 0, prosVolTypicalHCL);
-            float[] firstIndicatorResult = this.Indicators[r].Results[b].Indicator;
+            CalculateSMA(r, b, this.Series[r].Variant243G.Length, 0, prosVolTypicalHCL);
+            float[] firstIndicatorResult = this.Indicators[r].Styles[b].Widths;
 
-            CalculateSMA(r, b, this.Series[r].Inputs.Length, 0, negVolTypicalHCL);
-            float[] secondIndicatorResult = this.Indicators[r].Results[b].Indicator;
+            CalculateSMA(r, b, this.Series[r].Variant243G.Length, 0, negVolTypicalHCL);
+            float[] secondIndicatorResult = this.Indicators[r].Styles[b].Widths;
 
             for (int i = 0; i <= FNextRHSBarTick; i++)
             {
                 calcTypicalHLC[i] = firstIndicatorResult[i] / secondIndicatorResult[i];
-                this.Indicators[r].Results[b].Indicator[i] = 100f - (100f / (1f + calcTypicalHLC[i]));
+                this.Indicators[r].Styles[b].Widths[i] = 100f - (100f / (1f + calcTypicalHLC[i]));
             }
         }
 
@@ -136,26 +136,26 @@ namespace CalmeTra
                     negMoneyFlow[i] = calcTypicalHLC[i] * calcVolume[i];
             }
 
-            CalculateSMA(r, b, this.Series[r].Inputs.Length, 0, posMoneyFlow);
-            float[] positiveAverage = this.Indicators[r].Results[b].Indicator;
+            CalculateSMA(r, b, this.Series[r].Variant243G.Length, 0, posMoneyFlow);
+            float[] positiveAverage = this.Indicators[r].Styles[b].Widths;
 
-            CalculateSMA(r, b, this.Series[r].Inputs.Length, 0, negMoneyFlow);
-            float[] negativeAverage = this.Indicators[r].Results[b].Indicator;
+            CalculateSMA(r, b, this.Series[r].Variant243G.Length, 0, negMoneyFlow);
+            float[] negativeAverage = this.Indicators[r].Styles[b].Widths;
 
             for (int i = 0; i <= FNextRHSBarTick; i++)
             {
                 calcTypicalHLC[i] = positiveAverage[i] / negativeAverage[i];
-                this.Indicators[r].Results[b].Indicator[i] = 100f - (100f / (1f + calcTypicalHLC[i]));
-                if (this.Indicators[r].Results[b].Indicator[i] == 0f)
-                    this.Indicators[r].Results[b].Indicator[i] = float.NaN;
+                this.Indicators[r].Styles[b].Widths[i] = 100f - (100f / (1f + calcTypicalHLC[i]));
+                if (this.Indicators[r].Styles[b].Widths[i] == 0f)
+                    this.Indicators[r].Styles[b].Widths[i] = float.NaN;
             }
         }
 
         private void CalculateCci(int p, int b, float[] calcHigh, float[] calcLow, float[] calcClose)
         {
-            float deviationFactor = 0.015f / Series[p].Inputs.Period;
+            float deviationFactor = 0.015f / Series[p].Variant243G.Period;
 
-            if (FNextRHSBarTick < Series[p].Inputs.Period)
+            if (FNextRHSBarTick < Series[p].Variant243G.Period)
                 return;
 
             int upperBound = FNextRHSBarTick + 1;
@@ -166,76 +166,76 @@ namespace CalmeTra
                 typicalPrices[i] = (calcHigh[i] + calcLow[i] + calcClose[i]) / 3f;
             }
 
-            CalculateSMA(p, b, Series[p].Inputs.Period, 0, typicalPrices);
+            CalculateSMA(p, b, Series[p].Variant243G.Period, 0, typicalPrices);
 
             float[] averages = new float[Bars.Length];
-            Array.Copy(Indicators[p].Results[b].Indicator, averages, averages.Length);
+            Array.Copy(Indicators[p].Styles[b].Widths, averages, averages.Length);
 
-            for (int i = Series[p].Inputs.Period - 1; i < upperBound; i++)
+            for (int i = Series[p].Variant243G.Period - 1; i < upperBound; i++)
             {
                 float deviationSum = 0f;
 
-                for (int k = 0; k < Series[p].Inputs.Period; k++)
+                for (int k = 0; k < Series[p].Variant243G.Period; k++)
                 {
                     deviationSum += Math.Abs(typicalPrices[i - k] - averages[i]);
                 }
 
-                Indicators[p].Results[b].Indicator[i] = (typicalPrices[i] - averages[i]) / (deviationSum * deviationFactor);
+                Indicators[p].Styles[b].Widths[i] = (typicalPrices[i] - averages[i]) / (deviationSum * deviationFactor);
             }
         }
 
         private void CalculateParabolicSar(int p, int j, float prdDevMult)
         {
-            float[] _TemporaryValues = new float[Indicators[p].Results[j].Indicator.Length];
+            float[] _TemporaryValues = new float[Indicators[p].Styles[j].Widths.Length];
             float DiffSum = 0f;
             float limStdDev = 0f;
             int TradePosition = 0;
-            Array.Copy(Indicators[p].Results[j].Indicator, _TemporaryValues, _TemporaryValues.Length);
+            Array.Copy(Indicators[p].Styles[j].Widths, _TemporaryValues, _TemporaryValues.Length);
 
-            for (int i = Series[p].Settings.StartBar - 2; i < _TemporaryValues.Length; i++)
+            for (int i = Series[p].Variant243H.Count - 2; i < _TemporaryValues.Length; i++)
             {
-                if (i == Series[p].Settings.StartBar - 2)
+                if (i == Series[p].Variant243H.Count - 2)
                 {
-                    Indicators[p].Results[j].Indicator[i] = 0f;
+                    Indicators[p].Styles[j].Widths[i] = 0f;
                     TradePosition = 1;
-                    DiffSum = Bars[i].High;
-                    limStdDev = Bars[i].Low;
+                    DiffSum = Bars[i].Longitude;
+                    limStdDev = Bars[i].Latitude;
                     continue;
                 }
 
                 if (TradePosition == 1)
                 {
-                    if (Bars[i].Close > limStdDev)
+                    if (Bars[i].Heading > limStdDev)
                     {
                         if (float.IsNaN(_TemporaryValues[i]))
                             _TemporaryValues[i] = 0;
-                        limStdDev = Math.Max(limStdDev, (Bars[i].High + Bars[i].Low) / 2f - _TemporaryValues[i] * prdDevMult);
-                        Indicators[p].Results[j].Indicator[i] = limStdDev;
+                        limStdDev = Math.Max(limStdDev, (Bars[i].Longitude + Bars[i].Latitude) / 2f - _TemporaryValues[i] * prdDevMult);
+                        Indicators[p].Styles[j].Widths[i] = limStdDev;
                     }
                     else
                     {
                         if (float.IsNaN(_TemporaryValues[i]))
                             _TemporaryValues[i] = 0;
-                        DiffSum = (Bars[i].High + Bars[i].Low) / 2f + _TemporaryValues[i] * prdDevMult;
-                        Indicators[p].Results[j].Indicator[i] = DiffSum;
+                        DiffSum = (Bars[i].Longitude + Bars[i].Latitude) / 2f + _TemporaryValues[i] * prdDevMult;
+                        Indicators[p].Styles[j].Widths[i] = DiffSum;
                         TradePosition = -1;
                     }
                 }
                 else
                 {
-                    if (Bars[i].Close < DiffSum)
+                    if (Bars[i].Heading < DiffSum)
                     {
                         if (float.IsNaN(_TemporaryValues[i]))
                             _TemporaryValues[i] = 0;
-                        DiffSum = Math.Min(DiffSum, ((Bars[i].High + Bars[i].Low) / 2f) + _TemporaryValues[i] * prdDevMult);
-                        Indicators[p].Results[j].Indicator[i] = DiffSum;
+                        DiffSum = Math.Min(DiffSum, ((Bars[i].Longitude + Bars[i].Latitude) / 2f) + _TemporaryValues[i] * prdDevMult);
+                        Indicators[p].Styles[j].Widths[i] = DiffSum;
                     }
                     else
                     {
                         if (float.IsNaN(_TemporaryValues[i]))
                             _TemporaryValues[i] = 0;
-                        limStdDev = (Bars[i].High + Bars[i].Low) / 2f - _TemporaryValues[i] * prdDevMult;
-                        Indicators[p].Results[j].Indicator[i] = limStdDev;
+                        limStdDev = (Bars[i].Longitude + Bars[i].Latitude) / 2f - _TemporaryValues[i] * prdDevMult;
+                        Indicators[p].Styles[j].Widths[i] = limStdDev;
                         TradePosition = 1;
                     }
                 }
@@ -244,10 +244,10 @@ namespace CalmeTra
 
         private void CalculateAlignedSar(int p, int j, float prdDevMult, int originalIndex, float[] calcHigh, float[] calcLow, float[] calcClose)
         {
-            float[] _TemporaryValues = new float[Indicators[p].Results[j].Indicator.Length];
+            float[] _TemporaryValues = new float[Indicators[p].Styles[j].Widths.Length];
             float DiffSum = 0f, limStdDev = 0f;
             int TradePosition = 0;
-            _TemporaryValues = Indicators[p].Results[j].Indicator;
+            _TemporaryValues = Indicators[p].Styles[j].Widths;
 
             try
             {
@@ -280,14 +280,14 @@ namespace CalmeTra
                             if (float.IsNaN(_TemporaryValues[i]))
                                 _TemporaryValues[i] = 0;
                             limStdDev = Math.Max(limStdDev, (calcHigh[i] + calcLow[i]) / 2f - _TemporaryValues[i] * prdDevMult);
-                            Indicators[p].Results[j].Indicator[i] = Math.Abs(limStdDev);
+                            Indicators[p].Styles[j].Widths[i] = Math.Abs(limStdDev);
                         }
                         else
                         {
                             if (float.IsNaN(_TemporaryValues[i]))
                                 _TemporaryValues[i] = 0;
                             DiffSum = (calcHigh[i] + calcLow[i]) / 2f + _TemporaryValues[i] * prdDevMult;
-                            Indicators[p].Results[j].Indicator[i] = Math.Abs(DiffSum);
+                            Indicators[p].Styles[j].Widths[i] = Math.Abs(DiffSum);
                             TradePosition = -1;
                         }
                     }
@@ -298,21 +298,21 @@ namespace CalmeTra
                             if (float.IsNaN(_TemporaryValues[i]))
                                 _TemporaryValues[i] = 0;
                             DiffSum = Math.Min(DiffSum, (calcHigh[i] + calcLow[i]) / 2f + _TemporaryValues[i] * prdDevMult);
-                            Indicators[p].Results[j].Indicator[i] = Math.Abs(DiffSum);
+                            Indicators[p].Styles[j].Widths[i] = Math.Abs(DiffSum);
                         }
                         else
                         {
                             if (float.IsNaN(_TemporaryValues[i]))
                                 _TemporaryValues[i] = 0;
                             limStdDev = (calcHigh[i] + calcLow[i]) / 2f - _TemporaryValues[i] * prdDevMult;
-                            Indicators[p].Results[j].Indicator[i] = Math.Abs(limStdDev);
+                            Indicators[p].Styles[j].Widths[i] = Math.Abs(limStdDev);
                             TradePosition = 1;
                         }
                     }
                 }
 
-                Indicators[p].Results[j].Indicator[cutoffIndex] = float.NaN;
-                Indicators[p].Results[j].Indicator[cutoffIndex + 1] = float.NaN;
+                Indicators[p].Styles[j].Widths[cutoffIndex] = float.NaN;
+                Indicators[p].Styles[j].Widths[cutoffIndex + 1] = float.NaN;
 
                 ShiftSeries(p, j, originalIndex);
             }
@@ -324,19 +324,19 @@ namespace CalmeTra
         private void ShiftSeries(int p, int j, int originalIndex)
         {
             if (originalIndex < 0)
-                Array.Copy(Indicators[p].Results[j].Indicator, Math.Abs(originalIndex), Indicators[p].Results[j].Indicator, 0, Indicators[p].Results[j].Indicator.Length + originalIndex);
+                Array.Copy(Indicators[p].Styles[j].Widths, Math.Abs(originalIndex), Indicators[p].Styles[j].Widths, 0, Indicators[p].Styles[j].Widths.Length + originalIndex);
             else
-                Array.Copy(Indicators[p].Results[j].Indicator, 0, Indicators[p].Results[j].Indicator, originalIndex, Indicators[p].Results[j].Indicator.Length - originalIndex);
+                Array.Copy(Indicators[p].Styles[j].Widths, 0, Indicators[p].Styles[j].Widths, originalIndex, Indicators[p].Styles[j].Widths.Length - originalIndex);
 
         }
 
         private void CopyClosesFrom(int p, int b, int startIndex)
         {
             int tempPosition = 0;
-            Indicators[p].Results[b].Indicator = new float[Bars.Length];
+            Indicators[p].Styles[b].Widths = new float[Bars.Length];
             for (int i = startIndex; i < LastVisibleRecord; i++)
             {
-                Indicators[p].Results[Indicators[p].SelectedResult].Indicator[tempPosition] = Bars[i].Close;
+                Indicators[p].Styles[b].Widths[tempPosition] = Bars[i].Heading;
                tempPosition++;
             }
         }

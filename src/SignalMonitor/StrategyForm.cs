@@ -25,15 +25,15 @@ namespace CalmeTra
 			DateTime dFilterDateSelect = DatePicker.Value;
 			for (int m_RepIndx = 0; m_RepIndx < Groups.Length; m_RepIndx++)
 			{
-				if (Groups[m_RepIndx].Trades[0].Entries != null)
+				if (Groups[m_RepIndx].Trades[0].Signals != null)
 				{
-					for (int J = 0; J < Groups[m_RepIndx].Trades[0].Entries.Length; J++)
+					for (int J = 0; J < Groups[m_RepIndx].Trades[0].Signals.Length; J++)
 					{
-						dFilterDate = BaseTime.AddSeconds(Groups[m_RepIndx].Trades[0].Entries[J].TradeTime);
+						dFilterDate = BaseTime.AddSeconds(Groups[m_RepIndx].Trades[0].Signals[J].Width);
 						switch (nFilterTypeSelect)
 						{
 							case 1:
-								if (BaseTime.AddSeconds(Groups[m_RepIndx].Trades[0].Entries[J].ExitTime).Date < DateTime.Today.Date && new string(Groups[m_RepIndx].Trades[0].Entries[J].TransactionId, 0, Groups[m_RepIndx].Trades[0].Entries[J].TransactionIdLength) != "4614") continue;
+								if (BaseTime.AddSeconds(Groups[m_RepIndx].Trades[0].Signals[J].Height).Date < DateTime.Today.Date && new string(Groups[m_RepIndx].Trades[0].Signals[J].Label, 0, Groups[m_RepIndx].Trades[0].Signals[J].Status) != "4614") continue;
 								break;
 							case 2:
 								if (dFilterDate.Date != dFilterDateSelect.Date) continue;
@@ -45,31 +45,31 @@ namespace CalmeTra
 
 						if (ExportLines.Contains(m_RepIndx + "-" + 0 + "-" + J)) continue;
 
-						dNetProfitLoss = (Groups[m_RepIndx].Trades[0].Entries[J].ExitRate - Groups[m_RepIndx].Trades[0].Entries[J].EntryRate) * Groups[m_RepIndx].Trades[0].Entries[J].MatchedQuantity;
-						dNetProfitLoss2 = (Groups[m_RepIndx].Trades[0].Entries[J].EntryRate - Groups[m_RepIndx].Trades[0].Entries[J].ExitRate) * Groups[m_RepIndx].Trades[0].Entries[J].MatchedQuantity;
+						dNetProfitLoss = (Groups[m_RepIndx].Trades[0].Signals[J].Rate - Groups[m_RepIndx].Trades[0].Signals[J].Scale) * Groups[m_RepIndx].Trades[0].Signals[J].Ticks;
+						dNetProfitLoss2 = (Groups[m_RepIndx].Trades[0].Signals[J].Scale - Groups[m_RepIndx].Trades[0].Signals[J].Rate) * Groups[m_RepIndx].Trades[0].Signals[J].Ticks;
 
 						GridSignalReport.Rows.Insert(0, 1);
-						GridSignalReport[0, iRowCount].Value = Groups[m_RepIndx].Trades[0].ScripName;
-						GridSignalReport[1, iRowCount].Value = Groups[m_RepIndx].Trades[0].ScripCode;
-						GridSignalReport[2, iRowCount].Value = Groups[m_RepIndx].Trades[0].NatureCaption;
-						GridSignalReport[3, iRowCount].Value = Groups[m_RepIndx].Trades[0].Entries[J].OrderQuantity;
-						GridSignalReport[4, iRowCount].Value = GetSideText(Groups[m_RepIndx].Trades[0].Entries[J].Side);
-						GridSignalReport[5, iRowCount].Value = Groups[m_RepIndx].Trades[0].Entries[J].MatchedQuantity;
-						GridSignalReport[6, iRowCount].Value = BaseTime.AddSeconds(Groups[m_RepIndx].Trades[0].Entries[J].TradeTime);
-						GridSignalReport[7, iRowCount].Value = Groups[m_RepIndx].Trades[0].Entries[J].EntryRate.ToString("0.00");
-						string m_TxIDCNT = new string(Groups[m_RepIndx].Trades[0].Entries[J].TransactionId, 0, Groups[m_RepIndx].Trades[0].Entries[J].TransactionIdLength);
+						GridSignalReport[0, iRowCount].Value = Groups[m_RepIndx].Trades[0].strategyName;
+						GridSignalReport[1, iRowCount].Value = Groups[m_RepIndx].Trades[0].ProductCode;
+						GridSignalReport[2, iRowCount].Value = Groups[m_RepIndx].Trades[0].strategyName;
+						GridSignalReport[3, iRowCount].Value = Groups[m_RepIndx].Trades[0].Signals[J].Ticks;
+						GridSignalReport[4, iRowCount].Value = GetSideText(Groups[m_RepIndx].Trades[0].Signals[J].Kind);
+						GridSignalReport[5, iRowCount].Value = Groups[m_RepIndx].Trades[0].Signals[J].Ticks;
+						GridSignalReport[6, iRowCount].Value = BaseTime.AddSeconds(Groups[m_RepIndx].Trades[0].Signals[J].Width);
+						GridSignalReport[7, iRowCount].Value = Groups[m_RepIndx].Trades[0].Signals[J].Scale.ToString("0.00");
+						string m_TxIDCNT = new string(Groups[m_RepIndx].Trades[0].Signals[J].Label, 0, Groups[m_RepIndx].Trades[0].Signals[J].Status);
 						if (m_TxIDCNT.Trim() != "4614")
 						{
-							GridSignalReport[8, iRowCount].Value = BaseTime.AddSeconds(Groups[m_RepIndx].Trades[0].Entries[J].ExitTime);
-							GridSignalReport[9, iRowCount].Value = Groups[m_RepIndx].Trades[0].Entries[J].ExitRate.ToString("0.00");
+							GridSignalReport[8, iRowCount].Value = BaseTime.AddSeconds(Groups[m_RepIndx].Trades[0].Signals[J].Height);
+							GridSignalReport[9, iRowCount].Value = Groups[m_RepIndx].Trades[0].Signals[J].Rate.ToString("0.00");
 						}
-						GridSignalReport[10, iRowCount].Value = new string(Groups[m_RepIndx].Trades[0].Entries[J].TransactionId, 0, Groups[m_RepIndx].Trades[0].Entries[J].TransactionIdLength);
-						if (Groups[m_RepIndx].Trades[0].Entries[J].Side == 0)
+						GridSignalReport[10, iRowCount].Value = new string(Groups[m_RepIndx].Trades[0].Signals[J].Label, 0, Groups[m_RepIndx].Trades[0].Signals[J].Status);
+						if (Groups[m_RepIndx].Trades[0].Signals[J].Kind == 0)
 						{
 							GridSignalReport[11, iRowCount].Value = dNetProfitLoss;
 							GridSignalReport[12, iRowCount].Value = 0.ToString("0.00");
 							GridSignalReport[13, iRowCount].Value = 0.ToString("0.00");
-							dTradedRate = Groups[m_RepIndx].Trades[0].Entries[J].LastBuyRate;
+							dTradedRate = Groups[m_RepIndx].Trades[0].Signals[J].Left;
 							cCallPut = 'B';
 						}
 						else
@@ -77,39 +77,39 @@ namespace CalmeTra
 							GridSignalReport[11, iRowCount].Value = dNetProfitLoss2.ToString("0.00");
 							GridSignalReport[12, iRowCount].Value = 0.ToString("0.00");
 							GridSignalReport[13, iRowCount].Value = 0.ToString("0.00");
-							dTradedRate = Groups[m_RepIndx].Trades[0].Entries[J].LastSellRate;
+							dTradedRate = Groups[m_RepIndx].Trades[0].Signals[J].Top;
 							cCallPut = 'S';
 						}
 						GridSignalReport[14, iRowCount].Value = 0.ToString("0.00");
-						GridSignalReport[15, iRowCount].Value = (dTradedRate - Groups[m_RepIndx].Trades[0].Entries[J].EntryRate) * Groups[m_RepIndx].Trades[0].Entries[J].MatchedQuantity;
+						GridSignalReport[15, iRowCount].Value = (dTradedRate - Groups[m_RepIndx].Trades[0].Signals[J].Scale) * Groups[m_RepIndx].Trades[0].Signals[J].Ticks;
 						GridSignalReport[16, iRowCount].Value = 0.ToString("0.00");
-						GridSignalReport[17, iRowCount].Value = (Groups[m_RepIndx].Trades[0].Entries[J].EntryRate - Groups[m_RepIndx].Trades[0].Entries[J].LastSellRate) * Groups[m_RepIndx].Trades[0].Entries[J].MatchedQuantity;
+						GridSignalReport[17, iRowCount].Value = (Groups[m_RepIndx].Trades[0].Signals[J].Scale - Groups[m_RepIndx].Trades[0].Signals[J].Top) * Groups[m_RepIndx].Trades[0].Signals[J].Ticks;
 
 						GridSignalReport[18, iRowCount].Value = 0.ToString("0.00");
 
 						GridSignalReport[19, iRowCount].Value = (GetStatusLabel(Groups[m_RepIndx].Series));
 
-						GridSignalReport[20, iRowCount].Value = Groups[m_RepIndx].Trades[0].Entries[J].LastPrice.ToString("0.00");
+						GridSignalReport[20, iRowCount].Value = Groups[m_RepIndx].Trades[0].LastPrice.ToString("0.00");
 
 						GridSignalReport[23, iRowCount].Value = dTradedRate.ToString("0.00");
 						GridSignalReport[16, iRowCount].Value = 0.ToString("0.00");
-						GridSignalReport[21, iRowCount].Value = (ComputeReturnPercent(Groups[m_RepIndx].Trades[0].Entries[J].TargetRate, Groups[m_RepIndx].Trades[0].Entries[J].EntryRate, cCallPut)).ToString("0.00");
+						GridSignalReport[21, iRowCount].Value = (ComputeReturnPercent(Groups[m_RepIndx].Trades[0].Signals[J].Right, Groups[m_RepIndx].Trades[0].Signals[J].Scale, cCallPut)).ToString("0.00");
 						GridSignalReport[25, iRowCount].Value = 0.ToString("0.00");
 
-						if (Groups[m_RepIndx].Trades[0].PriceChange == 0f)
-							GridSignalReport[22, iRowCount].Value = converter.Exchanges[Groups[m_RepIndx].Trades[0].ExchangeIndex].Scrips[Groups[m_RepIndx].Trades[0].ScripIndex].CommodityType;
+						if (Groups[m_RepIndx].Trades[0].LastPrice == 0f)
+							GridSignalReport[22, iRowCount].Value = converter.Exchanges[Groups[m_RepIndx].Trades[0].ExchangeIndex].ScripRecords[Groups[m_RepIndx].Trades[0].ScripIndex].LastPrice;
 						else
-							GridSignalReport[22, iRowCount].Value = Groups[m_RepIndx].Trades[0].PriceChange.ToString("0.00");
+							GridSignalReport[22, iRowCount].Value = Groups[m_RepIndx].Trades[0].LastPrice.ToString("0.00");
 						GridSignalReport[12, iRowCount].Value = 0.ToString("0.00");
 						GridSignalReport[24, iRowCount].Value = 0.ToString("0.00");
 						GridSignalReport[27, iRowCount].Value = m_RepIndx;
 						GridSignalReport[28, iRowCount].Value = 0;
 						GridSignalReport[29, iRowCount].Value = J;
 						ExportLines.Add(m_RepIndx + "-" + 0 + "-" + J);
-						ErrorLogEntries.Add(Groups[m_RepIndx].Trades[0].ScripName + "," +
-							Groups[m_RepIndx].Trades[0].NatureCaption + "," +
-							BaseTime.AddSeconds(Groups[m_RepIndx].Trades[0].Entries[J].TradeTime) + "," +
-							BaseTime.AddSeconds(Groups[m_RepIndx].Trades[0].Entries[J].ExitTime) + "," + m_RepIndx + "," + 0 + "," + J);
+						ErrorLogEntries.Add(Groups[m_RepIndx].Trades[0].strategyName + "," +
+							Groups[m_RepIndx].Trades[0].strategyName + "," +
+							BaseTime.AddSeconds(Groups[m_RepIndx].Trades[0].Signals[J].Width) + "," +
+							BaseTime.AddSeconds(Groups[m_RepIndx].Trades[0].Signals[J].Height) + "," + m_RepIndx + "," + 0 + "," + J);
 						File.AppendAllLines(BroadCastConverterObj.LayoutDirectory + @"\LibDataBase" + DateTime.Today.ToString("ddMMyy") + ".txt", ErrorLogEntries);
 						ErrorLogEntries.Clear();
 					}

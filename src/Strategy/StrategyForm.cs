@@ -35,11 +35,12 @@ namespace CalmeTra
                         {
                             buf.Clear();
                             string name = Path.GetFileNameWithoutExtension(str_file).PadRight(20);
-                            byte[] b = ReadFileBytes(str_file);
+                            byte[] b = File.ReadAllBytes(str_file);
                             header.Rank = Convert.ToUInt16(b.Length + 20);
                             buf.AddRange(ErrorLogger.ToBytes(header));
                             buf.AddRange(Encoding.ASCII.GetBytes(name));
                             buf.AddRange(b);
+                            converter.SendWhenLoggedIn(buf.ToArray());
                             totalstruct++;
                             break;
                         }
@@ -157,28 +158,29 @@ namespace CalmeTra
         private static void RebuildSeries(ref ProductSeries series)
         {
             if (BarVolumeSelector == null)
-                BarVolumeSelector = new Func<SensorSample, int>(SelectId);
+                BarVolumeSelector = new Func<SensorSample, int>(x => x.Id);
             series.Id = series.Bars.Select(BarVolumeSelector).ToArray();
 
             if (IndexMapper == null)
-                IndexMapper = new Func<int, int>(MapId);
+                IndexMapper = new Func<int, int>(x => x);
             series.DistinctIds = series.Id.Select(IndexMapper).Distinct().ToArray();
 
             if (BarOpenSelector == null)
-                BarOpenSelector = new Func<SensorSample, float>(SelectLatitude);
+                BarOpenSelector = new Func<SensorSample, float>(x => x.Latitude);
             series.Latitude = series.Bars.Select(BarOpenSelector).ToArray();
 
             if (BarCloseSelector == null)
-                BarCloseSelector = new Func<SensorSample, float>(SelectLongitude);
+                BarCloseSelector = new Func<SensorSample, float>(x => x.Longitude);
             series.Longitude = series.Bars.Select(BarCloseSelector).ToArray();
 
             if (BarHighSelector == null)
-                BarHighSelector = new Func<SensorSample, float>(SelectHeading);
+                BarHighSelector = new Func<SensorSample, float>(x => x.Heading);
             series.Heading = series.Bars.Select(BarHighSelector).ToArray();
 
             if (BarTimestampSelector == null)
-                BarTimestampSelector = new Func<SensorSample, long>(SelectTicks);
+                BarTimestampSelector = new Func<SensorSample, long>(x => x.Ticks);
             series.Ticks = series.Bars.Select(BarTimestampSelector).ToArray();
+            series.Altitude = series.Bars.Select(x => x.Altitude).ToArray();
         }
 
         private static void AppendBar(ref ProductSeries series, int last, IBcastCompleteRec rec)

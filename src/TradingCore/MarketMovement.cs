@@ -172,9 +172,9 @@ namespace CalmeTra
                 string strText;
 
                 if (StkInfo[ex_val].SourceKind == ((char)RateTypes.FIXED_FOUR_DECIMAL).ToString())
-                    strText = new string(StkInfo[ex_val].ScripRecords[k].ScripName, 0, (int)StkInfo[ex_val].ScripRecords[k].ScripNameLength) + "\t" + Helper.RATE_MULTIPLIER + "|" + StkInfo[ex_val].ScripRecords[k].Code;
+                    strText = new string(StkInfo[ex_val].ScripRecords[k].ScripName, 0, (int)StkInfo[ex_val].ScripRecords[k].Segment) + "\t" + Helper.RATE_MULTIPLIER + "|" + StkInfo[ex_val].ScripRecords[k].ScripCode;
                 else
-                    strText = new string(StkInfo[ex_val].ScripRecords[k].SymbolName, 0, (int)StkInfo[ex_val].ScripRecords[k].SymbolNameLength) + "\t" + Helper.RATE_MULTIPLIER + "|" + StkInfo[ex_val].ScripRecords[k].Code;
+                    strText = new string(StkInfo[ex_val].ScripRecords[k].ExpiryText, 0, (int)StkInfo[ex_val].ScripRecords[k].Series) + "\t" + Helper.RATE_MULTIPLIER + "|" + StkInfo[ex_val].ScripRecords[k].ScripCode;
 
                 tbox_code.Text = strText;
                 FillRows(null, null);
@@ -201,15 +201,15 @@ namespace CalmeTra
 
                 if (StkInfo[ex_val].SourceKind == ((char)RateTypes.FIXED_FOUR_DECIMAL).ToString())
                 {
-                    if (StkInfo[ex_val].ScripRecords[i].ScripNameLength > 11)
-                        StkInfo[ex_val].ScripRecords[i].ScripNameLength = 11;
-                    ScripName = new string(StkInfo[ex_val].ScripRecords[i].ScripName, 0, (int)StkInfo[ex_val].ScripRecords[i].ScripNameLength) + "\t" + Helper.RATE_MULTIPLIER + "|" + StkInfo[ex_val].ScripRecords[i].Code;
+                    if (StkInfo[ex_val].ScripRecords[i].Segment > 11)
+                        StkInfo[ex_val].ScripRecords[i].Segment = 11;
+                    ScripName = new string(StkInfo[ex_val].ScripRecords[i].ScripName, 0, (int)StkInfo[ex_val].ScripRecords[i].Segment) + "\t" + Helper.RATE_MULTIPLIER + "|" + StkInfo[ex_val].ScripRecords[i].ScripCode;
                 }
                 else
                 {
-                    if (StkInfo[ex_val].ScripRecords[i].ScripNameLength > 11)
-                        StkInfo[ex_val].ScripRecords[i].ScripNameLength = 11;
-                    ScripName = new string(StkInfo[ex_val].ScripRecords[i].SymbolName, 0, (int)StkInfo[ex_val].ScripRecords[i].SymbolNameLength) + "\t" + Helper.RATE_MULTIPLIER + "|" + StkInfo[ex_val].ScripRecords[i].Code;
+                    if (StkInfo[ex_val].ScripRecords[i].Segment > 11)
+                        StkInfo[ex_val].ScripRecords[i].Segment = 11;
+                    ScripName = new string(StkInfo[ex_val].ScripRecords[i].ExpiryText, 0, (int)StkInfo[ex_val].ScripRecords[i].Series) + "\t" + Helper.RATE_MULTIPLIER + "|" + StkInfo[ex_val].ScripRecords[i].ScripCode;
                 }
 
                 CompanyNameList.Add(ScripName);
@@ -281,32 +281,32 @@ namespace CalmeTra
 
                 if (StkInfo[nex].RetryCount > 0)
                 {
-                    StkInfo[nex].ScripRecords[pending].HistoryTicks = null;
-                    StkInfo[nex].ScripRecords[pending].HistoryCount = -1;
-                    StkInfo[nex].ScripRecords[pending].HistoryLastIndex = -1;
+                    StkInfo[nex].ScripRecords[pending].TradeChart = null;
+                    StkInfo[nex].ScripRecords[pending].Flags = -1;
+                    StkInfo[nex].ScripRecords[pending].StatusCode = -1;
                     StkInfo[nex].PendingIndex = -1;
                     StkInfo[nex].RetryCount = 0;
                 }
-                else if (StkInfo[nex].ScripRecords[pending].HistoryLastIndex == -1 && StkInfo[nex].ScripRecords[pending].HistoryCount == -1)
+                else if (StkInfo[nex].ScripRecords[pending].StatusCode == -1 && StkInfo[nex].ScripRecords[pending].Flags == -1)
                 {
-                    StkInfo[nex].ScripRecords[pending].HistoryTicks = null;
-                    StkInfo[nex].ScripRecords[pending].HistoryCount = -1;
-                    StkInfo[nex].ScripRecords[pending].HistoryLastIndex = -1;
+                    StkInfo[nex].ScripRecords[pending].TradeChart = null;
+                    StkInfo[nex].ScripRecords[pending].Flags = -1;
+                    StkInfo[nex].ScripRecords[pending].StatusCode = -1;
                     StkInfo[nex].PendingIndex = -1;
                     StkInfo[nex].RetryCount = 0;
                 }
-                else if (StkInfo[nex].ScripRecords[pending].HistoryLastIndex >= -1 && StkInfo[nex].ScripRecords[pending].HistoryCount >= 0)
+                else if (StkInfo[nex].ScripRecords[pending].StatusCode >= -1 && StkInfo[nex].ScripRecords[pending].Flags >= 0)
                 {
                     StkInfo[nex].RetryCount++;
                     return;
                 }
             }
 
-            if (StkInfo[nex].ScripRecords[nCode].HistoryCount == -1)
+            if (StkInfo[nex].ScripRecords[nCode].Flags == -1)
             {
                 int startCount = StkInfo[nex].PendingCount;
-                if (StkInfo[nex].ScripRecords[nCode].LiveLastIndex != -1)
-                    startCount = StkInfo[nex].ScripRecords[nCode].LiveTicks[0].DtTm;
+                if (StkInfo[nex].ScripRecords[nCode].Mode != -1)
+                    startCount = StkInfo[nex].ScripRecords[nCode].IntradayChart[0].DtTm;
 
                 stkmo.Header.MsgType = 'r';
                 stkmo.Header.MsgLen = (ushort)(Marshal.SizeOf(typeof(ExtendedHeader)) - Marshal.SizeOf(typeof(THeaderRecord)));
@@ -314,34 +314,34 @@ namespace CalmeTra
                 stkmo.Count = startCount;
                 stkmo.Code = Code;
 
-                if (BC.DataFeed.isReady)
-                    BC.DataFeed.SendData(ErrorLogger.ToBytes(stkmo)); //To get Previous Records
+                if (BC.DataFeed.IsPrimaryLinked)
+                    BC.DataFeed.SendPrimary(ErrorLogger.ToBytes(stkmo)); //To get Previous Records
 
                 StkInfo[nex].PendingIndex = nCode;
                 StkInfo[nex].RetryCount = 0;
             }
-            else if (StkInfo[nex].ScripRecords[nCode].RequestedQty != 0 && StkInfo[nex].ScripRecords[nCode].UpdateFlag == 0)
+            else if (StkInfo[nex].ScripRecords[nCode].Hour != 0 && StkInfo[nex].ScripRecords[nCode].Rank == 0)
             {
                 ExtendedHeader request = default(ExtendedHeader);
                 request.Header.MsgType = 'R';
                 request.Header.MsgLen = (ushort)(Marshal.SizeOf(typeof(ExtendedHeader)) - Marshal.SizeOf(typeof(THeaderRecord)));
                 request.Code = cExchange;
-                request.Length = StkInfo[nex].ScripRecords[nCode].RequestedQty;
+                request.Length = StkInfo[nex].ScripRecords[nCode].Hour;
 
-                for (int i = 0; i <= StkInfo[nex].ScripRecords[nCode].LiveLastIndex; i++)
+                for (int i = 0; i <= StkInfo[nex].ScripRecords[nCode].Mode; i++)
                 {
-                    if (request.Length < StkInfo[nex].ScripRecords[nCode].LiveTicks[i].Qty)
+                    if (request.Length < StkInfo[nex].ScripRecords[nCode].IntradayChart[i].Qty)
                     {
-                        request.Checksum = (int)StkInfo[nex].ScripRecords[nCode].LiveTicks[i].Qty;
+                        request.Checksum = (int)StkInfo[nex].ScripRecords[nCode].IntradayChart[i].Qty;
                         break;
                     }
                 }
 
                 request.Offset = Code;
-                StkInfo[nex].ScripRecords[nCode].UpdateFlag = 0;
+                StkInfo[nex].ScripRecords[nCode].Rank = 0;
 
-                if (BC.DataFeed.isReady && request.Checksum > 0)
-                    BC.DataFeed.SendData(ErrorLogger.ToBytes(request)); //To Get Latest Records
+                if (BC.DataFeed.IsPrimaryLinked && request.Checksum > 0)
+                    BC.DataFeed.SendPrimary(ErrorLogger.ToBytes(request)); //To Get Latest Records
             }
 
             string scripName = new string(StkInfo[nex].ScripRecords[nCode].ScripName);
@@ -511,78 +511,78 @@ namespace CalmeTra
             var scrip = StkInfo[mo_exchange].ScripRecords[scripIndex];
             bool fromMarketOpen = StkInfo[mo_exchange].SourceKind == ((char)RateTypes.FIXED_FOUR_DECIMAL).ToString();
 
-            if (scrip.HistoryCount > -1 && scrip.HistoryCount == scrip.HistoryLastIndex + 1)
+            if (scrip.Flags > -1 && scrip.Flags == scrip.StatusCode + 1)
             {
-                for (i = 0; i < scrip.HistoryCount; i++)
+                for (i = 0; i < scrip.Flags; i++)
                 {
-                    if (fromMarketOpen && scrip.HistoryTicks[i].DtTm % 86400 < StartTime)
+                    if (fromMarketOpen && scrip.TradeChart[i].DtTm % 86400 < StartTime)
                         continue;
 
-                    slot = scrip.HistoryTicks[i].DtTm / interval_study;
+                    slot = scrip.TradeChart[i].DtTm / interval_study;
                     if (slot != lastSlot)
                     {
                         lastSlot = slot;
                         count++;
-                        move_data[count].Id = scrip.HistoryTicks[i].DtTm;
-                        move_data[count].Yaw = scrip.HistoryTicks[i].Rate;
-                        move_data[count].Roll = scrip.HistoryTicks[i].Rate;
-                        move_data[count].Pitch = scrip.HistoryTicks[i].Rate;
-                        move_data[count].Heading = scrip.HistoryTicks[i].Rate;
-                        move_data[count].Ticks = scrip.HistoryTicks[i].Qty;
-                        qty = scrip.HistoryTicks[i].Qty;
-                        move_data[count].Offset += scrip.HistoryTicks[i].Rate * (float)scrip.HistoryTicks[i].Qty;
+                        move_data[count].Id = scrip.TradeChart[i].DtTm;
+                        move_data[count].Yaw = scrip.TradeChart[i].Rate;
+                        move_data[count].Roll = scrip.TradeChart[i].Rate;
+                        move_data[count].Pitch = scrip.TradeChart[i].Rate;
+                        move_data[count].Heading = scrip.TradeChart[i].Rate;
+                        move_data[count].Ticks = scrip.TradeChart[i].Qty;
+                        qty = scrip.TradeChart[i].Qty;
+                        move_data[count].Offset += scrip.TradeChart[i].Rate * (float)scrip.TradeChart[i].Qty;
                         move_data[count].Gain = move_data[count].Offset / move_data[count].Ticks;
                     }
                     else
                     {
-                        move_data[count].Id = scrip.HistoryTicks[i].DtTm;
-                        if (move_data[count].Roll < scrip.HistoryTicks[i].Rate)
-                            move_data[count].Roll = scrip.HistoryTicks[i].Rate;
-                        if (move_data[count].Pitch > scrip.HistoryTicks[i].Rate)
-                            move_data[count].Pitch = scrip.HistoryTicks[i].Rate;
-                        move_data[count].Heading = scrip.HistoryTicks[i].Rate;
-                        qty = scrip.HistoryTicks[i].Qty;
+                        move_data[count].Id = scrip.TradeChart[i].DtTm;
+                        if (move_data[count].Roll < scrip.TradeChart[i].Rate)
+                            move_data[count].Roll = scrip.TradeChart[i].Rate;
+                        if (move_data[count].Pitch > scrip.TradeChart[i].Rate)
+                            move_data[count].Pitch = scrip.TradeChart[i].Rate;
+                        move_data[count].Heading = scrip.TradeChart[i].Rate;
+                        qty = scrip.TradeChart[i].Qty;
                         move_data[count].Ticks = qty + move_data[count].Ticks;
-                        move_data[count].Offset += scrip.HistoryTicks[i].Rate * (float)scrip.HistoryTicks[i].Qty;
+                        move_data[count].Offset += scrip.TradeChart[i].Rate * (float)scrip.TradeChart[i].Qty;
                         move_data[count].Gain = move_data[count].Offset / move_data[count].Ticks;
                     }
                     volSum += qty;
                 }
 
-                for (i = 0; i < scrip.LiveLastIndex; i++)
+                for (i = 0; i < scrip.Mode; i++)
                 {
-                    if (fromMarketOpen && scrip.LiveTicks[i].DtTm % 86400 < StartTime)
+                    if (fromMarketOpen && scrip.IntradayChart[i].DtTm % 86400 < StartTime)
                         continue;
 
-                    slot = scrip.LiveTicks[i].DtTm / interval_study;
+                    slot = scrip.IntradayChart[i].DtTm / interval_study;
                     if (slot != lastSlot)
                     {
                         lastSlot = slot;
                         count++;
-                        move_data[count].Id = scrip.LiveTicks[i].DtTm;
-                        move_data[count].Yaw = scrip.LiveTicks[i].Rate;
-                        move_data[count].Roll = scrip.LiveTicks[i].Rate;
-                        move_data[count].Pitch = scrip.LiveTicks[i].Rate;
-                        move_data[count].Heading = scrip.LiveTicks[i].Rate;
-                        qty = scrip.LiveTicks[i].Qty - volSum;
+                        move_data[count].Id = scrip.IntradayChart[i].DtTm;
+                        move_data[count].Yaw = scrip.IntradayChart[i].Rate;
+                        move_data[count].Roll = scrip.IntradayChart[i].Rate;
+                        move_data[count].Pitch = scrip.IntradayChart[i].Rate;
+                        move_data[count].Heading = scrip.IntradayChart[i].Rate;
+                        qty = scrip.IntradayChart[i].Qty - volSum;
                         move_data[count].Ticks = qty;
-                        move_data[count].Offset += scrip.LiveTicks[i].Rate * (float)qty;
+                        move_data[count].Offset += scrip.IntradayChart[i].Rate * (float)qty;
                         move_data[count].Gain = move_data[count].Offset / move_data[count].Ticks;
                     }
                     else
                     {
-                        move_data[count].Id = scrip.LiveTicks[i].DtTm;
-                        if (move_data[count].Roll < scrip.LiveTicks[i].Rate)
-                            move_data[count].Roll = scrip.LiveTicks[i].Rate;
-                        if (move_data[count].Pitch > scrip.LiveTicks[i].Rate)
-                            move_data[count].Pitch = scrip.LiveTicks[i].Rate;
-                        move_data[count].Heading = scrip.LiveTicks[i].Rate;
-                        qty = scrip.LiveTicks[i].Qty - volSum;
+                        move_data[count].Id = scrip.IntradayChart[i].DtTm;
+                        if (move_data[count].Roll < scrip.IntradayChart[i].Rate)
+                            move_data[count].Roll = scrip.IntradayChart[i].Rate;
+                        if (move_data[count].Pitch > scrip.IntradayChart[i].Rate)
+                            move_data[count].Pitch = scrip.IntradayChart[i].Rate;
+                        move_data[count].Heading = scrip.IntradayChart[i].Rate;
+                        qty = scrip.IntradayChart[i].Qty - volSum;
                         move_data[count].Ticks = qty + move_data[count].Ticks;
-                        move_data[count].Offset += scrip.LiveTicks[i].Rate * (float)qty;
+                        move_data[count].Offset += scrip.IntradayChart[i].Rate * (float)qty;
                         move_data[count].Gain = move_data[count].Offset / move_data[count].Ticks;
                     }
-                    volSum = scrip.LiveTicks[i].Qty;
+                    volSum = scrip.IntradayChart[i].Qty;
                 }
             }
 
@@ -594,16 +594,16 @@ namespace CalmeTra
 
             if (no_of_rows_in_grid < 0)
             {
-                for (i = 0; i < scrip.BarCount; i++)
+                for (i = 0; i < scrip.Multiplier; i++)
                 {
-                    move_data[i].Id = scrip.Bars[i].Time;
-                    move_data[i].Yaw = scrip.Bars[i].Open;
-                    move_data[i].Roll = scrip.Bars[i].High;
-                    move_data[i].Pitch = scrip.Bars[i].Low;
-                    move_data[i].Heading = scrip.Bars[i].Close;
-                    move_data[i].Ticks = scrip.Bars[i].Qty;
-                    move_data[i].Offset = scrip.Bars[i].Value;
-                    move_data[i].Gain = scrip.Bars[i].ATP;
+                    move_data[i].Id = scrip.MarketMovement[i].Time;
+                    move_data[i].Yaw = scrip.MarketMovement[i].Open;
+                    move_data[i].Roll = scrip.MarketMovement[i].High;
+                    move_data[i].Pitch = scrip.MarketMovement[i].Low;
+                    move_data[i].Heading = scrip.MarketMovement[i].Close;
+                    move_data[i].Ticks = scrip.MarketMovement[i].Qty;
+                    move_data[i].Offset = scrip.MarketMovement[i].Value;
+                    move_data[i].Gain = scrip.MarketMovement[i].ATP;
                 }
 
                 tot_list = i - 1 + no_of_items;
@@ -624,57 +624,57 @@ namespace CalmeTra
             var scrip = StkInfo[mo_exchange].ScripRecords[scripIndex];
             bool fromMarketOpen = StkInfo[mo_exchange].SourceKind == ((char)RateTypes.FIXED_FOUR_DECIMAL).ToString();
 
-            if (scrip.HistoryCount > -1 && scrip.HistoryCount == scrip.HistoryLastIndex + 1)
+            if (scrip.Flags > -1 && scrip.Flags == scrip.StatusCode + 1)
             {
-                for (i = 0; i < scrip.HistoryCount; i++)
+                for (i = 0; i < scrip.Flags; i++)
                 {
-                    if (fromMarketOpen && scrip.HistoryTicks[i].DtTm % 86400 < StartTime)
+                    if (fromMarketOpen && scrip.TradeChart[i].DtTm % 86400 < StartTime)
                         continue;
 
                     count++;
                     count_items_loaded++;
-                    move_data[count].Id = scrip.HistoryTicks[i].DtTm;
-                    move_data[count].Yaw = scrip.HistoryTicks[i].Rate;
-                    move_data[count].Roll = scrip.HistoryTicks[i].Rate;
-                    move_data[count].Pitch = scrip.HistoryTicks[i].Rate;
-                    move_data[count].Heading = scrip.HistoryTicks[i].Rate;
-                    move_data[count].Ticks = scrip.HistoryTicks[i].Qty;
-                    move_data[count].Offset += scrip.HistoryTicks[i].Rate * (float)scrip.HistoryTicks[i].Qty;
+                    move_data[count].Id = scrip.TradeChart[i].DtTm;
+                    move_data[count].Yaw = scrip.TradeChart[i].Rate;
+                    move_data[count].Roll = scrip.TradeChart[i].Rate;
+                    move_data[count].Pitch = scrip.TradeChart[i].Rate;
+                    move_data[count].Heading = scrip.TradeChart[i].Rate;
+                    move_data[count].Ticks = scrip.TradeChart[i].Qty;
+                    move_data[count].Offset += scrip.TradeChart[i].Rate * (float)scrip.TradeChart[i].Qty;
                     move_data[count].Gain = move_data[count].Offset / move_data[count].Ticks;
-                    volSum += scrip.HistoryTicks[i].Qty;
+                    volSum += scrip.TradeChart[i].Qty;
                 }
             }
             else
             {
-                for (i = 0; i < scrip.BarCount; i++)
+                for (i = 0; i < scrip.Multiplier; i++)
                 {
-                    move_data[i].Id = scrip.Bars[i].Time;
-                    move_data[i].Yaw = scrip.Bars[i].Open;
-                    move_data[i].Roll = scrip.Bars[i].High;
-                    move_data[i].Pitch = scrip.Bars[i].Low;
-                    move_data[i].Heading = scrip.Bars[i].Close;
-                    move_data[i].Ticks = scrip.Bars[i].Qty;
-                    move_data[i].Offset = scrip.Bars[i].Value;
-                    move_data[i].Gain = scrip.Bars[i].ATP;
+                    move_data[i].Id = scrip.MarketMovement[i].Time;
+                    move_data[i].Yaw = scrip.MarketMovement[i].Open;
+                    move_data[i].Roll = scrip.MarketMovement[i].High;
+                    move_data[i].Pitch = scrip.MarketMovement[i].Low;
+                    move_data[i].Heading = scrip.MarketMovement[i].Close;
+                    move_data[i].Ticks = scrip.MarketMovement[i].Qty;
+                    move_data[i].Offset = scrip.MarketMovement[i].Value;
+                    move_data[i].Gain = scrip.MarketMovement[i].ATP;
                 }
             }
 
-            for (i = 0; i <= scrip.LiveLastIndex; i++)
+            for (i = 0; i <= scrip.Mode; i++)
             {
-                if (fromMarketOpen && scrip.LiveTicks[i].DtTm % 86400 < StartTime)
+                if (fromMarketOpen && scrip.IntradayChart[i].DtTm % 86400 < StartTime)
                     continue;
 
                 count_items_loaded++;
                 count++;
-                move_data[count].Id = scrip.LiveTicks[i].DtTm;
-                move_data[count].Yaw = scrip.LiveTicks[i].Rate;
-                move_data[count].Roll = scrip.LiveTicks[i].Rate;
-                move_data[count].Pitch = scrip.LiveTicks[i].Rate;
-                move_data[count].Heading = scrip.LiveTicks[i].Rate;
-                move_data[count].Ticks = scrip.LiveTicks[i].Qty - volSum;
-                move_data[count].Offset += scrip.LiveTicks[i].Rate * (float)move_data[count].Ticks;
+                move_data[count].Id = scrip.IntradayChart[i].DtTm;
+                move_data[count].Yaw = scrip.IntradayChart[i].Rate;
+                move_data[count].Roll = scrip.IntradayChart[i].Rate;
+                move_data[count].Pitch = scrip.IntradayChart[i].Rate;
+                move_data[count].Heading = scrip.IntradayChart[i].Rate;
+                move_data[count].Ticks = scrip.IntradayChart[i].Qty - volSum;
+                move_data[count].Offset += scrip.IntradayChart[i].Rate * (float)move_data[count].Ticks;
                 move_data[count].Gain = move_data[count].Offset / move_data[count].Ticks;
-                volSum = scrip.LiveTicks[i].Qty;
+                volSum = scrip.IntradayChart[i].Qty;
             }
 
             if (count != -1)
@@ -896,7 +896,7 @@ namespace CalmeTra
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
 
-             if (keyData == (Keys)Shortcut.Esc)
+             if (keyData == Keys.Escape)
             {
 
                 this.Close();

@@ -34,7 +34,6 @@ namespace CalmeTra
         private bool IsSaving = false;
         private int SelectedRowIndex = -1;
         private List<string> ExportLines = new List<string>();
-        private IContainer components = null;
 
         #region Constructor
         public StrategyForm(BroadCastConverterObj bcobj)
@@ -48,7 +47,7 @@ namespace CalmeTra
             ReportSummaryGroup.Visible = false;
             ChartLineOption.Checked = true;
             converter = bcobj;
-            converter.DataFeed.IpPort.OnDataIn += new nsoftware.IPWorks.Ipport.OnDataInHandler(OnDataIn);
+            converter.DataFeed.primaryConnection.OnDataIn += new nsoftware.IPWorks.Ipport.OnDataInHandler(OnDataIn);
             converter.StrategyWindow = this;
             GroupSelector = new frmGroupSelect(converter);
             ScripSelector = new FormScripSelection(converter);
@@ -192,28 +191,28 @@ namespace CalmeTra
 
         private void ReadIncomingPackets()
         {
-            FrameRecord frame = default(FrameRecord);
+            OrderRecord frame = default(OrderRecord);
             Byte[] frameBytes = new Byte[CurrentScanState.Available];
 
             while (CurrentScanState.Available >= Marshal.SizeOf(frame))
             {
                 CurrentScanState.Peek(frameBytes, frameBytes.Length);
-                frame = ErrorLogger.RawMemoryToStructure<FrameRecord>(frameBytes);
+                frame = ErrorLogger.RawMemoryToStructure<OrderRecord>(frameBytes);
 
                 int headerLength = Marshal.SizeOf(frame);
-                if (frame.Stamp < 0 || frame.Stamp > int.MaxValue - headerLength)
+                if (frame.Quantity < 0 || frame.Quantity > int.MaxValue - headerLength)
                 {
                     CurrentScanState.Reset();
                     return;
                 }
 
-                int totalLength = headerLength + frame.Stamp;
+                int totalLength = headerLength + frame.Quantity;
                 if (CurrentScanState.Available < totalLength)
                 {
                     return;
                 }
 
-                if (frame.Sync != 5)
+                if (frame.Route != 5)
                 {
                     CurrentScanState.Read(new Byte[totalLength], totalLength);
                     continue;
@@ -224,7 +223,7 @@ namespace CalmeTra
                 {
                     if (Groups[i].Status == 0)
                     {
-                        if (Groups[i].Trades[0].Exchange == frame.Tag.Code && Groups[i].Trades[0].ProductCode == frame.Tag.Number)
+                        if (Groups[i].Trades[0].Exchange == frame.Meta.Code && Groups[i].Trades[0].ProductCode == frame.Meta.Number)
                         {
                             records = LoadRecords(Groups[i].Trades[0].Exchange, Groups[i].Trades[0].ProductCode);
                             AppendRecords(i, 0, '7', records);
@@ -235,7 +234,7 @@ namespace CalmeTra
                     {
                         for (int j = 0; j < Groups[i].Trades.Length; j++)
                         {
-                            if (Groups[i].Trades[j].Exchange == frame.Tag.Code && Groups[i].Trades[j].ProductCode == frame.Tag.Number)
+                            if (Groups[i].Trades[j].Exchange == frame.Meta.Code && Groups[i].Trades[j].ProductCode == frame.Meta.Number)
                             {
                                 records = LoadRecords(Groups[i].Trades[j].Exchange, Groups[i].Trades[j].ProductCode);
                                 AppendRecords(i, j, '7', records);
@@ -301,7 +300,7 @@ namespace CalmeTra
                 {
                     strDestPath = file;
                     bool lstExists = true;
-                    string[] art = strDestPath.Split('\\');
+                    string[] art = strDestPath.Split('\\', '/');
                     string fileToImport = art[art.Length - 1];
                     string[] splittedFileName = fileToImport.Split('_', '.');
 

@@ -17,7 +17,7 @@ namespace CalmeTra
         {
             int maxDDAmount;
             int next_index = -1;
-            WorkerState instrument = ttype.Scrip.Settlement;
+            WorkerState instrument = ttype.TimeDataSource.Settlement;
             int InstrIndex = 0;
 
             while (InstrIndex < ReportItems.Length)
@@ -30,9 +30,9 @@ namespace CalmeTra
                 InstrIndex++;
             }
 
-            maxDDAmount = ttype.dTotDD + ttype.dMidDD;
+            maxDDAmount = ttype.WinningTrades + ttype.LosingTrades;
             
-            instrument.Status = instrument.Status + trades_back.list_str[20] + maxDDAmount + trades_back.list_str[20] + ttype.dTotDD + trades_back.list_str[20] + ttype.dMidDD + trades_back.list_str[20] + Math.Round((double)(ttype.netProfit * 100f), MidpointRounding.AwayFromZero) + trades_back.list_str[20] + Math.Round((double)(ttype.maxDD * 100f), MidpointRounding.AwayFromZero) + trades_back.list_str[20] + Math.Truncate((double)ttype.nTrades) + trades_back.list_str[20] + Math.Truncate((double)ttype.winTrades) + trades_back.list_str[20] + Math.Truncate((double)(ttype.nTrades / maxDDAmount));
+            instrument.Status = instrument.Status + "," + maxDDAmount + "," + ttype.WinningTrades + "," + ttype.LosingTrades + "," + Math.Round((double)(ttype.WinningRatio * 100f), MidpointRounding.AwayFromZero) + "," + Math.Round((double)(ttype.LosingRatio * 100f), MidpointRounding.AwayFromZero) + "," + Math.Truncate((double)ttype.NetProfit) + "," + Math.Truncate((double)ttype.ProfitFactor) + "," + Math.Truncate((double)(ttype.NetProfit / maxDDAmount));
             instrument.Messages.Add(instrument.Status);
             instrument.Progress = instrument.Messages.Count - 1;
             instrument.Worker.ReportProgress(instrument.Progress, instrument);
@@ -42,11 +42,11 @@ namespace CalmeTra
             if (instrument.Progress == instrument.RowCount)
             {
                 string profi = "";
-                if (Groups[instrument.JobId].Series == 63) profi = trades_back.list_str[26];
-                if (Groups[instrument.JobId].Series == 64) profi = trades_back.list_str[27];
-                if (Groups[instrument.JobId].Series == 65) profi = trades_back.list_str[28];
+                if (Groups[instrument.JobId].Series == 63) profi = "Futures";
+                if (Groups[instrument.JobId].Series == 64) profi = "InstitutionalForex";
+                if (Groups[instrument.JobId].Series == 65) profi = "RetailForex";
 
-                string filter = BroadCastConverterObj.ExportDirectory + profi + "_" + Groups[instrument.JobId].Trades[0].StrategyName + "_" + DateTime.Today.ToString("dd.MM.yyyy") + ".csv";
+                string filter = BroadCastConverterObj.ExportDirectory + profi + "_" + Groups[instrument.JobId].Trades[0].strategyName + "_" + DateTime.Today.ToString("dd.MM.yyyy") + ".csv";
                 
                 File.WriteAllLines(filter, instrument.Messages);
             }

@@ -103,11 +103,11 @@ namespace ColorPickerUi {
             LongRecord[] records;
             float[][] simulated = TradeSimulator.SimulateTrades2(series1, series2, series3, series5, series6, series7, pairSeries, signalSeries, entryPrices, exitPrices, zValues, xValues, yValues, indexValues, record.OrderBooks[bookIndex].Info.Variant243H, record.Segment, setting1, setting2, setting3, setting4, setting5, setting6, out records);
             if (records != null)
-                return this.CreateStudyResult(record, bookIndex, records);
+                return CreateStudyResult(record, bookIndex, records);
             return default(IndicatorResult);
         }
 
-        private IndicatorResult CreateStudyResult(ScripDetailRecord record, int bookIndex, LongRecord[] trades) {
+        internal static IndicatorResult CreateStudyResult(ScripDetailRecord record, int bookIndex, LongRecord[] trades) {
             IndicatorResult result = new IndicatorResult();
             float grossProfit = 0f, grossLoss = 0f;
             float costPercent = record.OrderBooks[bookIndex].Info.Variant243H.Limit;

@@ -6,16 +6,7 @@ namespace ColorPickerUi
 {
     internal partial class ColorPickerForm : Form
     {
-        public int FirstIndex;
-        public int SecondIndex;
-        public int ThirdIndex;
-        public int FourthIndex;
-        public int FifthComboIndex;
-        public int ActionSelector;
-        public int DateIndex;
 
-        Label FooterLabel;
-        internal new PickerControls Controls;
 
         void ShowDetailedMessage(string firstCaption, int firstIndex, string secondCaption, string firstText, string thirdCaption, int thirdIndex, string fourthCaption, string secondText, int radioIndex, Color firstColor, Color secondColor)
         {

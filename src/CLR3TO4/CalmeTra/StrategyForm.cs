@@ -8,11 +8,9 @@ using System.Windows.Forms;
 using WeifenLuo.WinFormsUI.Docking;
 namespace CalmeTra
 {
-    public class StrategyForm : DockContent
+    public partial class StrategyForm : DockContent
     {
 
-        private CheckBox AutoRefreshCheck;
-        public DataGridView GridSignalReport;
         public void SaveCsvFile(DataGridView Dgv, string FileName)
         {
             List<string> outputCsv = new List<string>();

@@ -12,7 +12,7 @@ namespace CalmeTra
 
         private void ProcessReceivedRecord()
         {
-            while (openBuffer.Count >= Marshal.SizeOf(typeof(OrderRecord)))
+            while (openBuffer.Available >= Marshal.SizeOf(typeof(OrderRecord)))
             {
                 byte[] HeaderData = new byte[Marshal.SizeOf(typeof(OrderRecord))];
 
@@ -20,22 +20,22 @@ namespace CalmeTra
 
                 OrderRecord tMsgHeader = ErrorLogger.RawMemoryToStructure<OrderRecord>(HeaderData);
 
-                if (openBuffer.Count < Marshal.SizeOf(tMsgHeader) + tMsgHeader.Quantity)
+                if (openBuffer.Available < Marshal.SizeOf(tMsgHeader) + tMsgHeader.Quantity)
                     break;
 
                 //清除已讀出header的部分
-                openBuffer.Dequeue(HeaderData, Marshal.SizeOf(tMsgHeader));
+                openBuffer.Read(HeaderData, Marshal.SizeOf(tMsgHeader));
 
                 if (tMsgHeader.Meta.Compression == 1)
                 {
                     byte[] ZipData = new byte[tMsgHeader.Quantity];
-                    openBuffer.Dequeue(ZipData, tMsgHeader.Quantity);
+                    openBuffer.Read(ZipData, tMsgHeader.Quantity);
                     byte[] CmdData = DecompressBz2(ZipData);
 
                     tMsgHeader.Meta.Compression = 0;
                     tMsgHeader.Quantity = CmdData.Length;
-                    openBuffer.Enqueue(ErrorLogger.ToBytes(tMsgHeader), Marshal.SizeOf(typeof(OrderRecord)));
-                    openBuffer.Enqueue(CmdData, CmdData.Length);
+                    openBuffer.WriteExpanding(ErrorLogger.ToBytes(tMsgHeader), Marshal.SizeOf(typeof(OrderRecord)));
+                    openBuffer.WriteExpanding(CmdData, CmdData.Length);
                     Array.Clear(ZipData, 0, ZipData.Length);
                     Array.Clear(CmdData, 0, CmdData.Length);
                     continue;
@@ -49,7 +49,7 @@ namespace CalmeTra
                             BarRecords = new CompositeRecord[(int)tMsgHeader.Tier];
                             for (int i = 0; i < tMsgHeader.Tier; i++)
                             {
-                                openBuffer.Dequeue(temp, tMsgHeader.Depth);
+                                openBuffer.Read(temp, tMsgHeader.Depth);
                                 BarRecords[i].Price = ErrorLogger.RawMemoryToStructure<TEODDataReplyRecord>(temp);
                             }
                         }
@@ -60,7 +60,7 @@ namespace CalmeTra
                             BarRecords = new CompositeRecord[(int)tMsgHeader.Tier];
                             for (int i = 0; i < tMsgHeader.Tier; i++)
                             {
-                                openBuffer.Dequeue(temp, tMsgHeader.Depth);
+                                openBuffer.Read(temp, tMsgHeader.Depth);
                                 BarRecords[i].Quote = ErrorLogger.RawMemoryToStructure<TickRecord>(temp);
                             }
                         }
@@ -71,7 +71,7 @@ namespace CalmeTra
                             BarRecords = new CompositeRecord[(int)tMsgHeader.Tier];
                             for (int i = 0; i < tMsgHeader.Tier; i++)
                             {
-                                openBuffer.Dequeue(temp, tMsgHeader.Depth);
+                                openBuffer.Read(temp, tMsgHeader.Depth);
                                 BarRecords[i].Flags = ErrorLogger.RawMemoryToStructure<FlagPair>(temp);
                             }
                             LastDate = BarRecords[0].Flags.Rank;
@@ -83,7 +83,7 @@ namespace CalmeTra
                             BarRecords = new CompositeRecord[(int)tMsgHeader.Tier];
                             for (int i = 0; i < tMsgHeader.Tier; i++)
                             {
-                                openBuffer.Dequeue(temp, tMsgHeader.Depth);
+                                openBuffer.Read(temp, tMsgHeader.Depth);
                                 BarRecords[i].Metrics = ErrorLogger.RawMemoryToStructure<SizedQuote>(temp);
                             }
                         }
@@ -91,14 +91,14 @@ namespace CalmeTra
                     case 20:
                         {
                             byte[] temp = new byte[Marshal.SizeOf(typeof(TEODHandshakeRecord))];
-                            openBuffer.Dequeue(temp, Marshal.SizeOf(typeof(TEODHandshakeRecord)));
+                            openBuffer.Read(temp, Marshal.SizeOf(typeof(TEODHandshakeRecord)));
                             LastHandshakeRecTime = DateTime.Now;
                             break;
                         }
                     case 101:
                         {
                             byte[] temp = new byte[Marshal.SizeOf(typeof(SubscriptionRecord))];
-                            openBuffer.Dequeue(temp, Marshal.SizeOf(typeof(SubscriptionRecord)));
+                            openBuffer.Read(temp, Marshal.SizeOf(typeof(SubscriptionRecord)));
                             CompositeRecord[] a = new CompositeRecord[1];
                             a[0].Header = ErrorLogger.RawMemoryToStructure<SubscriptionRecord>(temp);
                             for (int k = 0; k < QuoteRecords.Length; k++)
@@ -116,7 +116,7 @@ namespace CalmeTra
                             CompositeRecord[] a = new CompositeRecord[(int)tMsgHeader.Tier];
                             for (int i = 0; i < tMsgHeader.Tier; i++)
                             {
-                                openBuffer.Dequeue(temp, Marshal.SizeOf(typeof(NameRecord2)));
+                                openBuffer.Read(temp, Marshal.SizeOf(typeof(NameRecord2)));
                                 a[i].Name = ErrorLogger.RawMemoryToStructure<NameRecord2>(temp);
                                 switch (a[i].Name.Id)
                                 {
@@ -155,13 +155,13 @@ namespace CalmeTra
                         for (int i = 0; i < tMsgHeader.Tier; i++)
                         {
                             byte[] temp = new byte[Marshal.SizeOf(typeof(SessionRecord))];
-                            openBuffer.Dequeue(temp, Marshal.SizeOf(typeof(SessionRecord)));
+                            openBuffer.Read(temp, Marshal.SizeOf(typeof(SessionRecord)));
                         }
                         break;
                     case 62:
                         {
                             byte[] temp = new byte[Marshal.SizeOf(typeof(ExtendedBlock))];
-                            openBuffer.Dequeue(temp, Marshal.SizeOf(typeof(ExtendedBlock)));
+                            openBuffer.Read(temp, Marshal.SizeOf(typeof(ExtendedBlock)));
                             ExtendedBlock block = ErrorLogger.RawMemoryToStructure<ExtendedBlock>(temp);
                             CompositeRecord[] a = new CompositeRecord[1];
                             a[0].Extended = block;
@@ -186,7 +186,7 @@ namespace CalmeTra
                             CompositeRecord[] a = new CompositeRecord[(int)tMsgHeader.Tier];
                             for (int i = 0; i < tMsgHeader.Tier; i++)
                             {
-                                openBuffer.Dequeue(temp, tMsgHeader.Depth);
+                                openBuffer.Read(temp, tMsgHeader.Depth);
                                 a[i].TradeSignal = ErrorLogger.RawMemoryToStructure<LanmeNixSignalRecord>(temp);
                             }
                             for (int k = 0; k < QuoteRecords.Length; k++)
@@ -200,7 +200,7 @@ namespace CalmeTra
                     case 66:
                         {
                             byte[] temp = new byte[Marshal.SizeOf(typeof(ExtendedBlock))];
-                            openBuffer.Dequeue(temp, Marshal.SizeOf(typeof(ExtendedBlock)));
+                            openBuffer.Read(temp, Marshal.SizeOf(typeof(ExtendedBlock)));
                             CompositeRecord[] a = new CompositeRecord[1];
                             a[0].Extended = ErrorLogger.RawMemoryToStructure<ExtendedBlock>(temp);
                             for (int k = 0; k < QuoteRecords.Length; k++)
@@ -217,7 +217,7 @@ namespace CalmeTra
                             CompositeRecord[] a = new CompositeRecord[(int)tMsgHeader.Tier];
                             for (int i = 0; i < tMsgHeader.Tier; i++)
                             {
-                                openBuffer.Dequeue(temp, tMsgHeader.Depth);
+                                openBuffer.Read(temp, tMsgHeader.Depth);
                                 a[i].Extended = ErrorLogger.RawMemoryToStructure<ExtendedBlock>(temp);
                             }
                             for (int k = 0; k < QuoteRecords.Length; k++)
@@ -235,7 +235,7 @@ namespace CalmeTra
                             CompositeRecord[] a = new CompositeRecord[(int)tMsgHeader.Tier];
                             for (int i = 0; i < tMsgHeader.Tier; i++)
                             {
-                                openBuffer.Dequeue(temp, tMsgHeader.Depth);
+                                openBuffer.Read(temp, tMsgHeader.Depth);
                                 a[i].TradeSignal = ErrorLogger.RawMemoryToStructure<LanmeNixSignalRecord>(temp);
                             }
                             for (int k = 0; k < QuoteRecords.Length; k++)
@@ -252,11 +252,11 @@ namespace CalmeTra
                     case 69:
                         {
                             byte[] FileName = new byte[20];
-                            openBuffer.Dequeue(FileName, 20);
+                            openBuffer.Read(FileName, 20);
                             string s = Encoding.ASCII.GetString(FileName);
                             int SizeOfFile = tMsgHeader.Quantity - 20;
                             byte[] FileData = new byte[SizeOfFile];
-                            openBuffer.Dequeue(FileData, SizeOfFile);
+                            openBuffer.Read(FileData, SizeOfFile);
                             FileStream aFile = new FileStream(PluginDirectory + s, FileMode.OpenOrCreate, FileAccess.Write);
                             aFile.Write(FileData, 0, SizeOfFile);
                             aFile.Close();
@@ -269,10 +269,10 @@ namespace CalmeTra
                             CompositeRecord[] a = new CompositeRecord[(int)tMsgHeader.Tier];
                             for (int i = 0; i < tMsgHeader.Tier; i++)
                             {
-                                openBuffer.Dequeue(temp, tMsgHeader.Depth);
+                                openBuffer.Read(temp, tMsgHeader.Depth);
                                 a[i].Marker = ErrorLogger.RawMemoryToStructure<IndexedFlag>(temp);
                                 byte[] comment = new byte[(int)a[i].Marker.Flag];
-                                openBuffer.Dequeue(comment, a[i].Marker.Flag);
+                                openBuffer.Read(comment, a[i].Marker.Flag);
                                 a[i].Comment = Encoding.ASCII.GetString(comment);
                             }
                             for (int k = 0; k < QuoteRecords.Length; k++)
@@ -285,7 +285,7 @@ namespace CalmeTra
                         catch (Exception e) { ErrorLogger.LogError(e); }
                         break;
                     default:
-                        openBuffer.Clear();
+                        openBuffer.Reset();
                         break;
                 }
 

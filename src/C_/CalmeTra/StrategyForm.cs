@@ -27,7 +27,7 @@ namespace CalmeTra
                     {
                         if (Groups[i].Status == _strategytype)
                         {
-                            string cb_add_strategy_datasource = Groups[i].Trades[0].strategyName + " - " + Groups[i].Trades[0].strategyAcronym;
+                            string cb_add_strategy_datasource = Groups[i].Trades[0].strategyName + " - " + Groups[i].Trades[0].strategyName;
 
                             if (!AlertTypeBox.Items.Contains(cb_add_strategy_datasource))
                             {
@@ -44,7 +44,7 @@ namespace CalmeTra
                         {
                             for (int j = 0; j < Groups[i].Trades.Length; j++)
                             {
-                                string cb_add_strategydata_datasource = Groups[i].Trades[j].strategyData;
+                                string cb_add_strategydata_datasource = Groups[i].Trades[j].strategyName;
 
                                 if (!AlertTypeBox.Items.Contains(cb_add_strategydata_datasource))
                                 {
@@ -148,7 +148,7 @@ namespace CalmeTra
                                 strpec[x]);
                             }
 
-                            string location = BroadCastConverterObj.ExportDirectory + Groups[_signalrow].Trades[0].strategyAcronym +
+                            string location = BroadCastConverterObj.ExportDirectory + Groups[_signalrow].Trades[0].strategyName +
                                 "_" + DateTime.Now.ToString("yyyyMMddhhmmss") + ".csv";
 
                             System.IO.File.WriteAllLines(location, exportData);
@@ -233,7 +233,7 @@ namespace CalmeTra
                 }
 
                 int index = ParamGrid.Rows.Add(groupIndex,
-                    Groups[groupIndex].Trades[0].strategyAcronym + "_" + Groups[groupIndex].Series,
+                    Groups[groupIndex].Trades[0].strategyName + "_" + Groups[groupIndex].Series,
                     snapshotCount,
                     0);
             }

@@ -171,12 +171,12 @@ namespace CalmeTra
                 float priceAC1 =
                     TradeSymbols[tgServerNR]
                         .ScripRecords[codethTG]
-                        .TG_AC1;
+                        .PriceChange;
 
                 if (priceAC1 == 0)
                     priceAC1 = TradeSymbols[tgServerNR]
                                  .ScripRecords[codethTG]
-                                 .TG_AC2;
+                                 .LastPrice;
 
                 float signalPrice = record.SignalRate;
 
@@ -186,7 +186,7 @@ namespace CalmeTra
                 float slPrice = CalculateLossPercent(record.EntryStopLoss, signalPrice,
                                                      record.Action);
 
-                float earnRate     = SafeDivide(entryPrice, slPrice);
+                float earnRate2    = SafeDivide(entryPrice, slPrice);
                 float targetPrice2 = SafeRatio(peaKPrice, slPrice);
 
                 #region 更新觸價信號
@@ -266,7 +266,7 @@ namespace CalmeTra
                     float  pkr = record.PeakPrice;
                     float  pak = peaKPrice;
                     float  phr = entryPrice;
-                    float  etr = earnRate;
+                    float  etr = earnRate2;
                     float  sto = slPrice;
                     string chr = exch_sp.ToString();
                     int    cod = record.Code;

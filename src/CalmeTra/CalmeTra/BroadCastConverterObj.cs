@@ -91,6 +91,7 @@ namespace CalmeTra
         internal bool IsPaused = false;
         internal bool IsLoaded = false;
         internal bool IsLive = false;
+        internal bool m_bExtendedHours = false;
         private bool IsDataRequestSent = false;
         private bool IsHeaderSent = false;
         private bool isDataDirty = false;

@@ -108,19 +108,19 @@ namespace CalmeTra
         {
             float[] array = null;
             int count = System.Math.Min(this.FNextRHSBarTick + 1, this.LastVisibleRecord);
-            this.CalculateMovingAverage(index, column, Series[index].Variant243E.Period, Series[index].Variant243E.MaType, 0, values);
+            this.CalculateMovingAverage(index, column, Series[index].Variant243E.Floor, Series[index].Variant243E.Band, 0, values);
             if (Indicators[index].Styles[column].Widths == null)
             return;
             array = new float[Indicators[index].Styles[column].Widths.Length];
             Array.Copy(Indicators[index].Styles[column].Widths, array, array.Length);
-            this.ComputeStandardDeviation(index, column, values, Series[index].Variant243E.Period, (char)Series[index].Variant243E.MaType);
+            this.ComputeStandardDeviation(index, column, values, Series[index].Variant243E.Floor, (char)Series[index].Variant243E.Band);
             float[] array2 = new float[Indicators[index].Styles[column].Widths.Length];
             Array.Copy(Indicators[index].Styles[column].Widths, array2, array2.Length);
             Indicators[index].Styles[column + 1].Widths = new float[values.Length];
-            for (int i = Series[index].Variant243E.Period - 1; i < count; i++)
+            for (int i = Series[index].Variant243E.Floor - 1; i < count; i++)
             {
-                Indicators[index].Styles[column].Widths[i] = array[i] + Series[index].Variant243E.Deviations * array2[i];
-                Indicators[index].Styles[column + 1].Widths[i] = Convert.ToSingle(System.Math.Max(0.0, (double)(array[i] - Series[index].Variant243E.Deviations * array2[i])));
+                Indicators[index].Styles[column].Widths[i] = array[i] + Series[index].Variant243E.Spread * array2[i];
+                Indicators[index].Styles[column + 1].Widths[i] = Convert.ToSingle(System.Math.Max(0.0, (double)(array[i] - Series[index].Variant243E.Spread * array2[i])));
             }
         }
         private void CalculateSmaSeries(int index, int column, int period)

@@ -5,10 +5,6 @@ namespace ColorPickerUi
 {
     internal partial class ColorPickerForm : Form
     {
-        public int FirstIndex;
-        public int SecondIndex;
-        public int ThirdIndex;
-        internal new ControlSet Controls;
 
         private void SetColorChoices(Color firstColor, Color secondColor)
         {

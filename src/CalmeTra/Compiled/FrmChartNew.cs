@@ -15,7 +15,7 @@ namespace CalmeTra
 			float[] fallingColumn = new float[highs.Length];
 			float[] risingColumn = new float[highs.Length];
 			float[] direction = new float[highs.Length];
-			this.Indicators[seriesIndex].Styles[styleIndex].Values = new float[highs.Length];
+			this.Indicators[seriesIndex].Styles[styleIndex].Widths = new float[highs.Length];
 			float highest;
 			float lowest;
 			int columnStart;
@@ -47,7 +47,7 @@ namespace CalmeTra
 					bool flag = (direction[i - 1] == -1.0);
 					if (flag)
 					{
-						if (fallingCount == this.Series[seriesIndex].Variant243G.Amount)
+						if (fallingCount == this.Series[seriesIndex].Variant243G.Length)
 						{
 							if (columnStart != count)
 							{
@@ -61,7 +61,7 @@ namespace CalmeTra
 							fallingColumn[i] = lows[i];
 							highMarks[i] = highest;
 						}
-						else if (risingCount == this.Series[seriesIndex].Variant243G.Amount)
+						else if (risingCount == this.Series[seriesIndex].Variant243G.Length)
 						{
 							columnStart = i;
 							highest = highs[i];
@@ -81,7 +81,7 @@ namespace CalmeTra
 					}
 					else
 					{
-						if (risingCount == this.Series[seriesIndex].Variant243G.Amount)
+						if (risingCount == this.Series[seriesIndex].Variant243G.Length)
 						{
 							if (columnStart != count)
 							{
@@ -96,7 +96,7 @@ namespace CalmeTra
 							highMarks[i] = highest;
 							lowMarks[i] = lowest;
 						}
-						else if (fallingCount == this.Series[seriesIndex].Variant243G.Amount)
+						else if (fallingCount == this.Series[seriesIndex].Variant243G.Length)
 						{
 							columnStart = i;
 							highest = highs[i];
@@ -124,23 +124,23 @@ namespace CalmeTra
 			{
 				if (fallingColumn[j] != 0.0)
 				{
-					this.Indicators[seriesIndex].Styles[styleIndex].Values[j] = fallingColumn[j];
+					this.Indicators[seriesIndex].Styles[styleIndex].Widths[j] = fallingColumn[j];
 				}
 				else if (risingColumn[j] != 0.0)
 				{
-					this.Indicators[seriesIndex].Styles[styleIndex].Values[j] = risingColumn[j];
+					this.Indicators[seriesIndex].Styles[styleIndex].Widths[j] = risingColumn[j];
 				}
 			}
 		}
 
 		private void ShiftValuesLeft(int seriesIndex, int styleIndex, float[] source)
 		{
-			this.Indicators[seriesIndex].Styles[styleIndex].Values = new float[source.Length];
+			this.Indicators[seriesIndex].Styles[styleIndex].Widths = new float[source.Length];
 			try
 			{
 				for (int i = this.FNextRHSBarTick - 1; i >= 0; i--)
 				{
-					this.Indicators[seriesIndex].Styles[styleIndex].Values[i] = source[i + 1];
+					this.Indicators[seriesIndex].Styles[styleIndex].Widths[i] = source[i + 1];
 				}
 			}
 			catch (Exception)
@@ -150,19 +150,19 @@ namespace CalmeTra
 
 		private void ShiftValuesRight(int seriesIndex, int styleIndex, float[] source)
 		{
-			this.Indicators[seriesIndex].Styles[styleIndex].Values = new float[source.Length];
+			this.Indicators[seriesIndex].Styles[styleIndex].Widths = new float[source.Length];
 			int count = this.FNextRHSBarTick + 1;
-			this.Indicators[seriesIndex].Styles[styleIndex].Values[0] = source[0];
+			this.Indicators[seriesIndex].Styles[styleIndex].Widths[0] = source[0];
 			for (int i = 1; i < count; i++)
 			{
-				this.Indicators[seriesIndex].Styles[styleIndex].Values[i] = source[i - 1];
+				this.Indicators[seriesIndex].Styles[styleIndex].Widths[i] = source[i - 1];
 			}
 			for (int i = 1; i < count; i++)
 			{
-				bool flag = (this.Indicators[seriesIndex].Styles[styleIndex].Values[i] == 0f);
+				bool flag = (this.Indicators[seriesIndex].Styles[styleIndex].Widths[i] == 0f);
 				if (flag)
 				{
-					this.Indicators[seriesIndex].Styles[styleIndex].Values[i] = this.Indicators[seriesIndex].Styles[styleIndex].Values[i - 1];
+					this.Indicators[seriesIndex].Styles[styleIndex].Widths[i] = this.Indicators[seriesIndex].Styles[styleIndex].Widths[i - 1];
 				}
 			}
 		}
@@ -267,13 +267,13 @@ namespace CalmeTra
 
 		private void ConfigureSeries(int seriesIndex, int styleIndex, string name, System.Drawing.Color risingColor, System.Drawing.Color downColor, bool updateRange)
 		{
-			this.Indicators[seriesIndex].Styles[styleIndex].RisingColor = risingColor;
-			this.Indicators[seriesIndex].Styles[styleIndex].DownColor = downColor;
-			this.Indicators[seriesIndex].Styles[styleIndex].Name = name;
-			bool flag = !updateRange || (this.Indicators[seriesIndex].Styles[styleIndex].Values == null);
+			this.Indicators[seriesIndex].Styles[styleIndex].ForeColor = risingColor;
+			this.Indicators[seriesIndex].Styles[styleIndex].BackColor = downColor;
+			this.Indicators[seriesIndex].Styles[styleIndex].Label = name;
+			bool flag = !updateRange || (this.Indicators[seriesIndex].Styles[styleIndex].Widths == null);
 			if (!flag)
 			{
-				this.UpdateChannelRange(this.Indicators[seriesIndex].Styles[styleIndex].Values, this.Series[seriesIndex].Byte8);
+				this.UpdateChannelRange(this.Indicators[seriesIndex].Styles[styleIndex].Widths, this.Series[seriesIndex].Byte8);
 			}
 			this.Indicators[seriesIndex].Count = this.Indicators[seriesIndex].Count + 1;
 			this.Indicators[seriesIndex].IsEnabled = true;
@@ -283,12 +283,12 @@ namespace CalmeTra
 		{
 			int run = -1;
 			int count = this.FNextRHSBarTick + 1;
-			this.Indicators[seriesIndex].Styles[styleIndex].Values = new float[this.Bars.Length];
+			this.Indicators[seriesIndex].Styles[styleIndex].Widths = new float[this.Bars.Length];
 			if (runLength != 0)
 			{
 				for (int i = 0; i < count; i++)
 				{
-					this.Indicators[seriesIndex].Styles[styleIndex].Values[i] = 0f;
+					this.Indicators[seriesIndex].Styles[styleIndex].Widths[i] = 0f;
 					if (source[i] > threshold)
 					{
 						run++;
@@ -310,7 +310,7 @@ namespace CalmeTra
 			int required = (int)barCount;
 			int run = -1;
 			int last = Math.Min(this.FNextRHSBarTick, this.LastVisibleRecord);
-			this.Indicators[seriesIndex].Styles[styleIndex].Values = new float[this.Bars.Length];
+			this.Indicators[seriesIndex].Styles[styleIndex].Widths = new float[this.Bars.Length];
 			if (barCount != 0f)
 			{
 				for (int i = 0; i <= last; i++)
@@ -335,11 +335,11 @@ namespace CalmeTra
 		private void MarkCrossings(int seriesIndex, int styleIndex, float[] first, float[] second)
 		{
 			int count = Math.Min(this.FNextRHSBarTick + 1, this.LastVisibleRecord);
-			this.Indicators[seriesIndex].Styles[styleIndex].Values = new float[this.Bars.Length];
-			this.Indicators[seriesIndex].Styles[styleIndex].Values[0] = 0f;
+			this.Indicators[seriesIndex].Styles[styleIndex].Widths = new float[this.Bars.Length];
+			this.Indicators[seriesIndex].Styles[styleIndex].Widths[0] = 0f;
 			for (int i = 1; i < count; i++)
 			{
-				this.Indicators[seriesIndex].Styles[styleIndex].Values[i] = 0f;
+				this.Indicators[seriesIndex].Styles[styleIndex].Widths[i] = 0f;
 				if (float.IsNaN(first[i]))
 				{
 					first[i] = 0f;
@@ -359,7 +359,7 @@ namespace CalmeTra
 		private void MarkReverseCrossings(int seriesIndex, int styleIndex, float[] first, float[] second)
 		{
 			int count = this.FNextRHSBarTick + 1;
-			this.Indicators[seriesIndex].Styles[styleIndex].Values = new float[this.Bars.Length];
+			this.Indicators[seriesIndex].Styles[styleIndex].Widths = new float[this.Bars.Length];
 			for (int i = 1; i < count; i++)
 			{
 				if (float.IsNaN(first[i]))
@@ -380,7 +380,7 @@ namespace CalmeTra
 
 		private void MarkUpwardBoxCrossings(int seriesIndex, int styleIndex, float[] source, ColorPickerUi.SensorSample[] bars)
 		{
-			this.Indicators[seriesIndex].Styles[styleIndex].Values = new float[source.Length];
+			this.Indicators[seriesIndex].Styles[styleIndex].Widths = new float[source.Length];
 			for (int i = 1; i < bars.Length; i++)
 			{
 				if (float.IsNaN(source[i]))
@@ -397,7 +397,7 @@ namespace CalmeTra
 
 		private void MarkDownwardBoxCrossings(int seriesIndex, int styleIndex, float[] source, ColorPickerUi.SensorSample[] bars)
 		{
-			this.Indicators[seriesIndex].Styles[styleIndex].Values = new float[source.Length];
+			this.Indicators[seriesIndex].Styles[styleIndex].Widths = new float[source.Length];
 			for (int i = 1; i < bars.Length; i++)
 			{
 				if (float.IsNaN(source[i]))

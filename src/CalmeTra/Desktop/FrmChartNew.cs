@@ -135,8 +135,8 @@ namespace CalmeTra
 		{
 			series[selectedIndex].Count = count;
 			series[selectedIndex].Port = (ushort)selectedIndex;
-			series[selectedIndex].Pair.Bid.Price = ConvertToPrice(y, count);
-			series[selectedIndex].Pair.Bid.BarId = Bars[XToVisibleIndex(x)].Id;
+			series[selectedIndex].Pair.Start.Price = ConvertToPrice(y, count);
+			series[selectedIndex].Pair.Start.BarId = Bars[XToVisibleIndex(x)].Id;
 			series[selectedIndex].Number = FCode;
 			series[selectedIndex].Flag1 = (byte)FChartPeriod;
 			autoScale = true;
@@ -146,8 +146,8 @@ namespace CalmeTra
 		{
 			series[selectedIndex].Count = count;
 			series[selectedIndex].Port = (ushort)selectedIndex;
-			series[selectedIndex].Pair.Bid.Price = ConvertToPrice(y, count);
-			series[selectedIndex].Pair.Bid.BarId = Bars[XToVisibleIndex(x)].Id;
+			series[selectedIndex].Pair.Start.Price = ConvertToPrice(y, count);
+			series[selectedIndex].Pair.Start.BarId = Bars[XToVisibleIndex(x)].Id;
 			series[selectedIndex].Number = FCode;
 			series[selectedIndex].Flag1 = (byte)FChartPeriod;
 			autoScale = true;

@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using ColorPickerUi;
 namespace CalmeTra
 {
     public partial class FrmChartNew : Form
@@ -7,20 +8,20 @@ namespace CalmeTra
         private void ComputeHeikinAshi(int argFunctionNum, int pGraphIndex)
         {
             int nextRHSBarTick = FNextRHSBarTick + 1;
-            this.Indicators[argFunctionNum].fUDLines[pGraphIndex].value = new float[this.Bars.Length];
-            this.Indicators[argFunctionNum].fUDLines[pGraphIndex + 1].value = new float[this.Bars.Length];
-            this.Indicators[argFunctionNum].fUDLines[pGraphIndex + 2].value = new float[this.Bars.Length];
-            this.Indicators[argFunctionNum].fUDLines[pGraphIndex + 3].value = new float[this.Bars.Length];
-            this.Indicators[argFunctionNum].fUDLines[pGraphIndex].value[0] = this.Bars[0].Open;
-            this.Indicators[argFunctionNum].fUDLines[pGraphIndex + 1].value[0] = this.Bars[0].High;
-            this.Indicators[argFunctionNum].fUDLines[pGraphIndex + 2].value[0] = this.Bars[0].Low;
-            this.Indicators[argFunctionNum].fUDLines[pGraphIndex + 3].value[0] = this.Bars[0].Close;
+            this.Indicators[argFunctionNum].Styles[pGraphIndex].Widths = new float[this.Bars.Length];
+            this.Indicators[argFunctionNum].Styles[pGraphIndex + 1].Widths = new float[this.Bars.Length];
+            this.Indicators[argFunctionNum].Styles[pGraphIndex + 2].Widths = new float[this.Bars.Length];
+            this.Indicators[argFunctionNum].Styles[pGraphIndex + 3].Widths = new float[this.Bars.Length];
+            this.Indicators[argFunctionNum].Styles[pGraphIndex].Widths[0] = this.Bars[0].Altitude;
+            this.Indicators[argFunctionNum].Styles[pGraphIndex + 1].Widths[0] = this.Bars[0].Longitude;
+            this.Indicators[argFunctionNum].Styles[pGraphIndex + 2].Widths[0] = this.Bars[0].Latitude;
+            this.Indicators[argFunctionNum].Styles[pGraphIndex + 3].Widths[0] = this.Bars[0].Heading;
             for (int i = 1; i < nextRHSBarTick; i++)
             {
-                this.Indicators[argFunctionNum].fUDLines[pGraphIndex].value[i] = (this.Indicators[argFunctionNum].fUDLines[pGraphIndex].value[i - 1] + this.Indicators[argFunctionNum].fUDLines[pGraphIndex + 3].value[i - 1]) / 2f;
-                this.Indicators[argFunctionNum].fUDLines[pGraphIndex + 3].value[i] = (this.Bars[i].Open + this.Bars[i].High + this.Bars[i].Low + this.Bars[i].Close) / 4f;
-                this.Indicators[argFunctionNum].fUDLines[pGraphIndex + 1].value[i] = Math.Max(this.Bars[i].High, Math.Max(this.Indicators[argFunctionNum].fUDLines[pGraphIndex].value[i], this.Indicators[argFunctionNum].fUDLines[pGraphIndex + 3].value[i]));
-                this.Indicators[argFunctionNum].fUDLines[pGraphIndex + 2].value[i] = Math.Min(this.Bars[i].Low, Math.Min(this.Indicators[argFunctionNum].fUDLines[pGraphIndex].value[i], this.Indicators[argFunctionNum].fUDLines[pGraphIndex + 3].value[i]));
+                this.Indicators[argFunctionNum].Styles[pGraphIndex].Widths[i] = (this.Indicators[argFunctionNum].Styles[pGraphIndex].Widths[i - 1] + this.Indicators[argFunctionNum].Styles[pGraphIndex + 3].Widths[i - 1]) / 2f;
+                this.Indicators[argFunctionNum].Styles[pGraphIndex + 3].Widths[i] = (this.Bars[i].Altitude + this.Bars[i].Longitude + this.Bars[i].Latitude + this.Bars[i].Heading) / 4f;
+                this.Indicators[argFunctionNum].Styles[pGraphIndex + 1].Widths[i] = Math.Max(this.Bars[i].Longitude, Math.Max(this.Indicators[argFunctionNum].Styles[pGraphIndex].Widths[i], this.Indicators[argFunctionNum].Styles[pGraphIndex + 3].Widths[i]));
+                this.Indicators[argFunctionNum].Styles[pGraphIndex + 2].Widths[i] = Math.Min(this.Bars[i].Latitude, Math.Min(this.Indicators[argFunctionNum].Styles[pGraphIndex].Widths[i], this.Indicators[argFunctionNum].Styles[pGraphIndex + 3].Widths[i]));
             }
         }
         private void ComputeDoubleEma(int argFunctionNum, int pGraphIndex, float[] vValue)
@@ -28,17 +29,17 @@ namespace CalmeTra
             float[] value;
             float[] array;
             int nextRHSBarTick = FNextRHSBarTick + 1;
-            if (FNextRHSBarTick >= this.Series[argFunctionNum].defIndicators.period)
+            if (FNextRHSBarTick >= this.Series[argFunctionNum].Variant243G.Period)
             {
                 value = new float[vValue.Length];
-                this.CalculateEMA(argFunctionNum, pGraphIndex, this.Series[argFunctionNum].defIndicators.period, 0, vValue);
-                Array.Copy(this.Indicators[argFunctionNum].fUDLines[pGraphIndex].value, value, vValue.Length);
+                this.CalculateEMA(argFunctionNum, pGraphIndex, this.Series[argFunctionNum].Variant243G.Period, 0, vValue);
+                Array.Copy(this.Indicators[argFunctionNum].Styles[pGraphIndex].Widths, value, vValue.Length);
                 array = new float[vValue.Length];
-                this.CalculateEMA(argFunctionNum, pGraphIndex, this.Series[argFunctionNum].defIndicators.period, 0, value);
-                Array.Copy(this.Indicators[argFunctionNum].fUDLines[pGraphIndex].value, array, vValue.Length);
+                this.CalculateEMA(argFunctionNum, pGraphIndex, this.Series[argFunctionNum].Variant243G.Period, 0, value);
+                Array.Copy(this.Indicators[argFunctionNum].Styles[pGraphIndex].Widths, array, vValue.Length);
                 for (int i = 0; i < nextRHSBarTick; i++)
                 {
-                    this.Indicators[argFunctionNum].fUDLines[pGraphIndex].value[i] = 2f * value[i] - array[i];
+                    this.Indicators[argFunctionNum].Styles[pGraphIndex].Widths[i] = 2f * value[i] - array[i];
                 }
             }
         }
@@ -50,12 +51,12 @@ namespace CalmeTra
                 {
                     int num = period - 1;
                     int num2 = 0;
-                    bool flag = this.Series[argFunctionNum].defIndicators.trimming == 0;
+                    bool flag = this.Series[argFunctionNum].Variant243G.Length == 0;
                     if (flag)
                     {
                         num2 = 1;
                     }
-                    this.Indicators[argFunctionNum].fUDLines[pGraphIndex].value = new float[vValue.Length + period];
+                    this.Indicators[argFunctionNum].Styles[pGraphIndex].Widths = new float[vValue.Length + period];
                     for (int i = num; i < this.Bars.Length; i++)
                     {
                         float num3 = 0f;
@@ -69,7 +70,7 @@ namespace CalmeTra
                             }
                             num4++;
                         }
-                        this.Indicators[argFunctionNum].fUDLines[pGraphIndex].value[i + num2] = num3;
+                        this.Indicators[argFunctionNum].Styles[pGraphIndex].Widths[i + num2] = num3;
                     }
                 }
                 catch (Exception)
@@ -80,17 +81,17 @@ namespace CalmeTra
         private void ComputePercentChange(int argFunctionNum, int pGraphIndex, float[] vValue, float[] vAtr)
         {
             int nextRHSBarTick = FNextRHSBarTick + 1;
-            this.Indicators[argFunctionNum].fUDLines[pGraphIndex].value = new float[this.Bars.Length];
+            this.Indicators[argFunctionNum].Styles[pGraphIndex].Widths = new float[this.Bars.Length];
             for (int i = 0; i < nextRHSBarTick; i++)
             {
-                if (i - this.Series[argFunctionNum].rocParams.cycle >= 0 && i - this.Series[argFunctionNum].rocParams.viewOffset >= 0)
+                if (i - this.Series[argFunctionNum].Variant243G.Period >= 0 && i - this.Series[argFunctionNum].Variant243G.Length >= 0)
                 {
-                    bool flag = vValue[i - this.Series[argFunctionNum].rocParams.viewOffset] == 0f;
+                    bool flag = vValue[i - this.Series[argFunctionNum].Variant243G.Length] == 0f;
                     if (!flag)
                     {
                         try
                         {
-                            this.Indicators[argFunctionNum].fUDLines[pGraphIndex].value[i] = (vAtr[i - this.Series[argFunctionNum].rocParams.cycle] - vValue[i - this.Series[argFunctionNum].rocParams.viewOffset]) / vValue[i - this.Series[argFunctionNum].rocParams.viewOffset] * 100f;
+                            this.Indicators[argFunctionNum].Styles[pGraphIndex].Widths[i] = (vAtr[i - this.Series[argFunctionNum].Variant243G.Period] - vValue[i - this.Series[argFunctionNum].Variant243G.Length]) / vValue[i - this.Series[argFunctionNum].Variant243G.Length] * 100f;
                         }
                         catch (Exception argEx)
                         {
@@ -120,20 +121,20 @@ namespace CalmeTra
                 array5 = new float[this.Bars.Length];
                 array6 = new float[this.Bars.Length];
                 this.ComputeStandardDeviation(argFunctionNum, pGraphIndex, vValue, 5, 'S');
-                Array.Copy(this.Indicators[argFunctionNum].fUDLines[pGraphIndex].value, array, vValue.Length);
+                Array.Copy(this.Indicators[argFunctionNum].Styles[pGraphIndex].Widths, array, vValue.Length);
                 this.CalculateMomentumOscillator(argFunctionNum, pGraphIndex, vValue, 5);
-                Array.Copy(this.Indicators[argFunctionNum].fUDLines[pGraphIndex].value, array2, vValue.Length);
+                Array.Copy(this.Indicators[argFunctionNum].Styles[pGraphIndex].Widths, array2, vValue.Length);
                 this.ComputeStandardDeviation(argFunctionNum, pGraphIndex, vValue, 10, 'S');
-                Array.Copy(this.Indicators[argFunctionNum].fUDLines[pGraphIndex].value, array3, vValue.Length);
+                Array.Copy(this.Indicators[argFunctionNum].Styles[pGraphIndex].Widths, array3, vValue.Length);
                 this.CalculateMomentumOscillator(argFunctionNum, pGraphIndex, vValue, 10);
-                Array.Copy(this.Indicators[argFunctionNum].fUDLines[pGraphIndex].value, array4, vValue.Length);
+                Array.Copy(this.Indicators[argFunctionNum].Styles[pGraphIndex].Widths, array4, vValue.Length);
                 this.ComputeStandardDeviation(argFunctionNum, pGraphIndex, vValue, 20, 'S');
-                Array.Copy(this.Indicators[argFunctionNum].fUDLines[pGraphIndex].value, array5, vValue.Length);
+                Array.Copy(this.Indicators[argFunctionNum].Styles[pGraphIndex].Widths, array5, vValue.Length);
                 this.CalculateMomentumOscillator(argFunctionNum, pGraphIndex, vValue, 20);
-                Array.Copy(this.Indicators[argFunctionNum].fUDLines[pGraphIndex].value, array6, vValue.Length);
+                Array.Copy(this.Indicators[argFunctionNum].Styles[pGraphIndex].Widths, array6, vValue.Length);
                 for (int i = 0; i < nextRHSBarTick; i++)
                 {
-                    this.Indicators[argFunctionNum].fUDLines[pGraphIndex].value[i] = (array[i] * array2[i] + array3[i] * array4[i] + array5[i] * array6[i]) / (array[i] + array3[i] + array5[i]);
+                    this.Indicators[argFunctionNum].Styles[pGraphIndex].Widths[i] = (array[i] * array2[i] + array3[i] * array4[i] + array5[i] * array6[i]) / (array[i] + array3[i] + array5[i]);
                 }
             }
         }
@@ -150,44 +151,44 @@ namespace CalmeTra
         {
             float[] value;
             int nextRHSBarTick = FNextRHSBarTick + 1;
-            bool flag = this.FNextRHSBarTick >= this.Series[argFunctionNum].defIndicators.period;
+            bool flag = this.FNextRHSBarTick >= this.Series[argFunctionNum].Variant243G.Period;
             if (flag)
             {
                 value = new float[this.Bars.Length];
-                this.ComputePercentChange(argFunctionNum, pGraphIndex, vValue, this.Series[argFunctionNum].defIndicators.period, '%');
-                Array.Copy(this.Indicators[argFunctionNum].fUDLines[pGraphIndex].value, value, vValue.Length);
-                this.ComputeStandardDeviation(argFunctionNum, pGraphIndex, value, this.Series[argFunctionNum].defIndicators.period, (char)this.Series[argFunctionNum].defIndicators.avgMode);
+                this.ComputePercentChange(argFunctionNum, pGraphIndex, vValue, this.Series[argFunctionNum].Variant243G.Period, '%');
+                Array.Copy(this.Indicators[argFunctionNum].Styles[pGraphIndex].Widths, value, vValue.Length);
+                this.ComputeStandardDeviation(argFunctionNum, pGraphIndex, value, this.Series[argFunctionNum].Variant243G.Period, (char)this.Series[argFunctionNum].Variant243G.AverageType);
                 for (int i = 0; i < nextRHSBarTick; i++)
                 {
-                    this.Indicators[argFunctionNum].fUDLines[pGraphIndex].value[i] = (float)(100 * this.Series[argFunctionNum].defIndicators.period) * this.Indicators[argFunctionNum].fUDLines[pGraphIndex].value[i];
+                    this.Indicators[argFunctionNum].Styles[pGraphIndex].Widths[i] = (float)(100 * this.Series[argFunctionNum].Variant243G.Period) * this.Indicators[argFunctionNum].Styles[pGraphIndex].Widths[i];
                 }
             }
         }
         private void ComputeVolumeProduct(int argFunctionNum, int pGraphIndex, float[] vValue)
         {
             int nextRHSBarTick = FNextRHSBarTick + 1;
-            this.Indicators[argFunctionNum].fUDLines[pGraphIndex].value = new float[this.Bars.Length];
+            this.Indicators[argFunctionNum].Styles[pGraphIndex].Widths = new float[this.Bars.Length];
             for (int i = 0; i < nextRHSBarTick; i++)
             {
-                this.Indicators[argFunctionNum].fUDLines[pGraphIndex].value[i] = this.Bars[i].Volume * vValue[i];
+                this.Indicators[argFunctionNum].Styles[pGraphIndex].Widths[i] = this.Bars[i].Ticks * vValue[i];
             }
         }
         private void InitializeSeries(int argFunctionNum, int pGraphIndex)
         {
-            this.Indicators[argFunctionNum].fUDLines[pGraphIndex].value = new float[this.Bars.Length];
+            this.Indicators[argFunctionNum].Styles[pGraphIndex].Widths = new float[this.Bars.Length];
         }
         private void ComputeRangeBands(int argFunctionNum, int pGraphIndex, float[] vHigh, float[] vLow)
         {
-            bool flag = FNextRHSBarTick >= this.Series[argFunctionNum].bandParams.period;
+            bool flag = FNextRHSBarTick >= this.Series[argFunctionNum].Variant243G.Period;
             if (flag)
             {
-                this.Indicators[argFunctionNum].fUDLines[pGraphIndex].value = new float[vHigh.Length];
-                this.Indicators[argFunctionNum].fUDLines[pGraphIndex + 1].value = new float[vHigh.Length];
-                for (int i = this.Series[argFunctionNum].bandParams.period - 1; i < vHigh.Length; i++)
+                this.Indicators[argFunctionNum].Styles[pGraphIndex].Widths = new float[vHigh.Length];
+                this.Indicators[argFunctionNum].Styles[pGraphIndex + 1].Widths = new float[vHigh.Length];
+                for (int i = this.Series[argFunctionNum].Variant243G.Period - 1; i < vHigh.Length; i++)
                 {
                     float highest = 0f;
                     float lowest = 0f;
-                    for (int j = i - this.Series[argFunctionNum].bandParams.period + 1; j <= i; j++)
+                    for (int j = i - this.Series[argFunctionNum].Variant243G.Period + 1; j <= i; j++)
                     {
                         if (vHigh[j] > highest)
                         {
@@ -198,8 +199,8 @@ namespace CalmeTra
                             lowest = vLow[j];
                         }
                     }
-                    this.Indicators[argFunctionNum].fUDLines[pGraphIndex].value[i] = highest;
-                    this.Indicators[argFunctionNum].fUDLines[pGraphIndex + 1].value[i] = lowest;
+                    this.Indicators[argFunctionNum].Styles[pGraphIndex].Widths[i] = highest;
+                    this.Indicators[argFunctionNum].Styles[pGraphIndex + 1].Widths[i] = lowest;
                 }
             }
         }

@@ -19,70 +19,70 @@ namespace CalmeTra
 			long summ;
 			long total = 0;
 			int h = Groups[greenword].Trades[id_rowWHar].ExchangeIndex;
-			int g = Groups[greenword].Trades[id_rowWHar].SegmentIndex;
+			int g = Groups[greenword].Trades[id_rowWHar].ScripIndex;
 
-			if (converter.Exchanges[h].Segments[g].TradeCount > -1 && converter.Exchanges[h].Segments[g].TradeCount == converter.Exchanges[h].Segments[g].LastIndex + 1)
+			if (converter.Exchanges[h].ScripRecords[g].Flags > -1 && converter.Exchanges[h].ScripRecords[g].Flags == converter.Exchanges[h].ScripRecords[g].StatusCode + 1)
 			{
-				for (int r = 0; r < converter.Exchanges[h].Segments[g].TradeCount; r++)
+				for (int r = 0; r < converter.Exchanges[h].ScripRecords[g].Flags; r++)
 				{
-					if (converter.Exchanges[h].Segments[g].Trades[r].DtTm % 86400 < ServerPort) continue;
+					if (converter.Exchanges[h].ScripRecords[g].TradeChart[r].DtTm % 86400 < ServerPort) continue;
 
-					minute = converter.Exchanges[h].Segments[g].Trades[r].DtTm / 60;
+					minute = converter.Exchanges[h].ScripRecords[g].TradeChart[r].DtTm / 60;
 					if (minute != oldminute)
 					{
 						oldminute = minute;
 						count++;
 						System.Array.Resize(ref Groups[greenword].Trades[id_rowWHar].Bars, Groups[greenword].Trades[id_rowWHar].Bars.Length + 1);
-						Groups[greenword].Trades[id_rowWHar].Bars[count].Id = converter.Exchanges[h].Segments[g].Trades[r].DtTm;
-						Groups[greenword].Trades[id_rowWHar].Bars[count].Altitude = converter.Exchanges[h].Segments[g].Trades[r].Rate;
-						Groups[greenword].Trades[id_rowWHar].Bars[count].Longitude = converter.Exchanges[h].Segments[g].Trades[r].Rate;
-						Groups[greenword].Trades[id_rowWHar].Bars[count].Latitude = converter.Exchanges[h].Segments[g].Trades[r].Rate;
-						Groups[greenword].Trades[id_rowWHar].Bars[count].Heading = converter.Exchanges[h].Segments[g].Trades[r].Rate;
-						Groups[greenword].Trades[id_rowWHar].Bars[count].Ticks = converter.Exchanges[h].Segments[g].Trades[r].Qty;
-						summ = converter.Exchanges[h].Segments[g].Trades[r].Qty;
+						Groups[greenword].Trades[id_rowWHar].Bars[count].Id = converter.Exchanges[h].ScripRecords[g].TradeChart[r].DtTm;
+						Groups[greenword].Trades[id_rowWHar].Bars[count].Altitude = converter.Exchanges[h].ScripRecords[g].TradeChart[r].Rate;
+						Groups[greenword].Trades[id_rowWHar].Bars[count].Longitude = converter.Exchanges[h].ScripRecords[g].TradeChart[r].Rate;
+						Groups[greenword].Trades[id_rowWHar].Bars[count].Latitude = converter.Exchanges[h].ScripRecords[g].TradeChart[r].Rate;
+						Groups[greenword].Trades[id_rowWHar].Bars[count].Heading = converter.Exchanges[h].ScripRecords[g].TradeChart[r].Rate;
+						Groups[greenword].Trades[id_rowWHar].Bars[count].Ticks = converter.Exchanges[h].ScripRecords[g].TradeChart[r].Qty;
+						summ = converter.Exchanges[h].ScripRecords[g].TradeChart[r].Qty;
 					}
 					else
 					{
-						Groups[greenword].Trades[id_rowWHar].Bars[count].Id = converter.Exchanges[h].Segments[g].Trades[r].DtTm;
-						if (Groups[greenword].Trades[id_rowWHar].Bars[count].Longitude < converter.Exchanges[h].Segments[g].Trades[r].Rate) Groups[greenword].Trades[id_rowWHar].Bars[count].Longitude = converter.Exchanges[h].Segments[g].Trades[r].Rate;
-						if (Groups[greenword].Trades[id_rowWHar].Bars[count].Latitude > converter.Exchanges[h].Segments[g].Trades[r].Rate) Groups[greenword].Trades[id_rowWHar].Bars[count].Latitude = converter.Exchanges[h].Segments[g].Trades[r].Rate;
-						Groups[greenword].Trades[id_rowWHar].Bars[count].Heading = converter.Exchanges[h].Segments[g].Trades[r].Rate;
-						summ = converter.Exchanges[h].Segments[g].Trades[r].Qty;
+						Groups[greenword].Trades[id_rowWHar].Bars[count].Id = converter.Exchanges[h].ScripRecords[g].TradeChart[r].DtTm;
+						if (Groups[greenword].Trades[id_rowWHar].Bars[count].Longitude < converter.Exchanges[h].ScripRecords[g].TradeChart[r].Rate) Groups[greenword].Trades[id_rowWHar].Bars[count].Longitude = converter.Exchanges[h].ScripRecords[g].TradeChart[r].Rate;
+						if (Groups[greenword].Trades[id_rowWHar].Bars[count].Latitude > converter.Exchanges[h].ScripRecords[g].TradeChart[r].Rate) Groups[greenword].Trades[id_rowWHar].Bars[count].Latitude = converter.Exchanges[h].ScripRecords[g].TradeChart[r].Rate;
+						Groups[greenword].Trades[id_rowWHar].Bars[count].Heading = converter.Exchanges[h].ScripRecords[g].TradeChart[r].Rate;
+						summ = converter.Exchanges[h].ScripRecords[g].TradeChart[r].Qty;
 						Groups[greenword].Trades[id_rowWHar].Bars[count].Ticks = summ + Groups[greenword].Trades[id_rowWHar].Bars[count].Ticks;
 					}
 					total += summ;
-					Groups[greenword].Trades[id_rowWHar].TotalVolume = total;
+					Groups[greenword].Trades[id_rowWHar].RefreshCount = total;
 				}
 
-				for (int r = 0; r < converter.Exchanges[h].Segments[g].CumulativeCount; r++)
+				for (int r = 0; r < converter.Exchanges[h].ScripRecords[g].Mode; r++)
 				{
-					if (converter.Exchanges[h].Segments[g].CumulativeTrades[r].DtTm % 86400 < ServerPort) continue;
+					if (converter.Exchanges[h].ScripRecords[g].IntradayChart[r].DtTm % 86400 < ServerPort) continue;
 
-					minute = converter.Exchanges[h].Segments[g].CumulativeTrades[r].DtTm / 60;
+					minute = converter.Exchanges[h].ScripRecords[g].IntradayChart[r].DtTm / 60;
 					if (minute != oldminute)
 					{
 						oldminute = minute;
 						count++;
 						System.Array.Resize(ref Groups[greenword].Trades[id_rowWHar].Bars, Groups[greenword].Trades[id_rowWHar].Bars.Length + 1);
-						Groups[greenword].Trades[id_rowWHar].Bars[count].Id = converter.Exchanges[h].Segments[g].CumulativeTrades[r].DtTm;
-						Groups[greenword].Trades[id_rowWHar].Bars[count].Altitude = converter.Exchanges[h].Segments[g].CumulativeTrades[r].Rate;
-						Groups[greenword].Trades[id_rowWHar].Bars[count].Longitude = converter.Exchanges[h].Segments[g].CumulativeTrades[r].Rate;
-						Groups[greenword].Trades[id_rowWHar].Bars[count].Latitude = converter.Exchanges[h].Segments[g].CumulativeTrades[r].Rate;
-						Groups[greenword].Trades[id_rowWHar].Bars[count].Heading = converter.Exchanges[h].Segments[g].CumulativeTrades[r].Rate;
-						summ = converter.Exchanges[h].Segments[g].CumulativeTrades[r].Qty - total;
+						Groups[greenword].Trades[id_rowWHar].Bars[count].Id = converter.Exchanges[h].ScripRecords[g].IntradayChart[r].DtTm;
+						Groups[greenword].Trades[id_rowWHar].Bars[count].Altitude = converter.Exchanges[h].ScripRecords[g].IntradayChart[r].Rate;
+						Groups[greenword].Trades[id_rowWHar].Bars[count].Longitude = converter.Exchanges[h].ScripRecords[g].IntradayChart[r].Rate;
+						Groups[greenword].Trades[id_rowWHar].Bars[count].Latitude = converter.Exchanges[h].ScripRecords[g].IntradayChart[r].Rate;
+						Groups[greenword].Trades[id_rowWHar].Bars[count].Heading = converter.Exchanges[h].ScripRecords[g].IntradayChart[r].Rate;
+						summ = converter.Exchanges[h].ScripRecords[g].IntradayChart[r].Qty - total;
 						Groups[greenword].Trades[id_rowWHar].Bars[count].Ticks = summ;
 					}
 					else
 					{
-						Groups[greenword].Trades[id_rowWHar].Bars[count].Id = converter.Exchanges[h].Segments[g].CumulativeTrades[r].DtTm;
-						if (Groups[greenword].Trades[id_rowWHar].Bars[count].Longitude < converter.Exchanges[h].Segments[g].CumulativeTrades[r].Rate) Groups[greenword].Trades[id_rowWHar].Bars[count].Longitude = converter.Exchanges[h].Segments[g].CumulativeTrades[r].Rate;
-						if (Groups[greenword].Trades[id_rowWHar].Bars[count].Latitude > converter.Exchanges[h].Segments[g].CumulativeTrades[r].Rate) Groups[greenword].Trades[id_rowWHar].Bars[count].Latitude = converter.Exchanges[h].Segments[g].CumulativeTrades[r].Rate;
-						Groups[greenword].Trades[id_rowWHar].Bars[count].Heading = converter.Exchanges[h].Segments[g].CumulativeTrades[r].Rate;
-						summ = converter.Exchanges[h].Segments[g].CumulativeTrades[r].Qty - total;
+						Groups[greenword].Trades[id_rowWHar].Bars[count].Id = converter.Exchanges[h].ScripRecords[g].IntradayChart[r].DtTm;
+						if (Groups[greenword].Trades[id_rowWHar].Bars[count].Longitude < converter.Exchanges[h].ScripRecords[g].IntradayChart[r].Rate) Groups[greenword].Trades[id_rowWHar].Bars[count].Longitude = converter.Exchanges[h].ScripRecords[g].IntradayChart[r].Rate;
+						if (Groups[greenword].Trades[id_rowWHar].Bars[count].Latitude > converter.Exchanges[h].ScripRecords[g].IntradayChart[r].Rate) Groups[greenword].Trades[id_rowWHar].Bars[count].Latitude = converter.Exchanges[h].ScripRecords[g].IntradayChart[r].Rate;
+						Groups[greenword].Trades[id_rowWHar].Bars[count].Heading = converter.Exchanges[h].ScripRecords[g].IntradayChart[r].Rate;
+						summ = converter.Exchanges[h].ScripRecords[g].IntradayChart[r].Qty - total;
 						Groups[greenword].Trades[id_rowWHar].Bars[count].Ticks = summ + Groups[greenword].Trades[id_rowWHar].Bars[count].Ticks;
 					}
-					total = (int)converter.Exchanges[h].Segments[g].CumulativeTrades[r].Qty;
-					Groups[greenword].Trades[id_rowWHar].TotalVolume = total;
+					total = (int)converter.Exchanges[h].ScripRecords[g].IntradayChart[r].Qty;
+					Groups[greenword].Trades[id_rowWHar].RefreshCount = total;
 				}
 
 				Groups[greenword].Trades[id_rowWHar].Bars = Groups[greenword].Trades[id_rowWHar].Bars.AsEnumerable().Reverse().ToArray();
@@ -113,10 +113,10 @@ namespace CalmeTra
 			List<TimeSpan> hat = BuildTimeSlots(Groups[indSec].Code);
 
 			int h = Groups[indSec].Trades[indSessions].ExchangeIndex;
-			int g = Groups[indSec].Trades[indSessions].SegmentIndex;
+			int g = Groups[indSec].Trades[indSessions].ScripIndex;
 
 			SensorSample[] newCCI = new SensorSample[cci.Length];
-			int j = converter.Exchanges[h].Segments[g].BarCount;
+			int j = converter.Exchanges[h].ScripRecords[g].Flags;
 			int oldDateTime = 0;
 			int day;
 
@@ -191,13 +191,13 @@ namespace CalmeTra
 			switch (curX)
 			{
 				case 2:
-					return Groups[indSec].Trades[indStrategy].OpenSeries;
+					return Groups[indSec].Trades[indStrategy].Altitude;
 				case 3:
-					return Groups[indSec].Trades[indStrategy].HighSeries;
+					return Groups[indSec].Trades[indStrategy].Longitude;
 				case 4:
-					return Groups[indSec].Trades[indStrategy].LowSeries;
+					return Groups[indSec].Trades[indStrategy].Latitude;
 			}
-			return Groups[indSec].Trades[indStrategy].CloseSeries;
+			return Groups[indSec].Trades[indStrategy].Heading;
 		}
 		#endregion
 	}

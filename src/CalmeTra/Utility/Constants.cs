@@ -102,6 +102,11 @@ namespace CalmeTra
         // 20 JUNE BEGIN
 
         public const String AT_MARKET = "At Market";
+        public const string strMsgCaption = "Events Tracker";
+        public const string strNoRecordsMsg = "No records found for the selected group.";
+        public const string strSListAWSSavedsg = "Shortlisted scrips saved.";
+        public const string strAWSRepAlphanumsg = "Please enter a numeric value.";
+        public const string OtherSettings = ".csv";
         #endregion
 
 
@@ -113,6 +118,8 @@ namespace CalmeTra
         /// chart day count
         /// </summary>
         public static int USER_CHART_DAY_COUNT;
+        public const string CORP_ACT_FILE_NAME = "CorpAct.dat";
+        public const string ADD = "ADD";
 
         /// <summary>
         /// Contains status names for new exchnage.
@@ -211,5 +218,10 @@ namespace CalmeTra
             set { Constants._Bckgrnd = value; }
         }
         #endregion
+
+        public const string NATIVE_PIVOTLOG_FILE = "PivotLog_";
+        public const string NATIVE_RALLYBARLOG_FILE = "RallyBarLog_";
+        public const string CANCEL_BUTTON = "Cancel";
+        public const string WARNING = "Warning";
     }
 }

@@ -6,18 +6,6 @@ namespace ColorPickerUi
 {
     internal partial class ColorPickerForm : Form
     {
-        private Label HeaderLabel;
-        private Label FooterLabel;
-        internal ControlSet Controls;
-        public string Caption2;
-        public string ParameterText;
-        public string Hint;
-        public string Note;
-        public int FirstIndex;
-        public int SecondIndex;
-        public int ThirdIndex;
-        public int FourthIndex;
-        public int AlignSelector;
         internal void ShowFullPicker(string caption, int firstIndex, int secondIndex, string firstValue, int fourthIndex, string secondValue, int alignIndex, string thirdValue, int radioIndex, Color firstColor, Color secondColor, int listOption)
         {
             FillStudyList(Controls.FirstIndex, 0, listOption);

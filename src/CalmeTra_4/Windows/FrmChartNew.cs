@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using ColorPickerUi;
 
 namespace CalmeTra
 {
@@ -8,16 +9,16 @@ namespace CalmeTra
         private void FilterByPercentChange(int chartNumber, int chartSeriesNumber, float[] result)
         {
             int num = FNextRHSBarTick + 1;
-            if (FNextRHSBarTick >= Series[chartNumber].Variant243E.AF)
+            if (FNextRHSBarTick >= Series[chartNumber].Variant243E.Spread)
             {
-                Indicators[chartNumber].Styles[chartSeriesNumber].Bar = new float[result.Length];
-                Indicators[chartNumber].Styles[chartSeriesNumber].Bar[0] = result[0];
+                Indicators[chartNumber].Styles[chartSeriesNumber].Widths = new float[result.Length];
+                Indicators[chartNumber].Styles[chartSeriesNumber].Widths[0] = result[0];
                 for (int index = 1; index < num; ++index)
                 {
-                    if ((double)Math.Abs((result[index] - Indicators[chartNumber].Styles[chartSeriesNumber].Bar[index - 1]) * 100f / result[index]) >= Series[chartNumber].Variant243E.AF)
-                        Indicators[chartNumber].Styles[chartSeriesNumber].Bar[index] = result[index];
+                    if ((double)Math.Abs((result[index] - Indicators[chartNumber].Styles[chartSeriesNumber].Widths[index - 1]) * 100f / result[index]) >= Series[chartNumber].Variant243E.Spread)
+                        Indicators[chartNumber].Styles[chartSeriesNumber].Widths[index] = result[index];
                     else
-                        Indicators[chartNumber].Styles[chartSeriesNumber].Bar[index] = Indicators[chartNumber].Styles[chartSeriesNumber].Bar[index - 1];
+                        Indicators[chartNumber].Styles[chartSeriesNumber].Widths[index] = Indicators[chartNumber].Styles[chartSeriesNumber].Widths[index - 1];
                 }
             }
         }
@@ -25,9 +26,9 @@ namespace CalmeTra
         private void AddSeries(int chartNumber, int chartSeriesNumber, float[] volume, float[] close)
         {
             int num = FNextRHSBarTick + 1;
-            Indicators[chartNumber].Styles[chartSeriesNumber].Bar = new float[Bars.Length];
+            Indicators[chartNumber].Styles[chartSeriesNumber].Widths = new float[Bars.Length];
             for (int index = 0; index < num; ++index)
-                Indicators[chartNumber].Styles[chartSeriesNumber].Bar[index] = volume[index] + close[index];
+                Indicators[chartNumber].Styles[chartSeriesNumber].Widths[index] = volume[index] + close[index];
         }
 
         private void ComputeRollingMinimum(int chartNumber, int chartSeriesNumber, int periods, float[] close)
@@ -39,11 +40,11 @@ namespace CalmeTra
             {
                 int index1 = periods - 1;
                 int offset;
-                if (Series[chartNumber].Variant243B.FNVIstart == 0)
+                if (Series[chartNumber].Variant243B.SecondValue == 0)
                     offset = 1;
                 else
                     offset = 0;
-                Indicators[chartNumber].Styles[chartSeriesNumber].Bar = new float[close.Length + periods];
+                Indicators[chartNumber].Styles[chartSeriesNumber].Widths = new float[close.Length + periods];
                 while (index1 < Bars.Length)
                 {
                     num2 = 0.0f;
@@ -52,7 +53,7 @@ namespace CalmeTra
                         if ((double)close[index2] < (double)num2 || (double)num2 == 0.0)
                             num2 = close[index2];
                     }
-                    Indicators[chartNumber].Styles[chartSeriesNumber].Bar[index1 + offset] = num2;
+                    Indicators[chartNumber].Styles[chartSeriesNumber].Widths[index1 + offset] = num2;
                     ++index1;
                 }
             }
@@ -65,23 +66,23 @@ namespace CalmeTra
         private void MultiplySeries(int chartNumber, int chartSeriesNumber, float[] close1, float[] close2)
         {
             int num = Math.Min(FNextRHSBarTick + 1, LastVisibleRecord);
-            Indicators[chartNumber].Styles[chartSeriesNumber].Bar = new float[close1.Length];
+            Indicators[chartNumber].Styles[chartSeriesNumber].Widths = new float[close1.Length];
             for (int index = 0; index < num; ++index)
-                Indicators[chartNumber].Styles[chartSeriesNumber].Bar[index] = close1[index] * close2[index];
+                Indicators[chartNumber].Styles[chartSeriesNumber].Widths[index] = close1[index] * close2[index];
         }
 
         private void DivideSeries(int chartNumber, int chartSeriesNumber, float[] close1, float[] close2)
         {
             int num = FNextRHSBarTick + 1;
-            Indicators[chartNumber].Styles[chartSeriesNumber].Bar = new float[Bars.Length];
+            Indicators[chartNumber].Styles[chartSeriesNumber].Widths = new float[Bars.Length];
             for (int index = 0; index < num; ++index)
-                Indicators[chartNumber].Styles[chartSeriesNumber].Bar[index] = close1[index] / close2[index];
+                Indicators[chartNumber].Styles[chartSeriesNumber].Widths[index] = close1[index] / close2[index];
         }
 
         private void FlagEqualValues(int chartNumber, int chartSeriesNumber, float[] close1, float[] close2)
         {
             int num = FNextRHSBarTick + 1;
-            Indicators[chartNumber].Styles[chartSeriesNumber].Bar = new float[Bars.Length];
+            Indicators[chartNumber].Styles[chartSeriesNumber].Widths = new float[Bars.Length];
             for (int index = 0; index < num; ++index)
             {
                 if ((double)close1[index] == (double)close2[index])
@@ -92,43 +93,43 @@ namespace CalmeTra
         private void SubtractSeries(int chartNumber, int chartSeriesNumber, float[] close1, float[] close2)
         {
             int num = FNextRHSBarTick + 1;
-            Indicators[chartNumber].Styles[chartSeriesNumber].Bar = new float[Bars.Length];
+            Indicators[chartNumber].Styles[chartSeriesNumber].Widths = new float[Bars.Length];
             for (int index = 0; index < num; ++index)
             {
                 if ((double)close1[index] != 0.0 && (double)close2[index] != 0.0)
-                    Indicators[chartNumber].Styles[chartSeriesNumber].Bar[index] = close1[index] - close2[index];
+                    Indicators[chartNumber].Styles[chartSeriesNumber].Widths[index] = close1[index] - close2[index];
             }
         }
 
         private void ComputeRunningSum(int chartNumber, int chartSeriesNumber, float[] close)
         {
             int num1 = Math.Min(FNextRHSBarTick + 1, LastVisibleRecord);
-            Indicators[chartNumber].Styles[chartSeriesNumber].Bar = new float[close.Length];
-            Indicators[chartNumber].Styles[chartSeriesNumber].Bar[0] = close[0];
+            Indicators[chartNumber].Styles[chartSeriesNumber].Widths = new float[close.Length];
+            Indicators[chartNumber].Styles[chartSeriesNumber].Widths[0] = close[0];
             for (int index = 1; index < num1; ++index)
-                Indicators[chartNumber].Styles[chartSeriesNumber].Bar[index] = Indicators[chartNumber].Styles[chartSeriesNumber].Bar[index - 1] + close[index];
+                Indicators[chartNumber].Styles[chartSeriesNumber].Widths[index] = Indicators[chartNumber].Styles[chartSeriesNumber].Widths[index - 1] + close[index];
         }
 
         private void ComputeRunningAverage(int chartNumber, int chartSeriesNumber, float[] close)
         {
             float num = 0.0f;
             int num1 = Math.Min(FNextRHSBarTick + 1, LastVisibleRecord);
-            Indicators[chartNumber].Styles[chartSeriesNumber].Bar = new float[close.Length];
+            Indicators[chartNumber].Styles[chartSeriesNumber].Widths = new float[close.Length];
             num = close[0];
-            Indicators[chartNumber].Styles[chartSeriesNumber].Bar[0] = num;
+            Indicators[chartNumber].Styles[chartSeriesNumber].Widths[0] = num;
             for (int index = 1; index < num1; ++index)
             {
                 num += close[index];
-                Indicators[chartNumber].Styles[chartSeriesNumber].Bar[index] = num / (float)(index + 1);
+                Indicators[chartNumber].Styles[chartSeriesNumber].Widths[index] = num / (float)(index + 1);
             }
         }
 
         private void ComputeMidpoints(int chartNumber, int chartSeriesNumber, float[] high, float[] low)
         {
             int num = System.Math.Min(FNextRHSBarTick + 1, LastVisibleRecord);
-            Indicators[chartNumber].Styles[chartSeriesNumber].Bar = new float[high.Length];
+            Indicators[chartNumber].Styles[chartSeriesNumber].Widths = new float[high.Length];
             for (int index = 0; index < num; ++index)
-                Indicators[chartNumber].Styles[chartSeriesNumber].Bar[index] = (high[index] + low[index]) / 2f;
+                Indicators[chartNumber].Styles[chartSeriesNumber].Widths[index] = (high[index] + low[index]) / 2f;
         }
 
         private void ComputeLinearRegression(int chartNumber, int chartSeriesNumber, float[] close)
@@ -140,19 +141,19 @@ namespace CalmeTra
             float num5 = 0.0f;
             try
             {
-                if (FNextRHSBarTick < Series[chartNumber].Variant243E.BandPeriods)
+                if (FNextRHSBarTick < Series[chartNumber].Variant243E.Floor)
                     return;
-                Indicators[chartNumber].Styles[chartSeriesNumber].Bar = new float[close.Length];
-                Indicators[chartNumber].Styles[chartSeriesNumber + 2].Bar = new float[close.Length];
+                Indicators[chartNumber].Styles[chartSeriesNumber].Widths = new float[close.Length];
+                Indicators[chartNumber].Styles[chartSeriesNumber + 2].Widths = new float[close.Length];
                 int num8 = Math.Min(FNextRHSBarTick + 1, LastVisibleRecord);
-                for (int index = (int)Series[chartNumber].Variant243E.AF - 1; index < num8; ++index)
+                for (int index = (int)Series[chartNumber].Variant243E.Spread - 1; index < num8; ++index)
                 {
                     num1 = 0.0f;
                     num2 = 0.0f;
                     num3 = 0.0f;
                     num4 = 0.0f;
                     num5 = 0.0f;
-                    int num9 = (int)Series[chartNumber].Variant243E.AF - 1;
+                    int num9 = (int)Series[chartNumber].Variant243E.Spread - 1;
                     while (num9 >= 0)
                     {
                         num1 += (float)num9;
@@ -162,18 +163,18 @@ namespace CalmeTra
                         num5 += close[index - num9] * close[index - num9];
                         --num9;
                     }
-                    float num10 = Series[chartNumber].Variant243E.AF * num4 - num1 * num1;
-                    float num11 = (Series[chartNumber].Variant243E.AF * num3 - num1 * num2) / num10;
-                    float num12 = Series[chartNumber].Variant243E.AF;
+                    float num10 = Series[chartNumber].Variant243E.Spread * num4 - num1 * num1;
+                    float num11 = (Series[chartNumber].Variant243E.Spread * num3 - num1 * num2) / num10;
+                    float num12 = Series[chartNumber].Variant243E.Spread;
                     float num13 = (num2 + num11 * num1) / num12;
-                    Indicators[chartNumber].Styles[chartSeriesNumber].Bar[index] = num13 - num11 * Series[chartNumber].Variant243E.AF;
+                    Indicators[chartNumber].Styles[chartSeriesNumber].Widths[index] = num13 - num11 * Series[chartNumber].Variant243E.Spread;
                 }
-                ComputeStandardDeviation(chartNumber, chartSeriesNumber + 1, close, Series[chartNumber].Variant243E.BandPeriods, 'S');
-                Array.Copy(Indicators[chartNumber].Styles[chartSeriesNumber + 1].Bar, close, close.Length);
+                ComputeStandardDeviation(chartNumber, chartSeriesNumber + 1, close, Series[chartNumber].Variant243E.Floor, 'S');
+                Array.Copy(Indicators[chartNumber].Styles[chartSeriesNumber + 1].Widths, close, close.Length);
                 for (int index = 0; index < num8; ++index)
                 {
-                    Indicators[chartNumber].Styles[chartSeriesNumber + 1].Bar[index] = Indicators[chartNumber].Styles[chartSeriesNumber].Bar[index] + close[index] * Series[chartNumber].Variant243E.AF;
-                    Indicators[chartNumber].Styles[chartSeriesNumber + 2].Bar[index] = Indicators[chartNumber].Styles[chartSeriesNumber].Bar[index] - close[index] * Series[chartNumber].Variant243E.AF;
+                    Indicators[chartNumber].Styles[chartSeriesNumber + 1].Widths[index] = Indicators[chartNumber].Styles[chartSeriesNumber].Widths[index] + close[index] * Series[chartNumber].Variant243E.Spread;
+                    Indicators[chartNumber].Styles[chartSeriesNumber + 2].Widths[index] = Indicators[chartNumber].Styles[chartSeriesNumber].Widths[index] - close[index] * Series[chartNumber].Variant243E.Spread;
                 }
             }
             catch (Exception ex)
@@ -184,7 +185,7 @@ namespace CalmeTra
 
         private void UpdateIndicator(int chartNumber, int chartSeriesNumber, float[] close)
         {
-            if (FNextRHSBarTick < Series[chartNumber].Variant243C.Periods)
+            if (FNextRHSBarTick < Series[chartNumber].Variant243C.Period)
                 return;
             CalculateSmoothedUpMoves(chartNumber, chartSeriesNumber, close);
             CalculateSmoothedDownMoves(chartNumber, chartSeriesNumber + 1, close);
@@ -192,17 +193,17 @@ namespace CalmeTra
 
         private void ComputeRelativeStrengthIndex2(int chartNumber, int chartSeriesNumber, float[] close)
         {
-            if (FNextRHSBarTick < Series[chartNumber].Variant243C.Periods)
+            if (FNextRHSBarTick < Series[chartNumber].Variant243C.Period)
                 return;
             float[] result1 = null;
             float[] result2 = null;
             int num1 = Math.Min(FNextRHSBarTick + 1, LastVisibleRecord);
-            ComputeUpMoveAverage(chartNumber, chartSeriesNumber, Series[chartNumber].Variant243C.Periods, close);
-            result1 = new float[Indicators[chartNumber].Styles[chartSeriesNumber].Bar.Length];
-            Array.Copy(Indicators[chartNumber].Styles[chartSeriesNumber].Bar, result1, result1.Length);
-            ComputeDownMoveAverage(chartNumber, chartSeriesNumber, Series[chartNumber].Variant243C.Periods, close);
-            result2 = new float[Indicators[chartNumber].Styles[chartSeriesNumber].Bar.Length];
-            Array.Copy(Indicators[chartNumber].Styles[chartSeriesNumber].Bar, result2, result2.Length);
+            ComputeUpMoveAverage(chartNumber, chartSeriesNumber, Series[chartNumber].Variant243C.Period, close);
+            result1 = new float[Indicators[chartNumber].Styles[chartSeriesNumber].Widths.Length];
+            Array.Copy(Indicators[chartNumber].Styles[chartSeriesNumber].Widths, result1, result1.Length);
+            ComputeDownMoveAverage(chartNumber, chartSeriesNumber, Series[chartNumber].Variant243C.Period, close);
+            result2 = new float[Indicators[chartNumber].Styles[chartSeriesNumber].Widths.Length];
+            Array.Copy(Indicators[chartNumber].Styles[chartSeriesNumber].Widths, result2, result2.Length);
             int index = 0;
             while (index < num1)
             {
@@ -210,10 +211,10 @@ namespace CalmeTra
                 switch (num2 != 0.0)
                 {
                     case false:
-                        Indicators[chartNumber].Styles[chartSeriesNumber].Bar[index] = 0.0f;
+                        Indicators[chartNumber].Styles[chartSeriesNumber].Widths[index] = 0.0f;
                         break;
                     default:
-                        Indicators[chartNumber].Styles[chartSeriesNumber].Bar[index] = 100f - 100f / (1f + num2);
+                        Indicators[chartNumber].Styles[chartSeriesNumber].Widths[index] = 100f - 100f / (1f + num2);
                         break;
                 }
                 ++index;
@@ -226,7 +227,7 @@ namespace CalmeTra
                 periods = 1;
             float num1 = 0.0f;
             float[] result2 = new float[Bars.Length];
-            Indicators[chartNumber].Styles[chartSeriesNumber].Bar = new float[Bars.Length];
+            Indicators[chartNumber].Styles[chartSeriesNumber].Widths = new float[Bars.Length];
             int num2 = Math.Min(FNextRHSBarTick + 1, LastVisibleRecord);
             for (int index = 1; index < num2; ++index)
             {
@@ -243,7 +244,7 @@ namespace CalmeTra
                 periods = 1;
             float num1 = 0.0f;
             float[] result2 = new float[Bars.Length];
-            Indicators[chartNumber].Styles[chartSeriesNumber].Bar = new float[Bars.Length];
+            Indicators[chartNumber].Styles[chartSeriesNumber].Widths = new float[Bars.Length];
             int num2 = Math.Min(FNextRHSBarTick + 1, LastVisibleRecord);
             for (int index = 1; index < num2; ++index)
             {

@@ -1,3 +1,4 @@
+using OptionalArgType = ColorPickerUi.PackedRecord;
 using ResourceText = ColorPickerUi.EmbeddedStringTable;
 using System.Drawing;
 using System.Windows.Forms;
@@ -7,12 +8,6 @@ namespace ColorPickerUi
 {
     internal partial class ColorPickerForm : Form
     {
-        public int FirstIndex;
-        public int SecondIndex;
-        public int ThirdIndex;
-        private Label HeaderLabel;
-        private Label FooterLabel;
-        internal ControlSet Controls;
 
         internal void ShowColorPicker(int firstIndex, int secondIndex, string title, byte enumStart, byte enumEnd, int radioIndex, Color firstColor, Color secondColor, int studyKind)
         {
@@ -35,7 +30,7 @@ namespace ColorPickerUi
             this.Controls.ColorList.Items.Insert(1, new TestColorPicker.ColorPicker.ColorInfo(ResourceText.ReadString(0xab03), secondColor));
             this.Controls.ColorList.SelectedIndex = 0;
             this.PopulateEnumList(enumStart, enumEnd);
-            this.CheckRadioByIndex(this.Controls.RadioPanel, radioIndex);
+            CheckRadioByIndex(this.Controls.RadioPanel, radioIndex);
         }
 
         internal void ShowColorPickerSecond(int firstIndex, int secondIndex, string title, byte enumStart, byte enumEnd, int radioIndex, Color firstColor, Color secondColor, int studyKind)
@@ -59,7 +54,7 @@ namespace ColorPickerUi
             this.Controls.ColorList.Items.Insert(1, new TestColorPicker.ColorPicker.ColorInfo(ResourceText.ReadString(0xab03), secondColor));
             this.Controls.ColorList.SelectedIndex = 0;
             this.PopulateEnumList(enumStart, enumEnd);
-            this.CheckRadioByIndex(this.Controls.RadioPanel, radioIndex);
+            CheckRadioByIndex(this.Controls.RadioPanel, radioIndex);
         }
 
         internal void RefreshColorList(int radioIndex, byte enumStart, byte enumEnd, Color firstColor, Color secondColor, int studyKind)
@@ -69,7 +64,7 @@ namespace ColorPickerUi
             this.Controls.ColorList.Items.Insert(1, new TestColorPicker.ColorPicker.ColorInfo(ResourceText.ReadString(0xab03), secondColor));
             this.Controls.ColorList.SelectedIndex = 0;
             this.PopulateEnumList(enumStart, enumEnd);
-            this.CheckRadioByIndex(this.Controls.RadioPanel, radioIndex);
+            CheckRadioByIndex(this.Controls.RadioPanel, radioIndex);
         }
 
         internal void ShowColorPickerWithLabels(
@@ -100,11 +95,11 @@ namespace ColorPickerUi
             this.Controls.FooterLabel.Text = footerText;
             this.Controls.HeaderLabel.Text = ResourceText.ReadString(0x289e);
             this.Controls.FirstIndex.Visible = true;
-            this.Controls.FirstIndex.SelectedIndex = FindMatchingItemIndex(firstValue, options.Choices.FirstIndex, this.Controls.FirstIndex);
+            this.Controls.FirstIndex.SelectedIndex = FindMatchingItemIndex(firstValue, options.Header108.FirstIndex, this.Controls.FirstIndex);
             this.Controls.SecondIndex.Visible = true;
-            this.Controls.SecondIndex.SelectedIndex = FindMatchingItemIndex(secondValue, options.Choices.SecondIndex, this.Controls.SecondIndex);
+            this.Controls.SecondIndex.SelectedIndex = FindMatchingItemIndex(secondValue, options.Header108.SecondIndex, this.Controls.SecondIndex);
             this.Controls.ThirdIndex.Visible = true;
-            this.Controls.ThirdIndex.SelectedIndex = FindMatchingItemIndex(thirdValue, options.Choices.ThirdIndex, this.Controls.ThirdIndex);
+            this.Controls.ThirdIndex.SelectedIndex = FindMatchingItemIndex(thirdValue, options.Header108.ThirdIndex, this.Controls.ThirdIndex);
             this.Controls.FirstValue.Text=firstText;
             this.Controls.SecondValue.Text = secondText; 
             this.Controls.ThirdValue.Text = thirdText;
@@ -116,7 +111,7 @@ namespace ColorPickerUi
             this.Controls.ColorList.Items.Insert(0, new TestColorPicker.ColorPicker.ColorInfo(ResourceText.ReadString(0xaaf2), firstColor));
             this.Controls.ColorList.Items.Insert(1, new TestColorPicker.ColorPicker.ColorInfo(ResourceText.ReadString(0xab03), secondColor));
             this.Controls.ColorList.SelectedIndex = 0;
-            this.CheckRadioByIndex(this.Controls.RadioPanel, radioIndex);
+            CheckRadioByIndex(this.Controls.RadioPanel, radioIndex);
         }
 
         internal void ShowColorPickerWithCaptions(
@@ -147,7 +142,7 @@ namespace ColorPickerUi
             this.Controls.SecondExtraPanel.Visible = true;
             this.Controls.FirstExtraText.Text = firstExtraText;
             this.Controls.SecondExtraText.Text= secondExtraText;
-            this.CheckRadioByIndex(this.Controls.RadioPanel, radioIndex);
+            CheckRadioByIndex(this.Controls.RadioPanel, radioIndex);
         }
 
         internal void ShowSingleColorPicker
@@ -167,7 +162,7 @@ namespace ColorPickerUi
             this.Controls.ColorList.Items.Insert(0, new TestColorPicker.ColorPicker.ColorInfo(ResourceText.ReadString(0xaaf2), firstColor));
             this.Controls.ColorList.Items.Insert(1, new TestColorPicker.ColorPicker.ColorInfo(ResourceText.ReadString(0xab03), secondColor));
             this.Controls.ColorList.SelectedIndex = 0;
-            this.CheckRadioByIndex(this.Controls.RadioPanel, radioIndex);
+            CheckRadioByIndex(this.Controls.RadioPanel, radioIndex);
         }
     }
 }

@@ -136,7 +136,7 @@ namespace CalmeTra
                                         break;
 
                                     case "MT4Port4":
-                                        outputBuffer = outputBuffer + Groups[pIndex].Trades[i].Prices[pIndex].Kind + ":";
+                                        outputBuffer = outputBuffer + Groups[pIndex].Trades[i].Signals[pIndex].Kind + ":";
                                         break;
 
                                     case "MT4Port5":

@@ -977,17 +977,17 @@ namespace CalmeTra
 
                 if (chkStart.Checked == true)
                 {
-                    if (exch == sc[indxsc].ExchangeChar && scode == sc[indxsc].ScripRecords[tday].code && lastTradeTime == sc[indxsc].ScripRecords[tday].tsvr) return;
+                    if (exch == sc[indxsc].ExchangeChar && scode == sc[indxsc].ScripRecords[tday].ScripCode && lastTradeTime == sc[indxsc].ScripRecords[tday].BuyCount) return;
                     int qty;
-                    float ltp = sc[indxsc].ScripRecords[tday].Ltp;
+                    float ltp = sc[indxsc].ScripRecords[tday].PriceChange;
 
                     if (sc[indxsc].ExchangeChar == 'B')
                     {
-                        qty = sc[indxsc].ScripRecords[tday].BQty;
+                        qty = (int)sc[indxsc].ScripRecords[tday].BuyTotal;
                     }
                     else
                     {
-                        qty = sc[indxsc].ScripRecords[tday].Details.nXDqTY == 1 ? sc[indxsc].ScripRecords[tday].BQty : sc[indxsc].ScripRecords[tday].Details.tvol - sc[indxsc].ScripRecords[tday].LtQ;
+                        qty = sc[indxsc].ScripRecords[tday].BidOffer.TradeCount == 1 ? (int)sc[indxsc].ScripRecords[tday].BuyTotal : sc[indxsc].ScripRecords[tday].BidOffer.Counter - sc[indxsc].ScripRecords[tday].OpenInterest;
                     }
 
                     long Value = Convert.ToInt32(Math.Truncate((double)(ltp * qty / 100000f)));
@@ -1012,7 +1012,7 @@ namespace CalmeTra
 
                     if (chkPclose.Checked == true)
                     {
-                        float pc = sc[indxsc].ScripRecords[tday].pclose;
+                        float pc = sc[indxsc].ScripRecords[tday].LastPrice;
                         if (string.IsNullOrEmpty(txtPCloseFrom.Text)) txtPCloseFrom.Text = "0.00";
                         if (string.IsNullOrEmpty(txtPCloseTo.Text)) txtPCloseTo.Text = "0";
                         if (!(Convert.ToSingle(txtPCloseFrom.Text) < Convert.ToSingle(pc) && Convert.ToSingle(pc) < Convert.ToSingle(txtPCloseTo.Text))) return;
@@ -1048,12 +1048,12 @@ namespace CalmeTra
                     string c1, c2, c3, c4, cc3, c5, c7, c8, c9, c10;
 
                     c1 = sc[indxsc].ExchangeChar.ToString();
-                    c2 = sc[indxsc].ScripRecords[tday].code.ToString();
-                    c3 = Timer.AddSeconds(sc[indxsc].ScripRecords[tday].tsvr).ToString("dd/MM/yyyy HH:mm:ss");
+                    c2 = sc[indxsc].ScripRecords[tday].ScripCode.ToString();
+                    c3 = Timer.AddSeconds(sc[indxsc].ScripRecords[tday].BuyCount).ToString("dd/MM/yyyy HH:mm:ss");
 
-                    cc3 = new string(sc[indxsc].ScripRecords[tday].name, 0, (int)sc[indxsc].ScripRecords[tday].nameLen);
+                    cc3 = new string(sc[indxsc].ScripRecords[tday].ExpiryText, 0, (int)sc[indxsc].ScripRecords[tday].Series);
 
-                    c4 = Convert.ToDouble(sc[indxsc].ScripRecords[tday].PerChange).ToString("0.00");
+                    c4 = Convert.ToDouble(sc[indxsc].ScripRecords[tday].Turnover).ToString("0.00");
                     c5 = Convert.ToDouble(ltp).ToString("0.00");
                     c7 = qty.ToString();
                     c8 = Convert.ToDouble(ltp * qty / 100000d).ToString("0.00");
@@ -1091,8 +1091,8 @@ namespace CalmeTra
 
                 exch = sc[indxsc].ExchangeChar;
 
-                scode = sc[indxsc].ScripRecords[tday].code;
-                lastTradeTime = sc[indxsc].ScripRecords[tday].tsvr;
+                scode = sc[indxsc].ScripRecords[tday].ScripCode;
+                lastTradeTime = sc[indxsc].ScripRecords[tday].BuyCount;
             }
             catch (Exception ex)
             {
@@ -1211,6 +1211,7 @@ namespace CalmeTra
                             {
                                 FuncArgs[FArg] = operand.Pop();
                             }
+                            current = PerformFunction(Func, FuncArgs);
                         }
                         else
                             ReportError("Missing Function Argument", current_element.StrValue);
@@ -1258,41 +1259,41 @@ namespace CalmeTra
             {
                 case "O":
                     {
-                        var QtyInString = Convert.ToString(sc[indxsc].ScripRecords[tday].nDecimalLong8);
+                        var QtyInString = Convert.ToString(sc[indxsc].ScripRecords[tday].BidOffer.PitchValue);
                         OpObject = new RpnOperand(QtyInString);
                         break;
                     }
                 case "LTP":
                     {
-                        var QtyInString = Convert.ToString(sc[indxsc].ScripRecords[tday].Ltp);
+                        var QtyInString = Convert.ToString(sc[indxsc].ScripRecords[tday].PriceChange);
                         OpObject = new RpnOperand(QtyInString);
                         break;
 
                     }
                 case "BUYQTY":
                     {
-                        var QtyInString = Convert.ToString(sc[indxsc].ScripRecords[tday].BQty);
+                        var QtyInString = Convert.ToString((int)sc[indxsc].ScripRecords[tday].BuyTotal);
                         OpObject = new RpnOperand(QtyInString);
                         break;
 
                     }
                 case "SELLQTY":
                     {
-                        var QtyInString = Convert.ToString(sc[indxsc].ScripRecords[tday].SQty);
+                        var QtyInString = Convert.ToString(sc[indxsc].ScripRecords[tday].SellTotal);
                         OpObject = new RpnOperand(QtyInString);
                         break;
 
                     }
                 case "ATV":
                     {
-                        var QtyInString = Convert.ToString(sc[indxsc].ScripRecords[tday].Details.tvol);
+                        var QtyInString = Convert.ToString(sc[indxsc].ScripRecords[tday].BidOffer.Counter);
                         OpObject = new RpnOperand(QtyInString);
                         break;
 
                     }
                 case "LTQ":
                     {
-                        var QtyInString = Convert.ToString(sc[indxsc].ScripRecords[tday].LtQ);
+                        var QtyInString = Convert.ToString(sc[indxsc].ScripRecords[tday].OpenInterest);
                         OpObject = new RpnOperand(QtyInString);
                         break;
 
@@ -1300,7 +1301,7 @@ namespace CalmeTra
 
                 case "LTT":
                     {
-                        var QtyInString = Convert.ToString(sc[indxsc].ScripRecords[tday].tsvr);
+                        var QtyInString = Convert.ToString(sc[indxsc].ScripRecords[tday].BuyCount);
                         OpObject = new RpnOperand(QtyInString);
                         break;
 
@@ -1308,7 +1309,7 @@ namespace CalmeTra
 
                 case "AVGPRICE":
                     {
-                        var QtyInString = Convert.ToString(sc[indxsc].ScripRecords[tday].fRealAvgPrice);
+                        var QtyInString = Convert.ToString(sc[indxsc].ScripRecords[tday].LowPrice);
                         OpObject = new RpnOperand(QtyInString);
                         break;
 
@@ -1316,84 +1317,84 @@ namespace CalmeTra
 
                 case "PCLOSE":
                     {
-                        var QtyInString = Convert.ToString(sc[indxsc].ScripRecords[tday].pclose);
+                        var QtyInString = Convert.ToString(sc[indxsc].ScripRecords[tday].LastPrice);
                         OpObject = new RpnOperand(QtyInString);
                         break;
                     }
 
                 case "HLOC.HIGH":
                     {
-                        var QtyInString = Convert.ToString(sc[indxsc].ScripRecords[tday].ptick.ptickHLOC.HLOChigh);
+                        var QtyInString = Convert.ToString(sc[indxsc].ScripRecords[tday].BidOffer.RollValue);
                         OpObject = new RpnOperand(QtyInString);
                         break;
                     }
 
                 case "HLOC.LOW":
                     {
-                        var QtyInString = Convert.ToString(sc[indxsc].ScripRecords[tday].ptick.ptickHLOC.HLOClow);
+                        var QtyInString = Convert.ToString(sc[indxsc].ScripRecords[tday].BidOffer.YawValue);
                         OpObject = new RpnOperand(QtyInString);
                         break;
                     }
 
                 case "SNAPQUOTE.BUYRATE":
                     {
-                        var QtyInString = Convert.ToString(sc[indxsc].pExchangeData[0].SnapQuote[0].nBuyRate);
+                        var QtyInString = Convert.ToString(sc[indxsc].ScripRecords[tday].Depth[0].RawScalar);
                         OpObject = new RpnOperand(QtyInString);
                         break;
                     }
 
                 case "SNAPQUOTE.SELLRATE":
                     {
-                        var QtyInString = Convert.ToString(sc[indxsc].pExchangeData[0].SnapQuote[0].nSellRate);
+                        var QtyInString = Convert.ToString(sc[indxsc].ScripRecords[tday].Depth[0].RawAngle);
                         OpObject = new RpnOperand(QtyInString);
                         break;
                     }
 
                 case "SNAPQUOTE.BUYORDQTY":
                     {
-                        var QtyInString = Convert.ToString(sc[indxsc].pExchangeData[0].SnapQuote[0].nBuyOrdQty);
+                        var QtyInString = Convert.ToString(sc[indxsc].ScripRecords[tday].Depth[0].RawCounter);
                         OpObject = new RpnOperand(QtyInString);
                         break;
                     }
 
                 case "SNAPQUOTE.SELLORDQTY":
                     {
-                        var QtyInString = Convert.ToString(sc[indxsc].pExchangeData[0].SnapQuote[0].nSellOrdQty);
+                        var QtyInString = Convert.ToString(sc[indxsc].ScripRecords[tday].Depth[0].RawOffset);
                         OpObject = new RpnOperand(QtyInString);
                         break;
                     }
 
                 case "SNAPQUOTE.BUYNOOFORD":
                     {
-                        var QtyInString = Convert.ToString(sc[indxsc].pExchangeData[0].SnapQuote[0].nBuyNoOfOrd);
+                        var QtyInString = Convert.ToString(sc[indxsc].ScripRecords[tday].Depth[0].RawShort);
                         OpObject = new RpnOperand(QtyInString);
                         break;
                     }
 
                 case "SNAPQUOTE.SELLNOOFORD":
                     {
-                        var QtyInString = Convert.ToString(sc[indxsc].pExchangeData[0].SnapQuote[0].nSellNoOfOrd);
+                        var QtyInString = Convert.ToString(sc[indxsc].ScripRecords[tday].Depth[0].RawFlags);
                         OpObject = new RpnOperand(QtyInString);
                         break;
                     }
 
                 case "OPENINTEREST":
                     {
-                        var QtyInString = Convert.ToString(sc[indxsc].pExchangeData[0].nOpenInterest);
+                        var QtyInString = Convert.ToString(sc[indxsc].ScripRecords[tday].OpenPrice);
                         OpObject = new RpnOperand(QtyInString);
                         break;
                     }
 
                 case "YHIGH":
                     {
-                        var QtyInString = Convert.ToString(sc[indxsc].Yearly_hi_lo.nYi);
+                        var QtyInString = Convert.ToString(sc[indxsc].ScripRecords[tday].Rho);
                         OpObject = new RpnOperand(QtyInString);
                         break;
                     }
 
                 case "YLOW":
                     {
-                        var QtyInString = Convert.ToString(sc[indxsc].Yearly_hi_lo.nYo);
+                        var QtyInString = Convert.ToString(sc[indxsc].ScripRecords[tday].Theta);
                         OpObject = new RpnOperand(QtyInString);
                         break;
                     }
@@ -1401,7 +1402,7 @@ namespace CalmeTra
 
                 case "CASHDELVOL":
                     {
-                        var QtyInString = Convert.ToString(sc[indxsc].MarketSummary.nXTick + sc[indxsc].MarketSummary.nYTick + sc[indxsc].MarketSummary.nZTick);
+                        var QtyInString = Convert.ToString(sc[indxsc].MarketSummary.Port1 + sc[indxsc].MarketSummary.Port2 + sc[indxsc].MarketSummary.Port3);
                         OpObject = new RpnOperand(QtyInString);
                         break;
                     }
@@ -1556,6 +1557,9 @@ namespace CalmeTra
                     break;
                 case "<=":
                     vBoolResult = LeftOp.NumValue <= RightOp.NumValue;
+                    break;
+                case "!=":
+                    vBoolResult = LeftOp.NumValue != RightOp.NumValue;
                     break;
                 case "=":
                     {
@@ -1721,7 +1725,7 @@ namespace CalmeTra
                         if (RpnElement.ElementType.ToString() == "Function" && lst.Contains(RpnElement.StrValue)) sumMat++;
                         if (RpnElement.ElementType.ToString() == "Identifier") sumNotFound++;
                     }
-                    if ((sumLast > sumMat && sumLast > sumNotFound) && sumLast > 1)
+                    if ((sumLast > sumMat && sumLast >= sumNotFound) && sumLast > 1)
                         lblConditionColsed.Text = "Valid Exp";
                     else
                     {
@@ -1754,7 +1758,7 @@ namespace CalmeTra
                         if (RpnElement.ElementType.ToString() == "Function" && lst.Contains(RpnElement.StrValue)) sumMat++;
                         if (RpnElement.ElementType.ToString() == "Identifier") sumNotFound++;
                     }
-                    if ((sumLast > sumMat && sumLast > sumNotFound) && sumLast > 1)
+                    if ((sumLast > sumMat && sumLast >= sumNotFound) && sumLast > 1)
                         lblVOl2.Text = "Valid Exp";
                     else
                     {
@@ -1786,7 +1790,7 @@ namespace CalmeTra
                         if (RpnElement.ElementType.ToString() == "Function" && lst.Contains(RpnElement.StrValue)) sumMat++;
                         if (RpnElement.ElementType.ToString() == "Identifier") sumNotFound++;
                     }
-                    if ((sumLast > sumMat && sumLast > sumNotFound) && sumLast > 1)
+                    if ((sumLast > sumMat && sumLast >= sumNotFound) && sumLast > 1)
                         lblVOl3.Text = "Valid Exp";
                     else
                     {
@@ -2020,23 +2024,23 @@ namespace CalmeTra
 
                     for (int j = 0; j < sc[i].ScripGroups.Length; j++)
                     {
-                        if (sc[i].ScripGroups[j].indexdescriptor != frmGroupSelect.FGrName &&
-                            Convert.ToString(sc[i].ScripGroups[j].indexname) != _grpcode) continue;
+                        if (sc[i].ScripGroups[j].Label != frmGroupSelect.FGrName &&
+                            Convert.ToString(sc[i].ScripGroups[j].Id) != _grpcode) continue;
 
-                        idx = sc[i].ScripGroups[j].exch;
-                        if (sc[i].ScripGroups[j].scrlist == null)
+                        idx = sc[i].ScripGroups[j].Total;
+                        if (sc[i].ScripGroups[j].Codes == null)
                         {
                             System.Windows.Forms.MessageBox.Show("Shortlisted Scrips not Defined", "NSEPlus", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
                             return;
                         }
 
-                        for (int k = 0; k < sc[i].ScripGroups[j].scrlist.Length; k++)
+                        for (int k = 0; k < sc[i].ScripGroups[j].Codes.Length; k++)
                         {
-                            scripIndex = sc[i].ScripGroups[j].scrlist[k];
+                            scripIndex = sc[i].ScripGroups[j].Codes[k];
                             if (scripIndex < 0) continue;
                             exchScrcodes.Add(new Tuple<char, int>(Convert.ToChar(sc[i].ExchangeChar), scripIndex));
                             c = sc[i].ExchangeChar;
-                            BDCast.SendScripCodeToIQSIfSelective(sc[idx].ScripRecords[scripIndex].ExchangeChar, sc[idx].ScripRecords[scripIndex].code, true);
+                            BDCast.SendScripCodeToIQSIfSelective(sc[idx].ScripRecords[scripIndex].Exchange, sc[idx].ScripRecords[scripIndex].ScripCode, true);
                         }
                         recAdded = true;
                         break;
@@ -2061,18 +2065,18 @@ namespace CalmeTra
                     if (sc[g].ScripGroups == null || sc[g].ScripGroups.Length <= 0) continue;
                     for (int p = 0; p < sc[g].ScripGroups.Length; p++)
                     {
-                        if (sc[g].ScripGroups[p].indexdescriptor != frmGroupSelect.FGrName && Convert.ToString(sc[g].ScripGroups[p].indexname) != _grpcode) continue;
-                        indxsc = sc[g].ScripGroups[p].exch;
-                        if (sc[g].ScripGroups[p].scrlist == null)
+                        if (sc[g].ScripGroups[p].Label != frmGroupSelect.FGrName && Convert.ToString(sc[g].ScripGroups[p].Id) != _grpcode) continue;
+                        indxsc = sc[g].ScripGroups[p].Total;
+                        if (sc[g].ScripGroups[p].Codes == null)
                         {
                             System.Windows.Forms.DialogResult Confirmdr = System.Windows.Forms.MessageBox.Show("Shortlisted Scrips not Defined", "NSEPlus", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
                             return;
                         }
-                        for (int k = 0; k < sc[g].ScripGroups[p].scrlist.Length; k++)
+                        for (int k = 0; k < sc[g].ScripGroups[p].Codes.Length; k++)
                         {
-                            tday = sc[g].ScripGroups[p].scrlist[k];
+                            tday = sc[g].ScripGroups[p].Codes[k];
                             if (tday < 0) continue;
-                            BDCast.SendScripCodeToIQSIfSelective(sc[indxsc].ScripRecords[tday].ExchangeChar, sc[indxsc].ScripRecords[tday].code, true);
+                            BDCast.SendScripCodeToIQSIfSelective(sc[indxsc].ScripRecords[tday].Exchange, sc[indxsc].ScripRecords[tday].ScripCode, true);
                         }
                         return;
                     }

@@ -20,12 +20,12 @@ namespace CalmeTra
             string tmpeCodeRoot;
             for (int i = 0; i < Exchanges[(int)Exch].RecordCount; i++)
             {
-                tmpeCodeRoot = new string(Exchanges[(int)Exch].ScripRecords[i].Code, 0, (int)Exchanges[(int)Exch].ScripRecords[i].CodeLen);
+                tmpeCodeRoot = new string(Exchanges[(int)Exch].ScripRecords[i].ScripName, 0, (int)Exchanges[(int)Exch].ScripRecords[i].Segment);
                 if (Name.Contains(tmpeCodeRoot))
                 {
-                    if (ErrorLogger.IsUnderlyingToken(Exchanges[(int)Exch].ScripRecords[i].ULTokenCode))
+                    if (ErrorLogger.IsUnderlyingToken(Exchanges[(int)Exch].ScripRecords[i].Strike))
                     {
-                        Index = Exchanges[(int)Exch].ScripRecords[i].ULTokenCode;
+                        Index = Exchanges[(int)Exch].ScripRecords[i].Strike;
                         return Index;
                     }
                 }
@@ -72,8 +72,8 @@ namespace CalmeTra
                     Index = ErrorLogger.GetExchangeIndex((char)TruncRec.Marker, TruncRec.LeadingInt);
                     if (TruncRec.TrailingInt > Exchanges[Index].PendingCount)
                         Exchanges[Index].PendingCount = TruncRec.TrailingInt;
-                    if (TruncRec.Selector != 'p' && TruncRec.Selector != 'q' && TruncRec.Selector != 's' && TruncRec.Selector != 't'
-                        && TruncRec.Selector != 'J' && TruncRec.Selector != 'K')
+                    if (TruncRec.Selector == 'p' || TruncRec.Selector == 'q' || TruncRec.Selector == 's' || TruncRec.Selector == 't'
+                        || TruncRec.Selector == 'J' || TruncRec.Selector == 'K')
                     {
                         Exchanges[Index].ProcessBroadcast(TruncRec, false, tmpBuffer);
                     }
@@ -125,8 +125,8 @@ namespace CalmeTra
                     if (TruncRec.TrailingInt > Exchanges[Index].PendingCount)
                         Exchanges[Index].PendingCount = TruncRec.TrailingInt;
 
-                    if (TruncRec.Selector != 'p' && TruncRec.Selector != 'q' && TruncRec.Selector != 's' && TruncRec.Selector != 't'
-                        && TruncRec.Selector != 'J' && TruncRec.Selector != 'K')
+                    if (TruncRec.Selector == 'p' || TruncRec.Selector == 'q' || TruncRec.Selector == 's' || TruncRec.Selector == 't'
+                        || TruncRec.Selector == 'J' || TruncRec.Selector == 'K')
                     {
                         Exchanges[Index].ProcessBroadcast(TruncRec, false, tmpBuffer);
                     }

@@ -307,7 +307,7 @@ namespace ColorPickerUi {
             if(ua > 0) {
                 chartForm.FChartPeriod = '7';
                 if(chartForm.tradeMarkers != null && chartForm.tradeMarkers.Length > 0) {
-                    chartForm.ApplyChartPeriod(chartForm.FChartPeriod);
+                    chartForm.AggregateWeeklyBars(chartForm.FChartPeriod);
                     chartForm.BasicsMinMax();
                     chartForm.chartPanel.Invalidate();
                 } else {
@@ -337,7 +337,7 @@ namespace ColorPickerUi {
                 if(minutes > 0) {
                     chartForm.FChartPeriod = '7';
                     if(chartForm.tradeMarkers != null && chartForm.tradeMarkers.Length > 0) {
-                        chartForm.ApplyChartPeriod(period[0]);
+                        chartForm.AggregateWeeklyBars(period[0]);
                         chartForm.BasicsMinMax();
                         chartForm.chartPanel.Invalidate();
                     } else {

@@ -43,113 +43,113 @@ namespace CalmeTra
 			int rowNumber = 0;
 			for (int bookIndex = 0; bookIndex < Groups[groupIndex].OrderBooks.Length; bookIndex++) 
 			{
-				TNewStudies study = (TNewStudies)Groups[groupIndex].OrderBooks[bookIndex].Study.StudyType;
+				TNewStudies study = (TNewStudies)Groups[groupIndex].OrderBooks[bookIndex].Info.Int92;
 				switch (study) 
 				{
 					case TNewStudies.ATR_Percent:
 					{
-						string studyName = new string(Groups[groupIndex].OrderBooks[bookIndex].Study.NameChars);
+						string studyName = new string(Groups[groupIndex].OrderBooks[bookIndex].Info.Title);
 						rowNumber++;
 						settings.ParamGrid.Rows.Add(new object[]{groupIndex, bookIndex, rowNumber, false, 
 						String.Concat(study, "/", studyName), 
-							Groups[groupIndex].OrderBooks[bookIndex].Study.BasicParams.Period, 1, 10, 1, false, 0});
+							Groups[groupIndex].OrderBooks[bookIndex].Info.Variant243F.Param1, 1, 10, 1, false, 0});
 					}
 					break;
 					case TNewStudies.Volatility_Trail_Stoploss_in_Pcnt:
 					{
-						string studyName = new string(Groups[groupIndex].OrderBooks[bookIndex].Study.NameChars);
+						string studyName = new string(Groups[groupIndex].OrderBooks[bookIndex].Info.Title);
 						rowNumber++;
 						settings.ParamGrid.Rows.Add(new object[]{groupIndex, bookIndex, rowNumber, false, 
 						String.Concat(study, "/", studyName), 
-						Groups[groupIndex].OrderBooks[bookIndex].Study.TrendParams.SellValue, 1, 10, 1, false, 0});
+						Groups[groupIndex].OrderBooks[bookIndex].Info.Variant243G.Multiplier, 1, 10, 1, false, 0});
 					}
 					break;
 					case TNewStudies.Super_Trend_Buy_Sell_Lines:
 					{
-						string studyName = new string(Groups[groupIndex].OrderBooks[bookIndex].Study.NameChars);
+						string studyName = new string(Groups[groupIndex].OrderBooks[bookIndex].Info.Title);
 						rowNumber++;
 						settings.ParamGrid.Rows.Add(new object[]{groupIndex, bookIndex, rowNumber, false, 
 						String.Concat(study, "/", studyName, "/Buy"), 
-						Groups[groupIndex].OrderBooks[bookIndex].Study.TrendParams.BuyValue, 1, 10, 1, false, 0});
+						Groups[groupIndex].OrderBooks[bookIndex].Info.Variant243G.Period, 1, 10, 1, false, 0});
 						rowNumber++;
 						settings.ParamGrid.Rows.Add(new object[]{groupIndex, bookIndex, rowNumber, false, 
 						String.Concat(study, "/", studyName, "/Sell"), 
-						Groups[groupIndex].OrderBooks[bookIndex].Study.TrendParams.SellValue, 1, 10, 1, false, 0});
+						Groups[groupIndex].OrderBooks[bookIndex].Info.Variant243G.Multiplier, 1, 10, 1, false, 0});
 						rowNumber++;
 						settings.ParamGrid.Rows.Add(new object[]{groupIndex, bookIndex, rowNumber, false, 
 						String.Concat(study, "/", studyName, "/Flat"), 
-						Groups[groupIndex].OrderBooks[bookIndex].Study.TrendParams.FlatValue, 1, 10, 1, false, 0});
+						Groups[groupIndex].OrderBooks[bookIndex].Info.Variant243G.Step, 1, 10, 1, false, 0});
 					}
 					break;
 					case TNewStudies.Strategy_Pro:
 					{
 						rowNumber++;
 						settings.ParamGrid.Rows.Add(new object[]{groupIndex, bookIndex, rowNumber, false, "StrategyPro Signal", 
-						Groups[groupIndex].OrderBooks[bookIndex].Study.ProParams.SignalValue, 1, 10, 1, false, 0});
+						Groups[groupIndex].OrderBooks[bookIndex].Info.Variant243H.High, 1, 10, 1, false, 0});
 					}
 
 						break;
 					case TNewStudies.Super_Trend:
 					{
-						string studyName = new string(Groups[groupIndex].OrderBooks[bookIndex].Study.NameChars);
+						string studyName = new string(Groups[groupIndex].OrderBooks[bookIndex].Info.Title);
 						rowNumber++;
 						settings.ParamGrid.Rows.Add(new object[]{groupIndex, bookIndex, rowNumber, false, 
 						String.Concat(study, "/", studyName, "/Buy"), 
-						Groups[groupIndex].OrderBooks[bookIndex].Study.SignalParams.MainValue, 1, 10, 1, false, 0});
+						Groups[groupIndex].OrderBooks[bookIndex].Info.Variant243D.Minimum, 1, 10, 1, false, 0});
 						rowNumber++;
 						settings.ParamGrid.Rows.Add(new object[]{groupIndex, bookIndex, rowNumber, false, 
 						String.Concat(study, "/", studyName, "/SignalBuy"), 
-						Groups[groupIndex].OrderBooks[bookIndex].Study.SignalParams.SignalBuyValue, 1, 10, 1, false, 0});
+						Groups[groupIndex].OrderBooks[bookIndex].Info.Variant243D.Ratio, 1, 10, 1, false, 0});
 
 					}
 					break;
 					case TNewStudies.Range_Highest:
 					case TNewStudies.Range_Lowest:
 					{
-						string studyName = new string(Groups[groupIndex].OrderBooks[bookIndex].Study.NameChars);
+						string studyName = new string(Groups[groupIndex].OrderBooks[bookIndex].Info.Title);
 						rowNumber++;
 						settings.ParamGrid.Rows.Add(new object[]{groupIndex, bookIndex, rowNumber, false, 
 						String.Concat(study, "/", studyName), 
-						Groups[groupIndex].OrderBooks[bookIndex].Study.RangeParams.MainValue, 1, 10, 1, false, 0});
+						Groups[groupIndex].OrderBooks[bookIndex].Info.Variant243C.Period, 1, 10, 1, false, 0});
 					}
 					break;
 					case TNewStudies.ATR_Band:
 					{
-						string studyName = new string(Groups[groupIndex].OrderBooks[bookIndex].Study.NameChars);
+						string studyName = new string(Groups[groupIndex].OrderBooks[bookIndex].Info.Title);
 						rowNumber++;
 						settings.ParamGrid.Rows.Add(new object[]{groupIndex, bookIndex, rowNumber, false, 
 						String.Concat(study, "/", studyName, "/Regular"), 
-						Groups[groupIndex].OrderBooks[bookIndex].Study.DivergenceParams.RegularValue, 1, 10, 1, false, 0});
+						Groups[groupIndex].OrderBooks[bookIndex].Info.Variant243A.FastPeriod, 1, 10, 1, false, 0});
 						rowNumber++;
 						settings.ParamGrid.Rows.Add(new object[]{groupIndex, bookIndex, rowNumber, false, 
 						String.Concat(study, "/", studyName, "/Buy"), 
-						Groups[groupIndex].OrderBooks[bookIndex].Study.DivergenceParams.BuyValue, 1, 10, 1, false, 0});
+						Groups[groupIndex].OrderBooks[bookIndex].Info.Variant243A.SlowPeriod, 1, 10, 1, false, 0});
 						rowNumber++;
 						settings.ParamGrid.Rows.Add(new object[]{groupIndex, bookIndex, rowNumber, false, 
 						String.Concat(study, "/", studyName, "/Sell"), 
-						Groups[groupIndex].OrderBooks[bookIndex].Study.DivergenceParams.SellValue, 1, 10, 1, false, 0});
+						Groups[groupIndex].OrderBooks[bookIndex].Info.Variant243A.APerChange, 1, 10, 1, false, 0});
 					}
 						break;
 					case TNewStudies.Binary_Operations:
 					{
-						string studyName = new string(Groups[groupIndex].OrderBooks[bookIndex].Study.NameChars);
+						string studyName = new string(Groups[groupIndex].OrderBooks[bookIndex].Info.Title);
 						rowNumber++;
 						settings.ParamGrid.Rows.Add(new object[]{groupIndex, bookIndex, rowNumber, false, 
 						String.Concat(study, "/", studyName), 
-						Groups[groupIndex].OrderBooks[bookIndex].Study.TrendParams.OperandValue, 1, 10, 1, false, 0});
+						Groups[groupIndex].OrderBooks[bookIndex].Info.Variant243G.Level1, 1, 10, 1, false, 0});
 					}
 					break;
 					case TNewStudies.Above_Level:
 					{
-						string studyName = new string(Groups[groupIndex].OrderBooks[bookIndex].Study.NameChars);
+						string studyName = new string(Groups[groupIndex].OrderBooks[bookIndex].Info.Title);
 						rowNumber++;
 						settings.ParamGrid.Rows.Add(new object[]{groupIndex, bookIndex, rowNumber, false, 
 						String.Concat(study, "/", studyName, ColorPickerUi.EmbeddedStringTable.ReadString(33024)), 
-						Groups[groupIndex].OrderBooks[bookIndex].Study.TrendParams.OperandValue, 1, 10, 1, false, 0});
+						Groups[groupIndex].OrderBooks[bookIndex].Info.Variant243G.Level1, 1, 10, 1, false, 0});
 						rowNumber++;
 						settings.ParamGrid.Rows.Add(new object[]{groupIndex, bookIndex, rowNumber, false, 
 						String.Concat(study, "/", studyName, "/Level"), 
-						Groups[groupIndex].OrderBooks[bookIndex].Study.TrendParams.LevelValue, 1, 10, 1, false, 0});
+						Groups[groupIndex].OrderBooks[bookIndex].Info.Variant243G.Length, 1, 10, 1, false, 0});
 					}
 					break;
 					default:

@@ -150,28 +150,28 @@ namespace CalmeTra
                     if (Groups[i].Flags == RunState.RUNNING)
                     {
                         if (BarTradeCountSelector == null)
-                            BarTradeCountSelector = new Func<SensorSample, int>(SelectTradeCount);
-                        Groups[i].Trades[j].TradeCounts = Groups[i].Trades[j].Bars.AsEnumerable().Select(BarTradeCountSelector).ToArray();
+                            BarTradeCountSelector = new Func<SensorSample, int>(x => x.Id);
+                        Groups[i].Trades[j].Id = Groups[i].Trades[j].Bars.AsEnumerable().Select(BarTradeCountSelector).ToArray();
 
                         if (IdentityIntSelector == null)
-                            IdentityIntSelector = new Func<int, int>(SelectSame);
-                        Groups[i].Trades[j].DistinctCounts = Groups[i].Trades[j].TradeCounts.AsEnumerable().Select(IdentityIntSelector).Distinct().ToArray();
+                            IdentityIntSelector = new Func<int, int>(x => x);
+                        Groups[i].Trades[j].DistinctIds = Groups[i].Trades[j].Id.AsEnumerable().Select(IdentityIntSelector).Distinct().ToArray();
 
                         if (BarLowSelector == null)
-                            BarLowSelector = new Func<SensorSample, float>(SelectLow);
-                        Groups[i].Trades[j].Lows = Groups[i].Trades[j].Bars.AsEnumerable().Select(BarLowSelector).ToArray();
+                            BarLowSelector = new Func<SensorSample, float>(x => x.Latitude);
+                        Groups[i].Trades[j].Latitude = Groups[i].Trades[j].Bars.AsEnumerable().Select(BarLowSelector).ToArray();
 
                         if (BarMidSelector == null)
-                            BarMidSelector = new Func<SensorSample, float>(SelectMid);
-                        Groups[i].Trades[j].Mids = Groups[i].Trades[j].Bars.AsEnumerable().Select(BarMidSelector).ToArray();
+                            BarMidSelector = new Func<SensorSample, float>(x => x.Longitude);
+                        Groups[i].Trades[j].Longitude = Groups[i].Trades[j].Bars.AsEnumerable().Select(BarMidSelector).ToArray();
 
                         if (BarVwapSelector == null)
-                            BarVwapSelector = new Func<SensorSample, float>(SelectVwap);
-                        Groups[i].Trades[j].Vwaps = Groups[i].Trades[j].Bars.AsEnumerable().Select(BarVwapSelector).ToArray();
+                            BarVwapSelector = new Func<SensorSample, float>(x => x.Heading);
+                        Groups[i].Trades[j].Heading = Groups[i].Trades[j].Bars.AsEnumerable().Select(BarVwapSelector).ToArray();
 
                         if (BarVolumeLongSelector == null)
-                            BarVolumeLongSelector = new Func<SensorSample, long>(SelectVolume);
-                        Groups[i].Trades[j].Volumes = Groups[i].Trades[j].Bars.AsEnumerable().Select(BarVolumeLongSelector).ToArray();
+                            BarVolumeLongSelector = new Func<SensorSample, long>(x => x.Ticks);
+                        Groups[i].Trades[j].Ticks = Groups[i].Trades[j].Bars.AsEnumerable().Select(BarVolumeLongSelector).ToArray();
 
                         ContractRecord[] strRunPLDetails = BuildStudySeries(i, j);
                         if (HistoryArchiveCheck.Checked)

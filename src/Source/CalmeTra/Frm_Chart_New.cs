@@ -29,7 +29,7 @@ namespace CalmeTra
 
             this.fileMenuItem = new System.Windows.Forms.ToolStripMenuItem(AppResources.EmbeddedStringTable.ReadString(1827));
             this.chartContextMenu.Items.Add(this.fileMenuItem);
-            this.fileMenuItem.Click += new System.EventHandler(this.OnClick_ChartShowPeriodSetup);
+            this.fileMenuItem.Click += new System.EventHandler(this.ShowChartWindow);
 
 
             this.groupMenuItemTwo = new System.Windows.Forms.ToolStripMenuItem(AppResources.EmbeddedStringTable.ReadString(769));
@@ -289,20 +289,20 @@ namespace CalmeTra
             this.selectAllMenuItem = new System.Windows.Forms.ToolStripMenuItem(AppResources.EmbeddedStringTable.ReadString(1434));
             this.chartContextMenu.Items.Add(this.selectAllMenuItem);
             this.selectAllMenuItem.Click += new System.EventHandler(this.OnSelectAllMenuItemClick);
-            this.selectAllMenuItem.MouseEnter += new EventHandler(this.OnSelectAllMenuItemMouseEnter);
-            this.selectAllMenuItem.MouseLeave += new EventHandler(this.OnSelectAllMenuItemMouseLeave);
+            this.selectAllMenuItem.MouseEnter += new EventHandler(this.SetMenuItemBlack1);
+            this.selectAllMenuItem.MouseLeave += new EventHandler(this.SetMenuItemWhite1);
 
             this.alertMenuItem = new System.Windows.Forms.ToolStripMenuItem(AppResources.EmbeddedStringTable.ReadString(2043));
             this.chartContextMenu.Items.Add(this.alertMenuItem);
             this.alertMenuItem.Click += new System.EventHandler(this.OnAlertMenuItemClick);
-            this.alertMenuItem.MouseEnter += new EventHandler(this.OnAlertMenuItemMouseEnter);
-            this.alertMenuItem.MouseLeave += new EventHandler(this.OnAlertMenuItemMouseLeave);
+            this.alertMenuItem.MouseEnter += new EventHandler(this.SetMenuItemBlack1);
+            this.alertMenuItem.MouseLeave += new EventHandler(this.SetMenuItemWhite1);
 
             this.settingsMenuItem = new System.Windows.Forms.ToolStripMenuItem(AppResources.EmbeddedStringTable.ReadString(2064));
             this.chartContextMenu.Items.Add(this.settingsMenuItem);
             this.settingsMenuItem.Click += new System.EventHandler(this.OnSettingsMenuItemClick);
-            this.settingsMenuItem.MouseEnter += new EventHandler(this.OnSettingsMenuItemMouseEnter);
-            this.settingsMenuItem.MouseLeave += new EventHandler(this.OnSettingsMenuItemMouseLeave);
+            this.settingsMenuItem.MouseEnter += new EventHandler(this.SetMenuItemBlack1);
+            this.settingsMenuItem.MouseLeave += new EventHandler(this.SetMenuItemWhite1);
 
             this.importMenuItem.Click += new System.EventHandler(this.Onclick_Print_Setup_Item_Print);
             this.windowMenuItem.Click += new System.EventHandler(this.Onclick_Print_Setup_Item_Print_Setup);

@@ -17,21 +17,21 @@ namespace CalmeTra
             float[] A;
             float[] B;
             int j;
-            if (FNextRHSBarTick >= Series[index_in_indexs].LoadingDataHead.DataCount)
+            if (FNextRHSBarTick >= Series[index_in_indexs].Variant243G.Period)
             {
-                i = Series[index_in_indexs].LoadingDataHead.DataCount - 1;
+                i = Series[index_in_indexs].Variant243G.Period - 1;
                 A = new float[calcModels.Length];
                 B = new float[calcModels.Length];
-                ComputeRollingMax(index_in_indexs, index_in_host, Series[index_in_indexs].LoadingDataHead.DataCount, calcModels);
-                System.Array.Copy(Indicators[index_in_indexs].ValueArray[index_in_host].Series, A, calcModels.Length);
-                ComputeRollingMinimum(index_in_indexs, index_in_host, Series[index_in_indexs].LoadingDataHead.DataCount, calcModels);
-                System.Array.Copy(Indicators[index_in_indexs].ValueArray[index_in_host].Series, B, calcModels.Length);
+                ComputeRollingMax(index_in_indexs, index_in_host, Series[index_in_indexs].Variant243G.Period, calcModels);
+                System.Array.Copy(Indicators[index_in_indexs].Styles[index_in_host].Widths, A, calcModels.Length);
+                ComputeRollingMinimum(index_in_indexs, index_in_host, Series[index_in_indexs].Variant243G.Period, calcModels);
+                System.Array.Copy(Indicators[index_in_indexs].Styles[index_in_host].Widths, B, calcModels.Length);
                 while (i < Bars.Length)
                 {
-                    for (j = i - Series[index_in_indexs].LoadingDataHead.DataCount + 1; j <= i; j++)
+                    for (j = i - Series[index_in_indexs].Variant243G.Period + 1; j <= i; j++)
                     {
                         if (A[j] != 0)
-                            Indicators[index_in_indexs].ValueArray[index_in_host].Series[i] = (A[j] - B[j]) / (A[j] + B[j]) / 2 * 100.0F;
+                            Indicators[index_in_indexs].Styles[index_in_host].Widths[i] = (A[j] - B[j]) / (A[j] + B[j]) / 2 * 100.0F;
                     }
                     i++;
                 }
@@ -43,18 +43,18 @@ namespace CalmeTra
             int i;
             float[] A;
             int j;
-            if (FNextRHSBarTick >= Series[index_in_indexs].LoadingDataHead.DataCount)
+            if (FNextRHSBarTick >= Series[index_in_indexs].Variant243G.Period)
             {
-                i = Series[index_in_indexs].LoadingDataHead.DataCount - 1;
+                i = Series[index_in_indexs].Variant243G.Period - 1;
                 A = new float[calcModels.Length];
-                ComputeRollingMax(index_in_indexs, index_in_host, Series[index_in_indexs].LoadingDataHead.DataCount, calcModels);
-                System.Array.Copy(Indicators[index_in_indexs].ValueArray[index_in_host].Series, A, calcModels.Length);
+                ComputeRollingMax(index_in_indexs, index_in_host, Series[index_in_indexs].Variant243G.Period, calcModels);
+                System.Array.Copy(Indicators[index_in_indexs].Styles[index_in_host].Widths, A, calcModels.Length);
                 while (i < Bars.Length)
                 {
-                    for (j = i - Series[index_in_indexs].LoadingDataHead.DataCount + 1; j <= i; j++)
+                    for (j = i - Series[index_in_indexs].Variant243G.Period + 1; j <= i; j++)
                     {
                         if (A[j] != 0)
-                            Indicators[index_in_indexs].ValueArray[index_in_host].Series[i] = (calcModels[i] - A[j]) * 100.0F / A[j];
+                            Indicators[index_in_indexs].Styles[index_in_host].Widths[i] = (calcModels[i] - A[j]) * 100.0F / A[j];
                     }
                     i++;
                 }
@@ -66,18 +66,18 @@ namespace CalmeTra
             int i;
             float[] A;
             int j;
-            if (FNextRHSBarTick >= Series[index_in_indexs].LoadingDataHead.DataCount)
+            if (FNextRHSBarTick >= Series[index_in_indexs].Variant243G.Period)
             {
-                i = Series[index_in_indexs].LoadingDataHead.DataCount - 1;
+                i = Series[index_in_indexs].Variant243G.Period - 1;
                 A = new float[calcModels.Length];
-                ComputeRollingMinimum(index_in_indexs, index_in_host, Series[index_in_indexs].LoadingDataHead.DataCount, calcModels);
-                System.Array.Copy(Indicators[index_in_indexs].ValueArray[index_in_host].Series, A, calcModels.Length);
+                ComputeRollingMinimum(index_in_indexs, index_in_host, Series[index_in_indexs].Variant243G.Period, calcModels);
+                System.Array.Copy(Indicators[index_in_indexs].Styles[index_in_host].Widths, A, calcModels.Length);
                 while (i < Bars.Length)
                 {
-                    for (j = i - Series[index_in_indexs].LoadingDataHead.DataCount + 1; j <= i; j++)
+                    for (j = i - Series[index_in_indexs].Variant243G.Period + 1; j <= i; j++)
                     {
                         if (A[j] != 0)
-                            Indicators[index_in_indexs].ValueArray[index_in_host].Series[i] = (calcModels[i] - A[j]) * 100.0F / A[j];
+                            Indicators[index_in_indexs].Styles[index_in_host].Widths[i] = (calcModels[i] - A[j]) * 100.0F / A[j];
                     }
                     i++;
                 }
@@ -89,18 +89,18 @@ namespace CalmeTra
             int i;
             int run;
             int j;
-            if (FNextRHSBarTick < Series[index_in_indexs].LoadingDataHead.DataCount) return;
-            i = Series[index_in_indexs].LoadingDataHead.DataCount;
-            Indicators[index_in_indexs].ValueArray[index_in_host].Series = new float[calcModels.Length];
+            if (FNextRHSBarTick < Series[index_in_indexs].Variant243G.Period) return;
+            i = Series[index_in_indexs].Variant243G.Period;
+            Indicators[index_in_indexs].Styles[index_in_host].Widths = new float[calcModels.Length];
             while (i < Bars.Length)
             {
                 run = 0;
-                for (j = i - Series[index_in_indexs].LoadingDataHead.DataCount + 1; j <= i; j++)
+                for (j = i - Series[index_in_indexs].Variant243G.Period + 1; j <= i; j++)
                 {
                     if (calcModels[j] < calcModels[j - 1])
                     {
                         run++;
-                        Indicators[index_in_indexs].ValueArray[index_in_host].Series[i] = run;
+                        Indicators[index_in_indexs].Styles[index_in_host].Widths[i] = run;
                     }
                 }
                 i++;
@@ -112,18 +112,18 @@ namespace CalmeTra
             int i;
             int run;
             int j;
-            if (FNextRHSBarTick < Series[index_in_indexs].LoadingDataHead.DataCount) return;
-            i = Series[index_in_indexs].LoadingDataHead.DataCount;
-            Indicators[index_in_indexs].ValueArray[index_in_host].Series = new float[calcModels.Length];
+            if (FNextRHSBarTick < Series[index_in_indexs].Variant243G.Period) return;
+            i = Series[index_in_indexs].Variant243G.Period;
+            Indicators[index_in_indexs].Styles[index_in_host].Widths = new float[calcModels.Length];
             while (i < Bars.Length)
             {
                 run = 0;
-                for (j = i - Series[index_in_indexs].LoadingDataHead.DataCount + 1; j <= i; j++)
+                for (j = i - Series[index_in_indexs].Variant243G.Period + 1; j <= i; j++)
                 {
                     if (calcModels[j] > calcModels[j - 1])
                     {
                         run++;
-                        Indicators[index_in_indexs].ValueArray[index_in_host].Series[i] = run;
+                        Indicators[index_in_indexs].Styles[index_in_host].Widths[i] = run;
                     }
                 }
                 i++;
@@ -134,7 +134,7 @@ namespace CalmeTra
         {
             float baseValue;
             int M = FNextRHSBarTick + 1;
-            Indicators[index_in_indexs].ValueArray[index_in_host].Series = new float[calcModels.Length];
+            Indicators[index_in_indexs].Styles[index_in_host].Widths = new float[calcModels.Length];
             int i;
             if (baseType == 0)
                 baseValue = calcModels[0];
@@ -146,7 +146,7 @@ namespace CalmeTra
                 baseValue = MinPositiveFrom(calcModels, 0);
             for (i = 0; i < M; i++)
             {
-                Indicators[index_in_indexs].ValueArray[index_in_host].Series[i] = 100.0F * calcModels[i] / baseValue;
+                Indicators[index_in_indexs].Styles[index_in_host].Widths[i] = 100.0F * calcModels[i] / baseValue;
             }
         }
 
@@ -154,9 +154,7 @@ namespace CalmeTra
         {
             float result = 0;
             IEnumerable<float> values = calcModels.Skip(start).AsEnumerable();
-            if (MinFilter == null)
-                MinFilter = new Func<float, bool>(MinFilterPredicate);
-            IEnumerable<float> filtered = values.Where(MinFilter);
+            IEnumerable<float> filtered = values.Where(v => v > 0f);
             result = filtered.Min();
             return result;
         }
@@ -165,9 +163,7 @@ namespace CalmeTra
         {
             float result = 0;
             IEnumerable<float> values = calcModels.Skip(start).AsEnumerable();
-            if (MaxFilter == null)
-                MaxFilter = new Func<float, bool>(MaxFilterPredicate);
-            IEnumerable<float> filtered = values.Where(MaxFilter);
+            IEnumerable<float> filtered = values.Where(v => v > 0f);
             result = filtered.Max();
             return result;
         }
@@ -177,10 +173,10 @@ namespace CalmeTra
             int M;
             int i;
             M = FNextRHSBarTick + 1;
-            Indicators[index_in_indexs].ValueArray[index_in_host].Series = new float[calcModels.Length];
+            Indicators[index_in_indexs].Styles[index_in_host].Widths = new float[calcModels.Length];
             for (i = 0; i < M; i++)
             {
-                Indicators[index_in_indexs].ValueArray[index_in_host].Series[i] = System.Math.Abs(calcModels[i]);
+                Indicators[index_in_indexs].Styles[index_in_host].Widths[i] = System.Math.Abs(calcModels[i]);
             }
         }
 
@@ -188,7 +184,7 @@ namespace CalmeTra
         {
             int barcount = -1;//连续不满足几根bar线以后重算
             int M = FNextRHSBarTick + 1;
-            Indicators[index_in_indexs].ValueArray[index_in_host].Series = new float[Bars.Length];
+            Indicators[index_in_indexs].Styles[index_in_host].Widths = new float[Bars.Length];
             int i;
             if (count == 0) return;
             for (i = 0; i < M; i++)
@@ -210,7 +206,7 @@ namespace CalmeTra
             int count = (int)n;
             int barcount = -1;
             int last = System.Math.Min(FNextRHSBarTick, LastVisibleRecord);
-            Indicators[index_in_indexs].ValueArray[index_in_host].Series = new float[Bars.Length];
+            Indicators[index_in_indexs].Styles[index_in_host].Widths = new float[Bars.Length];
             int k;
             if (n != 0)
             {
@@ -232,7 +228,7 @@ namespace CalmeTra
         private void ApplyThresholdFilter(int index_in_indexs, int index_in_host, int compare_type, float value, int phased_type, float[] calcModels)
         {
             int M = FNextRHSBarTick + 1;
-            Indicators[index_in_indexs].ValueArray[index_in_host].Series = new float[Bars.Length];
+            Indicators[index_in_indexs].Styles[index_in_host].Widths = new float[Bars.Length];
             for (int i = 0; i < M; i++)
             {
                 switch (compare_type)
@@ -240,37 +236,37 @@ namespace CalmeTra
                     case 0:
                         {
                             if (calcModels[i] > value)
-                                Indicators[index_in_indexs].ValueArray[index_in_host].Series[i] = calcModels[i];
+                                Indicators[index_in_indexs].Styles[index_in_host].Widths[i] = calcModels[i];
                             break;
                         }
                     case 1:
                         {
                             if (calcModels[i] >= value)
-                                Indicators[index_in_indexs].ValueArray[index_in_host].Series[i] = calcModels[i];
+                                Indicators[index_in_indexs].Styles[index_in_host].Widths[i] = calcModels[i];
                             break;
                         }
                     case 2:
                         {
                             if (calcModels[i] < value)
-                                Indicators[index_in_indexs].ValueArray[index_in_host].Series[i] = calcModels[i];
+                                Indicators[index_in_indexs].Styles[index_in_host].Widths[i] = calcModels[i];
                             break;
                         }
                     case 3:
                         {
                             if (calcModels[i] <= value)
-                                Indicators[index_in_indexs].ValueArray[index_in_host].Series[i] = calcModels[i];
+                                Indicators[index_in_indexs].Styles[index_in_host].Widths[i] = calcModels[i];
                             break;
                         }
                     case 4:
                         {
                             if (calcModels[i] != value)
-                                Indicators[index_in_indexs].ValueArray[index_in_host].Series[i] = calcModels[i];
+                                Indicators[index_in_indexs].Styles[index_in_host].Widths[i] = calcModels[i];
                             break;
                         }
                     case 5:
                         {
                             if (calcModels[i] == value)
-                                Indicators[index_in_indexs].ValueArray[index_in_host].Series[i] = calcModels[i];
+                                Indicators[index_in_indexs].Styles[index_in_host].Widths[i] = calcModels[i];
                             break;
                         }
                 }
@@ -280,26 +276,26 @@ namespace CalmeTra
         private void TakeElementwiseMax(int index_in_indexs, int index_in_host, float[] calcModels, float[] compose)
         {
             int M = FNextRHSBarTick + 1;
-            Indicators[index_in_indexs].ValueArray[index_in_host].Series = new float[Bars.Length];
+            Indicators[index_in_indexs].Styles[index_in_host].Widths = new float[Bars.Length];
             for (int i = 0; i < M; i++)
             {
                 if (calcModels[i] > compose[i])
-                    Indicators[index_in_indexs].ValueArray[index_in_host].Series[i] = calcModels[i];
+                    Indicators[index_in_indexs].Styles[index_in_host].Widths[i] = calcModels[i];
                 else
-                    Indicators[index_in_indexs].ValueArray[index_in_host].Series[i] = compose[i];
+                    Indicators[index_in_indexs].Styles[index_in_host].Widths[i] = compose[i];
             }
         }
 
         private void TakeElementwiseMin(int index_in_indexs, int index_in_host, float[] calcModels, float[] compose)
         {
             int M = FNextRHSBarTick + 1;
-            Indicators[index_in_indexs].ValueArray[index_in_host].Series = new float[Bars.Length];
+            Indicators[index_in_indexs].Styles[index_in_host].Widths = new float[Bars.Length];
             for (int i = 0; i < M; i++)
             {
                 if (calcModels[i] < compose[i])
-                    Indicators[index_in_indexs].ValueArray[index_in_host].Series[i] = calcModels[i];
+                    Indicators[index_in_indexs].Styles[index_in_host].Widths[i] = calcModels[i];
                 else
-                    Indicators[index_in_indexs].ValueArray[index_in_host].Series[i] = compose[i];
+                    Indicators[index_in_indexs].Styles[index_in_host].Widths[i] = compose[i];
             }
         }
     }

@@ -7,7 +7,7 @@ namespace CalmeTra
 {
     public partial class FrmChartNew : Form
     {
-        private float[][] BuildSourceArrays(int ShapeA, int ShapeB, StringLookup.BarRecord[] FIndicator, int TickIndex)
+        private float[][] BuildSourceArrays(int ShapeA, int ShapeB, StringLookup.SensorSample[] FIndicator, int TickIndex)
         {
             float[][] RetVal = new float[2][];
             Int32 ShapeType;
@@ -34,11 +34,11 @@ namespace CalmeTra
                     RetVal[0] = lowPrices;
                     break;
                 default:
-                    ShapeType = Series[TickIndex].Header108.SourceKind;
-                    if (ShapeType == 0) RetVal[0] = Indicators[ShapeA - 4].Styles[0].FSignalD;
+                    ShapeType = Series[TickIndex].Header108.SeventeenthIndex;
+                    if (ShapeType == 0) RetVal[0] = Indicators[ShapeA - 4].Styles[0].Widths;
                     else
-                        if (ShapeType == 1) RetVal[0] = Indicators[ShapeA - 4].Styles[1].FSignalD;
-                        else RetVal[0] = Indicators[ShapeA - 4].Styles[0].FSignalD;
+                        if (ShapeType == 1) RetVal[0] = Indicators[ShapeA - 4].Styles[1].Widths;
+                        else RetVal[0] = Indicators[ShapeA - 4].Styles[0].Widths;
                     break;
             }
             switch (ShapeB)
@@ -60,11 +60,11 @@ namespace CalmeTra
                     RetVal[1] = lowPrices;
                     break;
                 default:
-                    ShapeType = Series[TickIndex].Header108.SourceKind;
-                    if (ShapeType == 0) RetVal[1] = Indicators[ShapeB - 4].Styles[0].FSignalD;
+                    ShapeType = Series[TickIndex].Header108.SeventeenthIndex;
+                    if (ShapeType == 0) RetVal[1] = Indicators[ShapeB - 4].Styles[0].Widths;
                     else
-                        if (ShapeType == 1) RetVal[1] = Indicators[ShapeB - 4].Styles[1].FSignalD;
-                        else RetVal[1] = Indicators[ShapeB - 4].Styles[0].FSignalD;
+                        if (ShapeType == 1) RetVal[1] = Indicators[ShapeB - 4].Styles[1].Widths;
+                        else RetVal[1] = Indicators[ShapeB - 4].Styles[0].Widths;
                     break;
             }
 
@@ -95,27 +95,27 @@ namespace CalmeTra
                 fTempData[I] = Math.Abs(fSourceData[I]);
             }
 
-            CalculateEMA(AIndicatorID, ASubRIndex, Series[AIndicatorID].Variant243D.FirstPeriod, 0, fSourceData);
-            Array.Copy(Indicators[AIndicatorID].Styles[ASubRIndex].FSignalD, fSourceData, fSourceData.Length);
+            CalculateEMA(AIndicatorID, ASubRIndex, Series[AIndicatorID].Variant243D.Minimum, 0, fSourceData);
+            Array.Copy(Indicators[AIndicatorID].Styles[ASubRIndex].Widths, fSourceData, fSourceData.Length);
 
-            CalculateEMA(AIndicatorID, ASubRIndex, Series[AIndicatorID].Variant243D.SecondPeriod, 0, fSourceData);
-            Array.Copy(Indicators[AIndicatorID].Styles[ASubRIndex].FSignalD, fSourceData, fSourceData.Length);
+            CalculateEMA(AIndicatorID, ASubRIndex, Series[AIndicatorID].Variant243D.Maximum, 0, fSourceData);
+            Array.Copy(Indicators[AIndicatorID].Styles[ASubRIndex].Widths, fSourceData, fSourceData.Length);
 
-            CalculateEMA(AIndicatorID, ASubRIndex, Series[AIndicatorID].Variant243D.ThirdPeriod, 0, fSourceData);
-            Array.Copy(Indicators[AIndicatorID].Styles[ASubRIndex].FSignalD, fSourceData, fSourceData.Length);
+            CalculateEMA(AIndicatorID, ASubRIndex, Series[AIndicatorID].Variant243D.Offset, 0, fSourceData);
+            Array.Copy(Indicators[AIndicatorID].Styles[ASubRIndex].Widths, fSourceData, fSourceData.Length);
 
-            CalculateEMA(AIndicatorID, ASubRIndex, Series[AIndicatorID].Variant243D.FirstPeriod, 0, fTempData);
-            Array.Copy(Indicators[AIndicatorID].Styles[ASubRIndex].FSignalD, fTempData, fSourceData.Length);
+            CalculateEMA(AIndicatorID, ASubRIndex, Series[AIndicatorID].Variant243D.Minimum, 0, fTempData);
+            Array.Copy(Indicators[AIndicatorID].Styles[ASubRIndex].Widths, fTempData, fSourceData.Length);
 
-            CalculateEMA(AIndicatorID, ASubRIndex, Series[AIndicatorID].Variant243D.SecondPeriod, 0, fTempData);
-            Array.Copy(Indicators[AIndicatorID].Styles[ASubRIndex].FSignalD, fTempData, fSourceData.Length);
+            CalculateEMA(AIndicatorID, ASubRIndex, Series[AIndicatorID].Variant243D.Maximum, 0, fTempData);
+            Array.Copy(Indicators[AIndicatorID].Styles[ASubRIndex].Widths, fTempData, fSourceData.Length);
 
-            CalculateEMA(AIndicatorID, ASubRIndex, Series[AIndicatorID].Variant243D.ThirdPeriod, 0, fTempData);
-            Array.Copy(Indicators[AIndicatorID].Styles[ASubRIndex].FSignalD, fTempData, fSourceData.Length);
+            CalculateEMA(AIndicatorID, ASubRIndex, Series[AIndicatorID].Variant243D.Offset, 0, fTempData);
+            Array.Copy(Indicators[AIndicatorID].Styles[ASubRIndex].Widths, fTempData, fSourceData.Length);
 
             for (I = 0; I < nFNextRHSBarTick; I++)
             {
-                Indicators[AIndicatorID].Styles[ASubRIndex].FSignalD[I] = 100f * (fSourceData[I] / fTempData[I]);
+                Indicators[AIndicatorID].Styles[ASubRIndex].Widths[I] = 100f * (fSourceData[I] / fTempData[I]);
             }
         }
 
@@ -124,18 +124,18 @@ namespace CalmeTra
             int I;
             int Cnt = FNextRHSBarTick + 1;
 
-            if (FNextRHSBarTick < Series[AIndicatorID].Variant243E.Period)
+            if (FNextRHSBarTick < Series[AIndicatorID].Variant243E.Floor)
             {
                 return;
             }
             CalculateStdDevBands(AIndicatorID, ASubRIndex, SourceData);
             for (I = 0; I < Cnt; I++)
             {
-                if (Indicators[AIndicatorID].Styles[ASubRIndex].FSignalD[I] == 0f)
+                if (Indicators[AIndicatorID].Styles[ASubRIndex].Widths[I] == 0f)
                 {
-                    Indicators[AIndicatorID].Styles[ASubRIndex].FSignalD[I] = float.NaN;
+                    Indicators[AIndicatorID].Styles[ASubRIndex].Widths[I] = float.NaN;
                 }
-                Indicators[AIndicatorID].Styles[ASubRIndex].FSignalD[I] = (SourceData[I] - Indicators[AIndicatorID].Styles[ASubRIndex + 1].FSignalD[I]) / (Indicators[AIndicatorID].Styles[ASubRIndex].FSignalD[I] - Indicators[AIndicatorID].Styles[ASubRIndex + 1].FSignalD[I]);
+                Indicators[AIndicatorID].Styles[ASubRIndex].Widths[I] = (SourceData[I] - Indicators[AIndicatorID].Styles[ASubRIndex + 1].Widths[I]) / (Indicators[AIndicatorID].Styles[ASubRIndex].Widths[I] - Indicators[AIndicatorID].Styles[ASubRIndex + 1].Widths[I]);
             }
         }
 
@@ -152,12 +152,12 @@ namespace CalmeTra
             nFNextRHSBarTick = FNextRHSBarTick + 1;
             fTemp1 = new float[RHSHighData.Length];
             fTemp2 = new float[RHSHighData.Length];
-            Indicators[AIndicatorID].Styles[ASubRIndex].FSignalD = new float[Bars.Length];
+            Indicators[AIndicatorID].Styles[ASubRIndex].Widths = new float[Bars.Length];
             CalculateAtrSeries(AIndicatorID, ASubRIndex, Series[AIndicatorID].Variant243F.Period, RHSHighData, RHSLowData, RHSCloseData);
-            Array.Copy(Indicators[AIndicatorID].Styles[ASubRIndex].FSignalD, fTemp1, fTemp1.Length);
+            Array.Copy(Indicators[AIndicatorID].Styles[ASubRIndex].Widths, fTemp1, fTemp1.Length);
             CalculateSMA(AIndicatorID, ASubRIndex, Series[AIndicatorID].Variant243F.Period, 0, RHSCloseData);
-            Array.Copy(Indicators[AIndicatorID].Styles[ASubRIndex].FSignalD, fTemp2, fTemp2.Length);
-            for (I = 0; I < nFNextRHSBarTick; I++) Indicators[AIndicatorID].Styles[ASubRIndex].FSignalD[I] = fTemp1[I] / fTemp2[I] * 100f;
+            Array.Copy(Indicators[AIndicatorID].Styles[ASubRIndex].Widths, fTemp2, fTemp2.Length);
+            for (I = 0; I < nFNextRHSBarTick; I++) Indicators[AIndicatorID].Styles[ASubRIndex].Widths[I] = fTemp1[I] / fTemp2[I] * 100f;
         }
 
         private void ComputeSuperTrend(int AIndicatorID, int ASubRIndex, float[] RHSHighData, float[] RHSLowData, float[] RHSCloseData, float[] RHSSourceData)
@@ -166,31 +166,31 @@ namespace CalmeTra
             int I, StartBar;
             float[] fAverage, fRange, fSmoothed;
 
-            if (FNextRHSBarTick < Series[AIndicatorID].Variant243D.FirstPeriod) return;
+            if (FNextRHSBarTick < Series[AIndicatorID].Variant243D.Minimum) return;
             nFNextRHSBarTick = FNextRHSBarTick + 1;
             fAverage = new float[RHSCloseData.Length];
             fRange = new float[RHSCloseData.Length];
             fSmoothed = new float[RHSCloseData.Length];
-            Indicators[AIndicatorID].Styles[ASubRIndex + 1].FSignalD = new float[RHSCloseData.Length];
-            CalculateMovingAverage(AIndicatorID, ASubRIndex, Series[AIndicatorID].Variant243D.FirstPeriod, Series[AIndicatorID].Variant243D.AverageType, 0, RHSSourceData);
-            Array.Copy(Indicators[AIndicatorID].Styles[ASubRIndex].FSignalD, fAverage, fAverage.Length);
-            CalculateAtrSeries(AIndicatorID, ASubRIndex, Series[AIndicatorID].Variant243D.ThirdPeriod, RHSHighData, RHSLowData, RHSCloseData);
-            Array.Copy(Indicators[AIndicatorID].Styles[ASubRIndex].FSignalD, fRange, fRange.Length);
-            CalculateMovingAverage(AIndicatorID, ASubRIndex, 1, (char)Series[AIndicatorID].Variant243D.AverageType, 0, fRange);
-            Array.Copy(Indicators[AIndicatorID].Styles[ASubRIndex].FSignalD, fSmoothed, fSmoothed.Length);
-            StartBar = Series[AIndicatorID].Variant243D.ThirdPeriod;
+            Indicators[AIndicatorID].Styles[ASubRIndex + 1].Widths = new float[RHSCloseData.Length];
+            CalculateMovingAverage(AIndicatorID, ASubRIndex, Series[AIndicatorID].Variant243D.Minimum, Series[AIndicatorID].Variant243D.Scale, 0, RHSSourceData);
+            Array.Copy(Indicators[AIndicatorID].Styles[ASubRIndex].Widths, fAverage, fAverage.Length);
+            CalculateAtrSeries(AIndicatorID, ASubRIndex, Series[AIndicatorID].Variant243D.Offset, RHSHighData, RHSLowData, RHSCloseData);
+            Array.Copy(Indicators[AIndicatorID].Styles[ASubRIndex].Widths, fRange, fRange.Length);
+            CalculateMovingAverage(AIndicatorID, ASubRIndex, 1, (char)Series[AIndicatorID].Variant243D.Scale, 0, fRange);
+            Array.Copy(Indicators[AIndicatorID].Styles[ASubRIndex].Widths, fSmoothed, fSmoothed.Length);
+            StartBar = Series[AIndicatorID].Variant243D.Offset;
             for (I = 0; I < nFNextRHSBarTick; I++)
             {
                 if (I < StartBar - 1) continue;
-                if (fAverage[I] - Series[AIndicatorID].Variant243D.Multiplier * fSmoothed[I] < 0)
+                if (fAverage[I] - Series[AIndicatorID].Variant243D.Ratio * fSmoothed[I] < 0)
                 {
-                    Indicators[AIndicatorID].Styles[ASubRIndex].FSignalD[I] = 0f;
-                    Indicators[AIndicatorID].Styles[ASubRIndex + 1].FSignalD[I] = 0f;
+                    Indicators[AIndicatorID].Styles[ASubRIndex].Widths[I] = 0f;
+                    Indicators[AIndicatorID].Styles[ASubRIndex + 1].Widths[I] = 0f;
                 }
                 else
                 {
-                    Indicators[AIndicatorID].Styles[ASubRIndex].FSignalD[I] = fAverage[I] + Series[AIndicatorID].Variant243D.Multiplier * fSmoothed[I];
-                    Indicators[AIndicatorID].Styles[ASubRIndex + 1].FSignalD[I] = fAverage[I] - Series[AIndicatorID].Variant243D.Multiplier * fSmoothed[I];
+                    Indicators[AIndicatorID].Styles[ASubRIndex].Widths[I] = fAverage[I] + Series[AIndicatorID].Variant243D.Ratio * fSmoothed[I];
+                    Indicators[AIndicatorID].Styles[ASubRIndex + 1].Widths[I] = fAverage[I] - Series[AIndicatorID].Variant243D.Ratio * fSmoothed[I];
                 }
             }
         }
@@ -205,7 +205,7 @@ namespace CalmeTra
             CalculateAroon(AIndicatorID, ASubRIndex, RHSHighData, RHSLowData);
             for (I = 0; I < nFNextRHSBarTick; I++)
             {
-                Indicators[AIndicatorID].Styles[ASubRIndex].FSignalD[I] = Indicators[AIndicatorID].Styles[ASubRIndex].FSignalD[I] - Indicators[AIndicatorID].Styles[ASubRIndex + 1].FSignalD[I];
+                Indicators[AIndicatorID].Styles[ASubRIndex].Widths[I] = Indicators[AIndicatorID].Styles[ASubRIndex].Widths[I] - Indicators[AIndicatorID].Styles[ASubRIndex + 1].Widths[I];
             }
         }
 
@@ -219,11 +219,11 @@ namespace CalmeTra
             nLastBar = Math.Min(FNextRHSBarTick + 1, LastVisibleRecord);
             ComputeAverageDirectionalIndex(AIndicatorID, ASubRIndex, RHSHighData, RHSLowData, RHSCloseData);
             fTemp = new float[Bars.Length];
-            Array.Copy(Indicators[AIndicatorID].Styles[ASubRIndex + 2].FSignalD, fTemp, fTemp.Length);
+            Array.Copy(Indicators[AIndicatorID].Styles[ASubRIndex + 2].Widths, fTemp, fTemp.Length);
             nPeriod = Series[AIndicatorID].Variant243F.Period;
             for (I = nPeriod; I < nLastBar; I++)
             {
-                Indicators[AIndicatorID].Styles[ASubRIndex].FSignalD[I] = (fTemp[I] + fTemp[I - nPeriod]) / 2f;
+                Indicators[AIndicatorID].Styles[ASubRIndex].Widths[I] = (fTemp[I] + fTemp[I - nPeriod]) / 2f;
             }
         }
 
@@ -237,22 +237,22 @@ namespace CalmeTra
             if (FNextRHSBarTick < Series[AIndicatorID].Variant243C.Lookback) return;
             fGain = new float[SourceData.Length];
             fLoss = new float[SourceData.Length];
-            Indicators[AIndicatorID].Styles[ASubRIndex].FSignalD = new float[SourceData.Length];
+            Indicators[AIndicatorID].Styles[ASubRIndex].Widths = new float[SourceData.Length];
             nFNextRHSBarTick = FNextRHSBarTick + 1;
             for (I = 8; I < nFNextRHSBarTick; I++)
             {
                 try
                 {
                     fChange = SourceData[I] - SourceData[I - Series[AIndicatorID].Variant243C.Lookback];
-                    if (fChange > 0) fGain[I] = (fGain[I - 1] * (Series[AIndicatorID].Variant243C.SmoothingPeriod - 1) + fChange) / Series[AIndicatorID].Variant243C.SmoothingPeriod;
-                    else fGain[I] = fGain[I - 1] * (Series[AIndicatorID].Variant243C.SmoothingPeriod - 1) / Series[AIndicatorID].Variant243C.SmoothingPeriod;
-                    if (fChange < 0) fLoss[I] = (fLoss[I - 1] * (Series[AIndicatorID].Variant243C.SmoothingPeriod - 1) - fChange) / Series[AIndicatorID].Variant243C.SmoothingPeriod;
-                    else fLoss[I] = fLoss[I - 1] * (Series[AIndicatorID].Variant243C.SmoothingPeriod - 1) / Series[AIndicatorID].Variant243C.SmoothingPeriod;
+                    if (fChange > 0) fGain[I] = (fGain[I - 1] * (Series[AIndicatorID].Variant243C.Lookback - 1) + fChange) / Series[AIndicatorID].Variant243C.Lookback;
+                    else fGain[I] = fGain[I - 1] * (Series[AIndicatorID].Variant243C.Lookback - 1) / Series[AIndicatorID].Variant243C.Lookback;
+                    if (fChange < 0) fLoss[I] = (fLoss[I - 1] * (Series[AIndicatorID].Variant243C.Lookback - 1) - fChange) / Series[AIndicatorID].Variant243C.Lookback;
+                    else fLoss[I] = fLoss[I - 1] * (Series[AIndicatorID].Variant243C.Lookback - 1) / Series[AIndicatorID].Variant243C.Lookback;
                     if (fLoss[I] != 0)
                     {
-                        Indicators[AIndicatorID].Styles[ASubRIndex].FSignalD[I] = 100f - 100f / (1f + fGain[I] / fLoss[I]);
+                        Indicators[AIndicatorID].Styles[ASubRIndex].Widths[I] = 100f - 100f / (1f + fGain[I] / fLoss[I]);
                     }
-                    else Indicators[AIndicatorID].Styles[ASubRIndex].FSignalD[I] = 0f;
+                    else Indicators[AIndicatorID].Styles[ASubRIndex].Widths[I] = 0f;
                 }
                 catch (Exception)
                 {

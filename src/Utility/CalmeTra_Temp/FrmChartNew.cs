@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using TokenNameSpace;
 using WeifenLuo.WinFormsUI.Docking;
 using ICSharpCode.SharpZipLib.Zip;
-using cIemail = nsoftware.IPWorks.Iemail;
 using DataTo = TokenNameSpace;
 
 
@@ -16,30 +15,30 @@ namespace CalmeTra
 
 		internal void UpdateRecordFlag(int seriesIndex, bool visible)
 		{
-			var axisIndex = Series[seriesIndex].AxisIndex;
-			var check = !Series[seriesIndex].Visible & visible;
+			var axisIndex = Series[seriesIndex].Byte8;
+			var check = !Series[seriesIndex].Flag10 & visible;
 			if (check)
 			{
-				axes[axisIndex].SeriesCount++;
-				axes[axisIndex].Visible = true;
-				Series[seriesIndex].HideState = 0;
+				axes[axisIndex].Depth++;
+				axes[axisIndex].IsVisible = true;
+				Series[seriesIndex].Int104 = 0;
 			}
 			else
 			{
-				check = Series[seriesIndex].Visible ? true : visible;
+				check = Series[seriesIndex].Flag10 ? true : visible;
 				if (!check)
 					return;
 				check = visible;
 				if (!check)
 				{
-					Series[seriesIndex].HideState = 1;
-					axes[axisIndex].SeriesCount--;
+					Series[seriesIndex].Int104 = 1;
+					axes[axisIndex].Depth--;
 				}
 			}
-			Series[seriesIndex].Visible = visible;
-			check = axes[axisIndex].SeriesCount > 0;
+			Series[seriesIndex].Flag10 = visible;
+			check = axes[axisIndex].Depth > 0;
 			if (!check)
-				axes[axisIndex].Visible = false;
+				axes[axisIndex].IsVisible = false;
 		}
 
 
@@ -93,7 +92,7 @@ namespace CalmeTra
 
 		internal void LoadChart(char exchange, int code, string name, char period)
 		{
-			Bars = new StringLookup.BarRecord[0];
+			Bars = new StringLookup.SensorSample[0];
 			Array.Resize(ref Bars, maxVisibleBars);
 			flFirstTime = false;
 			FExch = exchange;
@@ -113,28 +112,28 @@ namespace CalmeTra
 			FChartPeriod = period;
 			FirstVisibleRecord = 0;
 			BuildAggregatedBars(FChartPeriod);
-			axes[0].SeriesCount = 1;
-			axes[0].Visible = true;
-			Series[0].Enabled = true;
-			Series[0].Visible = true;
-			flag = !optionsPanel.chkShowVol.Checked;
+			axes[0].Depth = 1;
+			axes[0].IsVisible = true;
+			Series[0].Flag14 = true;
+			Series[0].Flag10 = true;
+			flag = !optionsPanel.ShowHighLow.Checked;
 			if (!flag)
 			{
-				axes[1].Visible = true;
-				axes[1].SeriesCount = 1;
-				Series[1].Visible = true;
+				axes[1].IsVisible = true;
+				axes[1].Depth = 1;
+				Series[1].Flag10 = true;
 			}
 			else
 			{
-				axes[1].Visible = false;
-				axes[1].SeriesCount = 0;
-				Series[1].Visible = false;
+				axes[1].IsVisible = false;
+				axes[1].Depth = 0;
+				Series[1].Flag10 = false;
 			}
-			Series[1].Enabled = true;
-			Series[0].PlotStyle = 80;
-			Series[1].PlotStyle = 76;
-			Series[0].AxisIndex = 0;
-			Series[1].AxisIndex = 1;
+			Series[1].Flag14 = true;
+			Series[0].Byte87 = 80;
+			Series[1].Byte87 = 76;
+			Series[0].Byte8 = 0;
+			Series[1].Byte8 = 1;
 			chartPanel.Invalidate();
 		}
 
@@ -161,22 +160,22 @@ namespace CalmeTra
 					var nextKey = periodKey;
 					if (isLoaded)
 						ApplyAdjustments(ref primarySeries);
-					Bars[barIndex].Date = primarySeries.Level;
-					Bars[barIndex].Close = primarySeries.Close;
-					Bars[barIndex].High = primarySeries.High;
-					Bars[barIndex].Low = primarySeries.Low;
-					Bars[barIndex].Volume = 0;
+					Bars[barIndex].Id = primarySeries.Level;
+					Bars[barIndex].Heading = primarySeries.Close;
+					Bars[barIndex].Longitude = primarySeries.High;
+					Bars[barIndex].Latitude = primarySeries.Low;
+					Bars[barIndex].Ticks = 0;
 					while (true)
 					{
 						primarySeries = seriesList[sourceIndex];
 						if (isLoaded)
 							ApplyAdjustments(ref primarySeries);
-						Bars[barIndex].Open = primarySeries.Open;
-						if (primarySeries.High > Bars[barIndex].High)
-							Bars[barIndex].High = primarySeries.High;
-						if (primarySeries.Low < Bars[barIndex].Low)
-							Bars[barIndex].Low = primarySeries.Low;
-						Bars[barIndex].Volume = Bars[barIndex].Volume + primarySeries.Volume;
+						Bars[barIndex].Altitude = primarySeries.Open;
+						if (primarySeries.High > Bars[barIndex].Longitude)
+							Bars[barIndex].Longitude = primarySeries.High;
+						if (primarySeries.Low < Bars[barIndex].Latitude)
+							Bars[barIndex].Latitude = primarySeries.Low;
+						Bars[barIndex].Ticks = Bars[barIndex].Ticks + primarySeries.Volume;
 						sourceIndex -= 1;
 						if (sourceIndex >= 0)
 							nextKey = GetPeriodKey(seriesList[sourceIndex].Level, period);
@@ -197,25 +196,25 @@ namespace CalmeTra
 			{
 				for (int i = firstBar; i <= maxVisibleBars - 1; i++)
 				{
-					Bars[i - firstBar].Date = Bars[i].Date;
-					Bars[i - firstBar].Open = Bars[i].Open;
-					Bars[i - firstBar].High = Bars[i].High;
-					Bars[i - firstBar].Low = Bars[i].Low;
-					Bars[i - firstBar].Close = Bars[i].Close;
-					Bars[i - firstBar].Volume = Bars[i].Volume;
+					Bars[i - firstBar].Id = Bars[i].Id;
+					Bars[i - firstBar].Altitude = Bars[i].Altitude;
+					Bars[i - firstBar].Longitude = Bars[i].Longitude;
+					Bars[i - firstBar].Latitude = Bars[i].Latitude;
+					Bars[i - firstBar].Heading = Bars[i].Heading;
+					Bars[i - firstBar].Ticks = Bars[i].Ticks;
 				}
 			}
 			AppendTick();
 			Array.Resize(ref Bars, DataBarCnt);
-			Series[0].DataKind = 80;
-			Series[1].DataKind = 86;
-			if (optionsPanel.cboChartType.SelectedIndex < 0)
+			Series[0].Byte87 = 80;
+			Series[1].Byte87 = 86;
+			if (optionsPanel.ChartTypeCombo.SelectedIndex < 0)
 			{
 				ChartType = 3;
 			}
 			else
 			{
-				ChartType = GetChartType(optionsPanel.cboChartType.SelectedIndex);
+				ChartType = GetChartType(optionsPanel.ChartTypeCombo.SelectedIndex);
 			}
 			DataBarCnt = DataBarCnt + FMaxRHSBarTick;
 			FNextRHSBarTick = DataBarCnt - 1;
@@ -271,40 +270,40 @@ namespace CalmeTra
 				i = 0;
 				while (i < count)
 				{
-					flag = !(Annotations[i].ActionType == 'R');
+					flag = !(Annotations[i].Side == 'R');
 					if (!flag)
 					{
 					}
 					else
 					{
-						flag = quote.Level < Annotations[i].ExDate;
+						flag = quote.Level < Annotations[i].Bid;
 						if (flag)
 						{
-							flag = !(Annotations[i].ActionType == 'B');
+							flag = !(Annotations[i].Side == 'B');
 							if (!flag)
 							{
-								factor = (float)System.Convert.ToDecimal(Annotations[i].RatioFrom) / (Annotations[i].RatioFrom + Annotations[i].RatioTo);
+								factor = (float)System.Convert.ToDecimal(Annotations[i].Depth) / (Annotations[i].Depth + Annotations[i].Spread);
 							}
 							else
 							{
-								flag = !(Annotations[i].ActionType == 'S');
+								flag = !(Annotations[i].Side == 'S');
 								if (!flag)
 								{
-									factor = (float)System.Convert.ToDecimal(Annotations[i].RatioFrom) / Annotations[i].RatioTo;
+									factor = (float)System.Convert.ToDecimal(Annotations[i].Depth) / Annotations[i].Spread;
 								}
 								else
 								{
-									flag = !(Annotations[i].ActionType == 'M');
+									flag = !(Annotations[i].Side == 'M');
 									if (!flag)
 									{
-										factor = (float)System.Convert.ToDecimal(Annotations[i].RatioFrom) / (Annotations[i].RatioFrom * Annotations[i].RatioTo);
+										factor = (float)System.Convert.ToDecimal(Annotations[i].Depth) / (Annotations[i].Depth * Annotations[i].Spread);
 									}
 									else
 									{
-										flag = !(Annotations[i].ActionType == 'D');
+										flag = !(Annotations[i].Side == 'D');
 										if (!flag)
 										{
-											factor = Annotations[i].Factor;
+											factor = Annotations[i].Fraction;
 										}
 									}
 								}
@@ -312,7 +311,7 @@ namespace CalmeTra
 							flag = !float.IsNaN(factor);
 							if (!flag)
 							{
-								factor = Annotations[i].Factor;
+								factor = Annotations[i].Fraction;
 							}
 							quote.Open = quote.Open * factor;
 							quote.High = quote.High * factor;
@@ -345,42 +344,42 @@ namespace CalmeTra
 				i = 0;
 				while (i < count)
 				{
-					flag = !(Annotations[i].ActionType == 'R');
+					flag = !(Annotations[i].Side == 'R');
 					if (!flag)
 					{
 					}
 					else
 					{
-						exDate = System.DateTime.FromOADate(Annotations[i].ExDate);
+						exDate = System.DateTime.FromOADate(Annotations[i].Bid);
 						exSeconds = System.Convert.ToInt32(exDate.Subtract(BaseDate).TotalSeconds);
 						flag = quote.Level < exSeconds;
 						if (flag)
 						{
-							flag = !(Annotations[i].ActionType == 'B');
+							flag = !(Annotations[i].Side == 'B');
 							if (!flag)
 							{
-								factor = (float)System.Convert.ToDecimal(Annotations[i].RatioFrom) / (Annotations[i].RatioFrom + Annotations[i].RatioTo);
+								factor = (float)System.Convert.ToDecimal(Annotations[i].Depth) / (Annotations[i].Depth + Annotations[i].Spread);
 							}
 							else
 							{
-								flag = !(Annotations[i].ActionType == 'S');
+								flag = !(Annotations[i].Side == 'S');
 								if (!flag)
 								{
-									factor = (float)System.Convert.ToDecimal(Annotations[i].RatioFrom) / Annotations[i].RatioTo;
+									factor = (float)System.Convert.ToDecimal(Annotations[i].Depth) / Annotations[i].Spread;
 								}
 								else
 								{
-									flag = !(Annotations[i].ActionType == 'M');
+									flag = !(Annotations[i].Side == 'M');
 									if (!flag)
 									{
-										factor = (float)System.Convert.ToDecimal(Annotations[i].RatioFrom) / (Annotations[i].RatioFrom * Annotations[i].RatioTo);
+										factor = (float)System.Convert.ToDecimal(Annotations[i].Depth) / (Annotations[i].Depth * Annotations[i].Spread);
 									}
 									else
 									{
-										flag = !(Annotations[i].ActionType == 'D');
+										flag = !(Annotations[i].Side == 'D');
 										if (!flag)
 										{
-											factor = Annotations[i].Factor;
+											factor = Annotations[i].Fraction;
 										}
 									}
 								}
@@ -388,7 +387,7 @@ namespace CalmeTra
 							flag = !float.IsNaN(factor);
 							if (!flag)
 							{
-								factor = Annotations[i].Factor;
+								factor = Annotations[i].Fraction;
 							}
 							quote.Open = quote.Open * factor;
 							quote.High = quote.High * factor;
@@ -405,7 +404,7 @@ namespace CalmeTra
 		}
 
 
-		private void ApplyAdjustments(ref StringLookup.BarRecord bar)
+		private void ApplyAdjustments(ref StringLookup.SensorSample bar)
 		{
 			var count = Annotations.Length;
 			int i;
@@ -418,20 +417,20 @@ namespace CalmeTra
 				i = 0;
 				while (i < count)
 				{
-					flag = !(Annotations[i].ActionType == 'D');
+					flag = !(Annotations[i].Side == 'D');
 					if (!flag)
 					{
 					}
 					else
 					{
-						flag = bar.Date < Annotations[i].ExDate;
+						flag = bar.Id < Annotations[i].Bid;
 						if (flag)
 						{
-							bar.Open = bar.Open * Annotations[i].Factor;
-							bar.High = bar.High * Annotations[i].Factor;
-							bar.Low = bar.Low * Annotations[i].Factor;
-							bar.Close = bar.Close * Annotations[i].Factor;
-							bar.Volume = System.Convert.ToInt32(Math.Truncate(bar.Volume / Annotations[i].Factor));
+							bar.Altitude = bar.Altitude * Annotations[i].Fraction;
+							bar.Longitude = bar.Longitude * Annotations[i].Fraction;
+							bar.Latitude = bar.Latitude * Annotations[i].Fraction;
+							bar.Heading = bar.Heading * Annotations[i].Fraction;
+							bar.Ticks = System.Convert.ToInt32(Math.Truncate(bar.Ticks / Annotations[i].Fraction));
 						}
 					}
 					i += 1;

@@ -38,7 +38,7 @@ namespace CalmeTra
                 {
                     if (Bars == null) return;
                     if (Bars.Length <= 0) return;
-                    date = BaseDate.AddSeconds(Bars[barIndex].BarTimes);
+                    date = BaseDate.AddSeconds(Bars[barIndex].Id);
 
                     g.DrawString(date.ToString("hh:mm:ss"), Font, Brushes.Yellow, new PointF(rLHS, axes[0].Top));
                     axes[0].Top = axes[0].Top + tSize.Height;
@@ -51,7 +51,7 @@ namespace CalmeTra
                 }
                 else
                 {
-                    date = DateTime.FromOADate(Bars[barIndex].BarTimes);
+                    date = DateTime.FromOADate(Bars[barIndex].Id);
 
                     g.DrawString(date.ToString("hh:mm:ss"), Font, Brushes.Yellow, new PointF(rLHS, axes[0].Top));
                     axes[0].Top = axes[0].Top + tSize.Height;
@@ -63,110 +63,110 @@ namespace CalmeTra
                 g.DrawString(ConvertToPrice(priceY, 0).ToString("n"), Font, Brushes.Yellow, new PointF(rLHS, axes[0].Top));
                 axes[0].Top = axes[0].Top + TextRenderer.MeasureText("n", Font).Height;
 
-                g.DrawString("O: " + Bars[barIndex].openValues.ToString("n"), Font, Brushes.White, new PointF(rLHS, axes[0].Top));
+                g.DrawString("O: " + Bars[barIndex].Altitude.ToString("n"), Font, Brushes.White, new PointF(rLHS, axes[0].Top));
                 axes[0].Top = axes[0].Top + TextRenderer.MeasureText("n", Font).Height;
 
-                g.DrawString("H: " + Bars[barIndex].highPrices.ToString("n"), Font, Brushes.LimeGreen, new PointF(rLHS, axes[0].Top));
+                g.DrawString("H: " + Bars[barIndex].Longitude.ToString("n"), Font, Brushes.LimeGreen, new PointF(rLHS, axes[0].Top));
                 axes[0].Top = axes[0].Top + TextRenderer.MeasureText("n", Font).Height;
 
-                g.DrawString("L: " + Bars[barIndex].lowPrices.ToString("n"), Font, Brushes.Red, new PointF(rLHS, axes[0].Top));
+                g.DrawString("L: " + Bars[barIndex].Latitude.ToString("n"), Font, Brushes.Red, new PointF(rLHS, axes[0].Top));
                 axes[0].Top = axes[0].Top + TextRenderer.MeasureText("n", Font).Height;
 
-                g.DrawString("C: " + Bars[barIndex].closePrices.ToString("n"), Font, Brushes.Yellow, new PointF(rLHS, axes[0].Top));
+                g.DrawString("C: " + Bars[barIndex].Heading.ToString("n"), Font, Brushes.Yellow, new PointF(rLHS, axes[0].Top));
                 axes[0].Top = axes[0].Top + TextRenderer.MeasureText("n", Font).Height;
 
                 if (FChartPeriod == '7' || FChartPeriod == 'I')
                 {
-                    g.DrawString("V: " + Exchanges[FExchPos].Scrips[FScripPos].Volume.ToString("n"), Font, Brushes.SkyBlue, new PointF(rLHS, axes[0].Top));
+                    g.DrawString("V: " + Exchanges[FExchPos].ScripRecords[FScripPos].Volume.ToString("n"), Font, Brushes.SkyBlue, new PointF(rLHS, axes[0].Top));
                     axes[0].Top = axes[0].Top + TextRenderer.MeasureText("n", Font).Height;
                 }
 
-                if (optionsPanel.mnuVolume.Checked)
+                if (optionsPanel.ShowHighLow.Checked)
                 {
-                    g.DrawString("T: " + Bars[barIndex].Volumes, Font, Brushes.LimeGreen, new PointF(rLHS, axes[1].Rows.Top));
+                    g.DrawString("T: " + Bars[barIndex].Ticks, Font, Brushes.LimeGreen, new PointF(rLHS, axes[1].Bounds.Top));
                     axes[1].Top = TextRenderer.MeasureText("n", Font).Height;
                 }
 
                 /// indicator details
                 for (int plt = 2; plt < Series.Length; plt++)
                 {
-                    if (Series[plt].Plot == false) continue;
-                    if (Series[plt].Enabled == false) continue;
-                    if (Indicators[plt].Sections == null) continue;
+                    if (Series[plt].Flag10 == false) continue;
+                    if (Series[plt].Flag14 == false) continue;
+                    if (Indicators[plt].Styles == null) continue;
                     s = MakeStudyDesc(plt);
 
-                    for (int i = 0; i < Indicators[plt].Sections.Length; i++)
+                    for (int i = 0; i < Indicators[plt].Styles.Length; i++)
                     {
-                        if (Indicators[plt].Sections[i].Data == null) break;
-                        b = new SolidBrush(Indicators[plt].Sections[i].RisingColor);
+                        if (Indicators[plt].Styles[i].Widths == null) break;
+                        b = new SolidBrush(Indicators[plt].Styles[i].ForeColor);
 
-                        if (Enumerable.Contains(PlotPriceTypes, Series[plt].IndicatorID))
+                        if (Enumerable.Contains(PlotPriceTypes, Series[plt].Int92))
                         {
-                            if (Indicators[plt].Sections[i].Data[barIndex] > 0)
+                            if (Indicators[plt].Styles[i].Widths[barIndex] > 0)
                             {
                                 g.DrawString(s[0].ToString() + s[1].ToString() + " ", Font, b,
-                                    new PointF(rLHS, axes[Series[plt].Row].Rows.Top + axes[Series[plt].Row].Top));
+                                    new PointF(rLHS, axes[Series[plt].Byte8].Bounds.Top + axes[Series[plt].Byte8].Top));
                             }
                             else
                             {
                                 g.DrawString(s[0].ToString() + s[1].ToString() + " 0", Font, b,
-                                    new PointF(rLHS, axes[Series[plt].Row].Rows.Top + axes[Series[plt].Row].Top));
+                                    new PointF(rLHS, axes[Series[plt].Byte8].Bounds.Top + axes[Series[plt].Byte8].Top));
 
                             }
                         }
-                        else if (Series[plt].IndicatorID == 32002)
+                        else if (Series[plt].Int92 == 32002)
                         {
                             rowY++;
                             switch (rowY)
                             {
                                 case 3: //EV   
-                                    if (!strategyDisplayForm.mnuEVTimer.Checked)
+                                    if (!strategyDisplayForm.LeftOption3.Checked)
                                     {
                                         g.DrawString("EV equity: ", Font, Brushes.LimeGreen,
-                                        new PointF(rLHS, axes[Series[plt].Row].Rows.Top + axes[Series[plt].Row].Top));
+                                        new PointF(rLHS, axes[Series[plt].Byte8].Bounds.Top + axes[Series[plt].Byte8].Top));
 
-                                        axes[Series[plt].Row].Top = axes[Series[plt].Row].Top + tSize.Height;
+                                        axes[Series[plt].Byte8].Top = axes[Series[plt].Byte8].Top + tSize.Height;
 
-                                        g.DrawString(Indicators[plt].Sections[i].Data[barIndex].ToString("n"), Font, Brushes.LimeGreen,
-                                        new PointF(rLHS, axes[Series[plt].Row].Rows.Top + axes[Series[plt].Row].Top));
+                                        g.DrawString(Indicators[plt].Styles[i].Widths[barIndex].ToString("n"), Font, Brushes.LimeGreen,
+                                        new PointF(rLHS, axes[Series[plt].Byte8].Bounds.Top + axes[Series[plt].Byte8].Top));
                                     }
                                     break;
                                 case 4:
-                                    if (!strategyDisplayForm.mnuMOMTimer.Checked)
+                                    if (!strategyDisplayForm.LeftOption4.Checked)
                                     {
-                                        if (Series[plt].Strategy.Strat == 1) t = "MOM: Buy";
+                                        if (Series[plt].Variant243G.MinBars == 1) t = "MOM: Buy";
                                         else t = "MOM: Sell";
                                         g.DrawString(t, Font, Brushes.DeepSkyBlue,
-                                        new PointF(rLHS, axes[Series[plt].Row].Rows.Top + axes[Series[plt].Row].Top));
+                                        new PointF(rLHS, axes[Series[plt].Byte8].Bounds.Top + axes[Series[plt].Byte8].Top));
 
-                                        axes[Series[plt].Row].Top = axes[Series[plt].Row].Top + tSize.Height;
+                                        axes[Series[plt].Byte8].Top = axes[Series[plt].Byte8].Top + tSize.Height;
 
-                                        g.DrawString(Indicators[plt].Sections[i].Data[barIndex].ToString("n"), Font, Brushes.DeepSkyBlue,
-                                        new PointF(rLHS, axes[Series[plt].Row].Rows.Top + axes[Series[plt].Row].Top));
+                                        g.DrawString(Indicators[plt].Styles[i].Widths[barIndex].ToString("n"), Font, Brushes.DeepSkyBlue,
+                                        new PointF(rLHS, axes[Series[plt].Byte8].Bounds.Top + axes[Series[plt].Byte8].Top));
 
                                     }
                                     break;
                                 case 6: //PCRP   
-                                    if (!strategyDisplayForm.mnuPCRPTimer.Checked)
+                                    if (!strategyDisplayForm.LeftOption6.Checked)
                                     {
                                         g.DrawString("PCRP equity: ", Font, Brushes.Red,
-                                        new PointF(rLHS, axes[Series[plt].Row].Rows.Top + axes[Series[plt].Row].Top));
+                                        new PointF(rLHS, axes[Series[plt].Byte8].Bounds.Top + axes[Series[plt].Byte8].Top));
 
-                                        axes[Series[plt].Row].Top = axes[Series[plt].Row].Top + tSize.Height;
+                                        axes[Series[plt].Byte8].Top = axes[Series[plt].Byte8].Top + tSize.Height;
 
-                                        g.DrawString(Indicators[plt].Sections[i].Data[barIndex].ToString("n"), Font, Brushes.Red,
-                                        new PointF(rLHS, axes[Series[plt].Row].Rows.Top + axes[Series[plt].Row].Top));
+                                        g.DrawString(Indicators[plt].Styles[i].Widths[barIndex].ToString("n"), Font, Brushes.Red,
+                                        new PointF(rLHS, axes[Series[plt].Byte8].Bounds.Top + axes[Series[plt].Byte8].Top));
                                     }
                                     break;
                             }
                         }
                         else
                         {
-                            g.DrawString(s[0].ToString() + s[1].ToString() + " " + Indicators[plt].Sections[i].Data[barIndex].ToString("n"), Font, b,
-                            new PointF(rLHS, axes[Series[plt].Row].Rows.Top + axes[Series[plt].Row].Top));
+                            g.DrawString(s[0].ToString() + s[1].ToString() + " " + Indicators[plt].Styles[i].Widths[barIndex].ToString("n"), Font, b,
+                            new PointF(rLHS, axes[Series[plt].Byte8].Bounds.Top + axes[Series[plt].Byte8].Top));
                         }
 
-                        axes[Series[plt].Row].Top = axes[Series[plt].Row].Top + TextRenderer.MeasureText("n", Font).Height;
+                        axes[Series[plt].Byte8].Top = axes[Series[plt].Byte8].Top + TextRenderer.MeasureText("n", Font).Height;
                     }
                 }
             }
@@ -191,7 +191,7 @@ namespace CalmeTra
         }
         private void ShowHoverLabel(object sender, EventArgs e)
         {
-            label1.Location = new Point(0, axes[0].Rows.Bottom);
+            label1.Location = new Point(0, axes[0].Bounds.Bottom);
             label1.Visible = true;
         }
         private void HideHoverLabel(object sender, EventArgs e)

@@ -10,10 +10,10 @@ namespace ColorPickerUi
     {
         internal void LoadColorChoices()
         {
-            this.ColorList.Items.Clear();
-            int num = this.ColorList.Items.Add(new TestColorPicker.ColorPicker.ColorInfo(EmbeddedStringTable.ReadString(0xb040), System.Drawing.Color.Red));
-            int num2 = this.ColorList.Items.Add(new TestColorPicker.ColorPicker.ColorInfo(EmbeddedStringTable.ReadString(0xb051), System.Drawing.Color.Blue));
-            this.ColorList.SelectedIndex = 0;
+            this.Controls.ColorList.Items.Clear();
+            int num = this.Controls.ColorList.Items.Add(new TestColorPicker.ColorPicker.ColorInfo(EmbeddedStringTable.ReadString(0xb040), System.Drawing.Color.Red));
+            int num2 = this.Controls.ColorList.Items.Add(new TestColorPicker.ColorPicker.ColorInfo(EmbeddedStringTable.ReadString(0xb051), System.Drawing.Color.Blue));
+            this.Controls.ColorList.SelectedIndex = 0;
         }
 
         internal void ShowChartDialog(FrmChartNew chart)
@@ -42,10 +42,10 @@ namespace ColorPickerUi
                     target.Items.Add(EmbeddedStringTable.ReadString(0x4293));
                     for (int i = 2; i < this.chartForm.Series.Length; i++)
                     {
-                        if (this.chartForm.Series[i].Enabled && (i != excludedIndex))
+                        if (this.chartForm.Series[i].Flag14 && (i != excludedIndex))
                         {
                             string item = this.chartForm.MakeStudyDesc(i);
-                            if (this.chartForm.Indicators[i].LineCount == 1)
+                            if (this.chartForm.Indicators[i].Count == 1)
                             {
                                 if (!target.Items.Contains(item))
                                 {
@@ -54,7 +54,7 @@ namespace ColorPickerUi
                             }
                             else
                             {
-                                for (int m = 0; m < this.chartForm.Indicators[i].LineCount; m++)
+                                for (int m = 0; m < this.chartForm.Indicators[i].Count; m++)
                                 {
                                     string str2 = this.BuildStudyLabel(i, m, item);
                                     if (str2 != null)
@@ -126,15 +126,15 @@ namespace ColorPickerUi
         public string BuildStudyLabel(int seriesIndex, int lineIndex, string description)
         {
             string str = null;
-            if (this.chartForm.Series[seriesIndex].PriceField == 0x56)
+            if (this.chartForm.Series[seriesIndex].Byte87 == 0x56)
             {
                 str = EmbeddedStringTable.ReadString(0xfdf);
             }
-            if (this.chartForm.Series[seriesIndex].PriceField == 80)
+            if (this.chartForm.Series[seriesIndex].Byte87 == 80)
             {
                 str = EmbeddedStringTable.ReadString(0xfec);
             }
-            switch ((TNewStudies) this.chartForm.Series[seriesIndex].StudyType)
+            switch ((TNewStudies) this.chartForm.Series[seriesIndex].Int92)
             {
                 case TNewStudies.Two_Averages:
                 case TNewStudies.Three_Averages:
@@ -287,7 +287,7 @@ namespace ColorPickerUi
                 this.StudyCount = 0;
                 foreach (TNewStudies studies in Enum.GetValues(typeof(TNewStudies)))
                 {
-                    if ((studies != TNewStudies.None) && this.IsStudySupported(studies))
+                    if ((studies != TNewStudies.None) && !this.IsStudySupported(studies))
                     {
                         int num2 = (int) studies;
                         if ((num2 >= num) && (num2 <= (num + 0x3e8)))
@@ -300,7 +300,7 @@ namespace ColorPickerUi
                 this.ResultsGrid.RowCount = this.StudyCount;
                 foreach (TNewStudies studies2 in Enum.GetValues(typeof(TNewStudies)))
                 {
-                    if ((studies2 != TNewStudies.None) && this.IsStudySupported(studies2))
+                    if ((studies2 != TNewStudies.None) && !this.IsStudySupported(studies2))
                     {
                         int num4 = (int) studies2;
                         if ((num4 >= num) && (num4 <= (num + 0x3e8)))
@@ -322,7 +322,7 @@ namespace ColorPickerUi
                 this.ResultsGrid.RowCount = this.StudyCount - 1;
                 foreach (TNewStudies studies3 in Enum.GetValues(typeof(TNewStudies)))
                 {
-                    if ((studies3 != TNewStudies.None) && this.IsStudySupported(studies3))
+                    if ((studies3 != TNewStudies.None) && !this.IsStudySupported(studies3))
                     {
                         this.ResultsGrid[0, num5].Value = studies3.ToString().Replace('_', ' ').Replace(EmbeddedStringTable.ReadString(0x9f60), EmbeddedStringTable.ReadString(0x177));
                         num5++;

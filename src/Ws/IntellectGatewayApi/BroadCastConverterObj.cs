@@ -222,7 +222,7 @@ namespace CalmeTra
         {
             var inStream = new MemoryStream(data);
             var uncompressedStream = new MemoryStream();
-            BZip2.Decompress(inStream, uncompressedStream);
+            BZip2.Decompress(inStream, uncompressedStream, true);
             byte[] arrOut = uncompressedStream.ToArray();
             return arrOut;
         }
@@ -231,7 +231,7 @@ namespace CalmeTra
         {
             var inStream = new MemoryStream(data);
             var compressedStream = new MemoryStream();
-            BZip2.Compress(inStream, compressedStream, (int)inStream.Length);
+            BZip2.Compress(inStream, compressedStream, true, (int)inStream.Length);
             byte[] arrOut = compressedStream.ToArray();
             return arrOut;
         }
@@ -241,7 +241,7 @@ namespace CalmeTra
         {
             var inStream = new MemoryStream(data);
             var unCompressedStream = new MemoryStream();
-            BZip2.Decompress(inStream, unCompressedStream);
+            BZip2.Decompress(inStream, unCompressedStream, true);
             byte[] arrOut = unCompressedStream.ToArray();
             return arrOut;
         }
@@ -398,7 +398,7 @@ namespace CalmeTra
             int contractCount;
             for (contractCount = 0; contractCount < Exchanges[(int)_Exch].RecordCount; contractCount++)
             {
-                string cStr = new string(Exchanges[(int)_Exch].ScripRecords[contractCount].Text, 0, Exchanges[(int)_Exch].ScripRecords[contractCount].TextLength);
+                string cStr = new string(Exchanges[(int)_Exch].ScripRecords[contractCount].ScripName, 0, Exchanges[(int)_Exch].ScripRecords[contractCount].Segment);
 
                 if (cStr != searchKey.Trim()) continue;
 

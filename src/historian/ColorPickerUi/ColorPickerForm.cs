@@ -31,7 +31,7 @@ namespace ColorPickerUi
             this.Controls.ColorComboBox.Items.Insert(1, new ColorPicker.ColorInfo(EmbeddedStringTable.ReadString(43779), secondColor));
             this.Controls.ColorComboBox.SelectedIndex = 0;
             this.PopulateEnumList(firstCode, secondCode);
-            this.CheckRadioByIndex(this.Controls.OptionGroup, optionIndex);
+            CheckRadioByIndex(this.Controls.OptionGroup, optionIndex);
         }
 
         internal void ShowSecondStep(string firstCaption, int firstIndex, string secondCaption, int secondIndex, string thirdCaption, string firstText, string fourthCaption, int fourthIndex, string footerCaption, string thirdText, byte firstCode, byte secondCode, int optionIndex, Color firstColor, Color secondColor, int listKind)
@@ -64,7 +64,7 @@ namespace ColorPickerUi
             this.Controls.ColorComboBox.Items.Insert(1, new ColorPicker.ColorInfo(EmbeddedStringTable.ReadString(43779), secondColor));
             this.Controls.ColorComboBox.SelectedIndex = 0;
             this.PopulateEnumList(firstCode, secondCode);
-            this.CheckRadioByIndex(this.Controls.OptionGroup, optionIndex);
+            CheckRadioByIndex(this.Controls.OptionGroup, optionIndex);
         }
 
         internal void ShowThirdStep(string firstCaption, int firstIndex, string secondCaption, int secondIndex, string thirdCaption, string firstText, string fourthCaption, string secondText, string footerCaption, string thirdText, byte firstCode, byte secondCode, int optionIndex, Color firstColor, Color secondColor, int listKind)
@@ -98,7 +98,7 @@ namespace ColorPickerUi
             this.Controls.ColorComboBox.Items.Insert(1, new ColorPicker.ColorInfo(EmbeddedStringTable.ReadString(43779), secondColor));
             this.Controls.ColorComboBox.SelectedIndex = 0;
             this.PopulateEnumList(firstCode, secondCode);
-            this.CheckRadioByIndex(this.Controls.OptionGroup, optionIndex);
+            CheckRadioByIndex(this.Controls.OptionGroup, optionIndex);
         }
 
         internal void ShowResult(int selectedIndex, string value, string text, int optionIndex, Color firstColor, Color secondColor, int listKind)
@@ -133,7 +133,7 @@ namespace ColorPickerUi
             this.Controls.SecondAuxControl.Visible = false;
             this.Controls.ThirdAuxControl.Visible = false;
             this.Controls.FourthAuxControl.Visible = false;
-            this.CheckRadioByIndex(this.Controls.OptionGroup, optionIndex);
+            CheckRadioByIndex(this.Controls.OptionGroup, optionIndex);
         }
 
         internal void ShowMessage(string title, string message, byte firstCode, byte secondCode, int optionIndex, Color firstColor, Color secondColor, int listKind)
@@ -147,7 +147,7 @@ namespace ColorPickerUi
             this.Controls.ColorComboBox.Items.Insert(1, new ColorPicker.ColorInfo(EmbeddedStringTable.ReadString(43779), secondColor));
             this.Controls.ColorComboBox.SelectedIndex = 0;
             this.PopulateEnumList(firstCode, secondCode);
-            this.CheckRadioByIndex(this.Controls.OptionGroup, optionIndex);
+            CheckRadioByIndex(this.Controls.OptionGroup, optionIndex);
         }
     }
 }

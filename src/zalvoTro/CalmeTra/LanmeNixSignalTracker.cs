@@ -19,7 +19,7 @@ namespace CalmeTra
             }
             try
             {
-                if (broadCastConverter.DataFeed.ThisISConnected)
+                if (broadCastConverter.DataFeed.IsIqsConnected)
                 {
                     CodeRecord Packet = new CodeRecord();
                     Packet.Side = 0;
@@ -29,7 +29,7 @@ namespace CalmeTra
                     Packet.Rank = 0;
                     Packet.Priority = 68;
 
-                    broadCastConverter.DataFeed.TNet.Send(ErrorLogger.ToBytes(Packet));
+                    broadCastConverter.DataFeed.iqsConnection.Send(ErrorLogger.ToBytes(Packet));
                     flashing = true;
                     ActionButton.ForeColor = activeColor;
                     dailyLogLines.Add("[Signal] Weekly P/L RESET " + DateTime.Now);
@@ -47,7 +47,7 @@ namespace CalmeTra
         {
             try
             {
-                if (broadCastConverter.DataFeed.ThisISConnected)
+                if (broadCastConverter.DataFeed.IsIqsConnected)
                 {
                     CodeRecord Packet = new CodeRecord();
                     Packet.Side = 0;
@@ -71,7 +71,7 @@ namespace CalmeTra
             {
                 List<byte> databytes = new List<byte>();
 
-                if (broadCastConverter.DataFeed.ThisISConnected)
+                if (broadCastConverter.DataFeed.IsIqsConnected)
                 {
                     CodeRecord Packet = new CodeRecord();
                     Packet.Side = 0;
@@ -89,7 +89,7 @@ namespace CalmeTra
                     databytes.AddRange(ErrorLogger.ToBytes(Packet));
                     databytes.AddRange(ErrorLogger.ToBytes(db_Body));
 
-                    broadCastConverter.DataFeed.TNet.Send(databytes.ToArray());
+                    broadCastConverter.DataFeed.iqsConnection.Send(databytes.ToArray());
                     HeaderButton.ForeColor = activeColor;
                 }
                 else 

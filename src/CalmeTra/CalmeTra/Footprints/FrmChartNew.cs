@@ -61,10 +61,10 @@ namespace CalmeTra
             xDataTempVolume = new float[xDataVolume.Length];
             int indexVah = pocArrayPosition;
             int indexVal = pocArrayPosition + 1;
-            Indicators[level].Styles[pocArrayPosition].Values = new float[xDataVolume.Length];
-            Indicators[level].Styles[indexVal].Values = new float[xDataVolume.Length];
+            Indicators[level].Styles[pocArrayPosition].Widths = new float[xDataVolume.Length];
+            Indicators[level].Styles[indexVal].Widths = new float[xDataVolume.Length];
             CalculateAtrAverage(level, pocArrayPosition, tickPlaceForPocAndVahInfo, xDataPriceToUse, xDataPriceToUse2, xDataVolume);
-            Array.Copy(Indicators[level].Styles[pocArrayPosition].Values, xDataTempVolume, xDataTempVolume.Length);
+            Array.Copy(Indicators[level].Styles[pocArrayPosition].Widths, xDataTempVolume, xDataTempVolume.Length);
             try {
                 List<float> xDataTempVolumeList = xDataTempVolume.ToList();
                 int iPocIndex = xDataTempVolumeList.FindIndex(item => item > 0.0F);
@@ -90,10 +90,10 @@ namespace CalmeTra
                                     xDataTempVolume[i] = 0f;
 
                                 val_t = Math.Max(val_t, (xDataPriceToUse[i] + xDataPriceToUse2[i]) / 2 - xDataTempVolume[i] * percentage);
-                                Indicators[level].Styles[indexVal].Values[i] = Math.Abs(val_t);
+                                Indicators[level].Styles[indexVal].Widths[i] = Math.Abs(val_t);
                             }
                             else
-                                Indicators[level].Styles[indexVal].Values[i] = Indicators[level].Styles[indexVal].Values[i - 1];
+                                Indicators[level].Styles[indexVal].Widths[i] = Indicators[level].Styles[indexVal].Widths[i - 1];
 
                             if (xDataVolume[i] > vah_t)
                             {
@@ -101,7 +101,7 @@ namespace CalmeTra
                                     xDataTempVolume[i] = 0f;
 
                                 vah_t = Math.Max(vah_t, (xDataPriceToUse[i] + xDataPriceToUse2[i]) / 2 - xDataTempVolume[i] * percentageOfRange);
-                                Indicators[level].Styles[indexVah].Values[i] = Math.Abs(vah_t);
+                                Indicators[level].Styles[indexVah].Widths[i] = Math.Abs(vah_t);
                             }
                             else
                             {
@@ -109,9 +109,9 @@ namespace CalmeTra
                                     xDataTempVolume[i] = 0f;
 
                                 vah = (xDataPriceToUse[i] + xDataPriceToUse2[i]) / 2 + xDataTempVolume[i] * percentageOfRange;
-                                Indicators[level].Styles[indexVah].Values[i] = Math.Abs(vah);
+                                Indicators[level].Styles[indexVah].Widths[i] = Math.Abs(vah);
                                 val = (xDataPriceToUse[i] + xDataPriceToUse2[i]) / 2 + xDataTempVolume[i] * percentage;
-                                Indicators[level].Styles[indexVal].Values[i] = Math.Abs(val);
+                                Indicators[level].Styles[indexVal].Widths[i] = Math.Abs(val);
                                 iState = -1;
                             }
                         }
@@ -123,10 +123,10 @@ namespace CalmeTra
                                     xDataTempVolume[i] = 0f;
 
                                 vah = Math.Min(vah, (xDataPriceToUse[i] + xDataPriceToUse2[i]) / 2 + xDataTempVolume[i] * percentageOfRange);
-                                Indicators[level].Styles[indexVah].Values[i] = Math.Abs(vah);
+                                Indicators[level].Styles[indexVah].Widths[i] = Math.Abs(vah);
                             }
                             else
-                                Indicators[level].Styles[indexVah].Values[i] = Indicators[level].Styles[indexVah].Values[i - 1];
+                                Indicators[level].Styles[indexVah].Widths[i] = Indicators[level].Styles[indexVah].Widths[i - 1];
 
                             if (xDataVolume[i] < val)
                             {
@@ -134,7 +134,7 @@ namespace CalmeTra
                                     xDataTempVolume[i] = 0f;
 
                                 val = Math.Min(val, (xDataPriceToUse[i] + xDataPriceToUse2[i]) / 2 + xDataTempVolume[i] * percentage);
-                                Indicators[level].Styles[indexVal].Values[i] = Math.Abs(val);
+                                Indicators[level].Styles[indexVal].Widths[i] = Math.Abs(val);
                             }
                             else
                             {
@@ -142,19 +142,19 @@ namespace CalmeTra
                                     xDataTempVolume[i] = 0f;
 
                                 vah_t = (xDataPriceToUse[i] + xDataPriceToUse2[i]) / 2 - xDataTempVolume[i] * percentageOfRange;
-                                Indicators[level].Styles[indexVah].Values[i] = Math.Abs(vah_t);
+                                Indicators[level].Styles[indexVah].Widths[i] = Math.Abs(vah_t);
                                 val_t = (xDataPriceToUse[i] + xDataPriceToUse2[i]) / 2 - xDataTempVolume[i] * percentage;
-                                Indicators[level].Styles[indexVal].Values[i] = Math.Abs(val_t);
+                                Indicators[level].Styles[indexVal].Widths[i] = Math.Abs(val_t);
 
                                 iState = 1;
                             }
                         }
                     }
                 }
-                Indicators[level].Styles[indexVah].Values[iPocIndex] = float.NaN;
-                Indicators[level].Styles[indexVah].Values[iPocIndex + 1] = float.NaN;
-                Indicators[level].Styles[indexVal].Values[iPocIndex] = float.NaN;
-                Indicators[level].Styles[indexVal].Values[iPocIndex + 1] = float.NaN;
+                Indicators[level].Styles[indexVah].Widths[iPocIndex] = float.NaN;
+                Indicators[level].Styles[indexVah].Widths[iPocIndex + 1] = float.NaN;
+                Indicators[level].Styles[indexVal].Widths[iPocIndex] = float.NaN;
+                Indicators[level].Styles[indexVal].Widths[iPocIndex + 1] = float.NaN;
 
                 ShiftSeries(level, indexVah, tickPlaceForPocAndVah);
                 ShiftSeries(level, indexVal, tickPlaceForPocAndVah);
@@ -173,7 +173,7 @@ namespace CalmeTra
             if (iPocIndex < 0)
                 iPocIndex = 0;
 
-            Indicators[poc_val_index].Styles[array].Values = new float[xDataVolume.Length];
+            Indicators[poc_val_index].Styles[array].Widths = new float[xDataVolume.Length];
 
             try
             {
@@ -184,7 +184,7 @@ namespace CalmeTra
                         if (i + level >= beforePocCnt)
                             break;
 
-                        Indicators[poc_val_index].Styles[array].Values[i + level] = xDataVolume[i];
+                        Indicators[poc_val_index].Styles[array].Widths[i + level] = xDataVolume[i];
                     }
                     catch (Exception e)
                     {
@@ -211,24 +211,24 @@ namespace CalmeTra
             float tempmin = 0f;
             float tempmax = 0f;
 
-            Indicators[poc_val_index].Styles[arrayPosition].Values = new float[xDataVolume.Length];
+            Indicators[poc_val_index].Styles[arrayPosition].Widths = new float[xDataVolume.Length];
 
-            if (Series[poc_val_index].Header47.LowSignalMode == 0)
+            if (Series[poc_val_index].Header47.EighteenthIndex == 0)
                 lowSignal = lowSignals[1];
-            else if (Series[poc_val_index].Header47.LowSignalMode == 1)
+            else if (Series[poc_val_index].Header47.EighteenthIndex == 1)
                 lowSignal = lowSignals[0];
-            else if (Series[poc_val_index].Header47.LowSignalMode == 2)
+            else if (Series[poc_val_index].Header47.EighteenthIndex == 2)
             {
                 lowSignal = lowSignals[0];
                 for (int i = 0; i < lowSignal.Length; ++i)
                     lowSignal[i] = lowSignal[i] == 0f ? 0f : 1f;
             }
 
-            if (Series[poc_val_index].Header47.HighSignalMode == 0)
+            if (Series[poc_val_index].Header47.NineteenthIndex == 0)
                 highSignal = highSignals[1];
-            else if (Series[poc_val_index].Header47.HighSignalMode == 1)
+            else if (Series[poc_val_index].Header47.NineteenthIndex == 1)
                 highSignal = highSignals[0];
-            else if (Series[poc_val_index].Header47.HighSignalMode == 2)
+            else if (Series[poc_val_index].Header47.NineteenthIndex == 2)
             {
                 highSignal = highSignals[0];
                 for (int i = 0; i < highSignal.Length; ++i)
@@ -247,7 +247,7 @@ namespace CalmeTra
                     tempbchkmax = false;
                     percent = Series[poc_val_index].Variant243G.Multiplier * xDataVolume[i];
                     tempmin = xDataPriceToUse[i] - xDataPriceToUse[i] * percent / 100f;
-                    Indicators[poc_val_index].Styles[arrayPosition].Values[i] = tempmin;
+                    Indicators[poc_val_index].Styles[arrayPosition].Widths[i] = tempmin;
                 }
                 else if (highSignal[i] == 1f)
                 {
@@ -255,7 +255,7 @@ namespace CalmeTra
                     tempbchkmax = true;
                     percent = Series[poc_val_index].Variant243G.Multiplier * xDataVolume[i];
                     tempmax = xDataPriceToUse[i] + xDataPriceToUse[i] * percent / 100f;
-                    Indicators[poc_val_index].Styles[arrayPosition].Values[i] = tempmax;
+                    Indicators[poc_val_index].Styles[arrayPosition].Widths[i] = tempmax;
                 }
                 else
                 {
@@ -265,7 +265,7 @@ namespace CalmeTra
                         float minv = xDataPriceToUse2[i] - xDataPriceToUse2[i] * percent / 100f;
                         if (minv < tempmin)
                             minv = tempmin;
-                        Indicators[poc_val_index].Styles[arrayPosition].Values[i] = minv;
+                        Indicators[poc_val_index].Styles[arrayPosition].Widths[i] = minv;
                         tempmin = minv;
                     }
 
@@ -275,7 +275,7 @@ namespace CalmeTra
                         float maxv = xDataPriceToUse3[i] + xDataPriceToUse3[i] * percent / 100f;
                         if (maxv > tempmax)
                             maxv = tempmax;
-                        Indicators[poc_val_index].Styles[arrayPosition].Values[i] = maxv;
+                        Indicators[poc_val_index].Styles[arrayPosition].Widths[i] = maxv;
                         tempmax = maxv;
                     }
                 }
@@ -286,18 +286,18 @@ namespace CalmeTra
         {
             int iChartLastBarIndex = FNextRHSBarTick + 1;
 
-            Indicators[poc_val_index].Styles[arrayPosition + 1].Values = new float[xDataVolume.Length];
-            Indicators[poc_val_index].Styles[arrayPosition].Values = new float[xDataVolume.Length];
+            Indicators[poc_val_index].Styles[arrayPosition + 1].Widths = new float[xDataVolume.Length];
+            Indicators[poc_val_index].Styles[arrayPosition].Widths = new float[xDataVolume.Length];
 
             for (int i = 0; i < iChartLastBarIndex; ++i)
             {
-                Indicators[poc_val_index].Styles[arrayPosition + 1].Values[i] = 0.0f;
-                Indicators[poc_val_index].Styles[arrayPosition].Values[i] = 0.0f;
+                Indicators[poc_val_index].Styles[arrayPosition + 1].Widths[i] = 0.0f;
+                Indicators[poc_val_index].Styles[arrayPosition].Widths[i] = 0.0f;
 
                 if (xDataVolume[i] == Bars[i].Longitude)
-                    Indicators[poc_val_index].Styles[arrayPosition].Values[i] = 1.0f;
+                    Indicators[poc_val_index].Styles[arrayPosition].Widths[i] = 1.0f;
                 else if (xDataVolume[i] == Bars[i].Latitude)
-                    Indicators[poc_val_index].Styles[arrayPosition + 1].Values[i] = 1.0f;
+                    Indicators[poc_val_index].Styles[arrayPosition + 1].Widths[i] = 1.0f;
             }
         }
 
@@ -314,7 +314,7 @@ namespace CalmeTra
             if (FNextRHSBarTick < 3)
                 return;
 
-            Indicators[pocValIndex].Styles[arrayPosition].Values = new float[xDataPriceToUse.Length];
+            Indicators[pocValIndex].Styles[arrayPosition].Widths = new float[xDataPriceToUse.Length];
 
             float[][] result = FindPivots(pocValIndex, arrayPosition, Series[pocValIndex].Variant243G.Multiplier, xDataPriceToUse, xDataPriceToUse2);
 
@@ -441,7 +441,7 @@ namespace CalmeTra
                     unfinishedBusiness[0][i] = highValue;
             }
 
-            Array.Copy(unfinishedBusiness[0], Indicators[pocValIndex].Styles[arrayPosition].Values, unfinishedBusiness[0].Length);
+            Array.Copy(unfinishedBusiness[0], Indicators[pocValIndex].Styles[arrayPosition].Widths, unfinishedBusiness[0].Length);
         }
         #endregion
     }

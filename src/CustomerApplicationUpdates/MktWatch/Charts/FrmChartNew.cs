@@ -19,74 +19,74 @@ namespace CalmeTra
             int lastBar = -1;
             LastCumQty = 0;
             int ticks;
-            if (Exchanges[FExchPos].ScripRecords[FScripPos].nXm1Rs > -1 &&
-                Exchanges[FExchPos].ScripRecords[FScripPos].nXm1Rs == Exchanges[FExchPos].ScripRecords[FScripPos].nXm1LastIdx + 1)
+            if (Exchanges[FExchPos].ScripRecords[FScripPos].Flags > -1 &&
+                Exchanges[FExchPos].ScripRecords[FScripPos].Flags == Exchanges[FExchPos].ScripRecords[FScripPos].StatusCode + 1)
             {
-                for (int iter = 0; iter < (int)(Exchanges[FExchPos].ScripRecords[FScripPos].nXm1Rs - 0); iter++)
+                for (int iter = 0; iter < (int)(Exchanges[FExchPos].ScripRecords[FScripPos].Flags - 0); iter++)
                 {
                     if (Exchanges[FExchPos].SourceKind == EmbeddedStringTable.ReadString(9806) &&
-                        (Exchanges[FExchPos].ScripRecords[FScripPos].rs[iter].DtTm % (long)86400) < SessionStartSeconds)
+                        (Exchanges[FExchPos].ScripRecords[FScripPos].TradeChart[iter].DtTm % (long)86400) < SessionStartSeconds)
                         continue;
 
-                    i = (int)(Exchanges[FExchPos].ScripRecords[FScripPos].rs[iter].DtTm / (long)IDayBarSize);
+                    i = (int)(Exchanges[FExchPos].ScripRecords[FScripPos].TradeChart[iter].DtTm / (long)IDayBarSize);
 
                     if (i != prevBar)
                     {
                         prevBar = i;
                         lastBar++;
-                        Bars[lastBar].Id = Exchanges[FExchPos].ScripRecords[FScripPos].rs[iter].DtTm;
-                        Bars[lastBar].Altitude = Exchanges[FExchPos].ScripRecords[FScripPos].rs[iter].Rate;
-                        Bars[lastBar].Longitude = Exchanges[FExchPos].ScripRecords[FScripPos].rs[iter].Rate;
-                        Bars[lastBar].Latitude = Exchanges[FExchPos].ScripRecords[FScripPos].rs[iter].Rate;
-                        Bars[lastBar].Heading = Exchanges[FExchPos].ScripRecords[FScripPos].rs[iter].Rate;
-                        Bars[lastBar].Ticks = Exchanges[FExchPos].ScripRecords[FScripPos].rs[iter].Qty;
-                        ticks = (int)Exchanges[FExchPos].ScripRecords[FScripPos].rs[iter].Qty;
+                        Bars[lastBar].Id = Exchanges[FExchPos].ScripRecords[FScripPos].TradeChart[iter].DtTm;
+                        Bars[lastBar].Altitude = Exchanges[FExchPos].ScripRecords[FScripPos].TradeChart[iter].Rate;
+                        Bars[lastBar].Longitude = Exchanges[FExchPos].ScripRecords[FScripPos].TradeChart[iter].Rate;
+                        Bars[lastBar].Latitude = Exchanges[FExchPos].ScripRecords[FScripPos].TradeChart[iter].Rate;
+                        Bars[lastBar].Heading = Exchanges[FExchPos].ScripRecords[FScripPos].TradeChart[iter].Rate;
+                        Bars[lastBar].Ticks = Exchanges[FExchPos].ScripRecords[FScripPos].TradeChart[iter].Qty;
+                        ticks = (int)Exchanges[FExchPos].ScripRecords[FScripPos].TradeChart[iter].Qty;
                     }
                     else
                     {
-                        Bars[lastBar].Id = Exchanges[FExchPos].ScripRecords[FScripPos].rs[iter].DtTm;
-                        if (Bars[lastBar].Longitude < Exchanges[FExchPos].ScripRecords[FScripPos].rs[iter].Rate)
-                            Bars[lastBar].Longitude = Exchanges[FExchPos].ScripRecords[FScripPos].rs[iter].Rate;
-                        if (Bars[lastBar].Latitude > Exchanges[FExchPos].ScripRecords[FScripPos].rs[iter].Rate)
-                            Bars[lastBar].Latitude = Exchanges[FExchPos].ScripRecords[FScripPos].rs[iter].Rate;
-                        Bars[lastBar].Heading = Exchanges[FExchPos].ScripRecords[FScripPos].rs[iter].Rate;
-                        ticks = (int)Exchanges[FExchPos].ScripRecords[FScripPos].rs[iter].Qty;
+                        Bars[lastBar].Id = Exchanges[FExchPos].ScripRecords[FScripPos].TradeChart[iter].DtTm;
+                        if (Bars[lastBar].Longitude < Exchanges[FExchPos].ScripRecords[FScripPos].TradeChart[iter].Rate)
+                            Bars[lastBar].Longitude = Exchanges[FExchPos].ScripRecords[FScripPos].TradeChart[iter].Rate;
+                        if (Bars[lastBar].Latitude > Exchanges[FExchPos].ScripRecords[FScripPos].TradeChart[iter].Rate)
+                            Bars[lastBar].Latitude = Exchanges[FExchPos].ScripRecords[FScripPos].TradeChart[iter].Rate;
+                        Bars[lastBar].Heading = Exchanges[FExchPos].ScripRecords[FScripPos].TradeChart[iter].Rate;
+                        ticks = (int)Exchanges[FExchPos].ScripRecords[FScripPos].TradeChart[iter].Qty;
                         Bars[lastBar].Ticks = ticks + Bars[lastBar].Ticks;
                     }
                     LastCumQty += ticks;
                 }
-                for (int iter = 0; iter < (int)(Exchanges[FExchPos].ScripRecords[FScripPos].bbm1Rs - 0); iter++)
+                for (int iter = 0; iter < (int)(Exchanges[FExchPos].ScripRecords[FScripPos].Mode - 0); iter++)
                 {
                     if (Exchanges[FExchPos].SourceKind == EmbeddedStringTable.ReadString(9806) &&
-                        (Exchanges[FExchPos].ScripRecords[FScripPos].bm1Rs[iter].DtTm % (long)86400) < SessionStartSeconds)
+                        (Exchanges[FExchPos].ScripRecords[FScripPos].IntradayChart[iter].DtTm % (long)86400) < SessionStartSeconds)
                         continue;
 
-                    i = (int)(Exchanges[FExchPos].ScripRecords[FScripPos].bm1Rs[iter].DtTm / (long)IDayBarSize);
+                    i = (int)(Exchanges[FExchPos].ScripRecords[FScripPos].IntradayChart[iter].DtTm / (long)IDayBarSize);
 
                     if (i != prevBar)
                     {
                         prevBar = i;
                         lastBar++;
-                        Bars[lastBar].Id = Exchanges[FExchPos].ScripRecords[FScripPos].bm1Rs[iter].DtTm;
-                        Bars[lastBar].Altitude = Exchanges[FExchPos].ScripRecords[FScripPos].bm1Rs[iter].Rate;
-                        Bars[lastBar].Longitude = Exchanges[FExchPos].ScripRecords[FScripPos].bm1Rs[iter].Rate;
-                        Bars[lastBar].Latitude = Exchanges[FExchPos].ScripRecords[FScripPos].bm1Rs[iter].Rate;
-                        Bars[lastBar].Heading = Exchanges[FExchPos].ScripRecords[FScripPos].bm1Rs[iter].Rate;
-                        ticks = (int)Exchanges[FExchPos].ScripRecords[FScripPos].bm1Rs[iter].Qty - LastCumQty;
+                        Bars[lastBar].Id = Exchanges[FExchPos].ScripRecords[FScripPos].IntradayChart[iter].DtTm;
+                        Bars[lastBar].Altitude = Exchanges[FExchPos].ScripRecords[FScripPos].IntradayChart[iter].Rate;
+                        Bars[lastBar].Longitude = Exchanges[FExchPos].ScripRecords[FScripPos].IntradayChart[iter].Rate;
+                        Bars[lastBar].Latitude = Exchanges[FExchPos].ScripRecords[FScripPos].IntradayChart[iter].Rate;
+                        Bars[lastBar].Heading = Exchanges[FExchPos].ScripRecords[FScripPos].IntradayChart[iter].Rate;
+                        ticks = (int)Exchanges[FExchPos].ScripRecords[FScripPos].IntradayChart[iter].Qty - LastCumQty;
                         Bars[lastBar].Ticks = ticks;
                     }
                     else
                     {
-                        Bars[lastBar].Id = Exchanges[FExchPos].ScripRecords[FScripPos].bm1Rs[iter].DtTm;
-                        if (Bars[lastBar].Longitude < Exchanges[FExchPos].ScripRecords[FScripPos].bm1Rs[iter].Rate)
-                            Bars[lastBar].Longitude = Exchanges[FExchPos].ScripRecords[FScripPos].bm1Rs[iter].Rate;
-                        if (Bars[lastBar].Latitude > Exchanges[FExchPos].ScripRecords[FScripPos].bm1Rs[iter].Rate)
-                            Bars[lastBar].Latitude = Exchanges[FExchPos].ScripRecords[FScripPos].bm1Rs[iter].Rate;
-                        Bars[lastBar].Heading = Exchanges[FExchPos].ScripRecords[FScripPos].bm1Rs[iter].Rate;
-                        ticks = (int)Exchanges[FExchPos].ScripRecords[FScripPos].bm1Rs[iter].Qty - LastCumQty;
+                        Bars[lastBar].Id = Exchanges[FExchPos].ScripRecords[FScripPos].IntradayChart[iter].DtTm;
+                        if (Bars[lastBar].Longitude < Exchanges[FExchPos].ScripRecords[FScripPos].IntradayChart[iter].Rate)
+                            Bars[lastBar].Longitude = Exchanges[FExchPos].ScripRecords[FScripPos].IntradayChart[iter].Rate;
+                        if (Bars[lastBar].Latitude > Exchanges[FExchPos].ScripRecords[FScripPos].IntradayChart[iter].Rate)
+                            Bars[lastBar].Latitude = Exchanges[FExchPos].ScripRecords[FScripPos].IntradayChart[iter].Rate;
+                        Bars[lastBar].Heading = Exchanges[FExchPos].ScripRecords[FScripPos].IntradayChart[iter].Rate;
+                        ticks = (int)Exchanges[FExchPos].ScripRecords[FScripPos].IntradayChart[iter].Qty - LastCumQty;
                         Bars[lastBar].Ticks = ticks + Bars[lastBar].Ticks;
                     }
-                    LastCumQty = (int)Exchanges[FExchPos].ScripRecords[FScripPos].bm1Rs[iter].Qty;
+                    LastCumQty = (int)Exchanges[FExchPos].ScripRecords[FScripPos].IntradayChart[iter].Qty;
                 }
             }
             LastVisibleRecord = lastBar + 1;
@@ -120,41 +120,41 @@ namespace CalmeTra
             int lastBar = -1;
             LastCumQty = 0;
             int iter;
-            if (Exchanges[FExchPos].ScripRecords[FScripPos].nXm1Rs > -1 &&
-                Exchanges[FExchPos].ScripRecords[FScripPos].nXm1Rs == Exchanges[FExchPos].ScripRecords[FScripPos].nXm1LastIdx + 1)
+            if (Exchanges[FExchPos].ScripRecords[FScripPos].Flags > -1 &&
+                Exchanges[FExchPos].ScripRecords[FScripPos].Flags == Exchanges[FExchPos].ScripRecords[FScripPos].StatusCode + 1)
             {
-                for (iter = 0; iter < (int)(Exchanges[FExchPos].ScripRecords[FScripPos].nXm1Rs - 0); iter++)
+                for (iter = 0; iter < (int)(Exchanges[FExchPos].ScripRecords[FScripPos].Flags - 0); iter++)
                 {
                     if (Exchanges[FExchPos].SourceKind == EmbeddedStringTable.ReadString(9806) &&
-                        (Exchanges[FExchPos].ScripRecords[FScripPos].rs[iter].DtTm % (long)86400) < SessionStartSeconds)
+                        (Exchanges[FExchPos].ScripRecords[FScripPos].TradeChart[iter].DtTm % (long)86400) < SessionStartSeconds)
                         continue;
 
                     lastBar++;
                     currentBarIndex++;
-                    Bars[lastBar].Id = Exchanges[FExchPos].ScripRecords[FScripPos].rs[iter].DtTm;
-                    Bars[lastBar].Altitude = Exchanges[FExchPos].ScripRecords[FScripPos].rs[iter].Rate;
-                    Bars[lastBar].Longitude = Exchanges[FExchPos].ScripRecords[FScripPos].rs[iter].Rate;
-                    Bars[lastBar].Latitude = Exchanges[FExchPos].ScripRecords[FScripPos].rs[iter].Rate;
-                    Bars[lastBar].Heading = Exchanges[FExchPos].ScripRecords[FScripPos].rs[iter].Rate;
-                    Bars[lastBar].Ticks = Exchanges[FExchPos].ScripRecords[FScripPos].rs[iter].Qty;
-                    LastCumQty = (int)(LastCumQty + (long)Exchanges[FExchPos].ScripRecords[FScripPos].rs[iter].Qty);
+                    Bars[lastBar].Id = Exchanges[FExchPos].ScripRecords[FScripPos].TradeChart[iter].DtTm;
+                    Bars[lastBar].Altitude = Exchanges[FExchPos].ScripRecords[FScripPos].TradeChart[iter].Rate;
+                    Bars[lastBar].Longitude = Exchanges[FExchPos].ScripRecords[FScripPos].TradeChart[iter].Rate;
+                    Bars[lastBar].Latitude = Exchanges[FExchPos].ScripRecords[FScripPos].TradeChart[iter].Rate;
+                    Bars[lastBar].Heading = Exchanges[FExchPos].ScripRecords[FScripPos].TradeChart[iter].Rate;
+                    Bars[lastBar].Ticks = Exchanges[FExchPos].ScripRecords[FScripPos].TradeChart[iter].Qty;
+                    LastCumQty = (int)(LastCumQty + (long)Exchanges[FExchPos].ScripRecords[FScripPos].TradeChart[iter].Qty);
                 }
             }
-            for (iter = 0; iter <= (int)(Exchanges[FExchPos].ScripRecords[FScripPos].bbm1Rs - 0); iter++)
+            for (iter = 0; iter <= (int)(Exchanges[FExchPos].ScripRecords[FScripPos].Mode - 0); iter++)
             {
                 if (Exchanges[FExchPos].SourceKind == EmbeddedStringTable.ReadString(9806) &&
-                    (Exchanges[FExchPos].ScripRecords[FScripPos].bm1Rs[iter].DtTm % (long)86400) < SessionStartSeconds)
+                    (Exchanges[FExchPos].ScripRecords[FScripPos].IntradayChart[iter].DtTm % (long)86400) < SessionStartSeconds)
                     continue;
 
                 currentBarIndex++;
                 lastBar++;
-                Bars[lastBar].Id = Exchanges[FExchPos].ScripRecords[FScripPos].bm1Rs[iter].DtTm;
-                Bars[lastBar].Altitude = Exchanges[FExchPos].ScripRecords[FScripPos].bm1Rs[iter].Rate;
-                Bars[lastBar].Longitude = Exchanges[FExchPos].ScripRecords[FScripPos].bm1Rs[iter].Rate;
-                Bars[lastBar].Latitude = Exchanges[FExchPos].ScripRecords[FScripPos].bm1Rs[iter].Rate;
-                Bars[lastBar].Heading = Exchanges[FExchPos].ScripRecords[FScripPos].bm1Rs[iter].Rate;
-                Bars[lastBar].Ticks = Exchanges[FExchPos].ScripRecords[FScripPos].bm1Rs[iter].Qty - LastCumQty;
-                LastCumQty = (int)Exchanges[FExchPos].ScripRecords[FScripPos].bm1Rs[iter].Qty;
+                Bars[lastBar].Id = Exchanges[FExchPos].ScripRecords[FScripPos].IntradayChart[iter].DtTm;
+                Bars[lastBar].Altitude = Exchanges[FExchPos].ScripRecords[FScripPos].IntradayChart[iter].Rate;
+                Bars[lastBar].Longitude = Exchanges[FExchPos].ScripRecords[FScripPos].IntradayChart[iter].Rate;
+                Bars[lastBar].Latitude = Exchanges[FExchPos].ScripRecords[FScripPos].IntradayChart[iter].Rate;
+                Bars[lastBar].Heading = Exchanges[FExchPos].ScripRecords[FScripPos].IntradayChart[iter].Rate;
+                Bars[lastBar].Ticks = Exchanges[FExchPos].ScripRecords[FScripPos].IntradayChart[iter].Qty - LastCumQty;
+                LastCumQty = (int)Exchanges[FExchPos].ScripRecords[FScripPos].IntradayChart[iter].Qty;
             }
             if (lastBar != -1)
             {

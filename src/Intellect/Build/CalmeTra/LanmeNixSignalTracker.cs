@@ -30,7 +30,7 @@ namespace CalmeTra
                 alreadySignalled = pendingLevels.Contains(new Tuple<char, int>(Exch, token.Code));
                 dtSignalTime = baseTime.AddSeconds(token.SignalTime);
                 SRate = token.SignalRate;
-                LTP = CalculateSpreadPercent(TradeSymbols[mIndex].ScripRecords[SymIndex].LastTradedPrice, SRate, token.Action);
+                LTP = CalculateSpreadPercent(TradeSymbols[mIndex].ScripRecords[SymIndex].PriceChange, SRate, token.Action);
                 PeakValue = CalculateGainPercent(token.PeakPrice, SRate, token.Action);
                 SLossVal = CalculateLossPercent(token.StopLoss, SRate, token.Action);
 
@@ -323,7 +323,7 @@ namespace CalmeTra
             {
                 if (highlightEnabled)
                 {
-                    if (broadCastConverter.DataFeed.IsConnected)
+                    if (broadCastConverter.DataFeed.IsIqsConnected)
                     {
                         IndicatorLabel.BackColor = activeColor;
                     }

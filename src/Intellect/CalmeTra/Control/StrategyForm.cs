@@ -20,40 +20,40 @@ namespace CalmeTra {
                     Selected_StragetyIndex = Convert.ToInt32(SelectionGrid[0, j].Value);
                     int tickcnt = 0;
                     //確認其tick和確認數量不為零
-                    if (Groups[Selected_StragetyIndex].Trades[0].TD != null) {
+                    if (Groups[Selected_StragetyIndex].Trades[0].Bars != null) {
                         if (!IsLoading) {
                             TrimRecordArray(Selected_StragetyIndex, 0);
                         }
                         //tick數量
-                        tickcnt = Groups[Selected_StragetyIndex].Trades[0].TD.Length;
-                        IEnumerable<AppResources.SensorSample> tickdata = Groups[Selected_StragetyIndex].Trades[0].TD.AsEnumerable();
-                        Groups[Selected_StragetyIndex].Trades[0].TickCount = tickdata.Select(loop1 => loop1.Id).ToArray(); ;
-                        IEnumerable<int> distinctCount = Groups[Selected_StragetyIndex].Trades[0].TickCount.AsEnumerable();
-                        Groups[Selected_StragetyIndex].Trades[0].CountDistinct = distinctCount.Distinct().ToArray();
-                        IEnumerable<AppResources.SensorSample> tdfClose = Groups[Selected_StragetyIndex].Trades[0].TD.AsEnumerable();
-                        Groups[Selected_StragetyIndex].Trades[0].PriceClose = tdfClose.Select(loop => (float)loop.Latitude).ToArray(); ;
-                        IEnumerable<AppResources.SensorSample> tdfPriceHigh = Groups[Selected_StragetyIndex].Trades[0].TD.AsEnumerable();
-                        Groups[Selected_StragetyIndex].Trades[0].PriceHigh = tdfPriceHigh.Select(loop => (float)loop.Longitude).ToArray(); ;
-                        IEnumerable<AppResources.SensorSample> tdfPriceLow = Groups[Selected_StragetyIndex].Trades[0].TD.AsEnumerable();
-                        Groups[Selected_StragetyIndex].Trades[0].PriceLow = tdfPriceLow.Select(loop => (float)loop.Heading).ToArray(); ;
-                        IEnumerable<AppResources.SensorSample> tdfAccuQty = Groups[Selected_StragetyIndex].Trades[0].TD.AsEnumerable();
-                        Groups[Selected_StragetyIndex].Trades[0].AccuQty = tdfAccuQty.Select(loop => loop.Ticks).ToArray(); ;
+                        tickcnt = Groups[Selected_StragetyIndex].Trades[0].Bars.Length;
+                        IEnumerable<AppResources.SensorSample> tickdata = Groups[Selected_StragetyIndex].Trades[0].Bars.AsEnumerable();
+                        Groups[Selected_StragetyIndex].Trades[0].Id = tickdata.Select(loop1 => loop1.Id).ToArray(); ;
+                        IEnumerable<int> distinctCount = Groups[Selected_StragetyIndex].Trades[0].Id.AsEnumerable();
+                        Groups[Selected_StragetyIndex].Trades[0].DistinctIds = distinctCount.Distinct().ToArray();
+                        IEnumerable<AppResources.SensorSample> tdfClose = Groups[Selected_StragetyIndex].Trades[0].Bars.AsEnumerable();
+                        Groups[Selected_StragetyIndex].Trades[0].Latitude = tdfClose.Select(loop => (float)loop.Latitude).ToArray(); ;
+                        IEnumerable<AppResources.SensorSample> tdfPriceHigh = Groups[Selected_StragetyIndex].Trades[0].Bars.AsEnumerable();
+                        Groups[Selected_StragetyIndex].Trades[0].Longitude = tdfPriceHigh.Select(loop => (float)loop.Longitude).ToArray(); ;
+                        IEnumerable<AppResources.SensorSample> tdfPriceLow = Groups[Selected_StragetyIndex].Trades[0].Bars.AsEnumerable();
+                        Groups[Selected_StragetyIndex].Trades[0].Heading = tdfPriceLow.Select(loop => (float)loop.Heading).ToArray(); ;
+                        IEnumerable<AppResources.SensorSample> tdfAccuQty = Groups[Selected_StragetyIndex].Trades[0].Bars.AsEnumerable();
+                        Groups[Selected_StragetyIndex].Trades[0].Ticks = tdfAccuQty.Select(loop => loop.Ticks).ToArray(); ;
                     }
-                    FirstDatetime = BaseTime.AddSeconds(Groups[Selected_StragetyIndex].Trades[0].TD[0].Id);
-                    LastDatetime = BaseTime.AddSeconds(Groups[Selected_StragetyIndex].Trades[0].TD[Groups[Selected_StragetyIndex].Trades[0].TD.Length - 1].Id);
+                    FirstDatetime = BaseTime.AddSeconds(Groups[Selected_StragetyIndex].Trades[0].Bars[0].Id);
+                    LastDatetime = BaseTime.AddSeconds(Groups[Selected_StragetyIndex].Trades[0].Bars[Groups[Selected_StragetyIndex].Trades[0].Bars.Length - 1].Id);
                     String Status = "";
                     if (Groups[Selected_StragetyIndex].Series == (char)63) Status = AppResources.EmbeddedStringTable.ReadString(2183);
                     if (Groups[Selected_StragetyIndex].Series == (char)64) Status = AppResources.EmbeddedStringTable.ReadString(2194);
                     if (Groups[Selected_StragetyIndex].Series == (char)65) Status = AppResources.EmbeddedStringTable.ReadString(2203);
                     //檢查是否今日已出該檔該策略的單
-                    if (!GroupCodes.Contains(Status + AppResources.EmbeddedStringTable.ReadString(31186) + Groups[Selected_StragetyIndex].Trades[0].Name)) {
+                    if (!GroupCodes.Contains(Status + AppResources.EmbeddedStringTable.ReadString(31186) + Groups[Selected_StragetyIndex].Trades[0].strategyName)) {
                         ParamGrid.Rows.Add(Selected_StragetyIndex, // StrategyIndex,
-                                               Status + AppResources.EmbeddedStringTable.ReadString(31186) + Groups[Selected_StragetyIndex].Trades[0].Name, // Status,
+                                               Status + AppResources.EmbeddedStringTable.ReadString(31186) + Groups[Selected_StragetyIndex].Trades[0].strategyName, // Status,
                                                tickcnt,//Tick數,
                                                0,
                                                0,
                                                AppResources.EmbeddedStringTable.ReadString(34329));
-                        GroupCodes.Add(Status + AppResources.EmbeddedStringTable.ReadString(31186) + Groups[Selected_StragetyIndex].Trades[0].Name);
+                        GroupCodes.Add(Status + AppResources.EmbeddedStringTable.ReadString(31186) + Groups[Selected_StragetyIndex].Trades[0].strategyName);
                     }
                 }
             }
@@ -62,13 +62,13 @@ namespace CalmeTra {
 
         private void TrimRecordArray(int groupIndex, int seriesIndex) {
             int removeCount = 0;
-            AppResources.SensorSample[] samples = Groups[groupIndex].Trades[seriesIndex].TD;
+            AppResources.SensorSample[] samples = Groups[groupIndex].Trades[seriesIndex].Bars;
             int lastDay = samples[samples.Length - 1].Id / 86400;
             for (int i = samples.Length - 1; i >= 0; i--) {
                 if (samples[i].Id / 86400 != lastDay) break;
                 removeCount++;
             }
-            Array.Resize(ref Groups[groupIndex].Trades[seriesIndex].TD, samples.Length - removeCount);
+            Array.Resize(ref Groups[groupIndex].Trades[seriesIndex].Bars, samples.Length - removeCount);
         }
 
         void CopyParamSettings(object sender, DataGridViewCellEventArgs e) {
@@ -123,11 +123,11 @@ namespace CalmeTra {
             try {
                 if ((SelectedIndex < 0) || (SelectedIndex >= GridSignalReport.RowCount)) return;
                 int index3 = (int)GridSignalReport[27, SelectedIndex].Value;
-                if (Groups[index3].Trades[0].StRecord == null) return; //此檔沒有訊號
+                if (Groups[index3].Trades[0].Signals == null) return; //此檔沒有訊號
                 if (GridSignalReport[10, SelectedIndex].Value.ToString() == AppResources.EmbeddedStringTable.ReadString(15987)) { //已經出單就不再出了
                     return;
                 }
-                AppResources.LongRecord SignalRecord = Groups[index3].Trades[0].StRecord[Groups[index3].Trades[0].StRecord.Length - 1];
+                AppResources.LongRecord SignalRecord = Groups[index3].Trades[0].Signals[Groups[index3].Trades[0].Signals.Length - 1];
                 string tmpStatus = new string(SignalRecord.Label, 0, (int)SignalRecord.Status);
                 if (tmpStatus != AppResources.EmbeddedStringTable.ReadString(14476)) {
                     MessageBox.Show(AppResources.EmbeddedStringTable.ReadString(34579), AppResources.EmbeddedStringTable.ReadString(34666), MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -141,8 +141,8 @@ namespace CalmeTra {
                 header.Priority = Groups[index3].Series;
                 header.Rank = (ushort)Marshal.SizeOf(typeof(LanmeNixSignalRecord));
                 LanmeNixSignalRecord data = new LanmeNixSignalRecord();
-                data.Exch = (byte)Groups[index3].Trades[0].Exch;
-                data.Code = Groups[index3].Trades[0].Code;
+                data.Exch = (byte)Groups[index3].Trades[0].Exchange;
+                data.Code = Groups[index3].Trades[0].ProductCode;
                 String statusmsg = AppResources.EmbeddedStringTable.ReadString(9604);
                 buf.Clear();
                 if (SignalRecord.Kind == 0) {
@@ -161,9 +161,9 @@ namespace CalmeTra {
                 data.EntryStopLoss = SignalRecord.Bottom;
 
                 Groups[index3].Flags = AppResources.RunState.STOPPED;
-                Groups[index3].Trades[0].StRecord[Groups[index3].Trades[0].StRecord.Length - 1].Label = data.Status;
-                Groups[index3].Trades[0].StRecord[Groups[index3].Trades[0].StRecord.Length - 1].Status = data.StatusLength;
-                Groups[index3].Trades[0].StRecord[Groups[index3].Trades[0].StRecord.Length - 1].Height = data.SignalTime;
+                Groups[index3].Trades[0].Signals[Groups[index3].Trades[0].Signals.Length - 1].Label = data.Status;
+                Groups[index3].Trades[0].Signals[Groups[index3].Trades[0].Signals.Length - 1].Status = data.StatusLength;
+                Groups[index3].Trades[0].Signals[Groups[index3].Trades[0].Signals.Length - 1].Height = data.SignalTime;
                 GridSignalReport[8, SelectedIndex].Value = BaseTime.AddSeconds(data.SignalTime);
                 GridSignalReport[10, SelectedIndex].Value = AppResources.EmbeddedStringTable.ReadString(15987);
 

@@ -123,6 +123,20 @@ namespace ColorPickerUi
         public byte Status;
         public float Fee;
         public float Tax;
+        // prior session high / low, average daily volume (not in the feed)
+        public float PrevDayClose;
+        public float FinalDayClose;
+        public float AverageVolume;
+        public float nZTick;
+        public bool AHigh;
+        public bool ALow;
+        public bool RittenAHigh;
+        public bool RittenALow;
+        public bool RittenGainers;
+        public bool RittenLosers;
+        public bool RittenContributors;
+        public float StopLossValue;
+        public float TargetValue;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]

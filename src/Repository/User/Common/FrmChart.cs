@@ -71,20 +71,20 @@ namespace CalmeTra
         {
             if (FNextRHSBarTick < countPeriods)
                 return;
-            Indicators[paneIndex].Styles[iGroupDigit].GraphValue = new float[Bars.Length];
+            Indicators[paneIndex].Styles[iGroupDigit].Widths = new float[Bars.Length];
             int num = Math.Min(FNextRHSBarTick + 1, LastVisibleRecord);
             for (int i = 0; i < num; i++)
             {
                 if (i >= countPeriods)
                 {
-                    Indicators[paneIndex].Styles[iGroupDigit].GraphValue[i] = closeValues[i] - closeValues[i - countPeriods];
+                    Indicators[paneIndex].Styles[iGroupDigit].Widths[i] = closeValues[i] - closeValues[i - countPeriods];
                     if (typeVAl == '%')
-                        Indicators[paneIndex].Styles[iGroupDigit].GraphValue[i] = Indicators[paneIndex].Styles[iGroupDigit].GraphValue[i] / closeValues[i - countPeriods] * 100f;
-                    Indicators[paneIndex].Styles[iGroupDigit].GraphValue[i] = (float)Math.Round(Indicators[paneIndex].Styles[iGroupDigit].GraphValue[i], 2);
+                        Indicators[paneIndex].Styles[iGroupDigit].Widths[i] = Indicators[paneIndex].Styles[iGroupDigit].Widths[i] / closeValues[i - countPeriods] * 100f;
+                    Indicators[paneIndex].Styles[iGroupDigit].Widths[i] = (float)Math.Round(Indicators[paneIndex].Styles[iGroupDigit].Widths[i], 2);
                 }
                 else
                 {
-                    Indicators[paneIndex].Styles[iGroupDigit].GraphValue[i] = 0f;
+                    Indicators[paneIndex].Styles[iGroupDigit].Widths[i] = 0f;
                 }
             }
         }
@@ -93,17 +93,17 @@ namespace CalmeTra
         {
             float maxValue = 0f;
             float minValue = 0f;
-            if (FNextRHSBarTick < Series[paneIndex].Variant243D.RightStFindMin || FNextRHSBarTick < Series[paneIndex].Variant243D.RightStFindMax)
+            if (FNextRHSBarTick < Series[paneIndex].Variant243D.Minimum || FNextRHSBarTick < Series[paneIndex].Variant243D.Maximum)
                 return;
             float[] maxValues = new float[Bars.Length];
             float[] minValues = new float[Bars.Length];
             int num = FNextRHSBarTick + 1;
-            int curSeria = Series[paneIndex].Variant243D.RightStFindMin - 1;
+            int curSeria = Series[paneIndex].Variant243D.Minimum - 1;
             while (curSeria < num)
             {
                 maxValue = Bars[curSeria].Longitude;
                 minValue = Bars[curSeria].Latitude;
-                for (int i = 0; i < Series[paneIndex].Variant243D.RightStFindMin; i++)
+                for (int i = 0; i < Series[paneIndex].Variant243D.Minimum; i++)
                 {
                     if (maxValue < Bars[curSeria - i].Longitude)
                         maxValue = Bars[curSeria - i].Longitude;
@@ -114,36 +114,36 @@ namespace CalmeTra
                 minValues[curSeria] = maxValue - minValue;
                 curSeria++;
             }
-            CalculateSMA(paneIndex, iGroupDigit, Series[paneIndex].Variant243D.LeftStFindSMAMax, 0, maxValues);
-            CalculateSMA(paneIndex, iGroupDigit + 1, Series[paneIndex].Variant243D.LeftStFindSMAMax, 0, minValues);
+            CalculateSMA(paneIndex, iGroupDigit, Series[paneIndex].Variant243D.Offset, 0, maxValues);
+            CalculateSMA(paneIndex, iGroupDigit + 1, Series[paneIndex].Variant243D.Offset, 0, minValues);
             for (int i = 0; i < num; i++)
             {
-                Indicators[paneIndex].Styles[iGroupDigit].GraphValue[i] = 100f * (Indicators[paneIndex].Styles[iGroupDigit].GraphValue[i] / Indicators[paneIndex].Styles[iGroupDigit + 1].GraphValue[i]);
-                if (float.IsNaN(Indicators[paneIndex].Styles[iGroupDigit].GraphValue[i]))
-                    Indicators[paneIndex].Styles[iGroupDigit].GraphValue[i] = 0f;
+                Indicators[paneIndex].Styles[iGroupDigit].Widths[i] = 100f * (Indicators[paneIndex].Styles[iGroupDigit].Widths[i] / Indicators[paneIndex].Styles[iGroupDigit + 1].Widths[i]);
+                if (float.IsNaN(Indicators[paneIndex].Styles[iGroupDigit].Widths[i]))
+                    Indicators[paneIndex].Styles[iGroupDigit].Widths[i] = 0f;
             }
         }
 
         private void ComputeWilliamsRange(int paneIndex, int iGroupDigit, float[] closeValues, float[] highValues, float[] lowValues)
         {
-            int curSeria = Series[paneIndex].Variant243D.RightStFindMin - 1;
+            int curSeria = Series[paneIndex].Variant243D.Minimum - 1;
             float maxValue;
             float minValue;
             float[] closeToLow = new float[closeValues.Length];
             float[] highToLow = new float[closeValues.Length];
             float[] smoothedCloseToLow = new float[closeValues.Length];
             float[] smoothedHighToLow = new float[closeValues.Length];
-            Indicators[paneIndex].Styles[iGroupDigit].GraphValue = new float[closeValues.Length];
-            if (FNextRHSBarTick < Series[paneIndex].Variant243D.RightStFindMin || FNextRHSBarTick < Series[paneIndex].Variant243D.RightStFindMax)
+            Indicators[paneIndex].Styles[iGroupDigit].Widths = new float[closeValues.Length];
+            if (FNextRHSBarTick < Series[paneIndex].Variant243D.Minimum || FNextRHSBarTick < Series[paneIndex].Variant243D.Maximum)
                 return;
             int num = FNextRHSBarTick + 1;
-            for (int i = 0; i < Series[paneIndex].Variant243D.RightStFindMin; i++)
-                Indicators[paneIndex].Styles[iGroupDigit].GraphValue[i] = 100f;
+            for (int i = 0; i < Series[paneIndex].Variant243D.Minimum; i++)
+                Indicators[paneIndex].Styles[iGroupDigit].Widths[i] = 100f;
             for (; curSeria < highValues.Length; curSeria++)
             {
                 maxValue = 0f;
                 minValue = 0f;
-                for (int k = curSeria - Series[paneIndex].Variant243D.RightStFindMin + 1; k <= curSeria; k++)
+                for (int k = curSeria - Series[paneIndex].Variant243D.Minimum + 1; k <= curSeria; k++)
                 {
                     if (highValues[k] > maxValue)
                         maxValue = highValues[k];
@@ -153,12 +153,12 @@ namespace CalmeTra
                 closeToLow[curSeria] = closeValues[curSeria] - minValue;
                 highToLow[curSeria] = maxValue - minValue;
             }
-            CalculateSMA(paneIndex, iGroupDigit, Series[paneIndex].Variant243D.LeftStFindSMAMax, 0, closeToLow);
+            CalculateSMA(paneIndex, iGroupDigit, Series[paneIndex].Variant243D.Offset, 0, closeToLow);
             Array.Copy(closeToLow, smoothedCloseToLow, smoothedCloseToLow.Length);
-            CalculateSMA(paneIndex, iGroupDigit, Series[paneIndex].Variant243D.LeftStFindSMAMax, 0, highToLow);
+            CalculateSMA(paneIndex, iGroupDigit, Series[paneIndex].Variant243D.Offset, 0, highToLow);
             Array.Copy(highToLow, smoothedHighToLow, smoothedHighToLow.Length);
             for (int i = 0; i < num; i++)
-                Indicators[paneIndex].Styles[iGroupDigit].GraphValue[i] = 100f * (smoothedCloseToLow[i] / smoothedHighToLow[i]);
+                Indicators[paneIndex].Styles[iGroupDigit].Widths[i] = 100f * (smoothedCloseToLow[i] / smoothedHighToLow[i]);
         }
 
         private void ComputeRatioSeries(int paneIndex, int iGroupDigit, float[] inIndArray, int countPeriods, int count)
@@ -166,15 +166,15 @@ namespace CalmeTra
             if (FNextRHSBarTick < countPeriods)
                 return;
             CalculateSmoothedUpMoves(paneIndex, iGroupDigit, inIndArray, countPeriods, count);
-            var gxArrayDP = new float[Indicators[paneIndex].Styles[iGroupDigit].GraphValue.Length];
-            Array.Copy(Indicators[paneIndex].Styles[iGroupDigit].GraphValue, gxArrayDP, gxArrayDP.Length);
+            var gxArrayDP = new float[Indicators[paneIndex].Styles[iGroupDigit].Widths.Length];
+            Array.Copy(Indicators[paneIndex].Styles[iGroupDigit].Widths, gxArrayDP, gxArrayDP.Length);
             ComputeMovingAverage(paneIndex, iGroupDigit, inIndArray, countPeriods, count);
-            var gxArrayDIn = new float[Indicators[paneIndex].Styles[iGroupDigit].GraphValue.Length];
-            Array.Copy(Indicators[paneIndex].Styles[iGroupDigit].GraphValue, gxArrayDIn, gxArrayDIn.Length);
+            var gxArrayDIn = new float[Indicators[paneIndex].Styles[iGroupDigit].Widths.Length];
+            Array.Copy(Indicators[paneIndex].Styles[iGroupDigit].Widths, gxArrayDIn, gxArrayDIn.Length);
             for (var i = 0; i < count; i++)
             {
                 var devider = gxArrayDP[i] + gxArrayDIn[i];
-                Indicators[paneIndex].Styles[iGroupDigit].GraphValue[i] = devider != 0 ? 100f * gxArrayDP[i] / devider : 0f;
+                Indicators[paneIndex].Styles[iGroupDigit].Widths[i] = devider != 0 ? 100f * gxArrayDP[i] / devider : 0f;
             }
         }
 
@@ -183,7 +183,7 @@ namespace CalmeTra
             if (countPeriods < 1)
                 countPeriods = 1;
             float[] downMoves = new float[Bars.Length];
-            Indicators[paneIndex].Styles[iGroupDigit].GraphValue = new float[Bars.Length];
+            Indicators[paneIndex].Styles[iGroupDigit].Widths = new float[Bars.Length];
             for (int i = 1; i < count; i++)
             {
                 float move = inIndArray[i - 1] - inIndArray[i];
@@ -194,11 +194,11 @@ namespace CalmeTra
             for (int i = 1; i < countPeriods; i++)
                 sum += downMoves[i];
             for (int i = 0; i < countPeriods; i++)
-                Indicators[paneIndex].Styles[iGroupDigit].GraphValue[i] = float.NaN;
-            Indicators[paneIndex].Styles[iGroupDigit].GraphValue[countPeriods - 1] = sum / countPeriods;
+                Indicators[paneIndex].Styles[iGroupDigit].Widths[i] = float.NaN;
+            Indicators[paneIndex].Styles[iGroupDigit].Widths[countPeriods - 1] = sum / countPeriods;
             int previousWeight = countPeriods - 1;
             for (int i = countPeriods; i < count; i++)
-                Indicators[paneIndex].Styles[iGroupDigit].GraphValue[i] = (Indicators[paneIndex].Styles[iGroupDigit].GraphValue[i - 1] * previousWeight + downMoves[i]) / countPeriods;
+                Indicators[paneIndex].Styles[iGroupDigit].Widths[i] = (Indicators[paneIndex].Styles[iGroupDigit].Widths[i - 1] * previousWeight + downMoves[i]) / countPeriods;
         }
 
         private void ComputeRatioSeries(int paneIndex, int iGroupDigit, float[] inIndArray)
@@ -207,15 +207,15 @@ namespace CalmeTra
                 return;
             int num = Math.Min(FNextRHSBarTick + 1, LastVisibleRecord);
             CalculateSmoothedUpMoves(paneIndex, iGroupDigit, inIndArray);
-            var gxArrayDP = new float[Indicators[paneIndex].Styles[iGroupDigit].GraphValue.Length];
-            Array.Copy(Indicators[paneIndex].Styles[iGroupDigit].GraphValue, gxArrayDP, gxArrayDP.Length);
+            var gxArrayDP = new float[Indicators[paneIndex].Styles[iGroupDigit].Widths.Length];
+            Array.Copy(Indicators[paneIndex].Styles[iGroupDigit].Widths, gxArrayDP, gxArrayDP.Length);
             CalculateSmoothedDownMoves(paneIndex, iGroupDigit, inIndArray);
-            var gxArrayDIn = new float[Indicators[paneIndex].Styles[iGroupDigit].GraphValue.Length];
-            Array.Copy(Indicators[paneIndex].Styles[iGroupDigit].GraphValue, gxArrayDIn, gxArrayDIn.Length);
+            var gxArrayDIn = new float[Indicators[paneIndex].Styles[iGroupDigit].Widths.Length];
+            Array.Copy(Indicators[paneIndex].Styles[iGroupDigit].Widths, gxArrayDIn, gxArrayDIn.Length);
             for (var i = 0; i < num; i++)
             {
                 var devider = gxArrayDP[i] + gxArrayDIn[i];
-                Indicators[paneIndex].Styles[iGroupDigit].GraphValue[i] = devider != 0 ? 100f * gxArrayDP[i] / devider : 0f;
+                Indicators[paneIndex].Styles[iGroupDigit].Widths[i] = devider != 0 ? 100f * gxArrayDP[i] / devider : 0f;
             }
         }
     }

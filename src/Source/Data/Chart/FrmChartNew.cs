@@ -420,7 +420,7 @@ namespace CalmeTra
                 }
                 else
                 {
-                    if ((keyData == Keys.Escape))
+                    if ((keyData == Keys.Escape) && selectedIndex == -1)
                     {
                         this.Close();
                         return true;

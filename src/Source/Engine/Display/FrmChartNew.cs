@@ -140,52 +140,52 @@ namespace CalmeTra
             switch ((char)series[index].Flag2)
             {
                 case 'A':
-                    s = index + EmbeddedStringTable.ReadString(3260) + new string(Exchanges[series[index].Sample1].ScripRecords[series[index].Sample2].Symbol).TrimEnd(new Char[0]);
+                    s = index + EmbeddedStringTable.ReadString(3260) + new string(Exchanges[series[index].Sample1].ScripRecords[series[index].Sample2].ScripName).TrimEnd(new Char[0]);
                     break;
 
                 case 'C':
-                    s = index + EmbeddedStringTable.ReadString(3297) + new string(Exchanges[series[index].Sample1].ScripRecords[series[index].Sample2].Symbol).TrimEnd(new Char[0]);
+                    s = index + EmbeddedStringTable.ReadString(3297) + new string(Exchanges[series[index].Sample1].ScripRecords[series[index].Sample2].ScripName).TrimEnd(new Char[0]);
                     break;
 
                 case 'D':
-                    s = index + EmbeddedStringTable.ReadString(3316) + new string(Exchanges[series[index].Sample1].ScripRecords[series[index].Sample2].Symbol).TrimEnd(new Char[0]);
+                    s = index + EmbeddedStringTable.ReadString(3316) + new string(Exchanges[series[index].Sample1].ScripRecords[series[index].Sample2].ScripName).TrimEnd(new Char[0]);
                     break;
 
                 case 'E':
-                    s = index + EmbeddedStringTable.ReadString(3341) + new string(Exchanges[series[index].Sample1].ScripRecords[series[index].Sample2].Symbol).TrimEnd(new Char[0]);
+                    s = index + EmbeddedStringTable.ReadString(3341) + new string(Exchanges[series[index].Sample1].ScripRecords[series[index].Sample2].ScripName).TrimEnd(new Char[0]);
                     break;
 
                 case 'B':
                     break;
 
                 case 'G':
-                    s = index + EmbeddedStringTable.ReadString(3376) + new string(Exchanges[series[index].Sample1].ScripRecords[series[index].Sample2].Symbol).TrimEnd(new Char[0]);
+                    s = index + EmbeddedStringTable.ReadString(3376) + new string(Exchanges[series[index].Sample1].ScripRecords[series[index].Sample2].ScripName).TrimEnd(new Char[0]);
                     break;
 
                 case 'F':
-                    s = index + EmbeddedStringTable.ReadString(3397) + new string(Exchanges[series[index].Sample1].ScripRecords[series[index].Sample2].Symbol).TrimEnd(new Char[0]);
+                    s = index + EmbeddedStringTable.ReadString(3397) + new string(Exchanges[series[index].Sample1].ScripRecords[series[index].Sample2].ScripName).TrimEnd(new Char[0]);
                     break;
 
                 case 'R':
-                    s = index + EmbeddedStringTable.ReadString(3432) + new string(Exchanges[series[index].Sample1].ScripRecords[series[index].Sample2].Symbol).TrimEnd(new Char[0]);
+                    s = index + EmbeddedStringTable.ReadString(3432) + new string(Exchanges[series[index].Sample1].ScripRecords[series[index].Sample2].ScripName).TrimEnd(new Char[0]);
                     break;
 
                 case 'T':
                     //text
-                    s = index + EmbeddedStringTable.ReadString(3471) + new string(Exchanges[series[index].Sample1].ScripRecords[series[index].Sample2].Symbol).TrimEnd(new Char[0]);
+                    s = index + EmbeddedStringTable.ReadString(3471) + new string(Exchanges[series[index].Sample1].ScripRecords[series[index].Sample2].ScripName).TrimEnd(new Char[0]);
                     break;
 
                 case 'S':
-                    s = index + EmbeddedStringTable.ReadString(3494) + new string(Exchanges[series[index].Sample1].ScripRecords[series[index].Sample2].Symbol).TrimEnd(new Char[0]);
+                    s = index + EmbeddedStringTable.ReadString(3494) + new string(Exchanges[series[index].Sample1].ScripRecords[series[index].Sample2].ScripName).TrimEnd(new Char[0]);
                     break;
 
                 case 's':
-                    s = index + EmbeddedStringTable.ReadString(3535) + new string(Exchanges[series[index].Sample1].ScripRecords[series[index].Sample2].Symbol).TrimEnd(new Char[0]);
+                    s = index + EmbeddedStringTable.ReadString(3535) + new string(Exchanges[series[index].Sample1].ScripRecords[series[index].Sample2].ScripName).TrimEnd(new Char[0]);
                     break;
 
                 case 'U':
                     // user defined
-                    s = index + EmbeddedStringTable.ReadString(3562) + new string(Exchanges[series[index].Sample1].ScripRecords[series[index].Sample2].Symbol).TrimEnd(new Char[0]);
+                    s = index + EmbeddedStringTable.ReadString(3562) + new string(Exchanges[series[index].Sample1].ScripRecords[series[index].Sample2].ScripName).TrimEnd(new Char[0]);
                     break;
             }
             return s;

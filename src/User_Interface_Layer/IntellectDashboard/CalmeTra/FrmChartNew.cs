@@ -31,7 +31,7 @@ namespace CalmeTra
 				} else {
 					return;
 				}
-				tmp = BaseDate.AddSeconds(Bars[FirstVisibleRecord].Time);
+				tmp = BaseDate.AddSeconds(Bars[FirstVisibleRecord].Id);
 				iHour = tmp.Hour;
 				iX = RecordToX(FirstVisibleRecord);
 				dtTick = chartPanel.Height - PeriodDisplayHeight;
@@ -45,15 +45,15 @@ namespace CalmeTra
 
 				for (jT = FirstVisibleRecord + 1; jT <= FNextRHSBarTick; jT++) {
 					
-					if (Bars[jT].Time == 0) {
+					if (Bars[jT].Id == 0) {
 						continue;
 					}
 					iX = RecordToX(jT);
 					if (iX < ChLength.Width)
 						continue;
-					if (iX > axes[0].GraphC.Width)
+					if (iX > axes[0].Bounds.Width)
 						return;
-					tmp = BaseDate.AddSeconds(Bars[jT].Time);
+					tmp = BaseDate.AddSeconds(Bars[jT].Id);
 
 					if (tmp.Hour > iHour) {
 						sHour = tmp.Hour.ToString();
@@ -77,18 +77,18 @@ namespace CalmeTra
 
 		private int IndexToPaneX(int iIndex)
 		{
-			return axes[0].GraphC.X + (iIndex - FirstVisibleRecord) * axes[0].GraphC.Width / (LastVisibleRecord - FirstVisibleRecord);
+			return axes[0].Bounds.X + (iIndex - FirstVisibleRecord) * axes[0].Bounds.Width / (LastVisibleRecord - FirstVisibleRecord);
 		}
 		
 		
 		public void AddBars(Graphics g)
 		{
 			int jT;
-			if (!Series[1].Exists)
+			if (!Series[1].Flag14)
 				return;
 			for (jT = FirstVisibleRecord; jT < LastVisibleRecord; jT++) {
 				
-				if (Bars[jT].Time != 0 || LastVisibleRecord == 10) {
+				if (Bars[jT].Id != 0 || LastVisibleRecord == 10) {
 					if (jT <= FNextRHSBarTick || LastVisibleRecord == 10) {
 					} else {
 						break;
@@ -102,17 +102,17 @@ namespace CalmeTra
 		{
 			PointF PointArea = new PointF();
 			
-				PointArea.X = axes[1].GraphC.X + (pt.X - FirstVisibleRecord) * axes[1].GraphC.Width / (LastVisibleRecord - FirstVisibleRecord);
-				PointArea.Y = axes[1].GraphC.Bottom - (pt.Y - Y2LimMin) * axes[1].GraphC.Height / (Y2LimMax - Y2LimMin);
-				if (PointArea.Y > axes[1].GraphC.Bottom) {
-					PointArea.Y = axes[1].GraphC.Bottom - 2;
+				PointArea.X = axes[1].Bounds.X + (pt.X - FirstVisibleRecord) * axes[1].Bounds.Width / (LastVisibleRecord - FirstVisibleRecord);
+				PointArea.Y = axes[1].Bounds.Bottom - (pt.Y - Y2LimMin) * axes[1].Bounds.Height / (Y2LimMax - Y2LimMin);
+				if (PointArea.Y > axes[1].Bounds.Bottom) {
+					PointArea.Y = axes[1].Bounds.Bottom - 2;
 				}
 
 		
 			return PointArea;
 		}
 
-		private void ConvertPriceToPixels(StringLookup.BarRecord tmpData, out int iOpen, out int iHigh, out int iLow, out int iClose, int iSubGraph)
+		private void ConvertPriceToPixels(StringLookup.SensorSample tmpData, out int iOpen, out int iHigh, out int iLow, out int iClose, int iSubGraph)
 		{
 			iOpen = 0;
 			iHigh = 0;
@@ -121,46 +121,46 @@ namespace CalmeTra
 			float fldiff;
 
 
-			if (axes[iSubGraph].Max - axes[iSubGraph].Min == 0) {
+			if (axes[iSubGraph].OffsetX - axes[iSubGraph].OffsetY == 0) {
 
 			} else {
 				
-				if (float.IsNaN(tmpData.High) || float.IsNaN(tmpData.Low) || float.IsNaN(tmpData.Close) || float.IsNaN(tmpData.Open)) {
+				if (float.IsNaN(tmpData.Longitude) || float.IsNaN(tmpData.Latitude) || float.IsNaN(tmpData.Heading) || float.IsNaN(tmpData.Altitude)) {
 				} else {
 					
-					if (iSubGraph == 0 & FScaleType == 'L' & !(tmpData.Close == 0 & tmpData.High == 0 & tmpData.Low == 0 & tmpData.Open == 0)) {
+					if (iSubGraph == 0 & FScaleType == 'L' & !(tmpData.Heading == 0 & tmpData.Longitude == 0 & tmpData.Latitude == 0 & tmpData.Altitude == 0)) {
 						ConvertPriceToPixelsLog(tmpData, iSubGraph, out iOpen, out iHigh, out iLow, out iClose);
 						return;
 					}
 					
 
-					fldiff = (axes[iSubGraph].GraphC.Bottom - axes[iSubGraph].GraphC.Top) / (axes[iSubGraph].Max - axes[iSubGraph].Min);
-					iOpen = Convert.ToInt32(axes[iSubGraph].GraphC.Top + Math.Truncate((axes[iSubGraph].Max - tmpData.Open) * fldiff));
-					iHigh = Convert.ToInt32(axes[iSubGraph].GraphC.Top + Math.Truncate((axes[iSubGraph].Max - tmpData.High) * fldiff));
-					iLow = Convert.ToInt32(axes[iSubGraph].GraphC.Top + Math.Truncate((axes[iSubGraph].Max - tmpData.Low) * fldiff));
-					iClose = Convert.ToInt32(axes[iSubGraph].GraphC.Top + Math.Truncate((axes[iSubGraph].Max - tmpData.Close) * fldiff));
+					fldiff = (axes[iSubGraph].Bounds.Bottom - axes[iSubGraph].Bounds.Top) / (axes[iSubGraph].OffsetX - axes[iSubGraph].OffsetY);
+					iOpen = Convert.ToInt32(axes[iSubGraph].Bounds.Top + Math.Truncate((axes[iSubGraph].OffsetX - tmpData.Altitude) * fldiff));
+					iHigh = Convert.ToInt32(axes[iSubGraph].Bounds.Top + Math.Truncate((axes[iSubGraph].OffsetX - tmpData.Longitude) * fldiff));
+					iLow = Convert.ToInt32(axes[iSubGraph].Bounds.Top + Math.Truncate((axes[iSubGraph].OffsetX - tmpData.Latitude) * fldiff));
+					iClose = Convert.ToInt32(axes[iSubGraph].Bounds.Top + Math.Truncate((axes[iSubGraph].OffsetX - tmpData.Heading) * fldiff));
 
-					if (iOpen > axes[iSubGraph].GraphC.Bottom)
-						iOpen = axes[iSubGraph].GraphC.Bottom;
-					if (iHigh > axes[iSubGraph].GraphC.Bottom)
-						iHigh = axes[iSubGraph].GraphC.Bottom;
-					if (iLow > axes[iSubGraph].GraphC.Bottom)
-						iLow = axes[iSubGraph].GraphC.Bottom;
-					if (iClose > axes[iSubGraph].GraphC.Bottom)
-						iClose = axes[iSubGraph].GraphC.Bottom;
+					if (iOpen > axes[iSubGraph].Bounds.Bottom)
+						iOpen = axes[iSubGraph].Bounds.Bottom;
+					if (iHigh > axes[iSubGraph].Bounds.Bottom)
+						iHigh = axes[iSubGraph].Bounds.Bottom;
+					if (iLow > axes[iSubGraph].Bounds.Bottom)
+						iLow = axes[iSubGraph].Bounds.Bottom;
+					if (iClose > axes[iSubGraph].Bounds.Bottom)
+						iClose = axes[iSubGraph].Bounds.Bottom;
 				}
 			}
 		}
 
-		private void ConvertPriceToPixelsLog(StringLookup.BarRecord tmpData, int iSubGraph, out int iOpen, out int iHigh, out int iLow, out int iClose)
+		private void ConvertPriceToPixelsLog(StringLookup.SensorSample tmpData, int iSubGraph, out int iOpen, out int iHigh, out int iLow, out int iClose)
 		{
 
-			float fldiff = (float)((axes[iSubGraph].GraphC.Bottom - axes[iSubGraph].GraphC.Top) / (Math.Log10(axes[iSubGraph].Max) - Math.Log10(axes[iSubGraph].Min)));
+			float fldiff = (float)((axes[iSubGraph].Bounds.Bottom - axes[iSubGraph].Bounds.Top) / (Math.Log10(axes[iSubGraph].OffsetX) - Math.Log10(axes[iSubGraph].OffsetY)));
 
-			iOpen = Convert.ToInt32(axes[iSubGraph].GraphC.Top + Math.Truncate((Math.Log10(axes[iSubGraph].Max) - Math.Log10(tmpData.Open)) * fldiff));
-			iHigh = Convert.ToInt32(axes[iSubGraph].GraphC.Top + Math.Truncate((Math.Log10(axes[iSubGraph].Max) - Math.Log10(tmpData.High)) * fldiff));
-			iLow = Convert.ToInt32(axes[iSubGraph].GraphC.Top + Math.Truncate((Math.Log10(axes[iSubGraph].Max) - Math.Log10(tmpData.Low)) * fldiff));
-			iClose = Convert.ToInt32(axes[iSubGraph].GraphC.Top + Math.Truncate((Math.Log10(axes[iSubGraph].Max) - Math.Log10(tmpData.Close)) * fldiff));
+			iOpen = Convert.ToInt32(axes[iSubGraph].Bounds.Top + Math.Truncate((Math.Log10(axes[iSubGraph].OffsetX) - Math.Log10(tmpData.Altitude)) * fldiff));
+			iHigh = Convert.ToInt32(axes[iSubGraph].Bounds.Top + Math.Truncate((Math.Log10(axes[iSubGraph].OffsetX) - Math.Log10(tmpData.Longitude)) * fldiff));
+			iLow = Convert.ToInt32(axes[iSubGraph].Bounds.Top + Math.Truncate((Math.Log10(axes[iSubGraph].OffsetX) - Math.Log10(tmpData.Latitude)) * fldiff));
+			iClose = Convert.ToInt32(axes[iSubGraph].Bounds.Top + Math.Truncate((Math.Log10(axes[iSubGraph].OffsetX) - Math.Log10(tmpData.Heading)) * fldiff));
 
 
 		}
@@ -186,7 +186,7 @@ namespace CalmeTra
 			string sCompare = "";
 			
 			
-			if (!Series[0].Exists)
+			if (!Series[0].Flag14)
 				return;
 			if (Bars == null)
 				return;
@@ -203,13 +203,13 @@ namespace CalmeTra
 
 			float cncwd = (float)Math.Truncate(fcCandleWidth * XSpace);
 			chartTypes ctype = (chartTypes)this.ChartType;
-			int lIdx = Convert.ToInt32(Math.Truncate(Bars[LastVisibleRecord - 1].Time / 86400f));
+			int lIdx = Convert.ToInt32(Math.Truncate(Bars[LastVisibleRecord - 1].Id / 86400f));
 			int prevDay = lIdx;
 
 			try {
 				for (jT = FirstVisibleRecord; jT < LastVisibleRecord; jT++) {
 					
-						if (Bars[jT].Time != 0 || LastVisibleRecord == 10) {
+						if (Bars[jT].Id != 0 || LastVisibleRecord == 10) {
 						} else {
 							continue;
 						}
@@ -222,11 +222,11 @@ namespace CalmeTra
 						if (isDragging3) {
 							if (FChartPeriod == '7') {
 
-								lIdx = Convert.ToInt32(Math.Truncate(Bars[jT].Time / 86400f));
+								lIdx = Convert.ToInt32(Math.Truncate(Bars[jT].Id / 86400f));
 								if (lIdx != prevDay) {
 									prevDay = lIdx;
-									g.DrawLine(gridPen, iX - cncwd, axes[Convert.ToInt32(Series[0].PanelIndex)].GraphC.Top, iX - cncwd, chartPanel.Height - PeriodDisplayHeight);
-									g.DrawString(BaseDate.AddSeconds(Bars[jT].Time).ToString(StringLookup.EmbeddedStringTable.ReadString(9716)), this.Font, textBrush, new PointF(iX - cncwd + 1, axes[Convert.ToInt32(Series[0].PanelIndex)].GraphC.Top - CaptionHeight));
+									g.DrawLine(gridPen, iX - cncwd, axes[Convert.ToInt32(Series[0].Byte8)].Bounds.Top, iX - cncwd, chartPanel.Height - PeriodDisplayHeight);
+									g.DrawString(BaseDate.AddSeconds(Bars[jT].Id).ToString(StringLookup.EmbeddedStringTable.ReadString(9716)), this.Font, textBrush, new PointF(iX - cncwd + 1, axes[Convert.ToInt32(Series[0].Byte8)].Bounds.Top - CaptionHeight));
 
 								}
 							}
@@ -239,18 +239,18 @@ namespace CalmeTra
 								g.DrawLine(downPen, iX, iOpen, iX - cncwd, iOpen);
 								g.DrawLine(downPen, iX, iClose, iX + cncwd, iClose);
 								sCompare = StringLookup.EmbeddedStringTable.ReadString(9733);
-							} else if ((Bars[jT - 1].Close < Bars[jT].Close)) {
+							} else if ((Bars[jT - 1].Heading < Bars[jT].Heading)) {
 								g.DrawLine(downPen, iX, iHigh, iX, iLow);
 								g.DrawLine(downPen, iX, iOpen, iX - cncwd, iOpen);
 								g.DrawLine(downPen, iX, iClose, iX + cncwd, iClose);
 								sCompare = StringLookup.EmbeddedStringTable.ReadString(9733);
-							} else if ((Bars[jT - 1].Close > Bars[jT].Close)) {
+							} else if ((Bars[jT - 1].Heading > Bars[jT].Heading)) {
 								g.DrawLine(downPen2, iX, iHigh, iX, iLow);
 								g.DrawLine(downPen2, iX, iOpen, iX - cncwd, iOpen);
 								g.DrawLine(downPen2, iX, iClose, iX + cncwd, iClose);
 								sCompare = StringLookup.EmbeddedStringTable.ReadString(9738);
 							} else {
-								if (Bars[jT - 1].Close == Bars[jT].Close) {
+								if (Bars[jT - 1].Heading == Bars[jT].Heading) {
 									if (sCompare == StringLookup.EmbeddedStringTable.ReadString(9738)) {
 										g.DrawLine(downPen2, iX, iHigh, iX, iLow);
 										g.DrawLine(downPen2, iX, iOpen, iX - cncwd, iOpen);
@@ -272,12 +272,12 @@ namespace CalmeTra
 						ptarray[2].Y = iClose;
 						ptarray[3].X = iX - cncwd;
 						ptarray[3].Y = iClose;
-						if (Bars[jT].Open < Bars[jT].Close) {
+						if (Bars[jT].Altitude < Bars[jT].Heading) {
 							g.FillPolygon(downBrush, ptarray);
 							g.DrawLine(downPen, iX, iHigh, iX, iLow);
 							g.DrawPolygon(downPen, ptarray);
 							sCompare = StringLookup.EmbeddedStringTable.ReadString(9424);
-						} else if (Bars[jT].Open > Bars[jT].Close) {
+						} else if (Bars[jT].Altitude > Bars[jT].Heading) {
 							g.FillPolygon(downBrush2, ptarray);
 							g.DrawLine(downPen2, iX, iHigh, iX, iLow);
 							g.DrawPolygon(downPen2, ptarray);
@@ -300,9 +300,9 @@ namespace CalmeTra
 								lastPlotPoint.X = iX;
 								lastPlotPoint.Y = iClose;
 							} else {
-								if (Bars[jT].Close < Bars[jT - 1].Close) {
+								if (Bars[jT].Heading < Bars[jT - 1].Heading) {
 									g.DrawLine(downPen2, lastPlotPoint.X, lastPlotPoint.Y, iX, iClose);
-								} else if (Bars[jT].Close > Bars[jT - 1].Close) {
+								} else if (Bars[jT].Heading > Bars[jT - 1].Heading) {
 									g.DrawLine(downPen, lastPlotPoint.X, lastPlotPoint.Y, iX, iClose);
 								} else {
 									g.DrawLine(downPen, lastPlotPoint.X, lastPlotPoint.Y, iX, iClose);
@@ -323,10 +323,10 @@ namespace CalmeTra
 
 						
 						
-					if (optionsPanel.ShowVolumeCheckBox.Checked) {
+					if (optionsPanel.ShowHighLow.Checked) {
 						iX = RecordToX(jT);
-						iHigh = PriceToY(0f, Convert.ToInt32(Series[1].PanelIndex));
-						iLow = PriceToY((float)Bars[jT].Volume, Convert.ToInt32(Series[1].PanelIndex));
+						iHigh = PriceToY(0f, Convert.ToInt32(Series[1].Byte8));
+						iLow = PriceToY((float)Bars[jT].Ticks, Convert.ToInt32(Series[1].Byte8));
 						g.DrawLine(downPen, iX, iHigh, iX, iLow);
 					}
 

@@ -21,7 +21,7 @@ namespace CalmeTra
 
             // Create bufer to store trend values
             increase = new float[Bars.Length];
-            Indicators[trendIndex].Styles[TrendOutputPort].Values = new float[Bars.Length];
+            Indicators[trendIndex].Styles[TrendOutputPort].Widths = new float[Bars.Length];
 
             int Max = Math.Min(FNextRHSBarTick + 1, LastVisibleRecord);
             //First calculate increments
@@ -38,8 +38,8 @@ namespace CalmeTra
                 total = total + increase[i];
             }
 
-            for (int x = 0; x < period; x++) Indicators[trendIndex].Styles[TrendOutputPort].Values[x] = float.NaN;
-            Indicators[trendIndex].Styles[TrendOutputPort].Values[period - 1] = total / period;
+            for (int x = 0; x < period; x++) Indicators[trendIndex].Styles[TrendOutputPort].Widths[x] = float.NaN;
+            Indicators[trendIndex].Styles[TrendOutputPort].Widths[period - 1] = total / period;
 
 
             //Now compute trends for the rest
@@ -48,7 +48,7 @@ namespace CalmeTra
 
             for (int n = period; n < Max ; n++)
             {
-                Indicators[trendIndex].Styles[TrendOutputPort].Values[n] = (Indicators[trendIndex].Styles[TrendOutputPort].Values[n - 1] * (i2) + increase[n]) / period;
+                Indicators[trendIndex].Styles[TrendOutputPort].Widths[n] = (Indicators[trendIndex].Styles[TrendOutputPort].Widths[n - 1] * (i2) + increase[n]) / period;
             }
         }
 
@@ -64,7 +64,7 @@ namespace CalmeTra
             // Create bufer to store trend values
             increase = new float[Bars.Length];
 
-            Indicators[trendIndex].Styles[TrendOutputPort].Values = new float[Bars.Length];
+            Indicators[trendIndex].Styles[TrendOutputPort].Widths = new float[Bars.Length];
 
 
             int Max = Math.Min(FNextRHSBarTick + 1, LastVisibleRecord);
@@ -82,8 +82,8 @@ namespace CalmeTra
                 total = total + increase[i];
             }
 
-            for (int x = 0; x < period; x++) Indicators[trendIndex].Styles[TrendOutputPort].Values[x] = float.NaN;
-            Indicators[trendIndex].Styles[TrendOutputPort].Values[period - 1] = total / period;
+            for (int x = 0; x < period; x++) Indicators[trendIndex].Styles[TrendOutputPort].Widths[x] = float.NaN;
+            Indicators[trendIndex].Styles[TrendOutputPort].Widths[period - 1] = total / period;
 
 
             //Now compute trends for the rest
@@ -92,7 +92,7 @@ namespace CalmeTra
 
             for (int n = period; n < Max; n++)
             {
-                Indicators[trendIndex].Styles[TrendOutputPort].Values[n] = (Indicators[trendIndex].Styles[TrendOutputPort].Values[n - 1] * (i2) + increase[n]) / period;
+                Indicators[trendIndex].Styles[TrendOutputPort].Widths[n] = (Indicators[trendIndex].Styles[TrendOutputPort].Widths[n - 1] * (i2) + increase[n]) / period;
 
             }
         }
@@ -101,13 +101,13 @@ namespace CalmeTra
         {
             try
             {
-                if (FNextRHSBarTick < Series[trendIndex].Variant243D.Period) return; //not enough bars
+                if (FNextRHSBarTick < Series[trendIndex].Variant243D.Minimum) return; //not enough bars
 
-                int alpsize = Series[trendIndex].Variant243D.SmoothingPeriod + 1;
+                int alpsize = Series[trendIndex].Variant243D.Offset + 1;
                 float OmegaF = (float)(Convert.ToDecimal(2) / (alpsize));
-                float LambdaF = (float)(Convert.ToDecimal(2) / (Series[trendIndex].Variant243D.TSFliterOrder + 1));
-                Indicators[trendIndex].Styles[TrendOutputPort].Values = new float[PriceVals.Length];
-                int alreadyCalc = Series[trendIndex].Variant243D.Period;
+                float LambdaF = (float)(Convert.ToDecimal(2) / (Series[trendIndex].Variant243D.Sequence + 1));
+                Indicators[trendIndex].Styles[TrendOutputPort].Widths = new float[PriceVals.Length];
+                int alreadyCalc = Series[trendIndex].Variant243D.Minimum;
 
                 List<float> list = PriceVals.ToList();
 
@@ -116,7 +116,7 @@ namespace CalmeTra
 
                 int start2 = alreadyCalc;
 
-                Indicators[trendIndex].Styles[TrendOutputPort].Values[start2 - 1] = PriceVals[start2 - 1]; 
+                Indicators[trendIndex].Styles[TrendOutputPort].Widths[start2 - 1] = PriceVals[start2 - 1]; 
                 float numerator;
                 float Oc;
                 float alph;
@@ -136,10 +136,10 @@ namespace CalmeTra
                     
                     var val = Convert.ToSingle(Math.Pow(alph * (OmegaF - LambdaF) + LambdaF, 2));
 
-                    Indicators[trendIndex].Styles[TrendOutputPort].Values[c] = Indicators[trendIndex].Styles[TrendOutputPort].Values[c - 1]
-                        + val * (PriceVals[c] - Indicators[trendIndex].Styles[TrendOutputPort].Values[c - 1])
+                    Indicators[trendIndex].Styles[TrendOutputPort].Widths[c] = Indicators[trendIndex].Styles[TrendOutputPort].Widths[c - 1]
+                        + val * (PriceVals[c] - Indicators[trendIndex].Styles[TrendOutputPort].Widths[c - 1])
                         ;
-                    if (Indicators[trendIndex].Styles[TrendOutputPort].Values[c] == 0) Indicators[trendIndex].Styles[TrendOutputPort].Values[c] = float.NaN;
+                    if (Indicators[trendIndex].Styles[TrendOutputPort].Widths[c] == 0) Indicators[trendIndex].Styles[TrendOutputPort].Widths[c] = float.NaN;
                 }
                 
                 return;
@@ -154,20 +154,20 @@ namespace CalmeTra
         {
                 int Max = FNextRHSBarTick + 1;
                 int tmpInt = 0;
-                Indicators[trendIndex].Styles[TrendOutputPort].Values = new float[Bars.Length];
-                Indicators[trendIndex].Styles[TrendOutputPort].Values[0] = Bars[0].Ticks;
+                Indicators[trendIndex].Styles[TrendOutputPort].Widths = new float[Bars.Length];
+                Indicators[trendIndex].Styles[TrendOutputPort].Widths[0] = Bars[0].Ticks;
                 for (int i = 1; i < Max; i++)
                 {
                     if (Bars[i].Heading > Bars[i - 1].Heading)
                     {
-                        Indicators[trendIndex].Styles[TrendOutputPort].Values[i] = Convert.ToInt32(Indicators[trendIndex].Styles[TrendOutputPort].Values[i - 1] + Bars[i].Ticks);
+                        Indicators[trendIndex].Styles[TrendOutputPort].Widths[i] = Convert.ToInt32(Indicators[trendIndex].Styles[TrendOutputPort].Widths[i - 1] + Bars[i].Ticks);
                         tmpInt = 1;
                         continue;
                     }
 
                     if (Bars[i].Heading < Bars[i - 1].Heading)
                     {
-                        Indicators[trendIndex].Styles[TrendOutputPort].Values[i] = Convert.ToInt32(Indicators[trendIndex].Styles[TrendOutputPort].Values[i - 1] - Bars[i].Ticks);
+                        Indicators[trendIndex].Styles[TrendOutputPort].Widths[i] = Convert.ToInt32(Indicators[trendIndex].Styles[TrendOutputPort].Widths[i - 1] - Bars[i].Ticks);
 
                         tmpInt = 1;
                         continue;
@@ -176,14 +176,14 @@ namespace CalmeTra
                     {
                         if (i > 1 && Bars[i - 1].Heading > Bars[i - 2].Heading)
                         {
-                            Indicators[trendIndex].Styles[TrendOutputPort].Values[i] = Convert.ToInt32(Indicators[trendIndex].Styles[TrendOutputPort].Values[i - 1] + Bars[i].Ticks);
+                            Indicators[trendIndex].Styles[TrendOutputPort].Widths[i] = Convert.ToInt32(Indicators[trendIndex].Styles[TrendOutputPort].Widths[i - 1] + Bars[i].Ticks);
                             tmpInt = 1;
                             continue;
                         }
 
                         if (i > 1 && Bars[i - 1].Heading < Bars[i - 2].Heading)
                         {
-                            Indicators[trendIndex].Styles[TrendOutputPort].Values[i] = Convert.ToInt32(Indicators[trendIndex].Styles[TrendOutputPort].Values[i - 1] - Bars[i].Ticks);
+                            Indicators[trendIndex].Styles[TrendOutputPort].Widths[i] = Convert.ToInt32(Indicators[trendIndex].Styles[TrendOutputPort].Widths[i - 1] - Bars[i].Ticks);
                             tmpInt = 1;
                             continue;
                         }
@@ -191,7 +191,7 @@ namespace CalmeTra
                         continue;
                     }
 
-                    Indicators[trendIndex].Styles[TrendOutputPort].Values[i] = Convert.ToInt32(Indicators[trendIndex].Styles[TrendOutputPort].Values[i - 1] + tmpInt * Bars[i].Ticks);
+                    Indicators[trendIndex].Styles[TrendOutputPort].Widths[i] = Convert.ToInt32(Indicators[trendIndex].Styles[TrendOutputPort].Widths[i - 1] + tmpInt * Bars[i].Ticks);
 
                 }
             }
@@ -201,24 +201,24 @@ namespace CalmeTra
             float[] basis;
             int Max = FNextRHSBarTick + 1;
 
-            if (FNextRHSBarTick < Series[trendIndex].Variant243D.SmoothingPeriod) return; //not enough bars
-            if (Series[trendIndex].Variant243D.Period > 100) return;
+            if (FNextRHSBarTick < Series[trendIndex].Variant243D.Offset) return; //not enough bars
+            if (Series[trendIndex].Variant243D.Minimum > 100) return;
 
-            CalculateMovingAverage(trendIndex, TrendOutputPort, Series[trendIndex].Variant243D.SmoothingPeriod, Series[trendIndex].Variant243D.AverageType, 0, PriceVals);
+            CalculateMovingAverage(trendIndex, TrendOutputPort, Series[trendIndex].Variant243D.Offset, Series[trendIndex].Variant243D.Scale, 0, PriceVals);
 
             basis = new float[PriceVals.Length];
-            Indicators[trendIndex].Styles[TrendOutputPort + 1].Values = new float[PriceVals.Length];
-            Array.Copy(Indicators[trendIndex].Styles[TrendOutputPort].Values, basis, basis.Length);
+            Indicators[trendIndex].Styles[TrendOutputPort + 1].Widths = new float[PriceVals.Length];
+            Array.Copy(Indicators[trendIndex].Styles[TrendOutputPort].Widths, basis, basis.Length);
 
             // Upper band on this port, lower band on the next one
             for (int i = 0; i < Max; i++)
             {
-                Indicators[trendIndex].Styles[TrendOutputPort].Values[i] = basis[i] + basis[i] * Series[trendIndex].Variant243D.Period / 100f;
-                Indicators[trendIndex].Styles[TrendOutputPort + 1].Values[i] = basis[i] - basis[i] * Series[trendIndex].Variant243D.Period / 100f;
+                Indicators[trendIndex].Styles[TrendOutputPort].Widths[i] = basis[i] + basis[i] * Series[trendIndex].Variant243D.Minimum / 100f;
+                Indicators[trendIndex].Styles[TrendOutputPort + 1].Widths[i] = basis[i] - basis[i] * Series[trendIndex].Variant243D.Minimum / 100f;
             }
 
-            Indicators[trendIndex].Styles[TrendOutputPort].Values = LagSeries(Indicators[trendIndex].Styles[TrendOutputPort].Values, Series[trendIndex].Variant243D.TSFliterOrder, Max);
-            Indicators[trendIndex].Styles[TrendOutputPort + 1].Values = LagSeries(Indicators[trendIndex].Styles[TrendOutputPort + 1].Values, Series[trendIndex].Variant243D.TSFliterOrder, Max);
+            Indicators[trendIndex].Styles[TrendOutputPort].Widths = LagSeries(Indicators[trendIndex].Styles[TrendOutputPort].Widths, Series[trendIndex].Variant243D.Sequence, Max);
+            Indicators[trendIndex].Styles[TrendOutputPort + 1].Widths = LagSeries(Indicators[trendIndex].Styles[TrendOutputPort + 1].Widths, Series[trendIndex].Variant243D.Sequence, Max);
         }
 
         float[] LagSeries(float[] source, int lag, int count)

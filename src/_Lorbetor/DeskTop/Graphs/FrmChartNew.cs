@@ -12,32 +12,32 @@ namespace CalmeTra
 	{
 		private void ComputeBandStatistics(int pTintVar, int pTintCount, float[] pFloatDataset1, float[] pFloatDataset2)
 		{
-			if (FNextRHSBarTick < Series[pTintVar].Variant243D.Period) return;
+			if (FNextRHSBarTick < Series[pTintVar].Variant243D.Minimum) return;
 			int l_intNextRHSbarTick = FNextRHSBarTick + 1;
 			int l_intSMAVar = 0;
-			float[][] l_FloatPositiveMA = new float[Series[pTintVar].Variant243D.Period][];
-			float[][] l_FloatNegativeMA = new float[Series[pTintVar].Variant243D.Period][];
+			float[][] l_FloatPositiveMA = new float[Series[pTintVar].Variant243D.Minimum][];
+			float[][] l_FloatNegativeMA = new float[Series[pTintVar].Variant243D.Minimum][];
 
-			Indicators[pTintVar].Styles[pTintCount].Values = new float[Bars.Length];
+			Indicators[pTintVar].Styles[pTintCount].Widths = new float[Bars.Length];
 			float[] l_FloatADX = new float[Bars.Length];
 			float[] l_FloatSDI = new float[Bars.Length];
 
-			ComputeStandardDeviation(pTintVar, pTintCount, pFloatDataset1, Series[pTintVar].Variant243D.Period, 'S');
-			Array.Copy(Indicators[pTintVar].Styles[pTintCount].Values, l_FloatADX, l_FloatADX.Length);
+			ComputeStandardDeviation(pTintVar, pTintCount, pFloatDataset1, Series[pTintVar].Variant243D.Minimum, 'S');
+			Array.Copy(Indicators[pTintVar].Styles[pTintCount].Widths, l_FloatADX, l_FloatADX.Length);
 
-			ComputeStandardDeviation(pTintVar, pTintCount, pFloatDataset2, Series[pTintVar].Variant243D.Period, 'S');
-			Array.Copy(Indicators[pTintVar].Styles[pTintCount].Values, l_FloatSDI, l_FloatSDI.Length);
+			ComputeStandardDeviation(pTintVar, pTintCount, pFloatDataset2, Series[pTintVar].Variant243D.Minimum, 'S');
+			Array.Copy(Indicators[pTintVar].Styles[pTintCount].Widths, l_FloatSDI, l_FloatSDI.Length);
 
-			for (int counter = 1; counter <= Series[pTintVar].Variant243D.Period; counter++)
+			for (int counter = 1; counter <= Series[pTintVar].Variant243D.Minimum; counter++)
 			{
 				l_FloatPositiveMA[counter - 1] = new float[Bars.Length];
 				l_FloatNegativeMA[counter - 1] = new float[Bars.Length];
 
 				CalculateSMA(pTintVar, pTintCount, counter, l_intSMAVar, pFloatDataset1);
-				Array.Copy(Indicators[pTintVar].Styles[pTintCount].Values, l_FloatPositiveMA[counter - 1], l_FloatPositiveMA[counter - 1].Length);
+				Array.Copy(Indicators[pTintVar].Styles[pTintCount].Widths, l_FloatPositiveMA[counter - 1], l_FloatPositiveMA[counter - 1].Length);
 
 				CalculateSMA(pTintVar, pTintCount, counter, l_intSMAVar, pFloatDataset2);
-				Array.Copy(Indicators[pTintVar].Styles[pTintCount].Values, l_FloatNegativeMA[counter - 1], l_FloatPositiveMA[counter - 1].Length);
+				Array.Copy(Indicators[pTintVar].Styles[pTintCount].Widths, l_FloatNegativeMA[counter - 1], l_FloatPositiveMA[counter - 1].Length);
 
 				//Subtract the moving averages and multiply the deviations of both datasets.
 				for (int innerVar = 0; innerVar < l_intNextRHSbarTick; innerVar++)
@@ -50,8 +50,7 @@ namespace CalmeTra
 
 			List<float> l_ListDenomarrator = l_FloatSDI.ToList();
 
-			if (SampleMatcher == null) SampleMatcher = new Predicate<float>(IsMatchingValue);
-			int indexOfIntendedValue = l_ListDenomarrator.FindIndex(SampleMatcher);
+			int indexOfIntendedValue = l_ListDenomarrator.FindIndex(v => v != 0f);
 
 			int innerCounter = indexOfIntendedValue;
 
@@ -59,14 +58,14 @@ namespace CalmeTra
 			{
 				l_FloatADX[innerCounter] *= l_FloatSDI[innerCounter];
 
-				for (l_intSMAVar = 0; l_intSMAVar < Series[pTintVar].Variant243D.Period; l_intSMAVar++)
-					Indicators[pTintVar].Styles[pTintCount].Values[innerCounter] += l_FloatPositiveMA[l_intSMAVar][innerCounter];
+				for (l_intSMAVar = 0; l_intSMAVar < Series[pTintVar].Variant243D.Minimum; l_intSMAVar++)
+					Indicators[pTintVar].Styles[pTintCount].Widths[innerCounter] += l_FloatPositiveMA[l_intSMAVar][innerCounter];
 
 				//Divide them by the denominator.
-				Indicators[pTintVar].Styles[pTintCount].Values[innerCounter] /= (l_intNextRHSbarTick + 1);
+				Indicators[pTintVar].Styles[pTintCount].Widths[innerCounter] /= (l_intNextRHSbarTick + 1);
 
 				//Take the square root of the ratio.
-				Indicators[pTintVar].Styles[pTintCount].Values[innerCounter] = (float)Math.Sqrt(Indicators[pTintVar].Styles[pTintCount].Values[innerCounter] / l_FloatADX[innerCounter]);
+				Indicators[pTintVar].Styles[pTintCount].Widths[innerCounter] = (float)Math.Sqrt(Indicators[pTintVar].Styles[pTintCount].Widths[innerCounter] / l_FloatADX[innerCounter]);
 			}
 		}
 		private float[] SelectBand(byte pIntVariableDataset)
@@ -113,7 +112,7 @@ namespace CalmeTra
 			{
 				if (Indicators[pTintVar - 4].Count == 1)
 				{
-					pFloatDataset1 = Indicators[pTintVar - 4].Styles[pTintTmp].Values[pTintVariableType];
+					pFloatDataset1 = Indicators[pTintVar - 4].Styles[pTintTmp].Widths[pTintVariableType];
 				}
 				else if (Indicators[pTintVar - 4].Count == 2)
 				{
@@ -122,22 +121,22 @@ namespace CalmeTra
 						switch (pByteThreadVarType)
 						{
 							case 0:
-								pFloatDataset1 = Indicators[pTintVar - 4].Styles[0].Values[pTintVariableType];
+								pFloatDataset1 = Indicators[pTintVar - 4].Styles[0].Widths[pTintVariableType];
 								break;
 							case 1:
-								pFloatDataset1 = Indicators[pTintVar - 4].Styles[1].Values[pTintVariableType];
+								pFloatDataset1 = Indicators[pTintVar - 4].Styles[1].Widths[pTintVariableType];
 								break;
 						}
 					}
 					else if (xIntEndIndex == 1)
-						pFloatDataset1 = Indicators[pTintVar - 4].Styles[1].Values[pTintVariableType];
+						pFloatDataset1 = Indicators[pTintVar - 4].Styles[1].Widths[pTintVariableType];
 					else if (xIntEndIndex == 2)
-						pFloatDataset1 = Indicators[pTintVar - 4].Styles[0].Values[pTintVariableType];
+						pFloatDataset1 = Indicators[pTintVar - 4].Styles[0].Widths[pTintVariableType];
 				}
 
 				if (Indicators[pTintCount - 4].Count == 1)
 				{
-					pFloatDataset2 = Indicators[pTintCount - 4].Styles[pTintTmp].Values[pTintVariableType];
+					pFloatDataset2 = Indicators[pTintCount - 4].Styles[pTintTmp].Widths[pTintVariableType];
 				}
 				else if (Indicators[pTintCount - 4].Count == 2)
 				{
@@ -146,17 +145,17 @@ namespace CalmeTra
 						switch (pByteDatasetVarType)
 						{
 							case 0:
-								pFloatDataset2 = Indicators[pTintCount - 4].Styles[0].Values[pTintVariableType];
+								pFloatDataset2 = Indicators[pTintCount - 4].Styles[0].Widths[pTintVariableType];
 								break;
 							case 1:
-								pFloatDataset2 = Indicators[pTintCount - 4].Styles[1].Values[pTintVariableType];
+								pFloatDataset2 = Indicators[pTintCount - 4].Styles[1].Widths[pTintVariableType];
 								break;
 						}
 					}
 					else if (xIntEndIndex == 1)
-						pFloatDataset2 = Indicators[pTintCount - 4].Styles[1].Values[pTintVariableType];
+						pFloatDataset2 = Indicators[pTintCount - 4].Styles[1].Widths[pTintVariableType];
 					else if (xIntEndIndex == 2)
-						pFloatDataset2 = Indicators[pTintCount - 4].Styles[0].Values[pTintVariableType];
+						pFloatDataset2 = Indicators[pTintCount - 4].Styles[0].Widths[pTintVariableType];
 				}
 
 				if (pFloatDataset1 > 0.0 && pFloatDataset2 > 0.0)
@@ -182,8 +181,8 @@ namespace CalmeTra
 			if (pTIntType1 - 4 < 0 && pTIntType2 - 4 < 0) return null;
 			if (pTIntType2 == pTIntType1)
 			{
-				l_StringArray[0] = Indicators[pTIntType1 - 4].Styles[pTintCount].Values;
-				l_StringArray[1] = Indicators[pTIntType2 - 4].Styles[pTintVar].Values;
+				l_StringArray[0] = Indicators[pTIntType1 - 4].Styles[pTintCount].Widths;
+				l_StringArray[1] = Indicators[pTIntType2 - 4].Styles[pTintVar].Widths;
 				return l_StringArray;
 			}
 			else
@@ -191,10 +190,10 @@ namespace CalmeTra
 				if (Indicators[pTIntType1 - 4].Styles.Length >= 2 && pTintVar == 0) pTintVar = 1;
 				else pTintVar = 0;
 
-				l_StringArray[0] = Indicators[pTIntType1 - 4].Styles[pTintVar].Values;
+				l_StringArray[0] = Indicators[pTIntType1 - 4].Styles[pTintVar].Widths;
 				if (Indicators[pTIntType2 - 4].Styles.Length >= 2 && pTintCount == 0) pTintCount = 1;
 				else pTintCount = 0;
-				l_StringArray[1] = Indicators[pTIntType2 - 4].Styles[pTintCount].Values;
+				l_StringArray[1] = Indicators[pTIntType2 - 4].Styles[pTintCount].Widths;
 				return l_StringArray;
 			}
 		}
@@ -205,9 +204,9 @@ namespace CalmeTra
 			l_StringArray[0] = new float[Bars.Length];
 			l_StringArray[1] = new float[Bars.Length];
 			if (pTIntType1 - 4 < 0 && pTIntType2 - 4 < 0) return null;
-			l_StringArray[0] = Indicators[pTIntType1 - 4].Styles[pTintVar].Values;
+			l_StringArray[0] = Indicators[pTIntType1 - 4].Styles[pTintVar].Widths;
 			if (Indicators[pTIntType2 - 4].Styles.Length < 2 && pTintCount == 1) pTintCount = 0;
-			l_StringArray[1] = Indicators[pTIntType2 - 4].Styles[pTintCount].Values;
+			l_StringArray[1] = Indicators[pTIntType2 - 4].Styles[pTintCount].Widths;
 			return l_StringArray;
 		}
 
@@ -216,9 +215,9 @@ namespace CalmeTra
 			float[][] l_StringArray = new float[2][];
 			l_StringArray[0] = new float[Bars.Length];
 			l_StringArray[1] = new float[Bars.Length];
-			l_StringArray[0] = Indicators[pTIntType1 - 4].Styles[pTintVar].Values;
+			l_StringArray[0] = Indicators[pTIntType1 - 4].Styles[pTintVar].Widths;
 			if (Indicators[pTIntType2 - 4].Styles.Length < 2) return l_StringArray;
-			l_StringArray[1] = Indicators[pTIntType2 - 4].Styles[pTintCount].Values;
+			l_StringArray[1] = Indicators[pTIntType2 - 4].Styles[pTintCount].Widths;
 			return l_StringArray;
 		}
 
@@ -245,7 +244,7 @@ namespace CalmeTra
 						case 2: l_StringArray[counter] = openValues; break;
 						case 3: l_StringArray[counter] = highPrices; break;
 						case 4: l_StringArray[counter] = lowPrices; break;
-						default: l_StringArray[counter] = Indicators[pTintCount - 4].Styles[0].Values; break;
+						default: l_StringArray[counter] = Indicators[pTintCount - 4].Styles[0].Widths; break;
 					}
 				}
 				catch (Exception) { }
@@ -266,7 +265,7 @@ namespace CalmeTra
 				case 2: l_StringArray[0] = openValues; break;
 				case 3: l_StringArray[0] = highPrices; break;
 				case 4: l_StringArray[0] = lowPrices; break;
-				default: l_StringArray[0] = Indicators[pTIntType1 - 4].Styles[0].Values; break;
+				default: l_StringArray[0] = Indicators[pTIntType1 - 4].Styles[0].Widths; break;
 			}
 			switch (pTIntType2)
 			{
@@ -276,7 +275,7 @@ namespace CalmeTra
 				case 2: l_StringArray[1] = openValues; break;
 				case 3: l_StringArray[1] = highPrices; break;
 				case 4: l_StringArray[1] = lowPrices; break;
-				default: l_StringArray[1] = Indicators[pTIntType2 - 4].Styles[0].Values; break;
+				default: l_StringArray[1] = Indicators[pTIntType2 - 4].Styles[0].Widths; break;
 			}
 			return l_StringArray;
 		}
@@ -292,7 +291,7 @@ namespace CalmeTra
 				case 1: l_StringArray[0] = lowPrices; break;
 				case 2: l_StringArray[0] = closePrices; break;
 				default:
-					l_StringArray[0] = Indicators[pTIntType1 - 4].Styles[0].Values;
+					l_StringArray[0] = Indicators[pTIntType1 - 4].Styles[0].Widths;
 					break;
 			}
 			switch (pTIntType2)
@@ -301,7 +300,7 @@ namespace CalmeTra
 				case 1: l_StringArray[1] = lowPrices; break;
 				case 2: l_StringArray[1] = closePrices; break;
 				default:
-					l_StringArray[1] = Indicators[pTIntType2 - 4].Styles[0].Values;
+					l_StringArray[1] = Indicators[pTIntType2 - 4].Styles[0].Widths;
 					break;
 			}
 			return l_StringArray;
@@ -322,9 +321,9 @@ namespace CalmeTra
 				case 4: l_StringArray[0] = lowPrices; break;
 				default:
 					if (Indicators[pTIntType1 - 4].Count == 1)
-						l_StringArray[0] = Indicators[pTIntType1 - 4].Styles[0].Values;
+						l_StringArray[0] = Indicators[pTIntType1 - 4].Styles[0].Widths;
 					else
-						l_StringArray[0] = Indicators[pTIntType1 - 4].Styles[pTintVar].Values;
+						l_StringArray[0] = Indicators[pTIntType1 - 4].Styles[pTintVar].Widths;
 					break;
 			}
 			switch (pTIntType2)
@@ -335,7 +334,7 @@ namespace CalmeTra
 				case 2: l_StringArray[1] = openValues; break;
 				case 3: l_StringArray[1] = highPrices; break;
 				case 4: l_StringArray[1] = lowPrices; break;
-				default: l_StringArray[1] = Indicators[pTIntType2 - 4].Styles[pTintCount].Values; break;
+				default: l_StringArray[1] = Indicators[pTIntType2 - 4].Styles[pTintCount].Widths; break;
 			}
 			return l_StringArray;
 		}

@@ -144,7 +144,7 @@ namespace CalmeTra
                                         outputBuffer += (formatData.Code + "A");
                                         break;
                                     case "StrategyHighorLow":
-                                        outputBuffer += (Groups[signalNum].Trades[KLineCount].KLineFormats[signalNum].Kind + "A");
+                                        outputBuffer += (Groups[signalNum].Trades[KLineCount].Signals[signalNum].Kind + "A");
                                         break;
                                     case "StrategyExchTime":
                                         outputBuffer += (formatData.SignalTime + "A");

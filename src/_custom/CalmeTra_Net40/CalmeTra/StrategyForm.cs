@@ -22,7 +22,7 @@ namespace CalmeTra
 
             lastIndex = quotes.Length - 1;
 
-            Groups[groupIndex].Trades[tradeIndex].BarPosition = new ColorPickerUi.SensorSample[0];
+            Groups[groupIndex].Trades[tradeIndex].Bars = new ColorPickerUi.SensorSample[0];
             barIndex = -1;
             lastDay = quotes[0].Level / 86400;
             day = quotes[0].Level / 86400;
@@ -30,10 +30,10 @@ namespace CalmeTra
 
             GroupTradesByMinute(groupIndex, tradeIndex);
 
-            barIndex = Groups[groupIndex].Trades[tradeIndex].BarPosition.Length - 1;
+            barIndex = Groups[groupIndex].Trades[tradeIndex].Bars.Length - 1;
 
-            Array.Resize(ref Groups[groupIndex].Trades[tradeIndex].BarPosition,
-                         Groups[groupIndex].Trades[tradeIndex].BarPosition.Length + quotes.Length);
+            Array.Resize(ref Groups[groupIndex].Trades[tradeIndex].Bars,
+                         Groups[groupIndex].Trades[tradeIndex].Bars.Length + quotes.Length);
 
             ReloadRecords(Groups[groupIndex].Trades[tradeIndex].Exchange,
                           Groups[groupIndex].Trades[tradeIndex].ProductCode);
@@ -68,33 +68,33 @@ namespace CalmeTra
 
                     lastTime = time;
 
-                    Groups[groupIndex].Trades[tradeIndex].BarPosition[barIndex].Id = quote.Level;
-                    Groups[groupIndex].Trades[tradeIndex].BarPosition[barIndex].Altitude = quote.Open;
-                    Groups[groupIndex].Trades[tradeIndex].BarPosition[barIndex].Heading = quote.Close;
-                    Groups[groupIndex].Trades[tradeIndex].BarPosition[barIndex].Longitude = quote.High;
-                    Groups[groupIndex].Trades[tradeIndex].BarPosition[barIndex].Latitude = quote.Low;
-                    Groups[groupIndex].Trades[tradeIndex].BarPosition[barIndex].Ticks = quote.Volume;
+                    Groups[groupIndex].Trades[tradeIndex].Bars[barIndex].Id = quote.Level;
+                    Groups[groupIndex].Trades[tradeIndex].Bars[barIndex].Altitude = quote.Open;
+                    Groups[groupIndex].Trades[tradeIndex].Bars[barIndex].Heading = quote.Close;
+                    Groups[groupIndex].Trades[tradeIndex].Bars[barIndex].Longitude = quote.High;
+                    Groups[groupIndex].Trades[tradeIndex].Bars[barIndex].Latitude = quote.Low;
+                    Groups[groupIndex].Trades[tradeIndex].Bars[barIndex].Ticks = quote.Volume;
                 }
                 else
                 {
-                    if (Groups[groupIndex].Trades[tradeIndex].BarPosition[barIndex].Longitude < quote.High)
-                        Groups[groupIndex].Trades[tradeIndex].BarPosition[barIndex].Longitude = quote.High;
-                    if (Groups[groupIndex].Trades[tradeIndex].BarPosition[barIndex].Latitude > quote.Low)
-                        Groups[groupIndex].Trades[tradeIndex].BarPosition[barIndex].Latitude = quote.Low;
-                    Groups[groupIndex].Trades[tradeIndex].BarPosition[barIndex].Ticks
-                         = Groups[groupIndex].Trades[tradeIndex].BarPosition[barIndex].Ticks + quote.Volume;
+                    if (Groups[groupIndex].Trades[tradeIndex].Bars[barIndex].Longitude < quote.High)
+                        Groups[groupIndex].Trades[tradeIndex].Bars[barIndex].Longitude = quote.High;
+                    if (Groups[groupIndex].Trades[tradeIndex].Bars[barIndex].Latitude > quote.Low)
+                        Groups[groupIndex].Trades[tradeIndex].Bars[barIndex].Latitude = quote.Low;
+                    Groups[groupIndex].Trades[tradeIndex].Bars[barIndex].Ticks
+                         = Groups[groupIndex].Trades[tradeIndex].Bars[barIndex].Ticks + quote.Volume;
                 }
             } // for index
 
-            Array.Resize(ref Groups[groupIndex].Trades[tradeIndex].BarPosition, barIndex + 1);
-            Groups[groupIndex].Trades[tradeIndex].BarPosition = Groups[groupIndex].Trades[tradeIndex].BarPosition.AsEnumerable()
+            Array.Resize(ref Groups[groupIndex].Trades[tradeIndex].Bars, barIndex + 1);
+            Groups[groupIndex].Trades[tradeIndex].Bars = Groups[groupIndex].Trades[tradeIndex].Bars.AsEnumerable()
                                                                     .Reverse().ToArray();
 
 
             //3. Res conversion if necessary
             if (Groups[groupIndex].Code != 60)
-                    Groups[groupIndex].Trades[tradeIndex].BarPosition =
-                MergeTradeRecords(groupIndex, tradeIndex, Groups[groupIndex].Trades[tradeIndex].BarPosition,
+                    Groups[groupIndex].Trades[tradeIndex].Bars =
+                MergeTradeRecords(groupIndex, tradeIndex, Groups[groupIndex].Trades[tradeIndex].Bars,
                                   Groups[groupIndex].Code / 60);
         }
     } // class

@@ -1,3 +1,4 @@
+using OptionalArgType = ColorPickerUi.PackedRecord;
 using ResourceText = ColorPickerUi.EmbeddedStringTable;
 namespace ColorPickerUi
 {
@@ -14,8 +15,8 @@ namespace ColorPickerUi
         Controls.SecondLabel.Visible = true;
         Controls.FirstIndex.Visible = true;
         Controls.SecondIndex.Visible = true;
-        Controls.FirstIndex.SelectedIndex = FindMatchingItemIndex(firstIndex, options.Choices.FirstIndex, Controls.FirstIndex);
-        Controls.SecondIndex.SelectedIndex = FindMatchingItemIndex(secondIndex, options.Choices.SecondIndex, Controls.SecondIndex);
+        Controls.FirstIndex.SelectedIndex = FindMatchingItemIndex(firstIndex, options.Header108.FirstIndex, Controls.FirstIndex);
+        Controls.SecondIndex.SelectedIndex = FindMatchingItemIndex(secondIndex, options.Header108.SecondIndex, Controls.SecondIndex);
         
             Controls.ColorCombo.Items.Clear();
             Controls.ColorCombo.Items.Insert(0, new TestColorPicker.ColorPicker.ColorInfo(ResourceText.ReadString(43762), firstColor));
@@ -33,7 +34,7 @@ namespace ColorPickerUi
         Controls.FirstLabel.Text = ResourceText.ReadString(43462);
         Controls.FirstLabel.Visible = true;
         Controls.FirstIndex.Visible = true;
-        Controls.FirstIndex.SelectedIndex = FindMatchingItemIndex(index, options.Choices.FirstIndex, Controls.FirstIndex);
+        Controls.FirstIndex.SelectedIndex = FindMatchingItemIndex(index, options.Header108.FirstIndex, Controls.FirstIndex);
         
             Controls.ColorCombo.Items.Clear();
             Controls.ColorCombo.Items.Insert(0, new TestColorPicker.ColorPicker.ColorInfo(ResourceText.ReadString(43762), firstColor));
@@ -135,9 +136,9 @@ namespace ColorPickerUi
         Controls.FourthIndex.Visible = true;
         Controls.FirstIndex.Visible = true;
         Controls.SecondIndex.Visible = true;
-        Controls.FourthIndex.SelectedIndex = FindMatchingItemIndex(fourthIndex, options.Choices.FourthIndex, Controls.FourthIndex);
-        Controls.FirstIndex.SelectedIndex = FindMatchingItemIndex(firstIndex, options.Choices.FirstIndex, Controls.FirstIndex);
-        Controls.SecondIndex.SelectedIndex = FindMatchingItemIndex(secondIndex, options.Choices.SecondIndex, Controls.SecondIndex);
+        Controls.FourthIndex.SelectedIndex = FindMatchingItemIndex(fourthIndex, options.Header108.FourthIndex, Controls.FourthIndex);
+        Controls.FirstIndex.SelectedIndex = FindMatchingItemIndex(firstIndex, options.Header108.FirstIndex, Controls.FirstIndex);
+        Controls.SecondIndex.SelectedIndex = FindMatchingItemIndex(secondIndex, options.Header108.SecondIndex, Controls.SecondIndex);
         Controls.ThirdText.Text = valueText;
         
             Controls.ColorCombo.Items.Clear();
@@ -161,9 +162,9 @@ namespace ColorPickerUi
         Controls.SecondLabel.Visible = true;
         Controls.ThirdLabel.Visible = true;
         Controls.ThirdIndex.Visible = true;
-        Controls.ThirdIndex.SelectedIndex = FindMatchingItemIndex(thirdIndex, options.Choices.ThirdIndex, Controls.ThirdIndex);
+        Controls.ThirdIndex.SelectedIndex = FindMatchingItemIndex(thirdIndex, options.Header108.ThirdIndex, Controls.ThirdIndex);
         Controls.FirstIndex.Visible = true;
-        Controls.FirstIndex.SelectedIndex = FindMatchingItemIndex(firstIndex, options.Choices.FirstIndex, Controls.FirstIndex);
+        Controls.FirstIndex.SelectedIndex = FindMatchingItemIndex(firstIndex, options.Header108.FirstIndex, Controls.FirstIndex);
         Controls.ValueText.Visible = true;
         Controls.ValueText.Text = valueText.ToString();
         

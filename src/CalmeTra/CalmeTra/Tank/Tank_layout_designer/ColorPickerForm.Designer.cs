@@ -1,3 +1,4 @@
+using OptionalArgType = ColorPickerUi.PackedRecord;
 using ResourceText = ColorPickerUi.EmbeddedStringTable;
 using System;
 using System.Runtime.InteropServices;
@@ -24,9 +25,9 @@ namespace ColorPickerUi
             this.Controls.txtReadingRangeStyleEnd.Text = endRangeTitle;
             this.Controls.txtReadingPrecision.Text = readingTemplate;
             this.Controls.txtReadingRow.Text = readingTemplateType;
-            this.Controls.cmbReadingRangeStart.SelectedIndex = FindMatchingItemIndex(startRange, OptionValues.Choices.FirstIndex, this.Controls.cmbReadingRangeStart);
-            this.Controls.cmbReadingRangeStyleEnd.SelectedIndex = FindMatchingItemIndex(endRange, OptionValues.Choices.SecondIndex, this.Controls.cmbReadingRangeStyleEnd);
-            this.Controls.cmbReadingPrecision.SelectedIndex = FindMatchingItemIndex(redingstyleID, OptionValues.Choices.FourthIndex, this.Controls.cmbReadingPrecision);
+            this.Controls.cmbReadingRangeStart.SelectedIndex = FindMatchingItemIndex(startRange, OptionValues.Header108.FirstIndex, this.Controls.cmbReadingRangeStart);
+            this.Controls.cmbReadingRangeStyleEnd.SelectedIndex = FindMatchingItemIndex(endRange, OptionValues.Header108.SecondIndex, this.Controls.cmbReadingRangeStyleEnd);
+            this.Controls.cmbReadingPrecision.SelectedIndex = FindMatchingItemIndex(redingstyleID, OptionValues.Header108.FourthIndex, this.Controls.cmbReadingPrecision);
             this.Controls.cmbReadingColor.Items.Clear();
             this.Controls.cmbReadingColor.Items.Insert(0, new TestColorPicker.ColorPicker.ColorInfo(ResourceText.ReadString(43762), selectedStyleForeColor));
             this.Controls.cmbReadingColor.SelectedIndex = 0;
@@ -61,9 +62,9 @@ namespace ColorPickerUi
             this.Controls.txtReadingRangeStyleEnd.Visible = true;
             this.Controls.txtReadingPrecision.Visible = true;
             this.Controls.cmbReadingRangeStart.Visible = true;
-            this.Controls.cmbReadingRangeStart.SelectedIndex = FindMatchingItemIndex(startRange, OptionValues.Choices.FirstIndex, this.Controls.cmbReadingRangeStart);
+            this.Controls.cmbReadingRangeStart.SelectedIndex = FindMatchingItemIndex(startRange, OptionValues.Header108.FirstIndex, this.Controls.cmbReadingRangeStart);
             this.Controls.cmbReadingSr.Visible = true;
-            this.Controls.cmbReadingSr.SelectedIndex = FindMatchingItemIndex(srRange, OptionValues.Choices.ThirdIndex, this.Controls.cmbReadingSr);
+            this.Controls.cmbReadingSr.SelectedIndex = FindMatchingItemIndex(srRange, OptionValues.Header108.ThirdIndex, this.Controls.cmbReadingSr);
             this.Controls.txtReadingMultiplier.Visible = true;
             this.Controls.txtReadingMultiplier.Text = multiplierText.ToString();
             this.Controls.cmbReadingColor.Items.Clear();
@@ -90,8 +91,8 @@ namespace ColorPickerUi
             this.Controls.txtReadingTank.Visible = true;
             this.Controls.cmbReadingRangeStart.Visible = true;
             this.Controls.cmbReadingSr.Visible = true;
-            this.Controls.cmbReadingRangeStart.SelectedIndex = FindMatchingItemIndex(startRange, OptionValues.Choices.FirstIndex, this.Controls.cmbReadingRangeStart);
-            this.Controls.cmbReadingSr.SelectedIndex = FindMatchingItemIndex(srRange, OptionValues.Choices.ThirdIndex, this.Controls.cmbReadingSr);
+            this.Controls.cmbReadingRangeStart.SelectedIndex = FindMatchingItemIndex(startRange, OptionValues.Header108.FirstIndex, this.Controls.cmbReadingRangeStart);
+            this.Controls.cmbReadingSr.SelectedIndex = FindMatchingItemIndex(srRange, OptionValues.Header108.ThirdIndex, this.Controls.cmbReadingSr);
             this.Controls.txtReadingMultiplier.Text = multiplier.ToString();
             this.Controls.txtReadingTank.Text = tankValue.ToString();
             this.Controls.cmbReadingColor.Items.Clear();

@@ -31,7 +31,7 @@ namespace ColorPickerUi
             this.Controls.ColorCombo.Items.Insert(0, new ColorPicker.ColorInfo(EmbeddedStringTable.ReadString(43762), firstColor));
             this.Controls.ColorCombo.SelectedIndex = 0;
             this.PopulateEnumList(firstCode, secondCode);
-            this.CheckRadioByIndex(this.Controls.RadioPanel, radioIndex);
+            CheckRadioByIndex(this.Controls.RadioPanel, radioIndex);
         }
 
         internal void ShowDualColorEntry(string firstLabelText, int firstIndex, string secondLabelText, string valueText, string thirdLabelText, int thirdValue, byte firstCode, byte secondCode, int radioIndex, Color firstColor, Color secondColor, int studyKind)
@@ -55,7 +55,7 @@ namespace ColorPickerUi
             this.Controls.ColorCombo.Items.Insert(1, new ColorPicker.ColorInfo(EmbeddedStringTable.ReadString(43779), secondColor));
             this.Controls.ColorCombo.SelectedIndex = 0;
             this.PopulateEnumList(firstCode, secondCode);
-            this.CheckRadioByIndex(this.Controls.RadioPanel, radioIndex);
+            CheckRadioByIndex(this.Controls.RadioPanel, radioIndex);
         }
 
         internal void ShowColorPairPrompt(int promptIndex, int radioIndex, Color firstColor, Color secondColor, int studyKind)
@@ -66,7 +66,7 @@ namespace ColorPickerUi
             this.Controls.ColorCombo.Items.Insert(0, new ColorPicker.ColorInfo(EmbeddedStringTable.ReadString(43762), firstColor));
             this.Controls.ColorCombo.Items.Insert(1, new ColorPicker.ColorInfo(EmbeddedStringTable.ReadString(43779), secondColor));
             this.Controls.ColorCombo.SelectedIndex = 0;
-            this.CheckRadioByIndex(this.Controls.RadioPanel, radioIndex);
+            CheckRadioByIndex(this.Controls.RadioPanel, radioIndex);
         }
 
         internal void ReloadColorItems(int radioIndex, byte firstCode, byte secondCode, Color firstColor, Color secondColor, int studyKind)
@@ -76,7 +76,7 @@ namespace ColorPickerUi
             this.Controls.ColorCombo.Items.Insert(1, new ColorPicker.ColorInfo(EmbeddedStringTable.ReadString(43779), secondColor));
             this.Controls.ColorCombo.SelectedIndex = 0;
             this.PopulateEnumList(firstCode, secondCode);
-            this.CheckRadioByIndex(this.Controls.RadioPanel, radioIndex);
+            CheckRadioByIndex(this.Controls.RadioPanel, radioIndex);
         }
 
         internal void ShowLabeledColorPair(string labelText, int selectedIndex, string entryText, int radioIndex, string captionText, Color firstColor, Color secondColor, int studyKind)
@@ -94,7 +94,7 @@ namespace ColorPickerUi
             this.Controls.ColorCombo.Items.Insert(0, new ColorPicker.ColorInfo(EmbeddedStringTable.ReadString(43762), firstColor));
             this.Controls.ColorCombo.Items.Insert(1, new ColorPicker.ColorInfo(EmbeddedStringTable.ReadString(43779), secondColor));
             this.Controls.ColorCombo.SelectedIndex = 0;
-            this.CheckRadioByIndex(this.Controls.RadioPanel, radioIndex);
+            CheckRadioByIndex(this.Controls.RadioPanel, radioIndex);
         }
 
         internal void ShowFullDetailsForm(string firstLabelText, int firstIndex, string secondLabelText, int secondValue, string thirdLabelText, int thirdValue, string fourthLabelText, int fourthIndex, string footerText, string footerValue, string headerText, string headerValue, string fifthLabelText, string fifthValue, string sixthLabelText, string sixthValue, byte firstCode, byte secondCode, int radioIndex, Color firstColor, Color secondColor, string noteText, string commentText, int studyKind)
@@ -144,7 +144,7 @@ namespace ColorPickerUi
             this.Controls.ColorCombo.Items.Insert(1, new ColorPicker.ColorInfo(EmbeddedStringTable.ReadString(43779), secondColor));
             this.Controls.ColorCombo.SelectedIndex = 0;
             this.PopulateEnumList(firstCode, secondCode);
-            this.CheckRadioByIndex(this.Controls.RadioPanel, radioIndex);
+            CheckRadioByIndex(this.Controls.RadioPanel, radioIndex);
         }
 
         internal void ShowDetailedEntry(string firstLabelText, int firstIndex, string firstValueText, string secondValueText, string thirdValueText, int radioIndex, string secondCaption, string thirdCaption, string fourthCaption, byte firstCode, byte secondCode, Color firstColor, Color secondColor, int studyKind)
@@ -171,7 +171,7 @@ namespace ColorPickerUi
             this.Controls.ColorCombo.Items.Insert(1, new ColorPicker.ColorInfo(EmbeddedStringTable.ReadString(43779), secondColor));
             this.Controls.ColorCombo.SelectedIndex = 0;
             this.PopulateEnumList(firstCode, secondCode);
-            this.CheckRadioByIndex(this.Controls.RadioPanel, radioIndex);
+            CheckRadioByIndex(this.Controls.RadioPanel, radioIndex);
         }
     }
 }

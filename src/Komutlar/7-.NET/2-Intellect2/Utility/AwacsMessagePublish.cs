@@ -153,19 +153,19 @@ namespace CalmeTra
                 if (_Exchs[exchangeIntellectIndex].SourceKind == "B")
                 {
                     comboBoxMo.Items.Add(
-                        (new string(_Exchs[exchangeIntellectIndex].ScripRecords[i].BClass, 0,
-                                    _Exchs[exchangeIntellectIndex].ScripRecords[i].BClassLen)) +
+                        (new string(_Exchs[exchangeIntellectIndex].ScripRecords[i].ExpiryText, 0,
+                                    _Exchs[exchangeIntellectIndex].ScripRecords[i].Series)) +
                         "|" +
-                        _Exchs[exchangeIntellectIndex].ScripRecords[i].MarketNo);
+                        _Exchs[exchangeIntellectIndex].ScripRecords[i].ScripCode);
 
                 }
                 else
                 {                                      
                     comboBoxMo.Items.Add(
-                        (new string(_Exchs[exchangeIntellectIndex].ScripRecords[i].AClass, 0,
-                                    _Exchs[exchangeIntellectIndex].ScripRecords[i].AClassLen)) +
+                        (new string(_Exchs[exchangeIntellectIndex].ScripRecords[i].ScripName, 0,
+                                    _Exchs[exchangeIntellectIndex].ScripRecords[i].Segment)) +
                         "|" +
-                        _Exchs[exchangeIntellectIndex].ScripRecords[i].MarketNo);
+                        _Exchs[exchangeIntellectIndex].ScripRecords[i].ScripCode);
                 }
             }
         }

@@ -111,7 +111,7 @@ namespace CalmeTra
 						}
 						if (this.SignalPublisher != null)
 						{
-							this.SignalPublisher.ProcessCompleteRecord(records[i]);
+							this.SignalPublisher.IndirectDataOut(records[i]);
 						}
 						if (this.PriceAlertForm != null)
 						{
@@ -213,7 +213,7 @@ namespace CalmeTra
 						}
 						if (SignalPublisher != null)
 						{
-							SignalPublisher.ProcessCompleteRecord(records[i]);
+							SignalPublisher.IndirectDataOut(records[i]);
 						}
 						if (PriceAlertForm != null)
 						{

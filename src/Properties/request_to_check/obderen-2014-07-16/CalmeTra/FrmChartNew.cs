@@ -43,16 +43,16 @@ namespace CalmeTra
 
         public void BasicsMinMax()
         {
-            var listForMinMax = from cndl in this.Bars.Skip(FirstVisibleRecord).Take(LastVisibleRecord - FirstVisibleRecord).AsEnumerable() where (cndl.LstBsRev) select cndl;
+            var listForMinMax = from cndl in this.Bars.Skip(FirstVisibleRecord).Take(LastVisibleRecord - FirstVisibleRecord).AsEnumerable() where (cndl.Id > 0) select cndl;
 
             if (listForMinMax.Count() > 0)
             {
-                this.yMin = listForMinMax.AsEnumerable().Select(candle => candle.Low).Min();
-                this.yMax = listForMinMax.AsEnumerable().Select(candle => candle.High).Max();
-                this.Y2LimMin = listForMinMax.AsEnumerable().Select(candle => candle.PriceA).Min();
+                this.yMin = listForMinMax.AsEnumerable().Select(candle => candle.Latitude).Min();
+                this.yMax = listForMinMax.AsEnumerable().Select(candle => candle.Longitude).Max();
+                this.Y2LimMin = listForMinMax.AsEnumerable().Select(candle => candle.Ticks).Min();
                 if (Y2LimMin < 0)
                     Y2LimMin = 0;
-                this.Y2LimMax = listForMinMax.AsEnumerable().Select(candle => candle.PriceA).Max(); 
+                this.Y2LimMax = listForMinMax.AsEnumerable().Select(candle => candle.Ticks).Max(); 
             }
         }
 
@@ -106,19 +106,19 @@ namespace CalmeTra
                 {
                     for (int i = 0; i < Series.Length; i++)
                     {
-                        if (!Series[i].LogVisible)
+                        if (!Series[i].Flag10)
                             continue;
 
-                        if (!Series[i].LogEnabled)
+                        if (!Series[i].Flag14)
                             continue;
 
-                        if (!IsWithinBounds(e.Location.X, e.Location.Y, Series[i].LogX, Series[i].LogY, Series[i].LogTextWidth, Series[i].LogTextHeight))
+                        if (!IsWithinBounds(e.Location.X, e.Location.Y, Series[i].Int22, Series[i].Int26, Series[i].Int18, Series[i].Int30))
                             continue;
 
                         if (showPriceAxis)
-                            this.NoOpHandler(i, e.Location.X - Series[i].LogX + 1, 1);
+                            this.NoOpHandler(i, e.Location.X - Series[i].Int22 + 1, 1);
 
-                        pnlChart_DoubleClick(i);
+                        ModifyStudy(i);
 
                         return;
                     }
@@ -131,7 +131,7 @@ namespace CalmeTra
 
                     for (int i = 0; i < studyCount; i++)
                     {
-                        if (axes[i].bChartReversed && IsPointInBar(e.Location.X, e.Location.Y, i))
+                        if (axes[i].IsVisible && IsPointInBar(e.Location.X, e.Location.Y, i))
                         {
                             lastXPos = i;
                             break;
@@ -143,15 +143,15 @@ namespace CalmeTra
 
                     if (this.addPending)
                     {
-                        if (this.series[selectedIndex].cCollapseInfo.dStep == 0)
+                        if (this.series[selectedIndex].LeftSpread.Levels == 0)
                         {
                             AppendAuxPoint(e.Location.X, e.Location.Y, lastXPos);
                         }
-                        else if (this.series[selectedIndex].cCollapseInfo.dStep == 1)
+                        else if (this.series[selectedIndex].LeftSpread.Levels == 1)
                         {
                             IncrementAuxCount(e.Location.X, e.Location.Y);
                         }
-                        else if (this.series[selectedIndex].cCollapseInfo.dStep == 2)
+                        else if (this.series[selectedIndex].LeftSpread.Levels == 2)
                         {
                             FinishAuxUpdate(e.Location.X, e.Location.Y);
                             this.chartPanel.Invalidate();
@@ -161,12 +161,12 @@ namespace CalmeTra
                     {
                         if (this.configurePending)
                         {
-                            if (this.series[selectedIndex].cEnlargeInfo.dStep == 0)
+                            if (this.series[selectedIndex].RightSpread.Levels == 0)
                             {
                                 AppendPoint(e.Location.X, e.Location.Y, lastXPos);
                                 return;
                             }
-                            if (this.series[selectedIndex].cEnlargeInfo.dStep == 1)
+                            if (this.series[selectedIndex].RightSpread.Levels == 1)
                             {
                                 AppendSecondaryPoint(e.Location.X, e.Location.Y);
                                 this.chartPanel.Invalidate();
@@ -182,13 +182,13 @@ namespace CalmeTra
                             this.chartPanel.Invalidate();
                             return;
                         }
-                        if (this.exportPending && this.series[selectedIndex].cLinkInfo.dLinkStep == 1)
+                        if (this.exportPending && this.series[selectedIndex].Extra.State == 1)
                         {
                             MarkSeriesUpdated(e.Location.X, e.Location.Y);
                             this.chartPanel.Invalidate();
                             return;
                         }
-                        if (this.exportPending && this.series[selectedIndex].cLinkInfo.dLinkStep == 2)
+                        if (this.exportPending && this.series[selectedIndex].Extra.State == 2)
                         {
                             CommitSeriesUpdate(e.Location.X, e.Location.Y);
                             this.chartPanel.Invalidate();
@@ -253,26 +253,26 @@ namespace CalmeTra
                         }
                         if (this.isHoverable)
                         {
-                            this.series[selectedIndex].ChartIndex = lastXPos;
-                            this.series[selectedIndex].FormIndex = (ushort)selectedIndex;
-                            this.series[selectedIndex].Level.StartPoint.Price = ConvertToPrice(e.Location.Y, lastXPos);
-                            this.series[selectedIndex].Level.StartPoint.Time = Bars[XToVisibleIndex(e.Location.X)].Id;
-                            this.series[selectedIndex].ChartPeriod = (byte)FChartPeriod;
+                            this.series[selectedIndex].Count = lastXPos;
+                            this.series[selectedIndex].Port = (ushort)selectedIndex;
+                            this.series[selectedIndex].Pair.Start.Price = ConvertToPrice(e.Location.Y, lastXPos);
+                            this.series[selectedIndex].Pair.Start.BarId = Bars[XToVisibleIndex(e.Location.X)].Id;
+                            this.series[selectedIndex].Flag1 = (byte)FChartPeriod;
                             this.isHoverable = false;
-                            this.series[selectedIndex].IsComplete = true;
+                            this.series[selectedIndex].IsClosed = true;
                             this.Cursor = System.Windows.Forms.Cursors.Default;
                             this.chartPanel.Invalidate();
                             return;
                         }
                         if (this.isSelectable)
                         {
-                            this.series[selectedIndex].ChartIndex = lastXPos;
-                            this.series[selectedIndex].FormIndex = (ushort)selectedIndex;
-                            this.series[selectedIndex].Level.StartPoint.Price = ConvertToPrice(e.Location.Y, lastXPos);
-                            this.series[selectedIndex].Level.StartPoint.Time = Bars[XToVisibleIndex(e.Location.X)].Id;
-                            this.series[selectedIndex].ChartPeriod = (byte)FChartPeriod;
+                            this.series[selectedIndex].Count = lastXPos;
+                            this.series[selectedIndex].Port = (ushort)selectedIndex;
+                            this.series[selectedIndex].Pair.Start.Price = ConvertToPrice(e.Location.Y, lastXPos);
+                            this.series[selectedIndex].Pair.Start.BarId = Bars[XToVisibleIndex(e.Location.X)].Id;
+                            this.series[selectedIndex].Flag1 = (byte)FChartPeriod;
                             this.isSelectable = false;
-                            this.series[selectedIndex].IsComplete = true;
+                            this.series[selectedIndex].IsClosed = true;
                             this.Cursor = System.Windows.Forms.Cursors.Default;
                             this.chartPanel.Invalidate();
                             return;
@@ -298,19 +298,19 @@ namespace CalmeTra
 
         private void BeginDrawnObject(int x, int y, int chartIndex)
         {
-            this.series[selectedIndex].ChartIndex = chartIndex;
-            this.series[selectedIndex].FormIndex = (ushort)selectedIndex;
-            this.series[selectedIndex].Trend.StartPoint.Price = ConvertToPrice(y, chartIndex);
-            this.series[selectedIndex].Trend.StartPoint.Time = Bars[XToVisibleIndex(x)].Id;
-            this.series[selectedIndex].Code = FCode;
-            this.series[selectedIndex].ChartPeriod = (byte)FChartPeriod;
+            this.series[selectedIndex].Count = chartIndex;
+            this.series[selectedIndex].Port = (ushort)selectedIndex;
+            this.series[selectedIndex].Pair.Start.Price = ConvertToPrice(y, chartIndex);
+            this.series[selectedIndex].Pair.Start.BarId = Bars[XToVisibleIndex(x)].Id;
+            this.series[selectedIndex].Number = FCode;
+            this.series[selectedIndex].Flag1 = (byte)FChartPeriod;
             this.autoScale = true;
         }
 
         private void FinishFiboDrawing(int x, int y, int chartIndex)
         {
-            this.series[selectedIndex].Trend.StartPoint.Price = ConvertToPrice(y, chartIndex);
-            this.series[selectedIndex].Trend.StartPoint.Time = Bars[XToVisibleIndex(x)].Id;
+            this.series[selectedIndex].Alt.Bid.Price = ConvertToPrice(y, chartIndex);
+            this.series[selectedIndex].Alt.Bid.BarId = Bars[XToVisibleIndex(x)].Id;
 
             CalculateFibo(XToVisibleIndex(x));
 
@@ -318,10 +318,10 @@ namespace CalmeTra
             this.filterPending = false;
             this.CursorSnapEnabled = false;
 
-            this.series[selectedIndex].FormIndex = (ushort)selectedIndex;
-            this.series[selectedIndex].IsComplete = true;
-            this.series[selectedIndex].Code = FCode;
-            this.series[selectedIndex].ChartPeriod = (byte)FChartPeriod;
+            this.series[selectedIndex].Port = (ushort)selectedIndex;
+            this.series[selectedIndex].IsClosed = true;
+            this.series[selectedIndex].Number = FCode;
+            this.series[selectedIndex].Flag1 = (byte)FChartPeriod;
 
             this.selectedIndex = -1;
             this.Cursor = System.Windows.Forms.Cursors.Default;
@@ -329,8 +329,8 @@ namespace CalmeTra
 
         private void ResetDrawingState(int x, int y)
         {
-            this.series[selectedIndex].Trend.EndPoint.Price = ConvertToPrice(y, this.series[selectedIndex].ChartIndex);
-            this.series[selectedIndex].Trend.EndPoint.Time = Bars[XToVisibleIndex(x)].Id;
+            this.series[selectedIndex].Pair.End.Price = ConvertToPrice(y, this.series[selectedIndex].Count);
+            this.series[selectedIndex].Pair.End.BarId = Bars[XToVisibleIndex(x)].Id;
             this.isResizing = false;
             this.autoScale = false;
             this.CursorSnapEnabled = false;

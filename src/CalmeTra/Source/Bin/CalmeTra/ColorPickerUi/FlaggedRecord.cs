@@ -6,5 +6,6 @@ namespace ColorPickerUi
 	{
 		public int Period;
 		public int Lookback;
+		public byte AverageType;
 	}
 }

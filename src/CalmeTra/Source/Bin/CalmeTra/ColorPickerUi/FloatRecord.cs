@@ -10,5 +10,11 @@ namespace ColorPickerUi
 		public float Level1;
 		public float Multiplier;
 		public float Step;
+		public byte AverageType;
+		public float Level2;
+		public float Level3;
+		public float Level4;
+		public float Level5;
+		public float Level6;
 	}
 }

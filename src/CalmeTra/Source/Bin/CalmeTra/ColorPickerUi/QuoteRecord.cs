@@ -8,5 +8,6 @@ namespace ColorPickerUi
 		public int FastPeriod;
 		public int SlowPeriod;
 		public float APerChange;
+		public int SignalPeriod;
 	}
 }

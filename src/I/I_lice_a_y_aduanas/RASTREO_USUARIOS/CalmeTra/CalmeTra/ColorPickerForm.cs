@@ -1,3 +1,4 @@
+using OptionalArgType = ColorPickerUi.PackedRecord;
 using ResourceText = ColorPickerUi.EmbeddedStringTable;
 using System.Drawing;
 using System.Windows.Forms;
@@ -7,15 +8,8 @@ namespace ColorPickerUi
 {
 	internal partial class ColorPickerForm : System.Windows.Forms.Form
 	{
-		public string Caption2;
-		public string ParameterText;
-		public int FirstIndex;
-		public int SecondIndex;
-		public int ThirdIndex;
-		public int FourthIndex;
-		internal new ControlSet Controls;
 
-		internal void ShowColorPage(string firstCaption,int firstIndex,string secondCaption,int secondIndex,string thirdCaption,string textValue,string fourthCaption,int fourthIndex,byte firstCode,byte secondCode,int radioIndex,System.Drawing.Color defaultColor,int studyFilter,[Optional]OptionalArgType optionalArg)
+		internal void ShowColorPage(string firstCaption,int firstIndex,string secondCaption,int secondIndex,string thirdCaption,string textValue,string fourthCaption,int fourthIndex,byte firstCode,byte secondCode,int radioIndex,System.Drawing.Color defaultColor,int studyFilter,[Optional]OptionalArgType OptionValues)
 		{
 			FillStudyList(Controls.FirstIndex,0,studyFilter);
 			FillStudyList(Controls.SecondIndex,0,studyFilter);
@@ -36,13 +30,13 @@ namespace ColorPickerUi
 			Controls.FourthLabel.Text =fourthCaption;
 			
 			Controls.FirstIndex.Visible=true;
-			Controls.FirstIndex.SelectedIndex=FindMatchingItemIndex(firstIndex,OptionValues.Choices.FirstIndex,Controls.FirstIndex);
+			Controls.FirstIndex.SelectedIndex=FindMatchingItemIndex(firstIndex,OptionValues.Header108.FirstIndex,Controls.FirstIndex);
 			
 			Controls.SecondIndex.Visible=true;
-			Controls.SecondIndex.SelectedIndex=FindMatchingItemIndex(secondIndex,OptionValues.Choices.SecondIndex,Controls.SecondIndex);
+			Controls.SecondIndex.SelectedIndex=FindMatchingItemIndex(secondIndex,OptionValues.Header108.SecondIndex,Controls.SecondIndex);
 			
 			Controls.FourthIndex.Visible=true;			
-			Controls.FourthIndex.SelectedIndex=FindMatchingItemIndex(fourthIndex,OptionValues.Choices.FourthIndex,Controls.FourthIndex);
+			Controls.FourthIndex.SelectedIndex=FindMatchingItemIndex(fourthIndex,OptionValues.Header108.FourthIndex,Controls.FourthIndex);
 	    
 			Controls.FirstTextBox.Text=textValue;
 
@@ -55,7 +49,7 @@ namespace ColorPickerUi
 		
 #region ShowColorPageOverload
 		
-		internal void ShowColorPageOverload(string firstCaption,int firstIndex,string secondCaption,int secondIndex,string thirdCaption,string textValue,string fourthCaption,int fourthIndex,byte firstCode,byte secondCode,int radioIndex,System.Drawing.Color defaultColor,int studyFilter,[Optional]OptionalArgType optionalArg)
+		internal void ShowColorPageOverload(string firstCaption,int firstIndex,string secondCaption,int secondIndex,string thirdCaption,string textValue,string fourthCaption,int fourthIndex,byte firstCode,byte secondCode,int radioIndex,System.Drawing.Color defaultColor,int studyFilter,[Optional]OptionalArgType OptionValues)
 		{
 			FillStudyList(Controls.FirstIndex,0,studyFilter);
 			FillStudyList(Controls.SecondIndex,0,studyFilter);
@@ -76,13 +70,13 @@ namespace ColorPickerUi
 			Controls.FourthLabel.Text =fourthCaption;
 			
 			Controls.FirstIndex.Visible=true;
-			Controls.FirstIndex.SelectedIndex=FindMatchingItemIndex(firstIndex,OptionValues.Choices.FirstIndex,Controls.FirstIndex);
+			Controls.FirstIndex.SelectedIndex=FindMatchingItemIndex(firstIndex,OptionValues.Header108.FirstIndex,Controls.FirstIndex);
 			
 			Controls.SecondIndex.Visible=true;
-			Controls.SecondIndex.SelectedIndex=FindMatchingItemIndex(secondIndex,OptionValues.Choices.SecondIndex,Controls.SecondIndex);
+			Controls.SecondIndex.SelectedIndex=FindMatchingItemIndex(secondIndex,OptionValues.Header108.SecondIndex,Controls.SecondIndex);
 			
 			Controls.FourthIndex.Visible=true;			
-			Controls.FourthIndex.SelectedIndex=FindMatchingItemIndex(fourthIndex,OptionValues.Choices.FourthIndex,Controls.FourthIndex);
+			Controls.FourthIndex.SelectedIndex=FindMatchingItemIndex(fourthIndex,OptionValues.Header108.FourthIndex,Controls.FourthIndex);
 	    
 			Controls.FirstTextBox.Text=textValue;
 
@@ -95,7 +89,7 @@ namespace ColorPickerUi
 		
 #endregion		
 #region ShowRangePage
-		internal void ShowRangePage(int firstIndex,int secondIndex,int thirdIndex,byte firstCode,byte secondCode,int radioIndex,System.Drawing.Color defaultColor,System.Drawing.Color alternateColor,int studyFilter,[Optional]OptionalArgType optionalArg)
+		internal void ShowRangePage(int firstIndex,int secondIndex,int thirdIndex,byte firstCode,byte secondCode,int radioIndex,System.Drawing.Color defaultColor,System.Drawing.Color alternateColor,int studyFilter,[Optional]OptionalArgType OptionValues)
 		{
 			FillStudyList(Controls.FirstIndex,0,studyFilter);
 			FillStudyList(Controls.SecondIndex,0,studyFilter);
@@ -112,10 +106,10 @@ namespace ColorPickerUi
 			Controls.ThirdIndex.Visible =true;
 
 			Controls.FirstIndex.Visible=true;
-			Controls.FirstIndex.SelectedIndex=FindMatchingItemIndex(firstIndex,OptionValues.Choices.FirstIndex,Controls.FirstIndex);
+			Controls.FirstIndex.SelectedIndex=FindMatchingItemIndex(firstIndex,OptionValues.Header108.FirstIndex,Controls.FirstIndex);
 			Controls.SecondIndex.Visible=true;
-			Controls.SecondIndex.SelectedIndex=FindMatchingItemIndex(secondIndex,OptionValues.Choices.SecondIndex,Controls.SecondIndex);
-			Controls.ThirdIndex.SelectedIndex=FindMatchingItemIndex(thirdIndex,OptionValues.Choices.ThirdIndex,Controls.ThirdIndex);
+			Controls.SecondIndex.SelectedIndex=FindMatchingItemIndex(secondIndex,OptionValues.Header108.SecondIndex,Controls.SecondIndex);
+			Controls.ThirdIndex.SelectedIndex=FindMatchingItemIndex(thirdIndex,OptionValues.Header108.ThirdIndex,Controls.ThirdIndex);
 
 
 			Controls.ColorComboBox.Items.Clear();

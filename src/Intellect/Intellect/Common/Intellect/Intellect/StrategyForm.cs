@@ -10,52 +10,52 @@ namespace CalmeTra
 
         private float[][] GetStudyValues(Int32 MDINo, Int32 cc, Int32 ndx, out Int32 XX)
         {
-            var Def = Groups[MDINo].Studies[cc].Definition;
-            var Company = Groups[MDINo].nameColumn[ndx];
-            TNewStudies Func = (TNewStudies)Def.NewStudyNo;
+            var Def = Groups[MDINo].OrderBooks[cc].Info;
+            var Company = Groups[MDINo].Trades[ndx];
+            TNewStudies Func = (TNewStudies)Def.Int92;
             float[][] Val = new float[2][];
             XX = 0;
             switch (Func)
             {
                 case TNewStudies.Average_Traded_Price:
                     {
-                        if (Groups[MDINo].Studies[cc].Already_Called)
+                        if (Groups[MDINo].OrderBooks[cc].IsEnabled)
                         {
-                            Val[0] = new float[Company.AverageTradedPriceCache.Length];
-                            Array.Copy(Company.AverageTradedPriceCache, Val[0], Company.AverageTradedPriceCache.Length);
+                            Val[0] = new float[Company.Averages.Length];
+                            Array.Copy(Company.Averages, Val[0], Company.Averages.Length);
                             XX = 1; return Val;
                         }
                         XX = 1;
-                        Val[0] = TradeSimulator.CarryOverDailyValues(Company.Highs, Company.Lows, Company.Closes, Company.quantityColumn, Company.Dates);
-                        Groups[MDINo].nameColumn[ndx].AverageTradedPriceCache = new float[Val[0].Length];
-                        Array.Copy(Val[0], Groups[MDINo].nameColumn[ndx].AverageTradedPriceCache, Val[0].Length);
-                        Groups[MDINo].Studies[cc].Already_Called = true;
+                        Val[0] = TradeSimulator.CarryOverDailyValues(Company.Longitude, Company.Latitude, Company.Heading, Company.Ticks, Company.Id);
+                        Groups[MDINo].Trades[ndx].Averages = new float[Val[0].Length];
+                        Array.Copy(Val[0], Groups[MDINo].Trades[ndx].Averages, Val[0].Length);
+                        Groups[MDINo].OrderBooks[cc].IsEnabled = true;
                     }
                     break;
 
                 case TNewStudies.ATR_Band:
                     {
-                        if (Groups[MDINo].Studies[cc].Already_Called)
+                        if (Groups[MDINo].OrderBooks[cc].IsEnabled)
                         {
                             Val[0] = new float[Company.AtrBandCache.Length];
                             Array.Copy(Company.AtrBandCache, Val[0], Company.AtrBandCache.Length);
                             XX = 1; return Val;
                         }
                         float[] Val1;
-                        if (Def.Inputs.Line1 > MessageTypeCode)
+                        if (Def.Header47.FirstIndex > MessageTypeCode)
                         {
-                            Val = GetStudyValues(MDINo, Def.Inputs.Line1 - HeaderSize, ndx, out XX);
-                            Val1 = Val[Def.Outputs.Line1];
+                            Val = GetStudyValues(MDINo, Def.Header47.FirstIndex - HeaderSize, ndx, out XX);
+                            Val1 = Val[Def.Header108.FirstIndex];
                         }
                         else
-                            Val1 = SelectSeries(MDINo, cc, ndx, Def.Inputs.Line1);
+                            Val1 = SelectSeries(MDINo, cc, ndx, Def.Header47.FirstIndex);
                         XX = 2;
-                        Val = TradeSimulator.ComputeVolatilityBands(Def.BandSettings.BandType, Def.BandSettings.AveragePeriod,
-                                                                    Def.BandSettings.RangePeriod, Def.BandSettings.Threshold,
-                                                                    Company.Highs, Company.Lows, Company.Closes, Val1);
-                        Groups[MDINo].nameColumn[ndx].AtrBandCache = new float[Val[0].Length];
-                        Array.Copy(Val[0], Groups[MDINo].nameColumn[ndx].AtrBandCache, Val[0].Length);
-                        Groups[MDINo].Studies[cc].Already_Called = true;
+                        Val = TradeSimulator.ComputeVolatilityBands(Def.Variant243A.MaType, Def.Variant243A.FastPeriod,
+                                                                    Def.Variant243A.SlowPeriod, Def.Variant243A.APerChange,
+                                                                    Company.Longitude, Company.Latitude, Company.Heading, Val1);
+                        Groups[MDINo].Trades[ndx].AtrBandCache = new float[Val[0].Length];
+                        Array.Copy(Val[0], Groups[MDINo].Trades[ndx].AtrBandCache, Val[0].Length);
+                        Groups[MDINo].OrderBooks[cc].IsEnabled = true;
                     }
                     break;
 
@@ -67,21 +67,21 @@ namespace CalmeTra
                     {
                         float[] Val1;
                         float[] Val2;
-                        if (Def.Inputs.Line1 > MessageTypeCode)
+                        if (Def.Header47.FirstIndex > MessageTypeCode)
                         {
-                            Val = GetStudyValues(MDINo, Def.Inputs.Line1 - HeaderSize, ndx, out XX);
-                            Val1 = Val[Def.Outputs.Line1];
+                            Val = GetStudyValues(MDINo, Def.Header47.FirstIndex - HeaderSize, ndx, out XX);
+                            Val1 = Val[Def.Header108.FirstIndex];
                         }
                         else
-                            Val1 = SelectSeries(MDINo, cc, ndx, Def.Inputs.Line1);
-                        if (Def.Inputs.Line2 > MessageTypeCode)
+                            Val1 = SelectSeries(MDINo, cc, ndx, Def.Header47.FirstIndex);
+                        if (Def.Header47.SecondIndex > MessageTypeCode)
                         {
-                            Val = GetStudyValues(MDINo, Def.Inputs.Line2 - HeaderSize, ndx, out XX);
-                            Val2 = Val[Def.Outputs.Line2];
+                            Val = GetStudyValues(MDINo, Def.Header47.SecondIndex - HeaderSize, ndx, out XX);
+                            Val2 = Val[Def.Header108.SecondIndex];
                         }
                         else
-                            Val2 = SelectSeries(MDINo, cc, ndx, Def.Inputs.Line2);
-                        float[] Params = GetParameterValues(MDINo, cc, ndx, Def.ParameterNo);
+                            Val2 = SelectSeries(MDINo, cc, ndx, Def.Header47.SecondIndex);
+                        float[] Params = GetParameterValues(MDINo, cc, ndx, Def.Byte97);
                         XX = 1;
                         if (Func == TNewStudies.Equal_To_Lines)
                             Val[0] = TradeSimulator.SelectWhenEqual(Val1, Val2, Params);
@@ -90,9 +90,9 @@ namespace CalmeTra
                         else if (Func == TNewStudies.Cut_Line_Down)
                             Val[0] = TradeSimulator.SelectSeriesCrossBelow(Val1, Val2, Params);
                         else if (Func == TNewStudies.Above_Line)
-                            Val[0] = TradeSimulator.HoldAfterRise(Def.Settings.Level, Def.Settings.Bars, Val1, Val2, Params);
+                            Val[0] = TradeSimulator.HoldAfterRise(Def.Variant243G.Level1, Def.Variant243G.MinBars, Val1, Val2, Params);
                         else
-                            Val[0] = TradeSimulator.HoldAfterFall(Def.Settings.Level, Def.Settings.Bars, Val1, Val2, Params);
+                            Val[0] = TradeSimulator.HoldAfterFall(Def.Variant243G.Level1, Def.Variant243G.MinBars, Val1, Val2, Params);
                     }
                     break;
 
@@ -102,23 +102,23 @@ namespace CalmeTra
                 case TNewStudies.Cut_Level_Down:
                     {
                         float[] Val1;
-                        if (Def.Inputs.Line1 > MessageTypeCode)
+                        if (Def.Header47.FirstIndex > MessageTypeCode)
                         {
-                            Val = GetStudyValues(MDINo, Def.Inputs.Line1 - HeaderSize, ndx, out XX);
-                            Val1 = Val[Def.Outputs.Line1];
+                            Val = GetStudyValues(MDINo, Def.Header47.FirstIndex - HeaderSize, ndx, out XX);
+                            Val1 = Val[Def.Header108.FirstIndex];
                         }
                         else
-                            Val1 = SelectSeries(MDINo, cc, ndx, Def.Inputs.Line1);
-                        float[] Params = GetParameterValues(MDINo, cc, ndx, Def.ParameterNo);
+                            Val1 = SelectSeries(MDINo, cc, ndx, Def.Header47.FirstIndex);
+                        float[] Params = GetParameterValues(MDINo, cc, ndx, Def.Byte97);
                         XX = 1;
                         if (Func == TNewStudies.Above_Level)
-                            Val[0] = TradeSimulator.FillShortRuns(Def.Settings.Level, Def.Settings.Period, Val1, Params);
+                            Val[0] = TradeSimulator.FillShortRuns(Def.Variant243G.Level1, Def.Variant243G.Length, Val1, Params);
                         else if (Func == TNewStudies.Binary_Operations)
-                            Val[0] = TradeSimulator.FilterByComparison(Def.Settings.Period, Def.Settings.Level, Val1, Params);
+                            Val[0] = TradeSimulator.FilterByComparison(Def.Variant243G.Length, Def.Variant243G.Level1, Val1, Params);
                         else if (Func == TNewStudies.Cut_Level_Up)
-                            Val[0] = TradeSimulator.SelectCrossAbove(Def.LineSettings.Threshold, Val1, Params);
+                            Val[0] = TradeSimulator.SelectCrossAbove(Def.Variant243F.Level, Val1, Params);
                         else
-                            Val[0] = TradeSimulator.SelectCrossBelow(Def.LineSettings.Threshold, Val1, Params);
+                            Val[0] = TradeSimulator.SelectCrossBelow(Def.Variant243F.Level, Val1, Params);
                     }
                     break;
 
@@ -132,30 +132,30 @@ namespace CalmeTra
                 case TNewStudies.Shift_of_Line:
                     {
                         float[] Val1;
-                        if (Def.Inputs.Line1 > MessageTypeCode)
+                        if (Def.Header47.FirstIndex > MessageTypeCode)
                         {
-                            Val = GetStudyValues(MDINo, Def.Inputs.Line1 - HeaderSize, ndx, out XX);
-                            Val1 = Val[Def.Outputs.Line1];
+                            Val = GetStudyValues(MDINo, Def.Header47.FirstIndex - HeaderSize, ndx, out XX);
+                            Val1 = Val[Def.Header108.FirstIndex];
                         }
                         else
-                            Val1 = SelectSeries(MDINo, cc, ndx, Def.Inputs.Line1);
+                            Val1 = SelectSeries(MDINo, cc, ndx, Def.Header47.FirstIndex);
                         XX = 1;
                         if (Func == TNewStudies.Carry_Forward_Rate)
                             Val[0] = TradeSimulator.LagWithFill(Val1);
                         else if (Func == TNewStudies.Move_Up)
-                            Val[0] = TradeSimulator.FilterRisingRuns(Def.LineSettings.Period, Val1);
+                            Val[0] = TradeSimulator.FilterRisingRuns(Def.Variant243F.Period, Val1);
                         else if (Func == TNewStudies.Move_Down)
-                            Val[0] = TradeSimulator.FilterFallingRuns(Def.LineSettings.Period, Val1);
+                            Val[0] = TradeSimulator.FilterFallingRuns(Def.Variant243F.Period, Val1);
                         else if (Func == TNewStudies.Range_Highest)
-                            Val[0] = TradeSimulator.RollingMax(Def.RangeSettings.Length, Def.RangeSettings.Offset, Val1);
+                            Val[0] = TradeSimulator.RollingMax(Def.Variant243C.Period, Def.Variant243C.Lookback, Val1);
                         else if (Func == TNewStudies.Range_Lowest)
-                            Val[0] = TradeSimulator.RollingMin(Def.RangeSettings.Length, Def.RangeSettings.Offset, Val1);
+                            Val[0] = TradeSimulator.RollingMin(Def.Variant243C.Period, Def.Variant243C.Lookback, Val1);
                         else if (Func == TNewStudies.Days_High)
-                            Val[0] = TradeSimulator.FilterBySessionTime(Def.Settings.Count, Val1, Company.Dates, Company.Times);
+                            Val[0] = TradeSimulator.FilterBySessionTime(Def.Variant243G.Period, Val1, Company.Id, Company.SessionTimes);
                         else if (Func == TNewStudies.Days_Low)
-                            Val[0] = TradeSimulator.SampleAtTimeOfDay(Def.Settings.Count, Val1, Company.Dates, Company.Times);
+                            Val[0] = TradeSimulator.SampleAtTimeOfDay(Def.Variant243G.Period, Val1, Company.Id, Company.SessionTimes);
                         else
-                            Val[0] = TradeSimulator.ShiftFromFirstPositive(Def.ShiftCount, Val1);
+                            Val[0] = TradeSimulator.ShiftFromFirstPositive(Def.Int88, Val1);
                     }
                     break;
 
@@ -165,144 +165,144 @@ namespace CalmeTra
                     {
                         float[] Val1;
                         float[] Val2;
-                        if (Def.Inputs.Line1 > MessageTypeCode)
+                        if (Def.Header47.FirstIndex > MessageTypeCode)
                         {
-                            Val = GetStudyValues(MDINo, Def.Inputs.Line1 - HeaderSize, ndx, out XX);
-                            Val1 = Val[Def.Outputs.Line1];
+                            Val = GetStudyValues(MDINo, Def.Header47.FirstIndex - HeaderSize, ndx, out XX);
+                            Val1 = Val[Def.Header108.FirstIndex];
                         }
                         else
-                            Val1 = SelectSeries(MDINo, cc, ndx, Def.Inputs.Line1);
-                        if (Def.Inputs.Line2 > MessageTypeCode)
+                            Val1 = SelectSeries(MDINo, cc, ndx, Def.Header47.FirstIndex);
+                        if (Def.Header47.SecondIndex > MessageTypeCode)
                         {
-                            Val = GetStudyValues(MDINo, Def.Inputs.Line2 - HeaderSize, ndx, out XX);
-                            Val2 = Val[Def.Outputs.Line2];
+                            Val = GetStudyValues(MDINo, Def.Header47.SecondIndex - HeaderSize, ndx, out XX);
+                            Val2 = Val[Def.Header108.SecondIndex];
                         }
                         else
-                            Val2 = SelectSeries(MDINo, cc, ndx, Def.Inputs.Line2);
+                            Val2 = SelectSeries(MDINo, cc, ndx, Def.Header47.SecondIndex);
                         XX = 1;
                         if (Func == TNewStudies.Highest_Of_Lines)
                             Val[0] = TradeSimulator.ElementwiseMin(Val1, Val2);
                         else if (Func == TNewStudies.Lowest_Of_Lines)
                             Val[0] = TradeSimulator.ElementwiseMax(Val1, Val2);
                         else
-                            Val[0] = TradeSimulator.PercentChangeLagged(Def.LineSettings.Lookback, Def.LineSettings.Period, Val1, Val2);
+                            Val[0] = TradeSimulator.PercentChangeLagged(Def.Variant243F.Param1, Def.Variant243F.Period, Val1, Val2);
                     }
                     break;
 
                 case TNewStudies.Super_Trend:
                     {
-                        if (Groups[MDINo].Studies[cc].Already_Called)
+                        if (Groups[MDINo].OrderBooks[cc].IsEnabled)
                         {
                             Val[0] = new float[Company.SuperTrendCache.Length];
                             Array.Copy(Company.SuperTrendCache, Val[0], Company.SuperTrendCache.Length);
                             XX = 1; return Val;
                         }
                         XX = 1;
-                        Val[0] = TradeSimulator.ComputeChannelBands(Def.TrendSettings.Length, Def.TrendSettings.Factor, Def.TrendSettings.Offset,
-                                                                    Company.Highs, Company.Lows, Company.Closes);
-                        Groups[MDINo].nameColumn[ndx].SuperTrendCache = new float[Val[0].Length];
-                        Array.Copy(Val[0], Groups[MDINo].nameColumn[ndx].SuperTrendCache, Val[0].Length);
-                        Groups[MDINo].Studies[cc].Already_Called = true;
+                        Val[0] = TradeSimulator.ComputeChannelBands(Def.Variant243D.Minimum, Def.Variant243D.Ratio, Def.Variant243D.Offset,
+                                                                    Company.Longitude, Company.Latitude, Company.Heading);
+                        Groups[MDINo].Trades[ndx].SuperTrendCache = new float[Val[0].Length];
+                        Array.Copy(Val[0], Groups[MDINo].Trades[ndx].SuperTrendCache, Val[0].Length);
+                        Groups[MDINo].OrderBooks[cc].IsEnabled = true;
                     }
                     break;
 
                 case TNewStudies.Volume_Weighted_Average_Price:
                     {
-                        if (Groups[MDINo].Studies[cc].Already_Called)
+                        if (Groups[MDINo].OrderBooks[cc].IsEnabled)
                         {
-                            Val[0] = new float[Company.VwapCache.Length];
-                            Array.Copy(Company.VwapCache, Val[0], Company.VwapCache.Length);
+                            Val[0] = new float[Company.Prices.Length];
+                            Array.Copy(Company.Prices, Val[0], Company.Prices.Length);
                             XX = 1; return Val;
                         }
                         XX = 1;
-                        Val[0] = TradeSimulator.ComputeSessionVwap(Company.Highs, Company.Lows, Company.Closes, Company.quantityColumn, Company.Dates);
-                        Groups[MDINo].nameColumn[ndx].VwapCache = new float[Val[0].Length];
-                        Array.Copy(Val[0], Groups[MDINo].nameColumn[ndx].VwapCache, Val[0].Length);
-                        Groups[MDINo].Studies[cc].Already_Called = true;
+                        Val[0] = TradeSimulator.ComputeSessionVwap(Company.Longitude, Company.Latitude, Company.Heading, Company.Ticks, Company.Id);
+                        Groups[MDINo].Trades[ndx].Prices = new float[Val[0].Length];
+                        Array.Copy(Val[0], Groups[MDINo].Trades[ndx].Prices, Val[0].Length);
+                        Groups[MDINo].OrderBooks[cc].IsEnabled = true;
                     }
                     break;
 
                 case TNewStudies.Super_Trend_Buy_Sell_Lines:
                     {
-                        if (Groups[MDINo].Studies[cc].Already_Called)
+                        if (Groups[MDINo].OrderBooks[cc].IsEnabled)
                         {
-                            Val[0] = new float[Company.SuperTrendLinesCache[0].Length];
-                            Val[1] = new float[Company.SuperTrendLinesCache[1].Length];
-                            Array.Copy(Company.SuperTrendLinesCache[0], Val[0], Company.SuperTrendLinesCache[0].Length);
-                            Array.Copy(Company.SuperTrendLinesCache[1], Val[1], Company.SuperTrendLinesCache[1].Length);
+                            Val[0] = new float[Company.UpperBands[0].Length];
+                            Val[1] = new float[Company.UpperBands[1].Length];
+                            Array.Copy(Company.UpperBands[0], Val[0], Company.UpperBands[0].Length);
+                            Array.Copy(Company.UpperBands[1], Val[1], Company.UpperBands[1].Length);
                             XX = 2; return Val;
                         }
                         XX = 2;
-                        Val = TradeSimulator.BuildChannelBands(Def.Settings.Multiplier, Def.Settings.SecondMultiplier,
-                                                               Def.Settings.Period, Def.Settings.Count,
-                                                               Company.Highs, Company.Lows, Company.Closes);
-                        Company.SuperTrendLinesCache[0] = new float[Val[0].Length];
-                        Company.SuperTrendLinesCache[1] = new float[Val[1].Length];
-                        Array.Copy(Val[0], Company.SuperTrendLinesCache[0], Val[0].Length);
-                        Array.Copy(Val[1], Company.SuperTrendLinesCache[1], Val[1].Length);
-                        Groups[MDINo].Studies[cc].Already_Called = true;
+                        Val = TradeSimulator.BuildChannelBands(Def.Variant243G.Multiplier, Def.Variant243G.Step,
+                                                               Def.Variant243G.Length, Def.Variant243G.Period,
+                                                               Company.Longitude, Company.Latitude, Company.Heading);
+                        Company.UpperBands[0] = new float[Val[0].Length];
+                        Company.UpperBands[1] = new float[Val[1].Length];
+                        Array.Copy(Val[0], Company.UpperBands[0], Val[0].Length);
+                        Array.Copy(Val[1], Company.UpperBands[1], Val[1].Length);
+                        Groups[MDINo].OrderBooks[cc].IsEnabled = true;
                     }
                     break;
 
 
                 case TNewStudies.Anding_of_Signals:
                     {
-                        float[][] TempBool = new float[Def.SignalCount][];
-                        Byte And_Condition = (Byte)Def.Inputs.Line10;
-                        Int32 Parm1 = Def.Inputs.Line9;
-                        for (Int32 Cnt = 0; Cnt < Def.SignalCount; ++Cnt)
+                        float[][] TempBool = new float[Def.Byte46][];
+                        Byte And_Condition = (Byte)Def.Header47.ChoiceTen;
+                        Int32 Parm1 = Def.Header47.ChoiceNine;
+                        for (Int32 Cnt = 0; Cnt < Def.Byte46; ++Cnt)
                         {
                             Int32 NDX1;
                             Int32 Sub1;
                             if (Cnt == 0)
                             {
-                                NDX1 = Def.Inputs.Line1;
-                                Sub1 = Def.Outputs.Line1;
+                                NDX1 = Def.Header47.FirstIndex;
+                                Sub1 = Def.Header108.FirstIndex;
                             }
                             else if (Cnt == 1)
                             {
-                                NDX1 = Def.Inputs.Line2;
-                                Sub1 = Def.Outputs.Line2;
+                                NDX1 = Def.Header47.SecondIndex;
+                                Sub1 = Def.Header108.SecondIndex;
                             }
                             else if (Cnt == 2)
                             {
-                                NDX1 = Def.Inputs.Line3;
-                                Sub1 = Def.Outputs.Line3;
+                                NDX1 = Def.Header47.ThirdIndex;
+                                Sub1 = Def.Header108.ThirdIndex;
                             }
                             else if (Cnt == 3)
                             {
-                                NDX1 = Def.Inputs.Line4;
-                                Sub1 = Def.Outputs.Line4;
+                                NDX1 = Def.Header47.FourthIndex;
+                                Sub1 = Def.Header108.FourthIndex;
                             }
                             else if (Cnt == 4)
                             {
-                                NDX1 = Def.Inputs.Line5;
-                                Sub1 = Def.Outputs.Line5;
+                                NDX1 = Def.Header47.FifthComboIndex;
+                                Sub1 = Def.Header108.FifthComboIndex;
                             }
                             else if (Cnt == 5)
                             {
-                                NDX1 = Def.Inputs.Line6;
-                                Sub1 = Def.Outputs.Line6;
+                                NDX1 = Def.Header47.AlignSelector;
+                                Sub1 = Def.Header108.AlignSelector;
                             }
                             else if (Cnt == 6)
                             {
-                                NDX1 = Def.Inputs.Line7;
-                                Sub1 = Def.Outputs.Line7;
+                                NDX1 = Def.Header47.BarSpacing;
+                                Sub1 = Def.Header108.BarSpacing;
                             }
                             else if (Cnt == 7)
                             {
-                                NDX1 = Def.Inputs.Line8;
-                                Sub1 = Def.Outputs.Line8;
+                                NDX1 = Def.Header47.ChoiceEight;
+                                Sub1 = Def.Header108.ChoiceEight;
                             }
                             else if (Cnt == 8)
                             {
-                                NDX1 = Def.Inputs.Line9;
-                                Sub1 = Def.Outputs.Line9;
+                                NDX1 = Def.Header47.ChoiceNine;
+                                Sub1 = Def.Header108.ChoiceNine;
                             }
                             else if (Cnt == 9)
                             {
-                                NDX1 = Def.Inputs.Line10;
-                                Sub1 = Def.Outputs.Line10;
+                                NDX1 = Def.Header47.ChoiceTen;
+                                Sub1 = Def.Header108.ChoiceTen;
                             }
                             else
                                 break;
@@ -325,32 +325,32 @@ namespace CalmeTra
                         }
 
                         XX = 2;
-                        Val = TradeSimulator.BuildSignalMatrix(TempBool, Def.SignalCount, Parm1, And_Condition);
+                        Val = TradeSimulator.BuildSignalMatrix(TempBool, Def.Byte46, Parm1, And_Condition);
                     }
                     break;
 
                 case TNewStudies.Signal_Last:
                     {
                         float[][] TempBool0 = new float[2][];
-                        Int32 NDX2 = Def.Inputs.Mode1;
-                        Int32 NDX3 = Def.Inputs.Mode2;
+                        Int32 NDX2 = Def.Header47.ActionSelector;
+                        Int32 NDX3 = Def.Header47.ColorIndex;
 
-                        if (Def.Inputs.Line1 > MessageTypeCode)
+                        if (Def.Header47.FirstIndex > MessageTypeCode)
                         {
-                            Val = GetStudyValues(MDINo, Def.Inputs.Line1 - HeaderSize, ndx, out XX);
+                            Val = GetStudyValues(MDINo, Def.Header47.FirstIndex - HeaderSize, ndx, out XX);
                             if (XX >= 2 && NDX2 == 0) TempBool0[0] = Val[1];
                             else TempBool0[0] = Val[0];
                         }
-                        if (Def.Inputs.Line2 > MessageTypeCode)
+                        if (Def.Header47.SecondIndex > MessageTypeCode)
                         {
-                            Val = GetStudyValues(MDINo, Def.Inputs.Line2 - HeaderSize, ndx, out XX);
+                            Val = GetStudyValues(MDINo, Def.Header47.SecondIndex - HeaderSize, ndx, out XX);
                             if (XX >= 2 && NDX3 == 0) TempBool0[1] = Val[1];
                             else TempBool0[1] = Val[0];
                         }
                         XX = 1;
                         Val[0] = TradeSimulator.BuildSignalDirections(TempBool0,
-                                                                 Def.Inputs.Line1,
-                                                                 Def.Inputs.Line2
+                                                                 Def.Header47.FirstIndex,
+                                                                 Def.Header47.SecondIndex
                                                                 );
                     }
                     break;
@@ -362,30 +362,30 @@ namespace CalmeTra
                         float[] Rate;
                         TempBool1 = new float[2][];
                         TempBool2 = new float[2][];
-                        if (Def.Inputs.Line2 > MessageTypeCode)
+                        if (Def.Header47.SecondIndex > MessageTypeCode)
                         {
-                            Val = GetStudyValues(MDINo, Def.Inputs.Line2 - HeaderSize, ndx, out XX);
+                            Val = GetStudyValues(MDINo, Def.Header47.SecondIndex - HeaderSize, ndx, out XX);
                             TempBool1[0] = Val[0];
                             TempBool1[1] = TempBool1[0];
                             if (XX > 1) { TempBool1[0] = Val[0]; TempBool1[1] = Val[1]; }
                         }
-                        if (Def.Inputs.Line4 > MessageTypeCode)
+                        if (Def.Header47.FourthIndex > MessageTypeCode)
                         {
-                            Val = GetStudyValues(MDINo, Def.Inputs.Line4 - HeaderSize, ndx, out XX);
+                            Val = GetStudyValues(MDINo, Def.Header47.FourthIndex - HeaderSize, ndx, out XX);
                             TempBool2[0] = Val[0];
                             TempBool2[1] = TempBool2[0];
                             if (XX > 1) { TempBool2[0] = Val[0]; TempBool2[1] = Val[1]; }
                         }
-                        if (Def.Inputs.Line5 > MessageTypeCode)
+                        if (Def.Header47.FifthComboIndex > MessageTypeCode)
                         {
-                            Val = GetStudyValues(MDINo, Def.Inputs.Line5 - HeaderSize, ndx, out XX);
-                            Rate = Val[Def.Outputs.Line5];
+                            Val = GetStudyValues(MDINo, Def.Header47.FifthComboIndex - HeaderSize, ndx, out XX);
+                            Rate = Val[Def.Header108.FifthComboIndex];
                         }
                         else
-                            Rate = SelectSeries(MDINo, cc, ndx, Def.Inputs.Line5);
+                            Rate = SelectSeries(MDINo, cc, ndx, Def.Header47.FifthComboIndex);
                         XX = 1;
-                        Val[0] = TradeSimulator.TrackMaxBetweenSignals(Def.Inputs.Line1,
-                                                                     Def.Inputs.Line3, TempBool1, TempBool2, Rate);
+                        Val[0] = TradeSimulator.TrackMaxBetweenSignals(Def.Header47.FirstIndex,
+                                                                     Def.Header47.ThirdIndex, TempBool1, TempBool2, Rate);
                     }
                     break;
 
@@ -393,27 +393,27 @@ namespace CalmeTra
                     {
                         float[][] TempBool3 = null;
                         float[] Rate;
-                        if (Def.Inputs.Line1 > MessageTypeCode)
+                        if (Def.Header47.FirstIndex > MessageTypeCode)
                         {
-                            Val = GetStudyValues(MDINo, Def.Inputs.Line1 - HeaderSize, ndx, out XX);
+                            Val = GetStudyValues(MDINo, Def.Header47.FirstIndex - HeaderSize, ndx, out XX);
                             TempBool3 = Val;
                             if (XX > 1) { TempBool3[0] = Val[0]; TempBool3[1] = Val[1]; }
                         }
-                        if (Def.Inputs.Line2 > MessageTypeCode)
+                        if (Def.Header47.SecondIndex > MessageTypeCode)
                         {
-                            Val = GetStudyValues(MDINo, Def.Inputs.Line2 - HeaderSize, ndx, out XX);
-                            Rate = Val[Def.Outputs.Line2];
+                            Val = GetStudyValues(MDINo, Def.Header47.SecondIndex - HeaderSize, ndx, out XX);
+                            Rate = Val[Def.Header108.SecondIndex];
                         }
                         else
-                            Rate = SelectSeries(MDINo, cc, ndx, Def.Inputs.Line2);
+                            Rate = SelectSeries(MDINo, cc, ndx, Def.Header47.SecondIndex);
                         XX = 1;
                         Val[0] = TradeSimulator.ApplySignalOffset(
-                                                                 Def.Inputs.Mode1,
+                                                                 Def.Header47.ActionSelector,
                                                                  TempBool3,
                                                                  Rate,
-                                                                 Def.Settings.Count,
-                                                                 Def.Settings.Multiplier,
-                                                                 Def.Inputs.Line5);
+                                                                 Def.Variant243G.Period,
+                                                                 Def.Variant243G.Multiplier,
+                                                                 Def.Header47.FifthComboIndex);
                     }
                     break;
 
@@ -424,34 +424,34 @@ namespace CalmeTra
                         float[] Rate;
                         TempBool5 = new float[2][];
                         TempBool6 = new float[2][];
-                        if (Def.Inputs.Line1 > MessageTypeCode)
+                        if (Def.Header47.FirstIndex > MessageTypeCode)
                         {
-                            Val = GetStudyValues(MDINo, Def.Inputs.Line1 - HeaderSize, ndx, out XX);
+                            Val = GetStudyValues(MDINo, Def.Header47.FirstIndex - HeaderSize, ndx, out XX);
                             TempBool5[0] = Val[0];
                             TempBool5[1] = TempBool5[0];
                             if (XX > 1) { TempBool5[0] = Val[0]; TempBool5[1] = Val[1]; }
                         }
-                        if (Def.Inputs.Line2 > MessageTypeCode)
+                        if (Def.Header47.SecondIndex > MessageTypeCode)
                         {
-                            Val = GetStudyValues(MDINo, Def.Inputs.Line2 - HeaderSize, ndx, out XX);
+                            Val = GetStudyValues(MDINo, Def.Header47.SecondIndex - HeaderSize, ndx, out XX);
                             TempBool6[0] = Val[0];
                             TempBool6[1] = TempBool6[0];
                             if (XX > 1) { TempBool6[0] = Val[0]; TempBool6[1] = Val[1]; }
                         }
-                        if (Def.Inputs.Line4 > MessageTypeCode)
+                        if (Def.Header47.FourthIndex > MessageTypeCode)
                         {
-                            Val = GetStudyValues(MDINo, Def.Inputs.Line4 - HeaderSize, ndx, out XX);
-                            Rate = Val[Def.Outputs.Line4];
+                            Val = GetStudyValues(MDINo, Def.Header47.FourthIndex - HeaderSize, ndx, out XX);
+                            Rate = Val[Def.Header108.FourthIndex];
                         }
                         else
-                            Rate = SelectSeries(MDINo, cc, ndx, Def.Inputs.Line4);
+                            Rate = SelectSeries(MDINo, cc, ndx, Def.Header47.FourthIndex);
                         XX = 1;
                         Val[0] = TradeSimulator.ApplyFilteredSignalOffset(
-                                                                 Def.Inputs.Mode1,
-                                                                 Def.Inputs.Mode2,
-                                                                 Def.Inputs.Line6,
-                                                                 Def.Settings.Count,
-                                                                 Def.Settings.Multiplier,
+                                                                 Def.Header47.ActionSelector,
+                                                                 Def.Header47.ColorIndex,
+                                                                 Def.Header47.AlignSelector,
+                                                                 Def.Variant243G.Period,
+                                                                 Def.Variant243G.Multiplier,
                                                                  TempBool5,
                                                                  Rate,
                                                                  TempBool6);
@@ -465,31 +465,31 @@ namespace CalmeTra
                         float[] Rate;
                         TempBool7 = new float[2][];
                         TempBool8 = new float[2][];
-                        if (Def.Inputs.Line2 > MessageTypeCode)
+                        if (Def.Header47.SecondIndex > MessageTypeCode)
                         {
-                            Val = GetStudyValues(MDINo, Def.Inputs.Line2 - HeaderSize, ndx, out XX);
+                            Val = GetStudyValues(MDINo, Def.Header47.SecondIndex - HeaderSize, ndx, out XX);
                             TempBool7[0] = Val[0];
                             TempBool7[1] = TempBool7[0];
                             if (XX > 1) { TempBool7[0] = Val[0]; TempBool7[1] = Val[1]; }
                         }
-                        if (Def.Inputs.Line4 > MessageTypeCode)
+                        if (Def.Header47.FourthIndex > MessageTypeCode)
                         {
-                            Val = GetStudyValues(MDINo, Def.Inputs.Line4 - HeaderSize, ndx, out XX);
+                            Val = GetStudyValues(MDINo, Def.Header47.FourthIndex - HeaderSize, ndx, out XX);
                             TempBool8[0] = Val[0];
                             TempBool8[1] = TempBool8[0];
                             if (XX > 1) { TempBool8[0] = Val[0]; TempBool8[1] = Val[1]; }
                         }
-                        if (Def.Inputs.Line5 > MessageTypeCode)
+                        if (Def.Header47.FifthComboIndex > MessageTypeCode)
                         {
-                            Val = GetStudyValues(MDINo, Def.Inputs.Line5 - HeaderSize, ndx, out XX);
-                            Rate = Val[Def.Outputs.Line5];
+                            Val = GetStudyValues(MDINo, Def.Header47.FifthComboIndex - HeaderSize, ndx, out XX);
+                            Rate = Val[Def.Header108.FifthComboIndex];
                         }
                         else
-                            Rate = SelectSeries(MDINo, cc, ndx, Def.Inputs.Line5);
+                            Rate = SelectSeries(MDINo, cc, ndx, Def.Header47.FifthComboIndex);
                         XX = 1;
                         Val[0] = TradeSimulator.TrackMinBetweenSignals(
-                                                                 Def.Inputs.Line1,
-                                                                 Def.Inputs.Line3,
+                                                                 Def.Header47.FirstIndex,
+                                                                 Def.Header47.ThirdIndex,
                                                                  TempBool7,
                                                                  TempBool8,
                                                                  Rate);
@@ -499,56 +499,56 @@ namespace CalmeTra
                 case TNewStudies.Signal_Crossover:
                     {
                         Boolean CrossoverBothLines_Is_Signal = false;
-                        Int32 Sig1 = Def.Inputs.Line1 - HeaderSize;
-                        Int32 Sig2 = Def.Inputs.Line2 - HeaderSize;
-                        if ((Sig1 >= 0 && Groups[MDINo].Studies[Sig1].Definition.NewStudyNo == (Int32)TNewStudies.Super_Trend) ||
-                            (Sig2 >= 0 && Groups[MDINo].Studies[Sig2].Definition.NewStudyNo == (Int32)TNewStudies.Super_Trend) ||
-                            (Sig1 >= 0 && Groups[MDINo].Studies[Sig1].Definition.NewStudyNo == (Int32)TNewStudies.Super_Trend_Buy_Sell_Lines) ||
-                            (Sig2 >= 0 && Groups[MDINo].Studies[Sig2].Definition.NewStudyNo == (Int32)TNewStudies.Super_Trend_Buy_Sell_Lines))
+                        Int32 Sig1 = Def.Header47.FirstIndex - HeaderSize;
+                        Int32 Sig2 = Def.Header47.SecondIndex - HeaderSize;
+                        if ((Sig1 >= 0 && Groups[MDINo].OrderBooks[Sig1].Info.Int92 == (Int32)TNewStudies.Super_Trend) ||
+                            (Sig2 >= 0 && Groups[MDINo].OrderBooks[Sig2].Info.Int92 == (Int32)TNewStudies.Super_Trend) ||
+                            (Sig1 >= 0 && Groups[MDINo].OrderBooks[Sig1].Info.Int92 == (Int32)TNewStudies.Super_Trend_Buy_Sell_Lines) ||
+                            (Sig2 >= 0 && Groups[MDINo].OrderBooks[Sig2].Info.Int92 == (Int32)TNewStudies.Super_Trend_Buy_Sell_Lines))
                         {
                             CrossoverBothLines_Is_Signal = true;
-                            if (Groups[MDINo].Studies[cc].Already_Called)
+                            if (Groups[MDINo].OrderBooks[cc].IsEnabled)
                             {
-                                Val[0] = new float[Company.SaveBuffer01[0].Length];
-                                Val[1] = new float[Company.SaveBuffer01[1].Length];
-                                Array.Copy(Company.SaveBuffer01[0], Val[0], Company.SaveBuffer01[0].Length);
-                                Array.Copy(Company.SaveBuffer01[1], Val[1], Company.SaveBuffer01[1].Length);
+                                Val[0] = new float[Company.LowerBands[0].Length];
+                                Val[1] = new float[Company.LowerBands[1].Length];
+                                Array.Copy(Company.LowerBands[0], Val[0], Company.LowerBands[0].Length);
+                                Array.Copy(Company.LowerBands[1], Val[1], Company.LowerBands[1].Length);
                                 XX = 2; return Val;
                             }
                         }
                         float[] Val1 = null;
-                        if (Def.Inputs.Line1 > MessageTypeCode)
+                        if (Def.Header47.FirstIndex > MessageTypeCode)
                         {
-                            Val = GetStudyValues(MDINo, Def.Inputs.Line1 - HeaderSize, ndx, out XX);
-                            Val1 = Val[Def.Outputs.Line1];
+                            Val = GetStudyValues(MDINo, Def.Header47.FirstIndex - HeaderSize, ndx, out XX);
+                            Val1 = Val[Def.Header108.FirstIndex];
                         }
                         else
                         {
-                            Val1 = SelectSeries(MDINo, cc, ndx, Def.Inputs.Line1);
+                            Val1 = SelectSeries(MDINo, cc, ndx, Def.Header47.FirstIndex);
                             Val[0] = Val1;
                         }
                         float[] Val2 = null;
 
-                        if (Def.Inputs.Line2 > MessageTypeCode)
+                        if (Def.Header47.SecondIndex > MessageTypeCode)
                         {
-                            Val = GetStudyValues(MDINo, Def.Inputs.Line2 - HeaderSize, ndx, out XX);
-                            Val2 = Val[Def.Outputs.Line2];
+                            Val = GetStudyValues(MDINo, Def.Header47.SecondIndex - HeaderSize, ndx, out XX);
+                            Val2 = Val[Def.Header108.SecondIndex];
                         }
                         else
                         {
-                            Val2 = SelectSeries(MDINo, cc, ndx, Def.Inputs.Line2);
+                            Val2 = SelectSeries(MDINo, cc, ndx, Def.Header47.SecondIndex);
                             Val[0] = Val2;
                         }
 
                         XX = 2;
-                        Val = TradeSimulator.ComputeIndicatorPair(Def.Settings.Multiplier, Val1, Val2);
+                        Val = TradeSimulator.ComputeIndicatorPair(Def.Variant243G.Multiplier, Val1, Val2);
                         if (CrossoverBothLines_Is_Signal)
                         {
-                            Company.SaveBuffer01[0] = new float[Val[0].Length];
-                            Company.SaveBuffer01[1] = new float[Val[1].Length];
-                            Array.Copy(Val[0], Company.SaveBuffer01[0], Val[0].Length);
-                            Array.Copy(Val[1], Company.SaveBuffer01[1], Val[1].Length);
-                            Groups[MDINo].Studies[cc].Already_Called = true;
+                            Company.LowerBands[0] = new float[Val[0].Length];
+                            Company.LowerBands[1] = new float[Val[1].Length];
+                            Array.Copy(Val[0], Company.LowerBands[0], Val[0].Length);
+                            Array.Copy(Val[1], Company.LowerBands[1], Val[1].Length);
+                            Groups[MDINo].OrderBooks[cc].IsEnabled = true;
                         }
                     }
                     break;
@@ -558,29 +558,29 @@ namespace CalmeTra
                         float[] Val3 = null;
                         float[] Val4 = null;
                         float[] Val5;
-                        if (Def.Inputs.Line1 > MessageTypeCode)
+                        if (Def.Header47.FirstIndex > MessageTypeCode)
                         {
-                            Val = GetStudyValues(MDINo, Def.Inputs.Line1 - HeaderSize, ndx, out XX);
-                            Val3 = Val[Def.Outputs.Line1];
+                            Val = GetStudyValues(MDINo, Def.Header47.FirstIndex - HeaderSize, ndx, out XX);
+                            Val3 = Val[Def.Header108.FirstIndex];
                         }
                         else
-                            Val3 = SelectSeries(MDINo, cc, ndx, Def.Inputs.Line1);
-                        if (Def.Inputs.Line2 > MessageTypeCode)
+                            Val3 = SelectSeries(MDINo, cc, ndx, Def.Header47.FirstIndex);
+                        if (Def.Header47.SecondIndex > MessageTypeCode)
                         {
-                            Val = GetStudyValues(MDINo, Def.Inputs.Line2 - HeaderSize, ndx, out XX);
-                            Val4 = Val[Def.Outputs.Line2];
+                            Val = GetStudyValues(MDINo, Def.Header47.SecondIndex - HeaderSize, ndx, out XX);
+                            Val4 = Val[Def.Header108.SecondIndex];
                         }
                         else
-                            Val4 = SelectSeries(MDINo, cc, ndx, Def.Inputs.Line2);
-                        if (Def.Inputs.Line3 > MessageTypeCode)
+                            Val4 = SelectSeries(MDINo, cc, ndx, Def.Header47.SecondIndex);
+                        if (Def.Header47.ThirdIndex > MessageTypeCode)
                         {
-                            Val = GetStudyValues(MDINo, Def.Inputs.Line3 - HeaderSize, ndx, out XX);
-                            Val5 = Val[Def.Outputs.Line3];
+                            Val = GetStudyValues(MDINo, Def.Header47.ThirdIndex - HeaderSize, ndx, out XX);
+                            Val5 = Val[Def.Header108.ThirdIndex];
                         }
                         else
-                            Val5 = SelectSeries(MDINo, cc, ndx, Def.Inputs.Line3);
+                            Val5 = SelectSeries(MDINo, cc, ndx, Def.Header47.ThirdIndex);
                         XX = 1;
-                        Val[0] = TradeSimulator.ComputePercentOfAverage(Def.LineSettings.Lookback,
+                        Val[0] = TradeSimulator.ComputePercentOfAverage(Def.Variant243F.Param1,
                                                   Val3, Val4, Val5);
                     }
                     break;
@@ -595,49 +595,49 @@ namespace CalmeTra
                         float[] Val03 = null;
                         float[] Entry;
                         float[] Exit;
-                        if (Def.Inputs.Line6 > MessageTypeCode)
+                        if (Def.Header47.AlignSelector > MessageTypeCode)
                         {
-                            Val = GetStudyValues(MDINo, Def.Inputs.Line6 - HeaderSize, ndx, out XX);
-                            Val00 = Val[Def.Outputs.Line6];
+                            Val = GetStudyValues(MDINo, Def.Header47.AlignSelector - HeaderSize, ndx, out XX);
+                            Val00 = Val[Def.Header108.AlignSelector];
                         }
                         else
-                            Val00 = SelectSeries(MDINo, cc, ndx, Def.Inputs.Line6);
+                            Val00 = SelectSeries(MDINo, cc, ndx, Def.Header47.AlignSelector);
 
-                        if (Def.Inputs.Line7 > MessageTypeCode)
+                        if (Def.Header47.BarSpacing > MessageTypeCode)
                         {
-                            Val = GetStudyValues(MDINo, Def.Inputs.Line7 - HeaderSize, ndx, out XX);
-                            Val01 = Val[Def.Outputs.Line7];
+                            Val = GetStudyValues(MDINo, Def.Header47.BarSpacing - HeaderSize, ndx, out XX);
+                            Val01 = Val[Def.Header108.BarSpacing];
                         }
                         else
-                            Val01 = SelectSeries(MDINo, cc, ndx, Def.Inputs.Line7);
+                            Val01 = SelectSeries(MDINo, cc, ndx, Def.Header47.BarSpacing);
 
-                        if (Def.Inputs.Line8 > MessageTypeCode)
+                        if (Def.Header47.ChoiceEight > MessageTypeCode)
                         {
-                            Val = GetStudyValues(MDINo, Def.Inputs.Line8 - HeaderSize, ndx, out XX);
-                            Val02 = Val[Def.Outputs.Line8];
+                            Val = GetStudyValues(MDINo, Def.Header47.ChoiceEight - HeaderSize, ndx, out XX);
+                            Val02 = Val[Def.Header108.ChoiceEight];
                         }
                         else
-                            Val02 = SelectSeries(MDINo, cc, ndx, Def.Inputs.Line8);
+                            Val02 = SelectSeries(MDINo, cc, ndx, Def.Header47.ChoiceEight);
 
-                        if (Def.Inputs.Line5 > MessageTypeCode)
+                        if (Def.Header47.FifthComboIndex > MessageTypeCode)
                         {
-                            Val = GetStudyValues(MDINo, Def.Inputs.Line5 - HeaderSize, ndx, out XX);
-                            Val03 = Val[Def.Outputs.Line5];
+                            Val = GetStudyValues(MDINo, Def.Header47.FifthComboIndex - HeaderSize, ndx, out XX);
+                            Val03 = Val[Def.Header108.FifthComboIndex];
                         }
                         else
-                            Val03 = SelectSeries(MDINo, cc, ndx, Def.Inputs.Line5);
+                            Val03 = SelectSeries(MDINo, cc, ndx, Def.Header47.FifthComboIndex);
 
-                        if (Def.Inputs.Line2 > MessageTypeCode)
+                        if (Def.Header47.SecondIndex > MessageTypeCode)
                         {
-                            Val = GetStudyValues(MDINo, Def.Inputs.Line2 - HeaderSize, ndx, out XX);
+                            Val = GetStudyValues(MDINo, Def.Header47.SecondIndex - HeaderSize, ndx, out XX);
                             Signal1 = Val;
                         }
 
-                        if (Def.Inputs.Line1 == 0)
+                        if (Def.Header47.FirstIndex == 0)
                         {
                             Entry = Signal1[1];
                         }
-                        else if (Def.Inputs.Line1 == 1)
+                        else if (Def.Header47.FirstIndex == 1)
                         {
                             Entry = Signal1[0];
                         }
@@ -649,17 +649,17 @@ namespace CalmeTra
                                 else Entry[x] = 1F;
                         }
 
-                        if (Def.Inputs.Line4 > MessageTypeCode)
+                        if (Def.Header47.FourthIndex > MessageTypeCode)
                         {
-                            Val = GetStudyValues(MDINo, Def.Inputs.Line4 - HeaderSize, ndx, out XX);
+                            Val = GetStudyValues(MDINo, Def.Header47.FourthIndex - HeaderSize, ndx, out XX);
                             Signal2 = Val;
                         }
 
-                        if (Def.Inputs.Line3 == 0)
+                        if (Def.Header47.ThirdIndex == 0)
                         {
                             Exit = Signal2[1];
                         }
-                        else if (Def.Inputs.Line3 == 1)
+                        else if (Def.Header47.ThirdIndex == 1)
                         {
                             Exit = Signal2[0];
                         }
@@ -672,7 +672,7 @@ namespace CalmeTra
                         }
                         XX = 1;
                         Val[0] = TradeSimulator.ApplyTrailingStop(
-                                                                 Def.Settings.Multiplier,
+                                                                 Def.Variant243G.Multiplier,
                                                                  Entry,
                                                                  Exit,
                                                                  Val00,

@@ -1,0 +1,207 @@
+// The terminal's main window: creates the converter, sets its fields, loads masters, connects, and has one menu entry per host call.
+using System;
+using System.ComponentModel;
+using System.IO;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using CalmeTra;
+using WeifenLuo.WinFormsUI.Docking;
+
+namespace CalmeTraHost
+{
+	public class MainForm : Form
+	{
+		private readonly BroadCastConverterObj bc = new BroadCastConverterObj();
+		private readonly Ini.IniFile settings;
+		private readonly string[] args;
+		private readonly DockPanel dockPanel = new DockPanel();
+		private readonly ListBox log = new ListBox();
+		private readonly ToolStripComboBox exchBox = new ToolStripComboBox();
+		private readonly ToolStripTextBox codeBox = new ToolStripTextBox();
+		private readonly ToolStripTextBox nameBox = new ToolStripTextBox();
+		private readonly ToolStripComboBox periodBox = new ToolStripComboBox();
+
+		public MainForm(string[] args)
+		{
+			this.args = args;
+			settings = new Ini.IniFile(Path.Combine(Application.StartupPath, "CalmeTraHost.ini"));
+			Text = "CalmeTra host";
+			Width = 1100;
+			Height = 750;
+			IsMdiContainer = true;
+			dockPanel.Visible = false;
+			log.Dock = DockStyle.Bottom;
+			log.Height = 200;
+			log.HorizontalScrollbar = true;
+			foreach (string name in Enum.GetNames(typeof(TNewExchangesMO)))
+			{
+				exchBox.Items.Add(name);
+			}
+			exchBox.SelectedItem = "NSE";
+			codeBox.Text = Setting("Code");
+			nameBox.Text = Setting("Name");
+			periodBox.Items.AddRange(new object[] { "I", "7", "D", "W", "M", "Q", "H", "Y" });
+			periodBox.SelectedIndex = 2;
+			ToolStrip scripBar = new ToolStrip(new ToolStripItem[] { new ToolStripLabel("Exchange"), exchBox, new ToolStripLabel("Code"), codeBox,
+				new ToolStripLabel("Name"), nameBox, new ToolStripLabel("Period"), periodBox });
+			MenuStrip menu = new MenuStrip();
+			menu.Items.Add(Menu("&File", Item("Load masters", LoadMasters), Item("Connect", Connect), Item("Exit", (s, e) => Close())));
+			menu.Items.Add(Menu("&Chart", Item("Open chart (scrip search)", (s, e) => bc.ShowChartFor()),
+				Item("Open chart for scrip", (s, e) => bc.GetChart(ExchChar(), Code(), nameBox.Text, periodBox.Text[0], -2)),
+				Item("Bring chart to front", (s, e) => bc.GetChart()), Item("Focus chart", (s, e) => bc.GetFocus()),
+				Item("Chart count", (s, e) => Log("Charts: " + bc.GetChartCount())),
+				Item("Open charts info", (s, e) => Log("Open charts: " + string.Join(" ; ", bc.GetOpenChartsInfo()))),
+				Item("Previous session", (s, e) => Log("Previous session: " + string.Join(" ; ", bc.GetPreviousSession().ToArray())))));
+			menu.Items.Add(Menu("&Market", Item("Subscribe", (s, e) => bc.SendScripCodeToIQSIfSelective(Exch(), Code(), true)),
+				Item("Unsubscribe", (s, e) => bc.SendScripCodeToIQSIfSelective(Exch(), Code(), false)),
+				Item("Market summary (top)", (s, e) => bc.RequestForMarketSummary(Exch(), 'C', 0, 0)),
+				Item("Market movement", (s, e) => bc.RequestForMarketMovement(Exch(), Code())),
+				Item("Bid / offer", (s, e) => bc.RequestForBidOffer(Exch(), Code()))));
+			menu.Items.Add(Menu("&Windows", Item("Strategy", (s, e) => new StrategyForm(bc).Show(dockPanel)),
+				Item("Signal tracker", (s, e) => ShowChild(new LanmeNixSignalTracker(bc))),
+				Item("Events tracker", (s, e) => new EventsTracker(bc).Show(dockPanel)),
+				Item("Condition tracker", (s, e) => new Condition_Tracker(bc).Show(dockPanel)),
+				Item("Publish signals", (s, e) => new PublishSignals(bc).Show(dockPanel)),
+				Item("Market movement", (s, e) => new MarketMovement(bc).Show(dockPanel)),
+				Item("Spread watch", (s, e) => ShowChild(new SpreadWatch(bc))),
+				Item("Chat", (s, e) => new FrmChatBox(bc).Show(dockPanel)),
+				Item("AWACS messages", (s, e) => new AwacsMessagePublish(bc).Show(dockPanel))));
+			menu.Items.Add(Menu("&Groups", Item("Create / edit groups", (s, e) => new frmCreateGroupTrader(bc).ShowDialog(this)),
+				Item("Select group", (s, e) => new frmGroupSelect(bc).ShowDialog(this))));
+			menu.Items.Add(Menu("&Tools", Item("Study-file utility", (s, e) => bc.LoadStudiesOnLoadingUtility()),
+				Item("Calendar dates", (s, e) => bc.GetCalenderDates()), Item("Corporate actions", (s, e) => bc.UpdateCorpAct())));
+			Controls.Add(log);
+			Controls.Add(dockPanel);
+			Controls.Add(scripBar);
+			Controls.Add(menu);
+			MainMenuStrip = menu;
+			bc.IQSIP = Setting("IQSIP");
+			bc.StratServerIP = Setting("StratServerIP");
+			bc.StratServerPort1 = int.Parse(Setting("StratServerPort1"));
+			bc.StratServerPort2 = int.Parse(Setting("StratServerPort2"));
+			bc.MdiParent = this;
+			bc.ChartIsMdi = false;
+			bc.dockPanel = dockPanel;
+			bc.MsgOut = MsgOut;
+			Application.ThreadException += (s, e) => Log("Error: " + e.Exception);
+		}
+
+		protected override void OnShown(EventArgs e)
+		{
+			base.OnShown(e);
+			if (Setting("Master") != "")
+			{
+				LoadMasters(this, e);
+			}
+			if (Setting("Connect") == "1")
+			{
+				Connect(this, e);
+			}
+		}
+
+		private string Setting(string key)
+		{
+			foreach (string arg in args)
+			{
+				if (arg.StartsWith(key + "=", StringComparison.OrdinalIgnoreCase))
+				{
+					return arg.Substring(key.Length + 1);
+				}
+			}
+			return settings.IniReadValue("Host", key);
+		}
+
+		private void LoadMasters(object sender, EventArgs e)
+		{
+			TNewErrors error;
+			int[] counts = bc.UpdateMasters(Setting("Master"), Setting("Password"), out error);
+			Log("Masters: " + error + (counts == null ? "" : ", scrips per exchange " + string.Join(",", Array.ConvertAll(counts, c => c.ToString()))));
+		}
+
+		private void Connect(object sender, EventArgs e)
+		{
+			string user = Setting("User");
+			IClientInfoToIQSRecord login = new IClientInfoToIQSRecord();
+			login.Header.MsgType = 'Q';
+			login.Header.MsgLen = (ushort)(Marshal.SizeOf(typeof(IClientInfoToIQSRecord)) - Marshal.SizeOf(typeof(THeaderRecord)));
+			login.FEUserID = user.PadRight(15).ToCharArray();
+			login.FEUserIDLength = (byte)user.Length;
+			login.FEUserName = user.PadRight(30).ToCharArray();
+			login.FEUserNameLength = (byte)user.Length;
+			login.Version = "1.0.0.0".PadRight(10).ToCharArray();
+			login.VersionLength = 7;
+			login.GetAllBO = 30;
+			login.AllScripsNseCash = 1;
+			login.AllScripsNseDeriv = 1;
+			login.AllScripsBseCash = 1;
+			login.AllowTotalBuySellQty = 1;
+			login.Junk = new byte[43];
+			bc.TcpConnectToIQS(bc.IQSIP, int.Parse(Setting("IQSPort")), login, DataOut);
+			Log("Connecting to " + bc.IQSIP + ":" + Setting("IQSPort") + " as " + user);
+		}
+
+		private void DataOut(IBcastCompleteRec[] records, TNewErrors error)
+		{
+			if (records == null || records.Length == 0)
+			{
+				Log("DataOut: " + error);
+				return;
+			}
+			foreach (IBcastCompleteRec rec in records)
+			{
+				Log(string.Format("DataOut: {0} {1} {2} LTP={3} LTQ={4} Qty={5} O={6} H={7} L={8} ATP={9} depth={10} {11}", rec.ExchChar, rec.ScripCode,
+					rec.Time, rec.LTP, rec.LTQ, rec.CumQty, rec.Open, rec.High, rec.Low, rec.ATP, rec.BidOffer == null ? 0 : rec.BidOffer.Length, error));
+			}
+		}
+
+		private void MsgOut(TNewMsgTypeOut type, object message)
+		{
+			Log("MsgOut: " + type + " " + message);
+		}
+
+		private void Log(string text)
+		{
+			if (InvokeRequired)
+			{
+				BeginInvoke(new Action<string>(Log), text);
+				return;
+			}
+			log.Items.Add(DateTime.Now.ToString("HH:mm:ss ") + text);
+			log.TopIndex = log.Items.Count - 1;
+		}
+
+		private void ShowChild(Form form)
+		{
+			form.MdiParent = this;
+			form.Show();
+		}
+
+		private TNewExchangesMO Exch()
+		{
+			return (TNewExchangesMO)Enum.Parse(typeof(TNewExchangesMO), exchBox.Text);
+		}
+
+		private char ExchChar()
+		{
+			DescriptionAttribute[] description = (DescriptionAttribute[])typeof(TNewExchangesMO).GetField(exchBox.Text).GetCustomAttributes(typeof(DescriptionAttribute), false);
+			return description[0].Description[0];
+		}
+
+		private int Code()
+		{
+			return int.Parse(codeBox.Text);
+		}
+
+		private static ToolStripMenuItem Menu(string text, params ToolStripItem[] items)
+		{
+			ToolStripMenuItem menu = new ToolStripMenuItem(text);
+			menu.DropDownItems.AddRange(items);
+			return menu;
+		}
+
+		private static ToolStripMenuItem Item(string text, EventHandler click)
+		{
+			return new ToolStripMenuItem(text, null, click);
+		}
+	}
+}

@@ -1,0 +1,2 @@
+// WinForms and libgdiplus under mono are not safe to drive from several test threads at once.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]

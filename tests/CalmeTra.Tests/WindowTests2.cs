@@ -1,0 +1,219 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using ColorPickerUi;
+using Xunit;
+
+namespace CalmeTra.Tests
+{
+    // J14, J16, J20, J22, J23: the signal tracker, spread watch, AWACS publish and Subscription windows.
+    public class WindowTests2
+    {
+        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+
+        private static object Call(object target, Type type, string name, params object[] args)
+        {
+            return type.GetMethod(name, Any, null, Array.ConvertAll(args, a => a.GetType()), null).Invoke(target, args);
+        }
+
+        private static T Field<T>(object target, string name)
+        {
+            return (T)target.GetType().GetField(name, Any).GetValue(target);
+        }
+
+        // Converter with an NSE cash scrip ACC (22, group 1) and its three futures (near/next/far expiry).
+        private static BroadCastConverterObj Converter()
+        {
+            BroadCastConverterObj bc = new BroadCastConverterObj();
+            bc.Exchanges = new BroadcastConverter[12];
+            for (int i = 0; i < 12; i++)
+            {
+                bc.Exchanges[i] = new BroadcastConverter();
+                List<object> rows = new List<object>();
+                if (i == 0)
+                {
+                    PairedRecord cash = new PairedRecord { FirstId = 2, LastId = 1 };
+                    cash.Label = new LabelRecord { Code = 'N', Start = 22, Group = 3, Text = "ACC" };
+                    rows.Add(cash);
+                }
+                if (i == 1)
+                {
+                    for (int k = 0; k < 3; k++)
+                    {
+                        PairedRecord fut = new PairedRecord();
+                        fut.Bar = new BarRecord { Marker = 'N', Sequence = 40001 + k, Group = 3, Code = "ACC", IsActive = 1, Mode = 0, Count = 1400000000 + k * 2600000, Description = "ACC FUT" };
+                        rows.Add(fut);
+                    }
+                }
+                bc.Exchanges[i].Initialize(i == 0 ? 'N' : (i == 1 ? 'N' : 'X'), i == 1 ? "NSEFO" : "NSE", 'C', "M" + i, 0, 0, 50, rows, TNewExchangesMO.NSE);
+            }
+            return bc;
+        }
+
+        private static CompositeRecord[] Signal(char action, int code, byte subRoute)
+        {
+            CompositeRecord[] batch = new CompositeRecord[1];
+            batch[0].TradeSignal.Exch = (byte)'N';
+            batch[0].TradeSignal.Code = code;
+            batch[0].TradeSignal.Action = action;
+            batch[0].TradeSignal.SignalRate = 100f;
+            batch[0].TradeSignal.StopLoss = 95f;
+            batch[0].TradeSignal.EntryStopLoss = 95f;
+            batch[0].TradeSignal.PeakPrice = 100f;
+            batch[0].TradeSignal.Status = "Identify".PadRight(20).ToCharArray();
+            batch[0].TradeSignal.StatusLength = 8;
+            batch[0].TradeSignal.SignalTime = 1300000000;
+            batch[0].TradeSignal.Reserved1 = subRoute;
+            return batch;
+        }
+
+        private static void Deliver(BroadCastConverterObj bc, byte route, CompositeRecord[] batch)
+        {
+            OrderRecord header = new OrderRecord { Route = route, Tier = (ushort)batch.Length, Depth = 1 };
+            foreach (BatchReplyHandler handler in bc.QuoteRecords) handler(header, batch);
+        }
+
+        [Fact]
+        public void SignalTrackerListsRoutedSignalsTracksLtpAndExportsCsv()
+        {
+            BroadCastConverterObj bc = Converter();
+            LanmeNixSignalTracker tracker = new LanmeNixSignalTracker(bc);
+
+            Deliver(bc, 63, Signal('B', 22, 0));
+            Deliver(bc, 68, Signal('S', 22, 64));
+            Assert.Equal(1, tracker.dgv_Positional.RowCount);
+            Assert.Equal("BUY", tracker.dgv_Positional[0, 0].Value);
+            Assert.Equal("ACC", tracker.dgv_Positional[1, 0].Value);
+            DataGridView weekly = Field<DataGridView>(tracker, "dgvSecondary");
+            Assert.Equal(1, weekly.RowCount);
+            Assert.Equal("SELL", weekly[0, 0].Value);
+
+            IBcastCompleteRec tick = new IBcastCompleteRec { ExchChar = 'N', ScripCode = 22, LTP = 104.5f, ZJunk3 = (byte)'A' };
+            tracker.feedClient(tick);
+            Assert.Equal(104.5f, Convert.ToSingle(tracker.dgv_Positional[4, 0].Value));
+            Assert.Equal(104.5f, Convert.ToSingle(weekly[4, 0].Value));
+
+            string csv = Path.GetTempFileName();
+            tracker.SaveCsvFileASDISPLAY(tracker.dgv_Positional, csv);
+            string[] lines = File.ReadAllLines(csv);
+            File.Delete(csv);
+            Assert.Equal(2, lines.Length);
+            Assert.Contains("ACC", lines[1]);
+            Assert.Contains("104.5", lines[1]);
+        }
+
+        [Fact]
+        public void OrderCellOfABuySignalReachesTheHostAsBuy()
+        {
+            BroadCastConverterObj bc = Converter();
+            List<KeyValuePair<TNewMsgTypeOut, object>> sent = new List<KeyValuePair<TNewMsgTypeOut, object>>();
+            bc.MsgOut = (type, msg) => sent.Add(new KeyValuePair<TNewMsgTypeOut, object>(type, msg));
+            LanmeNixSignalTracker tracker = new LanmeNixSignalTracker(bc);
+            Deliver(bc, 63, Signal('B', 22, 0));
+
+            Field<CheckBox>(tracker, "RiskCheckBox").Checked = true;
+            tracker.chk_Long_Sig.Checked = true;
+            Call(tracker.dgv_Positional, typeof(DataGridView), "OnCellClick", new DataGridViewCellEventArgs(0, 0));
+
+            Assert.Single(sent);
+            Assert.Equal(TNewMsgTypeOut.BUY, sent[0].Key);
+            Assert.StartsWith("N;22;ACC;100;", (string)sent[0].Value);
+        }
+
+        [Fact]
+        public void SpreadWatchComputesCashAndCalendarSpreadsFromTicks()
+        {
+            BroadCastConverterObj bc = Converter();
+            float[] closes = { 500f, 505f, 510f, 512f };
+            int[] codes = { 22, 40001, 40002, 40003 };
+            for (int i = 0; i < 4; i++)
+            {
+                OverlayRecord packet = new OverlayRecord { LeadingInt = codes[i], Selector = (byte)'G', HeadingValue = closes[i] };
+                bc.Exchanges[i == 0 ? 0 : 1].ProcessBroadcast(packet, false, null);
+            }
+            SpreadWatch watch = new SpreadWatch(bc);
+            Call(watch, typeof(SpreadWatch), "LoadSavedGroup", 'G', "1", false);
+            Call(watch, typeof(SpreadWatch), "btnRefresh_Click", watch, EventArgs.Empty);
+
+            DataGridView grid = Field<DataGridView>(watch, "dgvSpread");
+            Assert.Equal("ACC", grid[2, 0].Value);
+            float[] expected = { -5f, -10f, -5f, -7f, -2f };
+            for (int c = 0; c < 5; c++) Assert.Equal(expected[c], Convert.ToSingle(grid[7 + c, 0].Value));
+        }
+
+        [Fact]
+        public void AwacsPublishSendsARoute62MarketMessage()
+        {
+            TcpListener server = new TcpListener(IPAddress.Loopback, 0);
+            server.Start();
+            try
+            {
+                BroadCastConverterObj bc = Converter();
+                AwacsMessagePublish publish = new AwacsMessagePublish(bc);
+                bc.DataFeed.ConnectIqs("127.0.0.1", ((IPEndPoint)server.LocalEndpoint).Port, null);
+                using (TcpClient peer = server.AcceptTcpClient())
+                {
+                    Field<TextBox>(publish, "textBoxMarketMessage").Text = "Circuit filter revised";
+                    Field<ComboBox>(publish, "comboBoxMo").SelectedIndex = 0;
+                    Call(publish, typeof(AwacsMessagePublish), "buttonPublish_Click", publish, EventArgs.Empty);
+
+                    byte[] text = Encoding.ASCII.GetBytes("Circuit filter revised");
+                    List<byte> got = new List<byte>();
+                    peer.ReceiveTimeout = 5000;
+                    byte[] buffer = new byte[4096];
+                    int at = -1;
+                    while (at < 0 || got.Count < at + 250 + 4)
+                    {
+                        int n = peer.GetStream().Read(buffer, 0, buffer.Length);
+                        Assert.True(n > 0);
+                        for (int i = 0; i < n; i++) got.Add(buffer[i]);
+                        at = IndexOf(got.ToArray(), text);
+                    }
+                    byte[] all = got.ToArray();
+                    int start = at - 74 - 40;
+                    CodeRecord head = ErrorLogger.RawMemoryToStructure<CodeRecord>(new MemoryStream(all, start, 40));
+                    ExtendedBlock body = ErrorLogger.RawMemoryToStructure<ExtendedBlock>(new MemoryStream(all, start + 40, all.Length - start - 40));
+                    Assert.Equal(62, head.Priority);
+                    Assert.Equal(22, body.Index);
+                    Assert.Equal("Circuit filter revised", new string(body.Notes).Trim());
+                }
+            }
+            finally
+            {
+                server.Stop();
+            }
+        }
+
+        private static int IndexOf(byte[] data, byte[] part)
+        {
+            for (int i = 0; i + part.Length <= data.Length; i++)
+            {
+                int k = 0;
+                while (k < part.Length && data[i + k] == part[k]) k++;
+                if (k == part.Length) return i;
+            }
+            return -1;
+        }
+
+        [Fact]
+        public void PlacardClickTellsTheHostTheFeatureIsNotAllowed()
+        {
+            BroadCastConverterObj bc = new BroadCastConverterObj();
+            List<KeyValuePair<TNewMsgTypeOut, object>> sent = new List<KeyValuePair<TNewMsgTypeOut, object>>();
+            bc.MsgOut = (type, msg) => sent.Add(new KeyValuePair<TNewMsgTypeOut, object>(type, msg));
+            Subscription placard = new Subscription(bc);
+            placard.Mode = 3;
+            Call(placard, typeof(Form), "OnLoad", EventArgs.Empty);
+            Call(placard.Controls[0], typeof(Control), "OnClick", EventArgs.Empty);
+
+            Assert.Single(sent);
+            Assert.Equal(TNewMsgTypeOut.FEATURE_NOT_ALLOWED, sent[0].Key);
+            Assert.Equal(3, sent[0].Value);
+        }
+    }
+}
