@@ -15,6 +15,8 @@ namespace CalmeTraHost
 		private readonly Ini.IniFile settings;
 		private readonly string[] args;
 		private readonly DockPanel dockPanel = new DockPanel();
+		private PublishSignals publisher;
+		private LanmeNixSignalTracker signalTracker;
 		private readonly ListBox log = new ListBox();
 		private readonly ToolStripComboBox exchBox = new ToolStripComboBox();
 		private readonly ToolStripTextBox codeBox = new ToolStripTextBox();
@@ -25,6 +27,8 @@ namespace CalmeTraHost
 		{
 			this.args = args;
 			settings = new Ini.IniFile(Path.Combine(Application.StartupPath, "CalmeTraHost.ini"));
+			// The terminal's install provides the library's Configs folder (corporate actions, FUT.SPN).
+			Directory.CreateDirectory(Path.Combine(Application.StartupPath, "Intellect", "Configs"));
 			Text = "CalmeTra host";
 			Width = 1100;
 			Height = 750;
@@ -58,16 +62,17 @@ namespace CalmeTraHost
 				Item("Market movement", (s, e) => bc.RequestForMarketMovement(Exch(), Code())),
 				Item("Bid / offer", (s, e) => bc.RequestForBidOffer(Exch(), Code()))));
 			menu.Items.Add(Menu("&Windows", Item("Strategy", (s, e) => new StrategyForm(bc).Show(dockPanel)),
-				Item("Signal tracker", (s, e) => ShowChild(new LanmeNixSignalTracker(bc))),
+				Item("Signal tracker", (s, e) => ShowChild(signalTracker = new LanmeNixSignalTracker(bc))),
+				Item("Signal tracker CSV export", (s, e) => signalTracker.SaveAllGrids()),
 				Item("Events tracker", (s, e) => new EventsTracker(bc).Show(dockPanel)),
 				Item("Condition tracker", (s, e) => new Condition_Tracker(bc).Show(dockPanel)),
-				Item("Publish signals", (s, e) => new PublishSignals(bc).Show(dockPanel)),
+				Item("Publish signals", (s, e) => publisher.Show(dockPanel)),
 				Item("Market movement", (s, e) => new MarketMovement(bc).Show(dockPanel)),
 				Item("Spread watch", (s, e) => ShowChild(new SpreadWatch(bc))),
 				Item("Chat", (s, e) => new FrmChatBox(bc).Show(dockPanel)),
 				Item("AWACS messages", (s, e) => new AwacsMessagePublish(bc).Show(dockPanel))));
-			menu.Items.Add(Menu("&Groups", Item("Create / edit groups", (s, e) => new frmCreateGroupTrader(bc).ShowDialog(this)),
-				Item("Select group", (s, e) => new frmGroupSelect(bc).ShowDialog(this))));
+			menu.Items.Add(Menu("&Groups", Item("Create / edit groups", CreateGroup),
+				Item("Select group", (s, e) => { new frmGroupSelect(bc).ShowDialog(this); Log("Group: " + frmGroupSelect.FGrName + " " + frmGroupSelect.FGrCode); })));
 			menu.Items.Add(Menu("&Tools", Item("Study-file utility", (s, e) => bc.LoadStudiesOnLoadingUtility()),
 				Item("Calendar dates", (s, e) => bc.GetCalenderDates()), Item("Corporate actions", (s, e) => bc.UpdateCorpAct())));
 			Controls.Add(log);
@@ -89,13 +94,14 @@ namespace CalmeTraHost
 		protected override void OnShown(EventArgs e)
 		{
 			base.OnShown(e);
+			publisher = new PublishSignals(bc);
 			if (Setting("Master") != "")
 			{
 				LoadMasters(this, e);
 			}
 			if (Setting("Connect") == "1")
 			{
-				Connect(this, e);
+				BeginInvoke(new EventHandler(Connect), this, e);
 			}
 		}
 
@@ -116,6 +122,30 @@ namespace CalmeTraHost
 			TNewErrors error;
 			int[] counts = bc.UpdateMasters(Setting("Master"), Setting("Password"), out error);
 			Log("Masters: " + error + (counts == null ? "" : ", scrips per exchange " + string.Join(",", Array.ConvertAll(counts, c => c.ToString()))));
+		}
+
+		// A new user group named from the Name box; the saved user groups (U1 up to the next free code) are listed before and after.
+		private void CreateGroup(object sender, EventArgs e)
+		{
+			frmCreateGroupTrader form = new frmCreateGroupTrader(bc);
+			form.GrType = 'U';
+			form.GrCode = LogUserGroups();
+			form.GrName = nameBox.Text;
+			form.Action = Constants.ADD;
+			form.LabelGroupName.Text = form.GrName;
+			form.InitSG();
+			form.ShowDialog(this);
+			LogUserGroups();
+		}
+
+		private string LogUserGroups()
+		{
+			string next = bc.GrpMemGetNextGroup('U');
+			for (int i = 1; "U" + i != next; i++)
+			{
+				Log("User group U" + i + ": " + string.Join(", ", Array.ConvertAll(bc.GrpMemShortlistMemberOnTypeCode('U', "U" + i), m => m.Exch + ":" + m.Code + " " + new string(m.Name, 0, m.NameLength))));
+			}
+			return next;
 		}
 
 		private void Connect(object sender, EventArgs e)

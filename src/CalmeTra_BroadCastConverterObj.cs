@@ -364,7 +364,7 @@ namespace CalmeTra
         }
         public void ShowChartFor()
         {
-            scripSelectionForm.ShowDialog();
+            if (scripSelectionForm.ShowDialog() != DialogResult.Yes) return;
             SendScripCodeToIQSIfSelective(scripSelectionForm.FExch,scripSelectionForm.FCode,true);
             if (scripSelectionForm.Newwindow)
 				ShowChartFor(scripSelectionForm.FExch,scripSelectionForm.FCode,

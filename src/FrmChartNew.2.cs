@@ -207,6 +207,7 @@ namespace CalmeTra
                     this.axes[(int)this.Series[i].Byte8].Depth++;
                 }
             }
+            this.RecomputeStudies();
             if (this.FChartPeriod == '7')
             {
                 this.chartSettingsForm.SelectPeriod(Convert.ToString(this.IDayBarSize / 60));

@@ -400,7 +400,7 @@ namespace CalmeTra
                 if (direction == 1)
                 {
                     for (int column = 0; column < width; column++)
-                        downLine[(last - point) * width - column] = points[point];
+                        downLine[(last - point) * width + column] = points[point];
                 }
             }
         }

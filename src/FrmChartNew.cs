@@ -347,6 +347,6 @@ namespace CalmeTra
 
 		private ColorPickerUi.OverlayRecord2[] series;
 
-		private string activeElementName;
+		private string activeElementName = "Settings.ega";
 	}
 }

@@ -227,6 +227,7 @@ namespace CalmeTra
             if (lInstCodeLen < 0 || lInstCodeLen > file.Length - file.Position)
             {
                 file.Close();
+                Array.Resize(ref Groups, newIdx);
                 throw new InvalidDataException("Invalid name length in strategy file.");
             }
             bufferAndStrategyID = new byte[lInstCodeLen];                                              // Read the file name
@@ -245,6 +246,7 @@ namespace CalmeTra
             if (lStrategyCount < 0 || lStrategyCount > (file.Length - file.Position) / (sInstCode1.Length + 70))
             {
                 file.Close();
+                Array.Resize(ref Groups, newIdx);
                 throw new InvalidDataException("Invalid entry count in strategy file.");
             }
 
@@ -257,6 +259,7 @@ namespace CalmeTra
                 if (lStrategyInstCount < 0 || lStrategyInstCount >= lStrategyCount)
                 {
                     file.Close();
+                    Array.Resize(ref Groups, newIdx);
                     throw new InvalidDataException("Invalid entry index in strategy file.");
                 }
 

@@ -21,7 +21,7 @@ namespace CalmeTra
                 float min,max;
                 min = 0;
                 max = 0;
-                var myArray = series.AsEnumerable().Skip(FirstVisibleRecord).Take(LastVisibleRecord - FirstVisibleRecord).Where(c=>c!=11111111);
+                var myArray = series.AsEnumerable().Skip(FirstVisibleRecord).Take(LastVisibleRecord - FirstVisibleRecord).Where(c=>c!=11111111 && !float.IsNaN(c));
                 if (myArray.Count() <= 0) return;
                 min = myArray.Min();
                 max = myArray.Max();

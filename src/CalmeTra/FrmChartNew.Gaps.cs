@@ -45,7 +45,7 @@ namespace CalmeTra
 					Bars[lastBar].Ticks = Bars[lastBar].Ticks + quote.Volume;
 				}
 			}
-			Array.Resize(ref Bars, lastBar + 1);
+			Array.Resize(ref Bars, lastBar + 1 + FMaxRHSBarTick);
 			if (optionsPanel.ChartTypeCombo.SelectedIndex < 0)
 				ChartType = 3;
 			else
@@ -79,6 +79,7 @@ namespace CalmeTra
 		// pane frames of the visible panes
 		private void DrawPriceArea(Graphics g)
 		{
+			UpdateStudyRanges();
 			for (int axis = 0; axis < axes.Length; axis++)
 			{
 				if (axes[axis] == null || !axes[axis].IsVisible)
@@ -239,10 +240,14 @@ namespace CalmeTra
 			SaveChartImage();
 		}
 
-		// select all drawn objects of this chart in the objects list
+		// data table of the chart's bars (ChartTableForm, with its export menu)
 		private void OnSelectAllMenuItemClick(object sender, EventArgs e)
 		{
-			FillMatchingStudies();
+			Indicator.PopulateRows();
+			if (!Indicator.Visible)
+				Indicator.Show(this);
+			else
+				Indicator.BringToFront();
 		}
 
 		// price alert for this scrip

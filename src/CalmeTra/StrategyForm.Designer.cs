@@ -453,7 +453,7 @@ namespace CalmeTra
             this.StartButton.Name = "btnRemoveSignalFromWhere";
             this.StartButton.Size = new System.Drawing.Size(45, 27);
             this.StartButton.TabIndex = 30;
-            this.StartButton.Text = "Del";
+            this.StartButton.Text = "Generate";
             this.StartButton.UseVisualStyleBackColor = false;
             this.StartButton.Click += new System.EventHandler(this.ApplyCheckedRowStatus);
             // 
@@ -572,7 +572,7 @@ namespace CalmeTra
             // 
             this.DetailSelectColumn.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
             this.DetailSelectColumn.HeaderText = AppResources.EmbeddedStringTable.ReadString(35878);
-            this.DetailSelectColumn.Name = "dgvColEditable";
+            this.DetailSelectColumn.Name = "TradeScriptGeneration";
             // 
             // DetailActionColumn
             // 

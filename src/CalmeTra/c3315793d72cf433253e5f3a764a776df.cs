@@ -54,16 +54,16 @@ List<string> resultLines = new List<string>();
 string filePath = state.Title;
 string[] fileLines = System.IO.File.ReadAllLines(filePath);
 string headerStr = fileLines[0];
-string[] headers = headerStr.Split(',');
+string[] headers = headerStr.Split('|');
 resultLines.Add(headerStr + @",% Winning Trades,% Losing Trades,Profit Factor,Avg. Profit per Trade");
 for (int lineIndex = 1; lineIndex < fileLines.Length; lineIndex++)
 {
 string line = fileLines[lineIndex];
-string[] values = line.Split(',');
+string[] values = line.Split('|');
 int j = 0;
 for (int headerIndex = 0; headerIndex < headers.Length; headerIndex++)
 {
-string[] studyAndIndex = headers[headerIndex].Split('|');
+string[] studyAndIndex = headers[headerIndex].Split('.');
 int studyIndex = System.Convert.ToInt32(studyAndIndex[1]);
 TNewStudies studyName = (TNewStudies)Groups[state.JobId].OrderBooks[studyIndex].Info.Int92;
 switch (studyName)
@@ -208,7 +208,7 @@ break;
 }
 if (freeIndex < 0)
 return;
-string[] headersArr = ReportItems[itemIndex].Name.Split(',');
+string[] headersArr = ReportItems[itemIndex].Name.Split('|');
 string resultLine = ReportItems[itemIndex].Labels[0];
 ReportItems[itemIndex].Labels.RemoveAt(0);
 state.Files = headersArr;

@@ -130,13 +130,13 @@ namespace ColorPickerUi
 			isCollapse = true;
 			int num = 0;
 			string text = workItem.Settlement.Status;
-			char[] separator = new char[] { ',' };
+			char[] separator = new char[] { '|' };
 			string[] array = text.Split(separator);
 			for (int i = 0; i < workItem.Settlement.Files.Length; i++)
 			{
 				string[] array2 = workItem.Settlement.Files[i].Split(new char[]
 				{
-					'|'
+					'.'
 				});
 				int index = Convert.ToInt32(array2[1]);
 				TNewStudies studyType = (TNewStudies)workItem.OrderBooks[index].Info.Int92;

@@ -32,17 +32,17 @@ namespace CalmeTra
 				string text = string.Concat(new object[]
 				{
 					this.FExch,
-					Convert.ToChar(330),
+					StringLookup.EmbeddedStringTable.ReadString(330),
 					this.FCode,
-					Convert.ToChar(330),
+					StringLookup.EmbeddedStringTable.ReadString(330),
 					"0",
-					Convert.ToChar(330),
+					StringLookup.EmbeddedStringTable.ReadString(330),
 					ftrade_price,
-					Convert.ToChar(330),
+					StringLookup.EmbeddedStringTable.ReadString(330),
 					"0",
-					Convert.ToChar(330),
+					StringLookup.EmbeddedStringTable.ReadString(330),
 					"0",
-					Convert.ToChar(330),
+					StringLookup.EmbeddedStringTable.ReadString(330),
 					"0"
 				});
 				if (e.KeyCode == Keys.F1)

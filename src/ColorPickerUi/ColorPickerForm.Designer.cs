@@ -190,5 +190,48 @@ namespace ColorPickerUi
             this.ResumeLayout(false);
         }
         #endregion
+
+        private float[] pendingValues;
+
+        // Edit an existing study: build the study's page as a click on its row does, select its saved inputs and
+        // put its saved values into the value boxes the page shows (once the dialog is on screen).
+        internal void LoadStudyPage(CalmeTra.TNewStudies study, UshortTable inputs, float[] values)
+        {
+            string name = study.ToString().Replace('_', ' ');
+            for (int i = 0; i < ResultsGrid.RowCount; i++)
+            {
+                if (ResultsGrid[0, i].Value != null && ResultsGrid[0, i].Value.ToString() == name)
+                {
+                    ResultsGrid.CurrentCell = ResultsGrid[0, i];
+                    break;
+                }
+            }
+            HandleStudyCellClick(ResultsGrid, null);
+            System.Windows.Forms.ComboBox[] combos = { Controls.FirstIndex, Controls.SecondIndex, Controls.ThirdIndex, Controls.FourthIndex, Controls.FifthComboIndex, Controls.AlignSelector, Controls.BarSpacing };
+            ushort[] selected = { inputs.FirstIndex, inputs.SecondIndex, inputs.ThirdIndex, inputs.FourthIndex, inputs.FifthComboIndex, inputs.AlignSelector, inputs.BarSpacing };
+            for (int i = 0; i < combos.Length; i++)
+            {
+                if (selected[i] < combos[i].Items.Count)
+                    combos[i].SelectedIndex = selected[i];
+            }
+            MainTabs.SelectedIndex = 1;
+            pendingValues = values;
+            VisibleChanged -= FillPendingValues;
+            VisibleChanged += FillPendingValues;
+        }
+
+        private void FillPendingValues(object sender, System.EventArgs e)
+        {
+            if (!Visible || pendingValues == null)
+                return;
+            System.Windows.Forms.TextBox[] boxes = { Controls.txtStartDate, Controls.txtEndDate, Controls.txtSymbol, Controls.txtExchange, Controls.txtFilter, Controls.txtSort, Controls.txtGroup, Controls.txtColorScheme, Controls.txtFont, Controls.txtLayout };
+            int k = 0;
+            for (int i = 0; i < boxes.Length && k < pendingValues.Length; i++)
+            {
+                if (boxes[i].Visible)
+                    boxes[i].Text = pendingValues[k++].ToString(System.Globalization.CultureInfo.InvariantCulture);
+            }
+            pendingValues = null;
+        }
     }
 }

@@ -183,8 +183,8 @@ namespace CalmeTra
             
             sheetGridGroups.RowCount = 1;
             sheetGridGroups.Columns[0].Width = 200;
-            sheetGridGroups.Columns[1].Width = 0;
-            sheetGridGroups.Columns[2].Width = 0;
+            sheetGridGroups.Columns[1].Width = sheetGridGroups.Columns[1].MinimumWidth;
+            sheetGridGroups.Columns[2].Width = sheetGridGroups.Columns[2].MinimumWidth;
             sheetGridGroups.Rows[0].Cells[0].Value = "";
             sheetGridGroups.Rows[0].Cells[1].Value = "";
             sheetGridGroups.Rows[0].Cells[2].Value = "";

@@ -42,6 +42,7 @@ namespace ColorPickerUi
         public System.Windows.Forms.TextBox PathTextBox;
         public System.Windows.Forms.Label SecretLabel;
         public System.Windows.Forms.TextBox SecretTextBox;
+        public System.Windows.Forms.Button SettingsButton;
         internal ColorPickerForm StrategyPanel;
         private System.ComponentModel.IContainer components = null;
 
@@ -129,6 +130,7 @@ namespace ColorPickerUi
             this.PathTextBox = new System.Windows.Forms.TextBox();
             this.SecretLabel = new System.Windows.Forms.Label();
             this.SecretTextBox = new System.Windows.Forms.TextBox();
+            this.SettingsButton = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
             // PrimaryComboFirst
@@ -166,6 +168,7 @@ namespace ColorPickerUi
             // PrimaryComboTop
             // 
             this.PrimaryComboTop.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.PrimaryComboTop.Items.AddRange(new object[] { "High", "Low", "Close" });
             this.PrimaryComboTop.Location = new System.Drawing.Point(8, 112);
             this.PrimaryComboTop.Name = "PrimaryComboTop";
             this.PrimaryComboTop.Size = new System.Drawing.Size(200, 21);
@@ -174,6 +177,7 @@ namespace ColorPickerUi
             // PrimaryComboHigh
             // 
             this.PrimaryComboHigh.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.PrimaryComboHigh.Items.AddRange(new object[] { "High", "Low", "Close" });
             this.PrimaryComboHigh.Location = new System.Drawing.Point(8, 138);
             this.PrimaryComboHigh.Name = "PrimaryComboHigh";
             this.PrimaryComboHigh.Size = new System.Drawing.Size(200, 21);
@@ -182,6 +186,7 @@ namespace ColorPickerUi
             // PrimaryComboMid
             // 
             this.PrimaryComboMid.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.PrimaryComboMid.Items.AddRange(new object[] { "High", "Low", "Close" });
             this.PrimaryComboMid.Location = new System.Drawing.Point(8, 164);
             this.PrimaryComboMid.Name = "PrimaryComboMid";
             this.PrimaryComboMid.Size = new System.Drawing.Size(200, 21);
@@ -222,6 +227,7 @@ namespace ColorPickerUi
             // SecondaryComboTop
             // 
             this.SecondaryComboTop.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.SecondaryComboTop.Items.AddRange(new object[] { "High", "Low", "Close" });
             this.SecondaryComboTop.Location = new System.Drawing.Point(8, 294);
             this.SecondaryComboTop.Name = "SecondaryComboTop";
             this.SecondaryComboTop.Size = new System.Drawing.Size(200, 21);
@@ -230,6 +236,7 @@ namespace ColorPickerUi
             // SecondaryComboMid
             // 
             this.SecondaryComboMid.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.SecondaryComboMid.Items.AddRange(new object[] { "High", "Low", "Close" });
             this.SecondaryComboMid.Location = new System.Drawing.Point(218, 8);
             this.SecondaryComboMid.Name = "SecondaryComboMid";
             this.SecondaryComboMid.Size = new System.Drawing.Size(200, 21);
@@ -238,6 +245,7 @@ namespace ColorPickerUi
             // SecondaryComboAlt
             // 
             this.SecondaryComboAlt.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.SecondaryComboAlt.Items.AddRange(new object[] { "High", "Low", "Close" });
             this.SecondaryComboAlt.Location = new System.Drawing.Point(218, 34);
             this.SecondaryComboAlt.Name = "SecondaryComboAlt";
             this.SecondaryComboAlt.Size = new System.Drawing.Size(200, 21);
@@ -246,6 +254,7 @@ namespace ColorPickerUi
             // MeasureComboB
             // 
             this.MeasureComboB.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.MeasureComboB.Items.AddRange(new object[] { "Rs", "%" });
             this.MeasureComboB.Location = new System.Drawing.Point(218, 60);
             this.MeasureComboB.Name = "MeasureComboB";
             this.MeasureComboB.Size = new System.Drawing.Size(200, 21);
@@ -254,6 +263,7 @@ namespace ColorPickerUi
             // MeasureComboA
             // 
             this.MeasureComboA.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.MeasureComboA.Items.AddRange(new object[] { "Close", "Signal Rate" });
             this.MeasureComboA.Location = new System.Drawing.Point(218, 86);
             this.MeasureComboA.Name = "MeasureComboA";
             this.MeasureComboA.Size = new System.Drawing.Size(200, 21);
@@ -414,6 +424,15 @@ namespace ColorPickerUi
             this.SecretTextBox.Size = new System.Drawing.Size(200, 21);
             this.SecretTextBox.TabIndex = 33;
             // 
+            // SettingsButton: money, stops and rules (FormStrategySettings)
+            // 
+            this.SettingsButton.Location = new System.Drawing.Point(428, 190);
+            this.SettingsButton.Name = "SettingsButton";
+            this.SettingsButton.Size = new System.Drawing.Size(120, 23);
+            this.SettingsButton.TabIndex = 34;
+            this.SettingsButton.Text = "Strategy Settings";
+            this.SettingsButton.Click += new System.EventHandler(this.SettingsButton_Click);
+            // 
             // SettingsPanel2
             // 
             this.Controls.Add(this.PrimaryComboFirst);
@@ -450,11 +469,18 @@ namespace ColorPickerUi
             this.Controls.Add(this.PathTextBox);
             this.Controls.Add(this.SecretLabel);
             this.Controls.Add(this.SecretTextBox);
+            this.Controls.Add(this.SettingsButton);
             this.Name = "SettingsPanel2";
             this.Size = new System.Drawing.Size(860, 330);
             this.ResumeLayout(false);
             this.PerformLayout();
         }
         #endregion
+
+        private void SettingsButton_Click(object sender, System.EventArgs e)
+        {
+            StrategyPanel.StrategySettings.Show();
+            StrategyPanel.StrategySettings.BringToFront();
+        }
     }
 }

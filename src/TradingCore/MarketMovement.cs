@@ -482,7 +482,7 @@ namespace CalmeTra
             value.HeaderText = "Value";
 
 
-            dataGridView_MarketMovement.Columns.AddRange(new DataGridViewColumn[] { Date, Open, high, low, close, atp, volume, value });
+            dataGridView_MarketMovement.Columns.AddRange(new DataGridViewColumn[] { Date, Open, high, low, close, volume, value, atp });
         }
 
         internal bool LoadRows()

@@ -376,7 +376,9 @@ namespace IqsServer
 			{
 				case 101:
 					user = Encoding.ASCII.GetString(req, 22, Math.Min((int)req[21], 15)).Trim();
-					Send(Reply(101, 1, 1, new byte[] { Market.LoginStatus }, req, ' ', 0));
+					byte[] login = Reply(101, 1, 1, new byte[] { Market.LoginStatus }, req, ' ', 0);
+					login[2] = (byte)'P'; // Venue 'P': this user may publish (PublishSignals waits for it)
+					Send(login);
 					Send(Reply(102, 66, Market.Rights.Count, Market.Rights.SelectMany(x => x).ToArray(), req, ' ', 0));
 					Send(Reply(2, 22, Market.CorpActs.Count, Market.CorpActs.SelectMany(x => x).ToArray(), req, ' ', 0));
 					break;
@@ -475,7 +477,7 @@ namespace IqsServer
 		{
 			StratSession[] all;
 			lock (sessions)
-				all = sessions.Where(s => s != this && s.port == 1 && (toUser == null || s.user == toUser)).ToArray();
+				all = sessions.Where(s => s != this && s.port == 1 && (toUser == null || string.Equals(s.user, toUser, StringComparison.OrdinalIgnoreCase))).ToArray();
 			foreach (StratSession s in all)
 			{
 				try { s.Send(msg); }

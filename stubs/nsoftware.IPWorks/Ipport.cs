@@ -96,6 +96,9 @@ namespace nsoftware.IPWorks
 
 		public void Connect(string host, int port)
 		{
+			// IP*Works fires its events through window messages: on a thread that runs a message loop, give InvokeThrough its window.
+			if (InvokeThrough != null && !InvokeThrough.IsHandleCreated && Application.MessageLoop)
+				GC.KeepAlive(InvokeThrough.Handle);
 			TcpClient connecting = new TcpClient();
 			string value;
 			if (settings.TryGetValue("InBufferSize", out value))

@@ -91,7 +91,8 @@ namespace CalmeTra.Tests
             BroadCastConverterObj bc = Converter();
             FrmChartNew chart = new FrmChartNew('7', bc);
             chart.Configure('N', Code, "RELIANCE", 'N', 0, bc.Exchanges[0].FindScripIndex(Code));
-            Assert.Equal(3, chart.Bars.Length);
+            Assert.Equal(2, chart.FNextRHSBarTick);
+            Assert.True(chart.Bars.Length >= chart.LastVisibleRecord);
             Assert.Equal(start + 120, chart.Bars[2].Id);
             Assert.Equal(203f, chart.Bars[2].Heading);
         }
@@ -126,9 +127,7 @@ namespace CalmeTra.Tests
             FrmChartNew chart = DailyChart(bc, 'D');
             typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(chart, new object[] { new KeyEventArgs(Keys.F1) });
             Assert.Equal(TNewMsgTypeOut.BUY, sent);
-            Assert.StartsWith("N", text);
-            Assert.Contains("2885", text);
-            Assert.Contains(2501.5f.ToString(), text);
+            Assert.Equal("N,2885,0," + 2501.5f + ",0,0,0", text);
         }
     }
 }

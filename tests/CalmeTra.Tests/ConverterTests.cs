@@ -311,6 +311,11 @@ namespace CalmeTra.Tests
             TMemberRecord[] members = bc.GrpMemShortlistMemberOnTypeCode('U', form.GrCode);
             Assert.Single(members);
             Assert.Equal(2885, members[0].Code);
+
+            frmGroupSelect select = new frmGroupSelect(bc);
+            select.Show();
+            Assert.Equal(8, select.comboBoxGroupCate.Items.Count);
+            select.Dispose();
         }
 
         [Fact]

@@ -50,6 +50,61 @@ namespace CalmeTra.Tests
             return name;
         }
 
+        // A Strategy_Pro strategy: entries 0-1 empty, 2 the system (long entry = entry 3, short entry = entry 4,
+        // triggers high/low), 3 close crossing above the level, 4 close crossing below it, 5 a Super Trend to sweep.
+        private static string ProStrategyFile(string name, float level)
+        {
+            PackedRecord[] entries = new PackedRecord[6];
+            entries[2].Int92 = (int)TNewStudies.Strategy_Pro;
+            entries[2].Header47.FirstIndex = 3 + 4;
+            entries[2].Header47.FifthComboIndex = 4 + 4;
+            entries[2].Header47.ChoiceNine = 3;
+            entries[2].Header47.ChoiceTen = 4;
+            entries[2].Header108.FirstIndex = 2;
+            entries[2].Header108.FifthComboIndex = 2;
+            entries[2].Variant243H.Side = 2;
+            entries[2].Variant243H.Kind = 2;
+            entries[2].Variant243H.OfferQty = -100000;
+            entries[2].Variant243H.BidQty = 1;
+            entries[2].Variant243H.BidRate = 100000f;
+            entries[3].Int92 = (int)TNewStudies.Cut_Level_Up;
+            entries[4].Int92 = (int)TNewStudies.Cut_Level_Down;
+            for (int i = 3; i <= 4; i++)
+            {
+                entries[i].Header47.FirstIndex = 5;
+                entries[i].Byte97 = 3;
+                entries[i].Variant243F.Level = level;
+            }
+            entries[5].Int92 = (int)TNewStudies.Super_Trend;
+            List<byte> b = new List<byte>();
+            b.AddRange(BitConverter.GetBytes(3));
+            b.AddRange(Encoding.ASCII.GetBytes("PRO"));
+            b.Add((byte)'N');
+            b.AddRange(BitConverter.GetBytes(Code));
+            b.AddRange(BitConverter.GetBytes(60));
+            b.Add((byte)'C');
+            b.AddRange(BitConverter.GetBytes(entries.Length));
+            for (int i = 0; i < entries.Length; i++)
+            {
+                b.AddRange(BitConverter.GetBytes(i));
+                b.AddRange(ErrorLogger.ToBytes(entries[i]));
+                b.AddRange(Encoding.ASCII.GetBytes(((TNewStudies)entries[i].Int92).ToString().PadRight(50)));
+                b.AddRange(new byte[20]);
+            }
+            File.WriteAllBytes(name, b.ToArray());
+            return name;
+        }
+
+        // Minute bars of the scrip on 10-12-2026 from 09:15, one close each.
+        private static SensorSample[] Bars(params float[] closes)
+        {
+            SensorSample[] bars = new SensorSample[closes.Length];
+            int start = (int)(new DateTime(2026, 12, 10, 9, 15, 0) - new DateTime(1980, 1, 1)).TotalSeconds;
+            for (int i = 0; i < closes.Length; i++)
+                bars[i] = new SensorSample { Id = start + 60 * i, Altitude = closes[i], Longitude = closes[i] + 0.5f, Latitude = closes[i] - 0.5f, Heading = closes[i], Ticks = 100 };
+            return bars;
+        }
+
         private static object Call(object owner, string method, params object[] args)
         {
             try
@@ -93,6 +148,7 @@ namespace CalmeTra.Tests
 
             InvalidDataException e = Assert.Throws<InvalidDataException>(() => Call(form, "LoadDataFile", path, 0));
             Assert.Equal("Invalid name length in strategy file.", e.Message);
+            Assert.Empty(Field<ScripDetailRecord[]>(form, "Groups"));
         }
 
         [Fact]
@@ -138,6 +194,59 @@ namespace CalmeTra.Tests
             Assert.Equal(10, settings.ParamGrid[10, 0].Value);
             Assert.Equal(3, settings.ParamGrid[10, 1].Value);
             Assert.Equal(30, target[3, 0].Value);
+        }
+            [Fact]
+        public void RunningStrategyGivesABuySignalWhenTheCloseCrossesAboveTheLevel()
+        {
+            BroadCastConverterObj bc;
+            StrategyForm form = Window(out bc);
+            Call(form, "LoadDataFile", ProStrategyFile(EmbeddedStringTable.ReadString(2183) + "_PRO.bin", 3f), 0);
+            ScripDetailRecord[] groups = Field<ScripDetailRecord[]>(form, "Groups");
+            groups[0].Trades[0].Bars = Bars(1f, 2f, 4f, 5f);
+            groups[0].Flags = RunState.RUNNING;
+
+            // the first tick of a new minute closes the bar before it and runs the strategy
+            IBcastCompleteRec tick = new IBcastCompleteRec { ZJunk3 = 65, ExchChar = 'N', ScripCode = Code, Time = groups[0].Trades[0].Bars[3].Id + 60, LTP = 6f, CumQty = 500 };
+            form.ApplyCompleteRecord(tick);
+
+            LongRecord[] signals = groups[0].Trades[0].Signals;
+            Assert.NotNull(signals);
+            Assert.NotEmpty(signals);
+            Assert.Equal(0, signals[0].Kind);
+            Assert.Equal(groups[0].Trades[0].Bars[2].Id, signals[0].Width);
+        }
+
+        [Fact]
+        public void OptimisationSweepFileIsReadBackIntoTheBackTest()
+        {
+            BroadCastConverterObj bc;
+            StrategyForm form = Window(out bc);
+            Directory.CreateDirectory(BroadCastConverterObj.ThemeDirectory);
+            Call(form, "LoadDataFile", ProStrategyFile(EmbeddedStringTable.ReadString(2183) + "_SWEEP.bin", 3f), 0);
+            ScripDetailRecord[] groups = Field<ScripDetailRecord[]>(form, "Groups");
+            groups[0].Trades[0].Bars = Bars(1f, 2f, 4f, 5f, 2f);
+            object[] series = { groups[0].Trades[0] };
+            typeof(StrategyForm).GetMethod("RebuildSeries", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, series);
+            groups[0].Trades[0] = (ProductSeries)series[0];
+            StrategyParamSettings settings = new StrategyParamSettings();
+            settings.thisText = "SweepTest";
+            settings.ParamGrid.Rows.Add(new object[] { 0, 5, 1, true, "Super_Trend/Pro/Buy", 5, 5, 6, 1, false, 0 });
+            settings.ParamGrid.Rows.Add(new object[] { 0, 5, 2, true, "Super_Trend/Pro/SignalBuy", 1.5m, 1.5m, 2.5m, 0.5m, false, 0 });
+            Field<System.Collections.Hashtable>(form, "ParamSettingsByCode")[0] = settings;
+            string path = BroadCastConverterObj.ThemeDirectory + "SweepTest.txt";
+            File.WriteAllText(path, "");
+
+            WorkerState state = default(WorkerState);
+            Call(form, "WriteIntSweep", state, settings, 0, new System.Data.DataTable(), path, "|Super_Trend" + EmbeddedStringTable.ReadString(33075) + "5.1", "Super_Trend" + EmbeddedStringTable.ReadString(33075) + "5.1");
+            Call(form, "WriteDecimalSweep", state, settings, 1, new System.Data.DataTable(), path, "|Super_Trend" + EmbeddedStringTable.ReadString(33100) + "5.2", "Super_Trend" + EmbeddedStringTable.ReadString(33100) + "5.2");
+            state.Title = path;
+            state.Worker = new System.ComponentModel.BackgroundWorker { WorkerReportsProgress = true };
+            List<string> lines = (List<string>)Call(form, "BuildResultLines", state);
+
+            Assert.Equal(7, lines.Count);
+            Assert.StartsWith("6|2.5,", lines[6]);
+            Assert.Equal(6, groups[0].OrderBooks[5].Info.Variant243D.Minimum);
+            Assert.Equal(2.5f, groups[0].OrderBooks[5].Info.Variant243D.Ratio);
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using ColorPickerUi;
@@ -145,6 +146,7 @@ namespace CalmeTra.Tests
             Assert.Equal(2, grid.RowCount);
             Assert.Equal("101.00", grid[1, 0].Value);
             Assert.Equal("102.00", grid[2, 1].Value);
+            Assert.Equal("101.25", grid[grid.Columns.Cast<DataGridViewColumn>().First(c => c.HeaderText == "ATP").Index, 0].Value);
         }
 
         [Fact]

@@ -89,6 +89,7 @@ namespace CalmeTra.Tests
             Assert.Equal(1, tracker.dgv_Positional.RowCount);
             Assert.Equal("BUY", tracker.dgv_Positional[0, 0].Value);
             Assert.Equal("ACC", tracker.dgv_Positional[1, 0].Value);
+            Assert.True(tracker.dgv_Positional.Rows[0].Visible);
             DataGridView weekly = Field<DataGridView>(tracker, "dgvSecondary");
             Assert.Equal(1, weekly.RowCount);
             Assert.Equal("SELL", weekly[0, 0].Value);

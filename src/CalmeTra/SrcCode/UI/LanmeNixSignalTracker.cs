@@ -15,7 +15,7 @@ namespace CalmeTra
         static Color activeColor = ColorTranslator.FromHtml("#009900");
         static Color downColor = ColorTranslator.FromHtml("#ff0000");
         static NativeBeeper defaultMode = NativeBeeper.Instance;
-        List<string> activeStatuses = new List<string> { "Identify", "KalkiOption_New", "KalkiOption_New", "TGSignalLastUpdateAll", "TGSignalLastUpdateAll_Advance", "TGSignalLastUpdateAll_Swing", "TGSignalLastUpdateAll_Positional" };
+        List<string> activeStatuses = new List<string> { "Identify", "KalkiOption_New", "KalkiOption_New", "TGSignalLastUpdateAll", "TGSignalLastUpdateAll_Advance", "TGSignalLastUpdateAll_Swing", "TGSignalLastUpdateAll_Positional", "VN_", "KV_", "ML_BL", "M_BL", "BL_KL", "ML_KL" };
         private BroadCastConverterObj broadCastConverter;
         private BroadcastConverter[] TradeSymbols;
         private DateTime baseTime = new DateTime(1980, 1, 1, 0, 0, 0);
