@@ -27,8 +27,6 @@ namespace CalmeTraHost
 		{
 			this.args = args;
 			settings = new Ini.IniFile(Path.Combine(Application.StartupPath, "CalmeTraHost.ini"));
-			// The terminal's install provides the library's Configs folder (corporate actions, FUT.SPN).
-			Directory.CreateDirectory(Path.Combine(Application.StartupPath, "Intellect", "Configs"));
 			Text = "CalmeTra host";
 			Width = 1100;
 			Height = 750;

@@ -156,6 +156,10 @@ namespace CalmeTra
             hardwareIdBuilder = new System.Text.StringBuilder(100);
             int cnt = ColorPickerUi.NativeIni.ReadIniString(ColorPickerUi.EmbeddedStringTable.ReadString(75488), hardwareIdBuilder, 100);
 
+            foreach (string folder in new string[] { DataDirectory, LogDirectory, ConfigDirectory, CacheDirectory, IniFolder, ExportDirectory, ReportDirectory, ImageDirectory, PluginDirectory, ThemeDirectory, AlertDirectory, UpdateDirectory, LayoutDirectory })
+            {
+                System.IO.Directory.CreateDirectory(folder);
+            }
             groupManager = new ColorPickerUi.RecordStore();
             groupManager.LoadExchangeTable();
             if (!System.IO.File.Exists(RootDirectory + ColorPickerUi.EmbeddedStringTable.ReadString(75519)))
