@@ -16,12 +16,13 @@ namespace CalmeTraHost
 		private readonly string[] args;
 		private readonly DockPanel dockPanel = new DockPanel();
 		private PublishSignals publisher;
+		private AwacsMessagePublish awacs;
 		private LanmeNixSignalTracker signalTracker;
 		private readonly ListBox log = new ListBox();
-		private readonly ToolStripComboBox exchBox = new ToolStripComboBox();
-		private readonly ToolStripTextBox codeBox = new ToolStripTextBox();
-		private readonly ToolStripTextBox nameBox = new ToolStripTextBox();
-		private readonly ToolStripComboBox periodBox = new ToolStripComboBox();
+		private readonly ComboBox exchBox = new ComboBox();
+		private readonly TextBox codeBox = new TextBox();
+		private readonly TextBox nameBox = new TextBox();
+		private readonly ComboBox periodBox = new ComboBox();
 
 		public MainForm(string[] args)
 		{
@@ -44,8 +45,10 @@ namespace CalmeTraHost
 			nameBox.Text = Setting("Name");
 			periodBox.Items.AddRange(new object[] { "I", "7", "D", "W", "M", "Q", "H", "Y" });
 			periodBox.SelectedIndex = 2;
-			ToolStrip scripBar = new ToolStrip(new ToolStripItem[] { new ToolStripLabel("Exchange"), exchBox, new ToolStripLabel("Code"), codeBox,
-				new ToolStripLabel("Name"), nameBox, new ToolStripLabel("Period"), periodBox });
+			FlowLayoutPanel scripBar = new FlowLayoutPanel();
+			scripBar.Dock = DockStyle.Top;
+			scripBar.Height = 30;
+			scripBar.Controls.AddRange(new Control[] { Caption("Exchange"), exchBox, Caption("Code"), codeBox, Caption("Name"), nameBox, Caption("Period"), periodBox });
 			MenuStrip menu = new MenuStrip();
 			menu.Items.Add(Menu("&File", Item("Load masters", LoadMasters), Item("Connect", Connect), Item("Exit", (s, e) => Close())));
 			menu.Items.Add(Menu("&Chart", Item("Open chart (scrip search)", (s, e) => bc.ShowChartFor()),
@@ -68,7 +71,7 @@ namespace CalmeTraHost
 				Item("Market movement", (s, e) => new MarketMovement(bc).Show(dockPanel)),
 				Item("Spread watch", (s, e) => ShowChild(new SpreadWatch(bc))),
 				Item("Chat", (s, e) => new FrmChatBox(bc).Show(dockPanel)),
-				Item("AWACS messages", (s, e) => new AwacsMessagePublish(bc).Show(dockPanel))));
+				Item("AWACS messages", (s, e) => awacs.Show(dockPanel))));
 			menu.Items.Add(Menu("&Groups", Item("Create / edit groups", CreateGroup),
 				Item("Select group", (s, e) => { new frmGroupSelect(bc).ShowDialog(this); Log("Group: " + frmGroupSelect.FGrName + " " + frmGroupSelect.FGrCode); })));
 			menu.Items.Add(Menu("&Tools", Item("Study-file utility", (s, e) => bc.LoadStudiesOnLoadingUtility()),
@@ -92,7 +95,6 @@ namespace CalmeTraHost
 		protected override void OnShown(EventArgs e)
 		{
 			base.OnShown(e);
-			publisher = new PublishSignals(bc);
 			if (Setting("Master") != "")
 			{
 				LoadMasters(this, e);
@@ -119,6 +121,12 @@ namespace CalmeTraHost
 		{
 			TNewErrors error;
 			int[] counts = bc.UpdateMasters(Setting("Master"), Setting("Password"), out error);
+			if (error == TNewErrors.None && publisher == null)
+			{
+				// The terminal builds these two with the masters, before login: they read the scrips and the login reply.
+				publisher = new PublishSignals(bc);
+				awacs = new AwacsMessagePublish(bc);
+			}
 			Log("Masters: " + error + (counts == null ? "" : ", scrips per exchange " + string.Join(",", Array.ConvertAll(counts, c => c.ToString()))));
 		}
 
@@ -218,6 +226,15 @@ namespace CalmeTraHost
 		private int Code()
 		{
 			return int.Parse(codeBox.Text);
+		}
+
+		private static Label Caption(string text)
+		{
+			Label label = new Label();
+			label.Text = text;
+			label.AutoSize = true;
+			label.Margin = new Padding(6, 7, 0, 0);
+			return label;
 		}
 
 		private static ToolStripMenuItem Menu(string text, params ToolStripItem[] items)

@@ -242,15 +242,15 @@ namespace CalmeTra
             int i = 0;
             while (i < this.spreadRows.Length)
             {
-                this.spreadRows[i].CashNear.Price = this.exchanges[num].ScripRecords[this.spreadRows[i].CashNear.Index].LastPrice;
+                this.spreadRows[i].CashNear.Price = this.exchanges[num].ScripRecords[this.spreadRows[i].CashNear.Index].PriceChange;
                 this.spreadRows[i].CashNext.Price = this.spreadRows[i].CashNear.Price;
-                this.spreadRows[i].NearNext.Price = this.exchanges[num2].ScripRecords[this.spreadRows[i].NearNext.Index].LastPrice;
+                this.spreadRows[i].NearNext.Price = this.exchanges[num2].ScripRecords[this.spreadRows[i].NearNext.Index].PriceChange;
                 this.spreadRows[i].CashNear.OtherPrice = this.spreadRows[i].NearNext.Price;
                 this.spreadRows[i].NearFar.Price = this.spreadRows[i].NearNext.Price;
-                this.spreadRows[i].NextFar.Price = this.exchanges[num2].ScripRecords[this.spreadRows[i].NextFar.Index].LastPrice;
+                this.spreadRows[i].NextFar.Price = this.exchanges[num2].ScripRecords[this.spreadRows[i].NextFar.Index].PriceChange;
                 this.spreadRows[i].CashNext.OtherPrice = this.spreadRows[i].NextFar.Price;
                 this.spreadRows[i].NearNext.OtherPrice = this.spreadRows[i].NextFar.Price;
-                this.spreadRows[i].NextFar.OtherPrice = this.exchanges[num2].ScripRecords[this.spreadRows[i].NextFar.OtherIndex].LastPrice;
+                this.spreadRows[i].NextFar.OtherPrice = this.exchanges[num2].ScripRecords[this.spreadRows[i].NextFar.OtherIndex].PriceChange;
                 this.spreadRows[i].NearFar.OtherPrice = this.spreadRows[i].NextFar.OtherPrice;
                 this.spreadRows[i].CashNear.Spread = this.spreadRows[i].CashNear.Price - this.spreadRows[i].CashNear.OtherPrice;
                 this.spreadRows[i].CashNext.Spread = this.spreadRows[i].CashNext.Price - this.spreadRows[i].CashNext.OtherPrice;

@@ -92,7 +92,7 @@ namespace CalmeTra
 
 			for (int i = 0; i < SelectionGrid.Rows.Count; ++i)
 			{
-				bool bSelected = Convert.ToBoolean(SelectionGrid.Rows[i].Cells["TradeScriptGeneration"].Value);
+				bool bSelected = Convert.ToBoolean(SelectionGrid.Rows[i].Cells["promoteToProduction"].Value);
 				if (!bSelected)        //skip the rows not selected in the grid
 				{
 					continue;

@@ -380,7 +380,7 @@ namespace CalmeTra
 				case 'F'		:
 					for (int cntr1 = 0; cntr1 < fiboSequence.Count; cntr1++)
 					{
-						tx = (IndexToPaneX (series [icntr1].Alt.Bid.BarId + 1 + fiboSequence [cntr1]));
+						tx = (IndexToPaneX (FindBarIndex2 (series [icntr1].Alt.Bid.BarId) + 1 + fiboSequence [cntr1]));
 						if (cntr1 == 0 || cntr1 == 1)
 						{
 							mychartgraph.DrawLine (Pens.Yellow, tx, axes [series [icntr1].Count].Bounds.Bottom, tx, axes [series [icntr1].Count].Bounds.Top);
@@ -392,7 +392,7 @@ namespace CalmeTra
 							}
 						}
 					}
-					tx = (IndexToPaneX (series [icntr1].Alt.Bid.BarId));
+					tx = (IndexToPaneX (FindBarIndex2 (series [icntr1].Alt.Bid.BarId)));
 					mychartgraph.DrawString (i.ToString (), Font, textBrush, tx, axes [series [icntr1].Count].Bounds.Bottom - 20);
 					break;
 				case 'G'		:

@@ -106,17 +106,27 @@ namespace CalmeTra
                 case TNewStudies.Stochastics:
                 case TNewStudies.Aroon:
                 case TNewStudies.Super_Trend:
+                case TNewStudies.Band_Percentage:
+                case TNewStudies.Percent_Band:
+                case TNewStudies.Two_Lines:
+                case TNewStudies.Aroon_Oscillator:
+                case TNewStudies.Super_Trend_Buy_Sell_Lines:
                     return 2;
                 case TNewStudies.Three_Averages:
                 case TNewStudies.Keltner_Channel:
                 case TNewStudies.Linear_Regression:
                 case TNewStudies.Avg_Directional_Movement:
+                case TNewStudies.Directional_Movement_Index_Rating:
                     return 3;
                 case TNewStudies.Heikin_Ashi:
                 case TNewStudies.Ichimoku_Cloud:
+                case TNewStudies.Signal_Swing_Reversal:
                     return 4;
+                case TNewStudies.Level_Lines:
+                    return 6;
                 default:
-                    return 1;
+                    // signal studies: a buy line and a sell line
+                    return study >= TNewStudies.Anding_of_Signals && study <= TNewStudies.Signal_Swing_Reversal ? 2 : 1;
             }
         }
 
@@ -180,7 +190,6 @@ namespace CalmeTra
             switch ((TNewStudies)Series[index].Int92)
             {
                 case TNewStudies.Average:
-                case TNewStudies.Percentage_of_Line:
                     Bind(ref Series[index].Variant243G.Period, v, 0, store);
                     Bind(ref Series[index].Variant243G.Length, v, 1, store);
                     break;
@@ -208,19 +217,145 @@ namespace CalmeTra
                 case TNewStudies.ATR:
                 case TNewStudies.ATR_Percent:
                 case TNewStudies.Chande_Momentum_Oscillator:
-                case TNewStudies.Percent_Band:
+                case TNewStudies.Q_Stick:
+                case TNewStudies.Range_Prcnt_Up_Lowest:
+                case TNewStudies.Range_Prcnt_Down_Highest:
+                case TNewStudies.Period_Percent_Range:
                     Bind(ref Series[index].Variant243G.Period, v, 0, store);
                     break;
                 case TNewStudies.Money_Flow_Index:
                     Bind(ref Series[index].Variant243G.Length, v, 0, store);
                     break;
-                case TNewStudies.Above_Level:
-                case TNewStudies.Below_Level:
                 case TNewStudies.Cut_Level_Up:
                 case TNewStudies.Cut_Level_Down:
+                case TNewStudies.Binary_Operations:
+                case TNewStudies.Above_Line:
+                case TNewStudies.Below_Line:
+                case TNewStudies.Swing:
+                case TNewStudies.Gann_Swing:
+                case TNewStudies.Swing_Gann:
+                case TNewStudies.Prev_Swing_Top:
+                case TNewStudies.Prev_Swing_Bottom:
+                    Bind(ref Series[index].Variant243G.Level1, v, 0, store);
+                    break;
+                case TNewStudies.Above_Level:
+                case TNewStudies.Below_Level:
+                    Bind(ref Series[index].Variant243G.Level1, v, 0, store);
+                    Bind(ref Series[index].Variant243G.Length, v, 1, store);
+                    break;
                 case TNewStudies.Move_Up:
                 case TNewStudies.Move_Down:
+                    Bind(ref Series[index].Variant243F.Period, v, 0, store);
+                    break;
+                case TNewStudies.Line_Raise_To:
+                case TNewStudies.Pcnt_Change_of_Line_Extended:
+                    Bind(ref Series[index].Variant243F.Param1, v, 0, store);
+                    Bind(ref Series[index].Variant243F.Period, v, 1, store);
+                    break;
+                case TNewStudies.Percentage_of_Line:
+                    Bind(ref Series[index].Variant243F.Param1, v, 0, store);
+                    break;
+                case TNewStudies.Percent_Band:
+                case TNewStudies.Line_Addition:
+                case TNewStudies.Line_Subtraction:
+                case TNewStudies.Line_Multiple:
+                case TNewStudies.Line_Division:
+                    Bind(ref Series[index].Variant243B.SecondValue, v, 0, store);
+                    break;
+                case TNewStudies.Signal_Range_Breakout:
+                case TNewStudies.Signal_Key_Reveral_Major:
+                    Bind(ref Series[index].Variant243B.FirstValue, v, 0, store);
+                    break;
+                case TNewStudies.Composite_Line:
+                    Bind(ref Series[index].Variant243G.Multiplier, v, 0, store);
+                    Bind(ref Series[index].Variant243G.Step, v, 1, store);
+                    break;
+                case TNewStudies.Level_Lines:
                     Bind(ref Series[index].Variant243G.Level1, v, 0, store);
+                    Bind(ref Series[index].Variant243G.Level2, v, 1, store);
+                    Bind(ref Series[index].Variant243G.Level3, v, 2, store);
+                    Bind(ref Series[index].Variant243G.Level4, v, 3, store);
+                    Bind(ref Series[index].Variant243G.Level5, v, 4, store);
+                    Bind(ref Series[index].Variant243G.Level6, v, 5, store);
+                    break;
+                case TNewStudies.Parabolic_SAR:
+                case TNewStudies.Signal_Parabolic_SAR:
+                    Bind(ref Series[index].Variant243G.Step, v, 0, store);
+                    Bind(ref Series[index].Variant243G.Multiplier, v, 1, store);
+                    break;
+                case TNewStudies.Signal_SuperTrend:
+                case TNewStudies.Is_SuperTrend_Bearish:
+                    Bind(ref Series[index].Variant243G.Length, v, 0, store);
+                    Bind(ref Series[index].Variant243G.Step, v, 1, store);
+                    break;
+                case TNewStudies.Is_SuperTrend_Bullish:
+                    Bind(ref Series[index].Variant243G.Period, v, 0, store);
+                    Bind(ref Series[index].Variant243G.Step, v, 1, store);
+                    break;
+                case TNewStudies.Super_Trend_Buy_Sell_Lines:
+                    Bind(ref Series[index].Variant243G.Period, v, 0, store);
+                    Bind(ref Series[index].Variant243G.Multiplier, v, 1, store);
+                    Bind(ref Series[index].Variant243G.Step, v, 2, store);
+                    Bind(ref Series[index].Variant243G.Length, v, 3, store);
+                    break;
+                case TNewStudies.Signal_Crossover:
+                case TNewStudies.Volatility_Trail_Stoploss_in_Pcnt:
+                    Bind(ref Series[index].Variant243G.Multiplier, v, 0, store);
+                    break;
+                case TNewStudies.Last_Signal_To_Rate:
+                case TNewStudies.Last_Two_Singals_To_Rate:
+                    Bind(ref Series[index].Variant243G.Period, v, 0, store);
+                    Bind(ref Series[index].Variant243G.Multiplier, v, 1, store);
+                    break;
+                case TNewStudies.Signal_Overbought_Sold:
+                    Bind(ref Series[index].Variant243F.Level, v, 0, store);
+                    Bind(ref Series[index].Variant243F.Param1, v, 1, store);
+                    break;
+                case TNewStudies.Average_Chande_Vidya:
+                    Bind(ref Series[index].Variant243D.Minimum, v, 0, store);
+                    Bind(ref Series[index].Variant243D.Offset, v, 0, store);
+                    break;
+                case TNewStudies.Relative_Momentum_Index:
+                    Bind(ref Series[index].Variant243C.Lookback, v, 0, store);
+                    Bind(ref Series[index].Variant243C.Period, v, 1, store);
+                    break;
+                case TNewStudies.Signal_RSI_Cutting_Avg:
+                    Bind(ref Series[index].Variant243C.Period, v, 0, store);
+                    break;
+                case TNewStudies.Signal_RSI_Over_Bought_Sell:
+                    Bind(ref Series[index].Variant243C.Period, v, 0, store);
+                    Bind(ref Series[index].Single38, v, 1, store);
+                    Bind(ref Series[index].Single42, v, 2, store);
+                    break;
+                case TNewStudies.Chande_Range_Action_Verification_Index:
+                    Bind(ref Series[index].Variant243A.SignalPeriod, v, 0, store);
+                    Bind(ref Series[index].Variant243A.FastPeriod, v, 1, store);
+                    break;
+                case TNewStudies.Average_CrossOver:
+                    Bind(ref Series[index].Variant243A.SignalPeriod, v, 0, store);
+                    break;
+                case TNewStudies.Signal_MACD_Crossing_Average:
+                case TNewStudies.Signal_MACD_Crossing_Zero:
+                case TNewStudies.Signal_Two_Avg_Crossover:
+                    Bind(ref Series[index].Variant243A.FastPeriod, v, 0, store);
+                    Bind(ref Series[index].Variant243A.SlowPeriod, v, 1, store);
+                    Bind(ref Series[index].Variant243A.SignalPeriod, v, 2, store);
+                    break;
+                case TNewStudies.ATR_Band:
+                    Bind(ref Series[index].Variant243A.FastPeriod, v, 0, store);
+                    Bind(ref Series[index].Variant243A.SlowPeriod, v, 1, store);
+                    Bind(ref Series[index].Variant243A.APerChange, v, 2, store);
+                    break;
+                case TNewStudies.Directional_Trend_Index:
+                    Bind(ref Series[index].Variant243D.Minimum, v, 0, store);
+                    Bind(ref Series[index].Variant243D.Maximum, v, 1, store);
+                    Bind(ref Series[index].Variant243D.Offset, v, 2, store);
+                    break;
+                case TNewStudies.Signal_Stoch_Crossing_Average:
+                case TNewStudies.Signal_Stoch_Over_Bought_Sell:
+                    Bind(ref Series[index].Variant243D.Offset, v, 0, store);
+                    Bind(ref Series[index].Variant243D.Minimum, v, 1, store);
+                    Bind(ref Series[index].Variant243D.Maximum, v, 2, store);
                     break;
                 case TNewStudies.Relative_Strength_Index:
                 case TNewStudies.Relative_Strength_Index_Cutler:
@@ -229,6 +364,8 @@ namespace CalmeTra
                     break;
                 case TNewStudies.William_PercentR:
                 case TNewStudies.Directional_Movement_Index_Rating:
+                case TNewStudies.Anding_of_Signals:
+                case TNewStudies.Oring_Signals:
                 case TNewStudies.Avg_Directional_Movement:
                     Bind(ref Series[index].Variant243F.Period, v, 0, store);
                     break;
@@ -239,6 +376,8 @@ namespace CalmeTra
                     break;
                 case TNewStudies.Band_Bollinger:
                 case TNewStudies.Band_Percentage:
+                case TNewStudies.Signal_Bollinger_Fast:
+                case TNewStudies.Signal_Bollinger_Slow:
                     Bind(ref Series[index].Variant243E.Floor, v, 0, store);
                     Bind(ref Series[index].Variant243E.Spread, v, 1, store);
                     break;
@@ -256,11 +395,14 @@ namespace CalmeTra
                     Bind(ref Series[index].Variant243A.FastPeriod, v, 0, store);
                     break;
                 case TNewStudies.Super_Trend:
-                case TNewStudies.ATR_Band:
-                case TNewStudies.Keltner_Channel:
                     Bind(ref Series[index].Variant243D.Minimum, v, 0, store);
                     Bind(ref Series[index].Variant243D.Ratio, v, 1, store);
                     Bind(ref Series[index].Variant243D.Offset, v, 2, store);
+                    break;
+                case TNewStudies.Keltner_Channel:
+                    Bind(ref Series[index].Variant243D.Minimum, v, 0, store);
+                    Bind(ref Series[index].Variant243D.Offset, v, 1, store);
+                    Bind(ref Series[index].Variant243D.Ratio, v, 2, store);
                     break;
                 default:
                     Bind(ref Series[index].Variant243G.Period, v, 0, store);
@@ -361,6 +503,8 @@ namespace CalmeTra
                 volume[i] = Bars[i].Ticks;
             try
             {
+                // the line a method writes to is the study's line count so far (Count), as ConfigureSeries counts them
+                Indicators[index].Count = 0;
                 switch ((TNewStudies)Series[index].Int92)
                 {
                     case TNewStudies.Average:
@@ -480,10 +624,10 @@ namespace CalmeTra
                         SetLine(index, 0, TradeSimulator.ShiftSeries(first, p.Period));
                         break;
                     case TNewStudies.Highest_Of_Lines:
-                        SetLine(index, 0, TradeSimulator.ElementwiseMax(first, second));
+                        SetLine(index, 0, TradeSimulator.ElementwiseMin(first, second));
                         break;
                     case TNewStudies.Lowest_Of_Lines:
-                        SetLine(index, 0, TradeSimulator.ElementwiseMin(first, second));
+                        SetLine(index, 0, TradeSimulator.ElementwiseMax(first, second));
                         break;
                     case TNewStudies.Sum_Of_Lines:
                         SetLine(index, 0, CombineLines(first, second, '+'));
@@ -516,6 +660,7 @@ namespace CalmeTra
                         SetLine(index, 0, TradeSimulator.SelectWhenEqual(first, second, close));
                         break;
                     default:
+                        ComputeOtherStudy(index, inp, line, first, second, open, high, low, close, volume);
                         break;
                 }
                 int count = Indicators[index].Styles.Length;
@@ -527,6 +672,334 @@ namespace CalmeTra
             {
                 ErrorLogger.LogError(ex);
             }
+        }
+
+        // The studies of the dialog's other pages: each one's indicator method of the chart (or of TradeSimulator,
+        // with the fields SampleFeatureExtractor.EvaluateStudy passes it).
+        private void ComputeOtherStudy(int index, UshortTable inp, UshortTable line, float[] first, float[] second, float[] open, float[] high, float[] low, float[] close, long[] volume)
+        {
+            FloatRecord p = Series[index].Variant243G;
+            int[] times = new int[Bars.Length];
+            for (int i = 0; i < Bars.Length; i++)
+                times[i] = Bars[i].Id;
+            switch ((TNewStudies)Series[index].Int92)
+            {
+                case TNewStudies.Average_Chande_Vidya:
+                    ApplyAdaptiveMovingAverage(index, 0, first);
+                    break;
+                case TNewStudies.Average_Traded_Price:
+                    SetLine(index, 0, TradeSimulator.CarryOverDailyValues(high, low, close, volume, times));
+                    break;
+                case TNewStudies.ATR_Band:
+                    SetLines(index, TradeSimulator.ComputeVolatilityBands(Series[index].Variant243A.MaType, Series[index].Variant243A.FastPeriod, Series[index].Variant243A.SlowPeriod, Series[index].Variant243A.APerChange, high, low, close, first));
+                    break;
+                case TNewStudies.Band_Percentage:
+                    ComputeSlopeRatio(index, 0, first);
+                    break;
+                case TNewStudies.High_Low_Band:
+                    ComputeRangeBands(index, 0, high, low);
+                    break;
+                case TNewStudies.Keltner_Channel:
+                    ComputeSuperTrend(index, 0, high, low, close, first);
+                    break;
+                case TNewStudies.Percent_Band:
+                    FillPercentBands(index, 0, first);
+                    break;
+                case TNewStudies.Binary_Operations:
+                    SetLine(index, 0, TradeSimulator.FilterByComparison(p.Length, p.Level1, first, close));
+                    break;
+                case TNewStudies.Above_Line:
+                    SetLine(index, 0, TradeSimulator.HoldAfterRise(p.Level1, p.MinBars, first, second, close));
+                    break;
+                case TNewStudies.Below_Line:
+                    SetLine(index, 0, TradeSimulator.HoldAfterFall(p.Level1, p.MinBars, first, second, close));
+                    break;
+                case TNewStudies.Above_Level:
+                    SetLine(index, 0, TradeSimulator.FillShortRuns(p.Level1, p.Length, first, close));
+                    break;
+                case TNewStudies.Below_Level:
+                    CountConsecutiveBelow(index, 0, p.Level1, p.Length, 0, first);
+                    break;
+                case TNewStudies.Move_Up:
+                    SetLine(index, 0, TradeSimulator.FilterRisingRuns(Series[index].Variant243F.Period, first));
+                    break;
+                case TNewStudies.Move_Down:
+                    SetLine(index, 0, TradeSimulator.FilterFallingRuns(Series[index].Variant243F.Period, first));
+                    break;
+                case TNewStudies.Line_Addition:
+                    OffsetSeries(index, 0, first);
+                    break;
+                case TNewStudies.Line_Subtraction:
+                    SubtractBaseline(index, 0, first);
+                    break;
+                case TNewStudies.Line_Multiple:
+                    ScaleSeries(index, 0, first);
+                    break;
+                case TNewStudies.Line_Division:
+                    DivideSeries(index, 0, first);
+                    break;
+                case TNewStudies.Line_Raise_To:
+                    ComputePowerSeries(index, 0, first);
+                    break;
+                case TNewStudies.Pcnt_Change_of_Line_Extended:
+                    SetLine(index, 0, TradeSimulator.PercentChangeLagged(Series[index].Variant243F.Param1, Series[index].Variant243F.Period, first, second));
+                    break;
+                case TNewStudies.Carry_Forward_Rate:
+                    SetLine(index, 0, TradeSimulator.LagWithFill(first));
+                    break;
+                case TNewStudies.Carry_Backward_Rate:
+                    ShiftValuesLeft(index, 0, first);
+                    break;
+                case TNewStudies.Line_Performance:
+                    NormalizeToBase(index, 0, first, inp.SecondIndex);
+                    break;
+                case TNewStudies.Composite_Line:
+                    WeightedSum(index, 0, first, second);
+                    break;
+                case TNewStudies.Percentage_of_Line:
+                    ScaleByPercent(index, 0, first);
+                    break;
+                case TNewStudies.Two_Lines:
+                    StoreSeriesPair(index, 0, first, second);
+                    break;
+                case TNewStudies.Sum_of_Lines10:
+                    AccumulateRows(index, 0, InputLines(index, inp, line));
+                    break;
+                case TNewStudies.Max_of_Lines10:
+                    MergeMinSeries(index, 0, InputLines(index, inp, line));
+                    break;
+                case TNewStudies.Min_of_Lines10:
+                    MergeMaxSeries(index, 0, InputLines(index, inp, line));
+                    break;
+                case TNewStudies.Level_Lines:
+                    Series[index].Variant243G.Period = 1;
+                    CopyPriceSeries(index, 0);
+                    break;
+                case TNewStudies.Range_Prcnt_Up_Lowest:
+                    ComputeRelativeChange(index, 0, first);
+                    break;
+                case TNewStudies.Range_Prcnt_Down_Highest:
+                    ComputePercentChange(index, 0, first);
+                    break;
+                case TNewStudies.Period_Percent_Range:
+                    ComputeNormalizedDifference(index, 0, first);
+                    break;
+                case TNewStudies.Summation_between_Dates:
+                    ComputeCumulativeSum(index, 0, first, Bars);
+                    break;
+                case TNewStudies.Highest_between_Dates:
+                    ComputeHighBand(index, 0, first, Bars);
+                    break;
+                case TNewStudies.Lowest_between_Dates:
+                    ComputeLowBand(index, 0, first, Bars);
+                    break;
+                case TNewStudies.Directional_Movement_Index_Rating:
+                    ComputeMidpointLine(index, 0, high, low, close);
+                    break;
+                case TNewStudies.Chande_Range_Action_Verification_Index:
+                    FillPercentDeviation(index, 0, first);
+                    break;
+                case TNewStudies.Q_Stick:
+                    SubtractSeries(index, 0, close, open);
+                    CalculateSMA(index, 0, p.Period, 0, (float[])Indicators[index].Styles[0].Widths.Clone());
+                    break;
+                case TNewStudies.Rate_of_Change_Abs:
+                    ComputePercentChange(index, 0, first, p.Period, 'A');
+                    break;
+                case TNewStudies.Relative_Momentum_Index:
+                    ComputeRelativeStrengthIndex(index, 0, first);
+                    break;
+                case TNewStudies.Directional_Trend_Index:
+                    ComputeDirectionalMovement(index, 0);
+                    break;
+                case TNewStudies.Aroon_Oscillator:
+                    ComputeDifferenceLine(index, 0, high, low);
+                    break;
+                case TNewStudies.Another_Period_Data_Point:
+                    AggregateByPeriod(index, 0);
+                    break;
+                case TNewStudies.Super_Trend_Buy_Sell_Lines:
+                    SetLines(index, TradeSimulator.BuildChannelBands(p.Multiplier, p.Step, p.Length, p.Period, high, low, close));
+                    break;
+                case TNewStudies.Ichimoku_Cloud:
+                    ComputeTenkanSen(index, 0);
+                    Indicators[index].Count = 1;
+                    ComputeKijunSen(index, 1);
+                    Indicators[index].Count = 2;
+                    ComputeSpanAverage(index, 2);
+                    Indicators[index].Count = 3;
+                    ComputeSenkouSpanB(index, 3);
+                    break;
+                case TNewStudies.Swing:
+                    BuildSwingLine(index, 0, high, low);
+                    break;
+                case TNewStudies.Gann_Swing:
+                    CalculateZigZagSeries(index, 0, p.Level1, high, low);
+                    break;
+                case TNewStudies.Swing_Gann:
+                    ComputeRunningMinimum(index, 0, high, low);
+                    break;
+                case TNewStudies.Prev_Swing_Top:
+                    ForwardFillSecondSeries(index, 0, high, low);
+                    break;
+                case TNewStudies.Prev_Swing_Bottom:
+                    ForwardFillFirstSeries(index, 0, high, low);
+                    break;
+                case TNewStudies.Parabolic_SAR:
+                    FillZigZagSeries(index, 0, high, low);
+                    break;
+                case TNewStudies.Anding_of_Signals:
+                    SetLines(index, TradeSimulator.BuildSignalMatrix(SignalLines(index, inp, line), Series[index].Byte46, p.Period, (byte)inp.ChoiceTen));
+                    break;
+                case TNewStudies.Oring_Signals:
+                    // no OR counterpart of BuildSignalMatrix exists: the picked signals are combined bar by bar
+                    float[][] signals = SignalLines(index, inp, line);
+                    float[] any = signals[0];
+                    for (int k = 1; k < signals.Length; k++)
+                        any = TradeSimulator.ElementwiseMin(any, signals[k]);
+                    SetLine(index, 0, any);
+                    break;
+                case TNewStudies.Not_Of_Signal:
+                    // no method for it exists: 1 where the picked signal line has none
+                    float[] not = new float[first.Length];
+                    for (int i = 0; i < not.Length; i++)
+                        not[i] = first[i] > 0f ? 0f : 1f;
+                    SetLine(index, 0, not);
+                    break;
+                case TNewStudies.Signal_Crossover:
+                    SetLines(index, TradeSimulator.ComputeIndicatorPair(p.Multiplier, first, second));
+                    break;
+                case TNewStudies.Signal_Last:
+                    SetLine(index, 0, TradeSimulator.BuildSignalDirections(new float[][] { first, second }, inp.FirstIndex, inp.SecondIndex));
+                    break;
+                case TNewStudies.Signal_Overbought_Sold:
+                    RangeDataPoints(index, 0, first);
+                    break;
+                case TNewStudies.Signal_Bollinger_Fast:
+                    CalculateStdDevBands(index, 0, first);
+                    MarkBandCrossings(new float[][] { (float[])Indicators[index].Styles[0].Widths.Clone(), (float[])Indicators[index].Styles[1].Widths.Clone() }, first, index, 0);
+                    break;
+                case TNewStudies.Signal_Bollinger_Slow:
+                    CalculateStdDevBands(index, 0, first);
+                    MarkLineCrossings(new float[][] { (float[])Indicators[index].Styles[0].Widths.Clone(), (float[])Indicators[index].Styles[1].Widths.Clone() }, first, index, 0);
+                    break;
+                case TNewStudies.Island_Reversal:
+                    MarkTurningPoints(index, 0, high, low);
+                    break;
+                case TNewStudies.Average_CrossOver:
+                    MarkSmoothedSeries(index, 0, first);
+                    break;
+                case TNewStudies.Signal_MACD_Crossing_Average:
+                    MarkMacdHistogramCrossings(index, 0, first);
+                    break;
+                case TNewStudies.Signal_MACD_Crossing_Zero:
+                case TNewStudies.Signal_Two_Avg_Crossover:
+                    BuildHistogramBands(index, 0, first);
+                    break;
+                case TNewStudies.Signal_Key_Reveral:
+                    MarkPivotCrossings(index, 0, close, high, low);
+                    break;
+                case TNewStudies.Signal_Key_Reveral_Major:
+                    MarkPivotPoints(index, 0, close, high, low);
+                    break;
+                case TNewStudies.Signal_Parabolic_SAR:
+                    FillSelectedSeries(index, 0, high, low);
+                    break;
+                case TNewStudies.Signal_Range_Breakout:
+                    FillEnvelopeSeries(index, 0, first);
+                    break;
+                case TNewStudies.Signal_RSI_Cutting_Avg:
+                    FillPivotSeries(index, 0, first);
+                    break;
+                case TNewStudies.Signal_RSI_Over_Bought_Sell:
+                    FillThresholdSeries(index, 0, first);
+                    break;
+                case TNewStudies.Signal_SuperTrend:
+                    FillAveragedSeries(index, 0, high, low, close);
+                    break;
+                case TNewStudies.Is_SuperTrend_Bearish:
+                    FillStepSeries(index, 0, high, low, close);
+                    break;
+                case TNewStudies.Is_SuperTrend_Bullish:
+                    ApplyTraceThreshold(index, 0, high, low, close);
+                    break;
+                case TNewStudies.Signal_Runaway_Gap:
+                    MarkDirectionChanges(index, 0, high, low);
+                    break;
+                case TNewStudies.Signal_Stoch_Crossing_Average:
+                    MarkCrossovers(index, 0);
+                    break;
+                case TNewStudies.Signal_Stoch_Over_Bought_Sell:
+                    RangeDataPointsExt(index, 0, close, high, low);
+                    break;
+                case TNewStudies.Signal_Swing_Reversal:
+                    BuildChannelLines(index, 0, high, low, close, open, null);
+                    break;
+                case TNewStudies.Last_Signal_To_Rate:
+                    SetLine(index, 0, TradeSimulator.ApplySignalOffset(inp.ActionSelector, new float[][] { first, first }, second, p.Period, p.Multiplier, inp.FifthComboIndex));
+                    break;
+                case TNewStudies.Last_Two_Singals_To_Rate:
+                    SetLine(index, 0, TradeSimulator.ApplyFilteredSignalOffset(inp.ActionSelector, inp.ColorIndex, inp.AlignSelector, p.Period, p.Multiplier, new float[][] { first, first }, GetStudyInput(inp.FourthIndex, line.FourthIndex), new float[][] { second, second }));
+                    break;
+                case TNewStudies.Highest_Rate_Bet_2_Signals:
+                    SetLine(index, 0, TradeSimulator.TrackMaxBetweenSignals(inp.FirstIndex, inp.ThirdIndex, new float[][] { second, second }, SignalPair(inp.FourthIndex, line.FourthIndex), GetStudyInput(inp.FifthComboIndex, line.FifthComboIndex)));
+                    break;
+                case TNewStudies.Lowest_Rate_Bet_2_Signals:
+                    SetLine(index, 0, TradeSimulator.TrackMinBetweenSignals(inp.FirstIndex, inp.ThirdIndex, new float[][] { second, second }, SignalPair(inp.FourthIndex, line.FourthIndex), GetStudyInput(inp.FifthComboIndex, line.FifthComboIndex)));
+                    break;
+                case TNewStudies.Volatility_Trail_Stoploss_in_Pcnt:
+                    SetLine(index, 0, TradeSimulator.ApplyTrailingStop(p.Multiplier, second, GetStudyInput(inp.FourthIndex, line.FourthIndex), high, low, close, GetStudyInput(inp.FifthComboIndex, line.FifthComboIndex)));
+                    break;
+                case TNewStudies.ATR_Percent:
+                    ComputePercentRatio(index, 0, high, low, close);
+                    break;
+                case TNewStudies.Historical_Volatility:
+                    ComputeRelativeSeries(index, 0, first);
+                    break;
+                case TNewStudies.On_Balance_Volume:
+                    CalculateOnBalanceVolume(index, 0);
+                    break;
+            }
+        }
+
+        private void SetLines(int index, float[][] lines)
+        {
+            for (int k = 0; k < lines.Length && k < Indicators[index].Styles.Length; k++)
+                if (lines[k] != null)
+                    SetLine(index, k, lines[k]);
+        }
+
+        // The lines picked in the study's input boxes (the 10-line studies); Param1 = their number.
+        private float[][] InputLines(int index, UshortTable inp, UshortTable line)
+        {
+            int[] slots = { inp.FirstIndex, inp.SecondIndex, inp.ThirdIndex, inp.FourthIndex, inp.FifthComboIndex, inp.AlignSelector, inp.BarSpacing };
+            int[] lines = { line.FirstIndex, line.SecondIndex, line.ThirdIndex, line.FourthIndex, line.FifthComboIndex, line.AlignSelector, line.BarSpacing };
+            List<float[]> rows = new List<float[]>();
+            for (int k = 0; k < slots.Length; k++)
+                if (slots[k] != 0)
+                    rows.Add(GetStudyInput(slots[k], lines[k]));
+            Series[index].Variant243F.Param1 = rows.Count;
+            return rows.ToArray();
+        }
+
+        // Signals of the picked lines, a bar with a value counting as 1 (as EvaluateStudy); Byte46 = their number.
+        private float[][] SignalLines(int index, UshortTable inp, UshortTable line)
+        {
+            float[][] rows = InputLines(index, inp, line);
+            if (rows.Length < 2)
+                rows = new float[][] { GetStudyInput(inp.FirstIndex, line.FirstIndex), GetStudyInput(inp.SecondIndex, line.SecondIndex) };
+            foreach (float[] row in rows)
+                for (int i = 0; i < row.Length; i++)
+                    if (row[i] > 0f)
+                        row[i] = 1f;
+            Series[index].Byte46 = (byte)rows.Length;
+            return rows;
+        }
+
+        // The buy and sell lines of a signal study picked as input (line 0 and 1 of its series).
+        private float[][] SignalPair(int slot, int line)
+        {
+            return new float[][] { GetStudyInput(slot, 0), GetStudyInput(slot, slot >= 6 ? 1 : 0) };
         }
 
         internal string MakeStudyDesc(int Index)
@@ -578,6 +1051,7 @@ namespace CalmeTra
             modifyStudyIndex = Index;
             ChartData.LoadStudyPage((TNewStudies)Series[Index].Int92, Series[Index].Header47, v);
             ChartData.ShowChartDialog(this);
+            modifyStudyIndex = -1;
         }
 
         internal void ModifyStudy(int Index)

@@ -572,7 +572,7 @@ namespace CalmeTra
             // 
             this.DetailSelectColumn.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
             this.DetailSelectColumn.HeaderText = AppResources.EmbeddedStringTable.ReadString(35878);
-            this.DetailSelectColumn.Name = "TradeScriptGeneration";
+            this.DetailSelectColumn.Name = "promoteToProduction";
             // 
             // DetailActionColumn
             // 

@@ -119,7 +119,7 @@ namespace CalmeTra
 
                 if (ASGScrip.RowCount < 1 || (ASGScrip.RowCount == 1 && ASGScrip[0, 0].Value == (object)""))
                 {
-                    this.Hide();
+                    this.DialogResult = DialogResult.OK;
                     return;
                 }
 
@@ -164,7 +164,7 @@ namespace CalmeTra
                 objXMessage.SaveUserMembers(BroadCastConverterObj.MemberFileName);
                 
 
-                this.Hide();
+                this.DialogResult = DialogResult.OK;
             }
             catch (Exception ex)
             {
@@ -201,7 +201,7 @@ namespace CalmeTra
                 DialogResult result = MessageBox.Show("Do You Want to Close?", "Intellect", MessageBoxButtons.OKCancel, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
                 if (result == DialogResult.OK)
                 {
-                    this.Hide();
+                    this.DialogResult = DialogResult.Cancel;
                 }
             }
             catch (Exception ex)

@@ -289,7 +289,7 @@ namespace ColorPickerUi
                 }
 
                 ResetControls();
-                Hide();
+                Close();
                 DefaultTitle = EmbeddedStringTable.ReadString(9024);
                 Separator = ' ';
                 CategoryBox.Select();

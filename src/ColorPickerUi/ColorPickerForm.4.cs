@@ -72,13 +72,13 @@ namespace ColorPickerUi
 
 		private void HideOnClose(object sender, FormClosingEventArgs e)
 		{
-			e.Cancel = true;
+			e.Cancel = !base.Modal;
 			base.Hide();
 		}
 
 		private void HideOnClick(object sender, EventArgs e)
 		{
-			base.Hide();
+			base.Close();
 		}
 
 		public static void CheckRadioByIndex(Control container, int index)

@@ -198,6 +198,7 @@ namespace ColorPickerUi
         internal void LoadStudyPage(CalmeTra.TNewStudies study, UshortTable inputs, float[] values)
         {
             string name = study.ToString().Replace('_', ' ');
+            NameTextBox.Text = "";
             for (int i = 0; i < ResultsGrid.RowCount; i++)
             {
                 if (ResultsGrid[0, i].Value != null && ResultsGrid[0, i].Value.ToString() == name)

@@ -104,7 +104,7 @@ namespace ColorPickerUi
         {
             for (int index = ElementList.Items.Count - 1; index >= 0; index--)
             {
-                Hide();
+                DialogResult = DialogResult.OK;
                 if (chartForm.CurrElement == EmbeddedStringTable.ReadString(13750))
                 {
                     chartForm.UpdateRecordFlag(index, ElementList.GetItemChecked(index));
@@ -133,7 +133,7 @@ namespace ColorPickerUi
         }
         private void CancelButton_Click(object sender, EventArgs e)
         {
-            Hide();
+            DialogResult = DialogResult.Cancel;
         }
     }
 }

@@ -219,7 +219,7 @@ namespace CalmeTra
                 FGrCode = "USA";
                 FGrName = "Revenue";
                 AppObj.FilterMembersByGroup((Char)FType, FGrCode);
-                this.Hide();
+                this.DialogResult = DialogResult.OK;
             }
             else
             {
@@ -340,7 +340,7 @@ namespace CalmeTra
                 FGrCode = Convert.ToString(sheetGridGroups[2,e.RowIndex].Value);
                 FGrName = Convert.ToString(sheetGridGroups[0,e.RowIndex].Value);
                 AppObj.FilterMembersByGroup((Char)FType, FGrCode);
-                this.Hide();
+                this.DialogResult = DialogResult.OK;
 
             }
         }
@@ -378,7 +378,7 @@ namespace CalmeTra
                 FGrCode = Convert.ToString(sheetGridGroups[2, dgv.CurrentRow.Index - 1].Value);
                 FGrName = Convert.ToString(sheetGridGroups[0, dgv.CurrentRow.Index - 1].Value);
                 AppObj.FilterMembersByGroup((Char)FType, FGrCode);
-                this.Hide();
+                this.DialogResult = DialogResult.OK;
 
 			}
 			

@@ -213,12 +213,12 @@ namespace ColorPickerUi
 				ErrorLogger.LogError(ex);
 				DialogResult result = MessageBox.Show("Scale values must be numeric only");
 			}
-			this.Hide();
+			this.DialogResult = DialogResult.OK;
 		}
 
 		private void CancelButton_Click(object sender, System.EventArgs e)
 		{
-			this.Hide();
+			this.DialogResult = DialogResult.Cancel;
 		}
 
 		private void ApplyTheme()

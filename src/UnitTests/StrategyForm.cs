@@ -47,7 +47,7 @@ namespace CalmeTra
             ReportSummaryGroup.Visible = false;
             ChartLineOption.Checked = true;
             converter = bcobj;
-            converter.DataFeed.primaryConnection.OnDataIn += new nsoftware.IPWorks.Ipport.OnDataInHandler(OnDataIn);
+            converter.DataFeed.mirrorConnection.OnDataIn += new nsoftware.IPWorks.Ipport.OnDataInHandler(OnDataIn);
             converter.StrategyWindow = this;
             GroupSelector = new frmGroupSelect(converter);
             ScripSelector = new FormScripSelection(converter);

@@ -69,21 +69,28 @@ namespace CalmeTra.Tests
         public void LevelEntryReturnsTheFiveLevels()
         {
             ValueEntryForm levels = new ValueEntryForm();
-            levels.Show();
+            Form chart = new Form();
+            chart.Show();
             string[] entered = { "38.2", "50", "61.8", "100", "161.8" };
             int[] tabOrder = { 9, 10, 11, 15, 17 };
-            foreach (Control c in levels.Controls)
+            levels.Shown += (s, e) =>
             {
-                int at = Array.IndexOf(tabOrder, c.TabIndex);
-                if (c is TextBox && at >= 0) c.Text = entered[at];
-            }
-            foreach (Control c in levels.Controls)
-            {
-                if (c is Button && c.Text == "OK") ((Button)c).PerformClick();
-            }
+                foreach (Control c in levels.Controls)
+                {
+                    int at = Array.IndexOf(tabOrder, c.TabIndex);
+                    if (c is TextBox && at >= 0) c.Text = entered[at];
+                }
+                foreach (Control c in levels.Controls)
+                {
+                    if (c is Button && c.Text == "OK") ((Button)c).PerformClick();
+                }
+            };
+            levels.ShowDialog(chart);
             Assert.Equal(new[] { 38.2f, 50f, 61.8f, 100f, 161.8f },
                 new[] { levels.FirstValue, levels.SecondValue, levels.ThirdValue, levels.FourthValue, levels.FifthValue });
             Assert.False(levels.Visible);
+            Assert.True(chart.Enabled);
+            chart.Close();
         }
     }
 }

@@ -248,5 +248,51 @@ namespace CalmeTra.Tests
             Assert.Equal(6, groups[0].OrderBooks[5].Info.Variant243D.Minimum);
             Assert.Equal(2.5f, groups[0].OrderBooks[5].Info.Variant243D.Ratio);
         }
+
+        [Fact]
+        public void HistoryReplyOnTheChartLinkLoadsTheStrategyBars()
+        {
+            BroadCastConverterObj bc;
+            StrategyForm form = Window(out bc);
+            Call(form, "LoadDataFile", ProStrategyFile(EmbeddedStringTable.ReadString(2183) + "_HIST.bin", 3f), 0);
+            ScripDetailRecord[] groups = Field<ScripDetailRecord[]>(form, "Groups");
+            SensorSample[] source = Bars(1f, 2f, 4f);
+            List<byte> bars = new List<byte>();
+            foreach (SensorSample s in source)
+                bars.AddRange(ErrorLogger.ToBytes(new RawQuote { Level = s.Id, Open = s.Altitude, High = s.Longitude, Low = s.Latitude, Close = s.Heading, Volume = 100 }));
+            File.WriteAllBytes(ErrorLogger._FilePath('N', Code), bars.ToArray());
+
+            // the converter's route-5 reply as it arrives on the chart server's second link
+            byte[] frame = new byte[76 + bars.Count];
+            frame[0] = 5;
+            BitConverter.GetBytes(bars.Count).CopyTo(frame, 9);
+            frame[70] = (byte)'N';
+            BitConverter.GetBytes(Code).CopyTo(frame, 71);
+            bars.CopyTo(frame, 76);
+            nsoftware.IPWorks.Ipport link = bc.DataFeed.mirrorConnection;
+            Delegate dataIn = (Delegate)typeof(nsoftware.IPWorks.Ipport).GetField("OnDataIn", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(link);
+            foreach (Delegate handler in dataIn.GetInvocationList())
+                if (handler.Target == form)
+                    handler.DynamicInvoke(link, new nsoftware.IPWorks.IpportDataInEventArgs(frame));
+
+            Assert.Equal(3, groups[0].Trades[0].Bars.Length);
+            Assert.Equal(4f, groups[0].Trades[0].Bars[2].Heading);
+            Assert.True(groups[0].Trades[0].Processed);
+        }
+
+        [Fact]
+        public void SelectAllMarksEveryRowAndGenerateRunsThem()
+        {
+            BroadCastConverterObj bc;
+            StrategyForm form = Window(out bc);
+            Call(form, "LoadDataFile", ProStrategyFile(EmbeddedStringTable.ReadString(2183) + "_ALL.bin", 3f), 0);
+            ScripDetailRecord[] groups = Field<ScripDetailRecord[]>(form, "Groups");
+            groups[0].Trades[0].Bars = Bars(1f, 2f);
+
+            Field<CheckBox>(form, "SelectAll").Checked = true;
+            Call(form, "ApplyCheckedRowStatus", Field<Button>(form, "StartButton"), EventArgs.Empty);
+
+            Assert.Equal(RunState.RUNNING, groups[0].Flags);
+        }
     }
 }

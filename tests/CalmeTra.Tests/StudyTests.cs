@@ -53,5 +53,48 @@ namespace CalmeTra.Tests
             // bar 6: up moves over bars 4..6 = 1,0,2 -> 1; down moves = 0,1,0 -> 1/3; RSI = 100 - 100 / (1 + 3) = 75
             Assert.Equal(75f, rsi[6], 3);
         }
+
+        [Fact]
+        public void EveryStudyTheDialogOffersComputesALine()
+        {
+            FrmChartNew chart = new FrmChartNew('D', ChartTests.Converter());
+            int n = 80;
+            chart.Bars = new SensorSample[n];
+            for (int i = 0; i < n; i++)
+            {
+                float close = 100f + 10f * (float)System.Math.Sin(i / 4.0) + i * 0.2f + (i == 40 ? 8f : 0f);
+                float open = i == 0 ? close : chart.Bars[i - 1].Heading;
+                chart.Bars[i] = new SensorSample { Id = 45000 + i, Altitude = open, Longitude = System.Math.Max(open, close) + 1 + i % 3, Latitude = System.Math.Min(open, close) - 1 - i % 2, Heading = close, Ticks = 1000 + i * 37 % 500 };
+            }
+            chart.FNextRHSBarTick = n - 1;
+            chart.LastVisibleRecord = n;
+            ColorPickerForm dialog = chart.ChartData;
+            System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            System.Reflection.MethodInfo click = typeof(ColorPickerForm).GetMethod("HandleStudyCellClick", flags);
+            System.Reflection.MethodInfo apply = typeof(ColorPickerForm).GetMethod("ApplyButtonClick", flags);
+            // still open: no indicator method found for them, or their page gives no period (see the report)
+            TNewStudies[] stillOpen = { TNewStudies.Average, TNewStudies.Three_Averages, TNewStudies.Double_Exponential_Moving_Average, TNewStudies.Days_High, TNewStudies.Days_Low,
+                TNewStudies.Dynamic_Momentum_Index, TNewStudies.Volume_Weighted_Average_Price, TNewStudies.Signal_Reentry, TNewStudies.Saudagar_ATT, TNewStudies.RSquared,
+                TNewStudies.Noise_Percent_Free_Rate, TNewStudies.Last_Two_Singals_To_Rate, TNewStudies.Volatility_Trail_StopLoss_in_Rs };
+            System.Collections.Generic.List<string> idle = new System.Collections.Generic.List<string>();
+            for (int row = 0; row < dialog.ResultsGrid.RowCount; row++)
+            {
+                dialog.Show();
+                dialog.ResultsGrid.CurrentCell = dialog.ResultsGrid[0, row];
+                click.Invoke(dialog, new object[] { dialog.ResultsGrid, null });
+                dialog.MainTabs.SelectedIndex = 1;
+                TNewStudies study = dialog.StudyKind;
+                if (study >= TNewStudies.Strategy_Basic && study <= TNewStudies.XavierTGS || System.Array.IndexOf(stillOpen, study) >= 0)
+                    continue;
+                chart.Series[2].Flag14 = false;
+                apply.Invoke(dialog, new object[] { null, null });
+                bool computed = false;
+                foreach (ColorStyle line in chart.Indicators[2].Styles)
+                    computed |= line.Widths != null && System.Array.Exists(line.Widths, v => !float.IsNaN(v));
+                if (!computed)
+                    idle.Add(chart.MakeStudyDesc(2));
+            }
+            Assert.True(idle.Count == 0, string.Join("; ", idle));
+        }
     }
 }

@@ -105,7 +105,7 @@ namespace CalmeTra.Tests
             tracker.AdvEditQty.Text = "0";
             tracker.AdvEditValue.Text = "0";
             tracker.chkConditions.Checked = true;
-            tracker.txtCondition.Text = "LTP > PCLOSE";
+            tracker.txtCondition.Text = "MyMin(ltp, 200) > pclose";
             Assert.NotEqual(IntPtr.Zero, tracker.ASGTickQuery.Handle);
             int empty = tracker.ASGTickQuery.Rows.Count;
 

@@ -134,7 +134,7 @@ namespace CalmeTra.Tests
             int[] codes = { 22, 40001, 40002, 40003 };
             for (int i = 0; i < 4; i++)
             {
-                OverlayRecord packet = new OverlayRecord { LeadingInt = codes[i], Selector = (byte)'G', HeadingValue = closes[i] };
+                OverlayRecord packet = new OverlayRecord { LeadingInt = codes[i], Selector = (byte)'A', TrailingInt = 1000, Scalar = closes[i], Counter = 10, Offset = 10, Weight = closes[i] };
                 bc.Exchanges[i == 0 ? 0 : 1].ProcessBroadcast(packet, false, null);
             }
             SpreadWatch watch = new SpreadWatch(bc);

@@ -1661,21 +1661,21 @@ namespace CalmeTra
             bool skip = false;
             switch (Fn.Name)
             {
-                case "MyMin":
+                case "MYMIN":
                     if (FnArgs.Length != 2)
                         skip = true;
                     else
                         vResult = Math.Min(FnArgs[0].NumValue, FnArgs[1].NumValue);
                     break;
 
-                case "MyMax":
+                case "MYMAX":
                     if (FnArgs.Length != 2)
                         skip = true;
                     else
                         vResult = Math.Max(FnArgs[0].NumValue, FnArgs[1].NumValue);
                     break;
 
-                case "MySin":
+                case "MYSIN":
                     if (FnArgs.Length != 1)
                         skip = true;
                     else

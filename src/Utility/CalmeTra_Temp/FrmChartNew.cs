@@ -134,6 +134,7 @@ namespace CalmeTra
 			Series[1].Byte87 = 76;
 			Series[0].Byte8 = 0;
 			Series[1].Byte8 = 1;
+			RecomputeStudies();
 			chartPanel.Invalidate();
 		}
 

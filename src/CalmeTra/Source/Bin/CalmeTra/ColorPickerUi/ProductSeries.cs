@@ -32,9 +32,9 @@ namespace ColorPickerUi
 		public float[][] LowerBands;
 		public System.DateTime FileTime;
 		public bool Processed;
-		public bool beginSignalProcess;
-		public bool isPositionClosed;
-		public bool blPromote;
+		public bool beginSignalProcess { get { return Processed; } set { Processed = value; } }
+		public bool isPositionClosed { get { return Processed; } set { Processed = value; } }
+		public bool blPromote { get { return Processed; } set { Processed = value; } }
 		public StrategySnapshot[] outputSnapshotDataArray;
 	}
 }
