@@ -72,7 +72,7 @@ namespace CalmeTraHost
 				Item("Spread watch", (s, e) => ShowChild(new SpreadWatch(bc))),
 				Item("Chat", (s, e) => new FrmChatBox(bc).Show(dockPanel)),
 				Item("AWACS messages", (s, e) => awacs.Show(dockPanel))));
-			menu.Items.Add(Menu("&Groups", Item("Create / edit groups", CreateGroup),
+			menu.Items.Add(Menu("&Groups", Item("Create / edit groups", CreateGroup), Item("Update groups", (s, e) => bc.UpdateGroups()),
 				Item("Select group", (s, e) => { new frmGroupSelect(bc).ShowDialog(this); Log("Group: " + frmGroupSelect.FGrName + " " + frmGroupSelect.FGrCode); })));
 			menu.Items.Add(Menu("&Tools", Item("Study-file utility", (s, e) => bc.LoadStudiesOnLoadingUtility()),
 				Item("Calendar dates", (s, e) => bc.GetCalenderDates()), Item("Corporate actions", (s, e) => bc.UpdateCorpAct())));

@@ -223,6 +223,7 @@ namespace CalmeTra
             this.dgvSpread.DefaultCellStyle.SelectionBackColor = Constants.SELECTED_ITEM_BACKCOLOR;
             this.dgvSpread.BackgroundColor = Constants.MODULE_BACK_COLOR;
             this.dgvSpread.ReadOnly = true;
+            this.dgvSpread.AllowUserToAddRows = false;
             this.dgvSpread.AllowUserToResizeRows = false;
             this.dgvSpread.MultiSelect = false;
         }

@@ -49,6 +49,14 @@ namespace CalmeTra
             Series[index].Variant243H = new LegacyQuoteRecord();
             Series[index].Int92 = (int)StudyType;
             BindStudyValues(index, DialogValues(), true);
+            if (StudyType == TNewStudies.Summation_between_Dates || StudyType == TNewStudies.Highest_between_Dates || StudyType == TNewStudies.Lowest_between_Dates)
+            {
+                // the page's date pickers (OLE dates); intraday bar times are seconds from 1980
+                Series[index].Variant243G.Length = FChartPeriod == 'I' ? (d.DateIndex - 28855) * 86400 : d.DateIndex;
+                Series[index].Variant243G.MinBars = FChartPeriod == 'I' ? (d.ColumnWidth - 28854) * 86400 : d.ColumnWidth;
+            }
+            if (StudyType == TNewStudies.Days_High || StudyType == TNewStudies.Days_Low)
+                Series[index].Variant243G.Period = (int)d.Controls.DateIndex.Value.TimeOfDay.TotalSeconds;
             Series[index].Byte9 = CandleForm.SeriesWidth;
             Series[index].Byte0 = SignalFlag;
             Series[index].Int104 = 0;
@@ -130,8 +138,8 @@ namespace CalmeTra
             }
         }
 
-        // The numbers of the dialog's value boxes that the study's page shows, in box order
-        // (all filled boxes when the dialog is not on screen).
+        // The numbers of the dialog's value boxes that the study's page shows, in box order, which is the page's
+        // order (all filled boxes when the dialog is not on screen).
         private float[] DialogValues()
         {
             ColorPickerForm d = ChartData;
@@ -141,7 +149,7 @@ namespace CalmeTra
             float value;
             for (int i = 0; i < texts.Length; i++)
             {
-                if ((!d.Visible || boxes[i].Visible) && float.TryParse(texts[i], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out value))
+                if ((!d.Visible || ((PageTextBox)boxes[i]).Shown) && float.TryParse(texts[i], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out value))
                     values.Add(value);
             }
             return values.ToArray();
@@ -225,6 +233,10 @@ namespace CalmeTra
                     break;
                 case TNewStudies.Money_Flow_Index:
                     Bind(ref Series[index].Variant243G.Length, v, 0, store);
+                    break;
+                case TNewStudies.Strategy_Basic:
+                case TNewStudies.Strategy_Pro:
+                    // their fields hold the strategy's settings
                     break;
                 case TNewStudies.Cut_Level_Up:
                 case TNewStudies.Cut_Level_Down:
@@ -939,7 +951,19 @@ namespace CalmeTra
                     SetLine(index, 0, TradeSimulator.ApplySignalOffset(inp.ActionSelector, new float[][] { first, first }, second, p.Period, p.Multiplier, inp.FifthComboIndex));
                     break;
                 case TNewStudies.Last_Two_Singals_To_Rate:
-                    SetLine(index, 0, TradeSimulator.ApplyFilteredSignalOffset(inp.ActionSelector, inp.ColorIndex, inp.AlignSelector, p.Period, p.Multiplier, new float[][] { first, first }, GetStudyInput(inp.FourthIndex, line.FourthIndex), new float[][] { second, second }));
+                    SetLine(index, 0, TradeSimulator.ApplyFilteredSignalOffset(inp.ActionSelector, inp.ColorIndex, inp.AlignSelector, p.Period, p.Multiplier, SignalPair(inp.FirstIndex, line.FirstIndex), GetStudyInput(inp.FourthIndex, line.FourthIndex), SignalPair(inp.SecondIndex, line.SecondIndex)));
+                    break;
+                case TNewStudies.Days_High:
+                case TNewStudies.Days_Low:
+                    // the chart's own sessions: the days of its bars
+                    List<int> days = new List<int>();
+                    foreach (int t in times)
+                        if (!days.Contains(t / 86400))
+                            days.Add(t / 86400);
+                    if ((TNewStudies)Series[index].Int92 == TNewStudies.Days_High)
+                        SetLine(index, 0, TradeSimulator.FilterBySessionTime(p.Period, first, times, days.ToArray()));
+                    else
+                        SetLine(index, 0, TradeSimulator.SampleAtTimeOfDay(p.Period, first, times, days.ToArray()));
                     break;
                 case TNewStudies.Highest_Rate_Bet_2_Signals:
                     SetLine(index, 0, TradeSimulator.TrackMaxBetweenSignals(inp.FirstIndex, inp.ThirdIndex, new float[][] { second, second }, SignalPair(inp.FourthIndex, line.FourthIndex), GetStudyInput(inp.FifthComboIndex, line.FifthComboIndex)));

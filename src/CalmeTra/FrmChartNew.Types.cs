@@ -125,6 +125,10 @@ namespace ColorPickerUi
 			SecondaryGrid.DefaultCellStyle.BackColor = Color.Black;
 			SecondaryGrid.DefaultCellStyle.ForeColor = Color.Silver;
 			SecondaryGrid.ColumnCount = 24;
+			// the columns FillGrid writes
+			string[] headers = { "Strategy", "Trade No", "Type", "Qty", "Entry Time", "Entry Rate", "Exit Rate", "Exit Time", "Status", "P&L", "P&L %", "Net P&L", "Bars", "Max Gain", "Max Gain %", "Max Loss", "Max Loss %", "Brokerage", "File Time", "Stop Loss", "Stop Loss %", "Trail Stop", "P&L % - Stop %", "Avg. Gain/Stop %" };
+			for (int i = 0; i < headers.Length; i++)
+				SecondaryGrid.Columns[i].HeaderText = headers[i];
 			Controls.Add(SecondaryGrid);
 			ClientSize = new Size(900, 300);
 			BackColor = Constants.MODULE_BACK_COLOR;

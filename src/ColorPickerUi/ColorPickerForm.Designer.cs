@@ -229,7 +229,7 @@ namespace ColorPickerUi
             int k = 0;
             for (int i = 0; i < boxes.Length && k < pendingValues.Length; i++)
             {
-                if (boxes[i].Visible)
+                if (((PageTextBox)boxes[i]).Shown)
                     boxes[i].Text = pendingValues[k++].ToString(System.Globalization.CultureInfo.InvariantCulture);
             }
             pendingValues = null;

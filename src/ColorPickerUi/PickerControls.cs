@@ -111,18 +111,18 @@ namespace ColorPickerUi
         public System.Windows.Forms.ComboBox LowerChoiceCombo { get { return FourthIndex; } }
         public System.Windows.Forms.ComboBox cmbReadingPrecision { get { return FourthIndex; } }
         public System.Windows.Forms.Label CaptionLabel { get { return Label1; } }
-        public System.Windows.Forms.Label CaptionTextBox { get { return Label1; } }
+        public System.Windows.Forms.TextBox CaptionTextBox { get { return ValueBox2; } }
         public System.Windows.Forms.Label FirstCaption { get { return Label1; } }
         public System.Windows.Forms.Label FirstCaptionLabel { get { return Label1; } }
         public System.Windows.Forms.Label FirstExtraCaption { get { return Label1; } }
-        public System.Windows.Forms.Label FirstFieldLabel { get { return Label1; } }
+        public System.Windows.Forms.Label FirstFieldLabel { get { return Label5; } }
         public System.Windows.Forms.Label FirstLabel { get { return Label1; } }
         public System.Windows.Forms.Label PrimaryLabelTop { get { return Label1; } }
-        public System.Windows.Forms.Label MeasureLabelG { get { return Label10; } }
+        public System.Windows.Forms.Label MeasureLabelG { get { return Label8; } }
         public System.Windows.Forms.Label TenthLabel { get { return Label10; } }
-        public System.Windows.Forms.Label ExtraLabelA { get { return Label11; } }
+        public System.Windows.Forms.Label ExtraLabelA { get { return Label9; } }
         public System.Windows.Forms.Label FooterLabel { get { return Label11; } }
-        public System.Windows.Forms.Label ExtraLabelB { get { return Label12; } }
+        public System.Windows.Forms.Label ExtraLabelB { get { return Label10; } }
         public System.Windows.Forms.Label HeaderLabel { get { return Label12; } }
         public System.Windows.Forms.Label PrimaryLabelHigh { get { return Label2; } }
         public System.Windows.Forms.Label SecondCaption { get { return Label2; } }
@@ -142,33 +142,33 @@ namespace ColorPickerUi
         public System.Windows.Forms.Label FourthLabel { get { return Label4; } }
         public System.Windows.Forms.Label OptionLabel { get { return Label4; } }
         public System.Windows.Forms.Label PrimaryLabelLow { get { return Label4; } }
-        public System.Windows.Forms.Label CaptionField { get { return Label5; } }
+        public System.Windows.Forms.TextBox CaptionField { get { return ValueBox1; } }
         public System.Windows.Forms.Label ExtraLabel { get { return Label5; } }
         public System.Windows.Forms.Label FifthLabel { get { return Label5; } }
         public System.Windows.Forms.Label InfoLabel { get { return Label5; } }
         public System.Windows.Forms.Label LastLabel { get { return Label5; } }
-        public System.Windows.Forms.Label MessageLabel { get { return Label5; } }
+        public System.Windows.Forms.TextBox MessageLabel { get { return ValueBox1; } }
         public System.Windows.Forms.Label NoteLabel { get { return Label5; } }
         public System.Windows.Forms.Label SecondaryLabelTop { get { return Label5; } }
         public System.Windows.Forms.Label TitleLabel { get { return Label5; } }
-        public System.Windows.Forms.Label ColorLabel { get { return Label6; } }
-        public System.Windows.Forms.Label FirstDetailLabel { get { return Label6; } }
+        public System.Windows.Forms.TextBox ColorLabel { get { return ValueBox1; } }
+        public System.Windows.Forms.TextBox FirstDetailLabel { get { return ValueBox1; } }
         public System.Windows.Forms.Label FirstExtraLabel { get { return Label6; } }
-        public System.Windows.Forms.Label FirstValueLabel { get { return Label6; } }
-        public System.Windows.Forms.Label SecondaryLabelHigh { get { return Label6; } }
+        public System.Windows.Forms.TextBox FirstValueLabel { get { return ValueBox1; } }
+        public System.Windows.Forms.TextBox SecondaryLabelHigh { get { return ValueBox1; } }
         public System.Windows.Forms.Label SecondaryLabelSub { get { return Label6; } }
         public System.Windows.Forms.Label SixthCaption { get { return Label6; } }
         public System.Windows.Forms.Label SixthLabel { get { return Label6; } }
-        public System.Windows.Forms.Label SecondDetailLabel { get { return Label7; } }
+        public System.Windows.Forms.TextBox SecondDetailLabel { get { return ValueBox2; } }
         public System.Windows.Forms.Label SecondExtraLabel { get { return Label7; } }
-        public System.Windows.Forms.Label SecondValueLabel { get { return Label7; } }
-        public System.Windows.Forms.Label SecondaryLabelMid { get { return Label7; } }
+        public System.Windows.Forms.TextBox SecondValueLabel { get { return ValueBox2; } }
+        public System.Windows.Forms.TextBox SecondaryLabelMid { get { return ValueBox5; } }
         public System.Windows.Forms.Label SeventhCaption { get { return Label7; } }
         public System.Windows.Forms.Label SeventhLabel { get { return Label7; } }
         public System.Windows.Forms.Label EighthLabel { get { return Label8; } }
-        public System.Windows.Forms.Label SecondaryLabelLow { get { return Label8; } }
-        public System.Windows.Forms.Label ThirdDetailLabel { get { return Label8; } }
-        public System.Windows.Forms.Label MeasureLabelC { get { return Label9; } }
+        public System.Windows.Forms.TextBox SecondaryLabelLow { get { return ValueBox6; } }
+        public System.Windows.Forms.TextBox ThirdDetailLabel { get { return ValueBox3; } }
+        public System.Windows.Forms.Label MeasureLabelC { get { return Label7; } }
         public System.Windows.Forms.Label NinthLabel { get { return Label9; } }
         public System.Windows.Forms.ComboBox NinthCombo { get { return NinthIndex; } }
         public System.Windows.Forms.GroupBox AlphaGroup { get { return OptionGroup; } }
@@ -198,120 +198,120 @@ namespace ColorPickerUi
         public System.Windows.Forms.ComboBox UpperChoiceCombo { get { return ThirdIndex; } }
         public System.Windows.Forms.ComboBox cmbReadingSr { get { return ThirdIndex; } }
         public System.Windows.Forms.TextBox AltValueTextBox { get { return ValueBox1; } }
-        public System.Windows.Forms.TextBox CaptionBox { get { return ValueBox1; } }
-        public System.Windows.Forms.TextBox CommentBox { get { return ValueBox1; } }
+        public System.Windows.Forms.TextBox CaptionBox { get { return ValueBox2; } }
+        public System.Windows.Forms.TextBox CommentBox { get { return ValueBox10; } }
         public System.Windows.Forms.TextBox CountTextBox { get { return ValueBox1; } }
         public System.Windows.Forms.TextBox DateTextBox { get { return ValueBox1; } }
         public System.Windows.Forms.TextBox DurationBox { get { return ValueBox1; } }
         public System.Windows.Forms.TextBox ExtraControl1 { get { return ValueBox1; } }
-        public System.Windows.Forms.TextBox FirstExtraField { get { return ValueBox1; } }
-        public System.Windows.Forms.TextBox FirstExtraText { get { return ValueBox1; } }
-        public System.Windows.Forms.TextBox FirstExtraTextBox { get { return ValueBox1; } }
+        public System.Windows.Forms.TextBox FirstExtraField { get { return ValueBox3; } }
+        public System.Windows.Forms.TextBox FirstExtraText { get { return ValueBox2; } }
+        public System.Windows.Forms.TextBox FirstExtraTextBox { get { return ValueBox3; } }
         public System.Windows.Forms.TextBox FirstInputBox { get { return ValueBox1; } }
-        public System.Windows.Forms.TextBox FirstTextBox { get { return ValueBox1; } }
+        public System.Windows.Forms.TextBox FirstTextBox { get { return ValueBox2; } }
         public System.Windows.Forms.TextBox FirstTextField { get { return ValueBox1; } }
         public System.Windows.Forms.TextBox FirstValue { get { return ValueBox1; } }
         public System.Windows.Forms.TextBox FirstValueBox { get { return ValueBox1; } }
-        public System.Windows.Forms.TextBox HighlightWidthBox { get { return ValueBox1; } }
+        public System.Windows.Forms.TextBox HighlightWidthBox { get { return ValueBox8; } }
         public System.Windows.Forms.TextBox NumberBox { get { return ValueBox1; } }
-        public System.Windows.Forms.TextBox OptionTextA { get { return ValueBox1; } }
+        public System.Windows.Forms.TextBox OptionTextA { get { return ValueBox4; } }
         public System.Windows.Forms.TextBox ParameterTextBox { get { return ValueBox1; } }
-        public System.Windows.Forms.TextBox PrefixBox { get { return ValueBox1; } }
+        public System.Windows.Forms.TextBox PrefixBox { get { return ValueBox3; } }
         public System.Windows.Forms.TextBox PrimaryValueBox { get { return ValueBox1; } }
         public System.Windows.Forms.TextBox PromptValueBox { get { return ValueBox1; } }
         public System.Windows.Forms.TextBox ValueText { get { return ValueBox1; } }
-        public System.Windows.Forms.TextBox pdata0 { get { return ValueBox1; } }
-        public System.Windows.Forms.TextBox txtReadingPrecision { get { return ValueBox1; } }
+        public System.Windows.Forms.Label pdata0 { get { return Label1; } }
+        public System.Windows.Forms.Label txtReadingPrecision { get { return Label1; } }
         public System.Windows.Forms.TextBox txtStartDate { get { return ValueBox1; } }
-        public System.Windows.Forms.TextBox ExtraFieldG { get { return ValueBox10; } }
-        public System.Windows.Forms.TextBox pdata9 { get { return ValueBox10; } }
+        public System.Windows.Forms.TextBox ExtraFieldG { get { return ValueBox11; } }
+        public System.Windows.Forms.TextBox pdata9 { get { return ValueBox2; } }
         public System.Windows.Forms.TextBox txtLayout { get { return ValueBox10; } }
-        public System.Windows.Forms.TextBox ExtraFieldH { get { return ValueBox11; } }
-        public System.Windows.Forms.TextBox pdata12 { get { return ValueBox11; } }
-        public System.Windows.Forms.TextBox ValueField { get { return ValueBox12; } }
-        public System.Windows.Forms.TextBox pdata11 { get { return ValueBox12; } }
+        public System.Windows.Forms.TextBox ExtraFieldH { get { return ValueBox12; } }
+        public System.Windows.Forms.Label pdata12 { get { return Label5; } }
+        public System.Windows.Forms.TextBox ValueField { get { return ValueBox1; } }
+        public System.Windows.Forms.TextBox pdata11 { get { return ValueBox3; } }
         public System.Windows.Forms.TextBox ExtraControl2 { get { return ValueBox2; } }
-        public System.Windows.Forms.TextBox ExtraTextBox { get { return ValueBox2; } }
-        public System.Windows.Forms.TextBox FirstDetailBox { get { return ValueBox2; } }
-        public System.Windows.Forms.TextBox FirstExtraBox { get { return ValueBox2; } }
-        public System.Windows.Forms.TextBox NormalWidthBox { get { return ValueBox2; } }
-        public System.Windows.Forms.TextBox NoteBox { get { return ValueBox2; } }
-        public System.Windows.Forms.TextBox NoteTextBox { get { return ValueBox2; } }
-        public System.Windows.Forms.TextBox OptionTextB { get { return ValueBox2; } }
+        public System.Windows.Forms.TextBox ExtraTextBox { get { return ValueBox1; } }
+        public System.Windows.Forms.TextBox FirstDetailBox { get { return ValueBox1; } }
+        public System.Windows.Forms.TextBox FirstExtraBox { get { return ValueBox4; } }
+        public System.Windows.Forms.TextBox NormalWidthBox { get { return ValueBox7; } }
+        public System.Windows.Forms.TextBox NoteBox { get { return ValueBox9; } }
+        public System.Windows.Forms.TextBox NoteTextBox { get { return ValueBox1; } }
+        public System.Windows.Forms.TextBox OptionTextB { get { return ValueBox5; } }
         public System.Windows.Forms.TextBox ParameterField { get { return ValueBox2; } }
-        public System.Windows.Forms.TextBox SecondCaptionBox { get { return ValueBox2; } }
-        public System.Windows.Forms.TextBox SecondExtraField { get { return ValueBox2; } }
-        public System.Windows.Forms.TextBox SecondExtraText { get { return ValueBox2; } }
-        public System.Windows.Forms.TextBox SecondExtraTextBox { get { return ValueBox2; } }
+        public System.Windows.Forms.TextBox SecondCaptionBox { get { return ValueBox3; } }
+        public System.Windows.Forms.TextBox SecondExtraField { get { return ValueBox4; } }
+        public System.Windows.Forms.TextBox SecondExtraText { get { return ValueBox3; } }
+        public System.Windows.Forms.TextBox SecondExtraTextBox { get { return ValueBox4; } }
         public System.Windows.Forms.TextBox SecondInputBox { get { return ValueBox2; } }
-        public System.Windows.Forms.TextBox SecondTextBox { get { return ValueBox2; } }
+        public System.Windows.Forms.TextBox SecondTextBox { get { return ValueBox3; } }
         public System.Windows.Forms.TextBox SecondTextField { get { return ValueBox2; } }
         public System.Windows.Forms.TextBox SecondValue { get { return ValueBox2; } }
-        public System.Windows.Forms.TextBox SecondValueBox { get { return ValueBox2; } }
-        public System.Windows.Forms.TextBox SuffixBox { get { return ValueBox2; } }
+        public System.Windows.Forms.TextBox SecondValueBox { get { return ValueBox4; } }
+        public System.Windows.Forms.TextBox SuffixBox { get { return ValueBox4; } }
         public System.Windows.Forms.TextBox pdata1 { get { return ValueBox2; } }
         public System.Windows.Forms.TextBox txtEndDate { get { return ValueBox2; } }
-        public System.Windows.Forms.TextBox txtReadingRangeStyleEnd { get { return ValueBox2; } }
+        public System.Windows.Forms.Label txtReadingRangeStyleEnd { get { return Label2; } }
         public System.Windows.Forms.TextBox ParameterBox { get { return ValueBox3; } }
-        public System.Windows.Forms.TextBox SecondDetailBox { get { return ValueBox3; } }
-        public System.Windows.Forms.TextBox SingleValueText { get { return ValueBox3; } }
-        public System.Windows.Forms.TextBox ThirdExtraField { get { return ValueBox3; } }
-        public System.Windows.Forms.TextBox ThirdInputBox { get { return ValueBox3; } }
-        public System.Windows.Forms.TextBox ThirdText { get { return ValueBox3; } }
-        public System.Windows.Forms.TextBox ThirdTextBox { get { return ValueBox3; } }
+        public System.Windows.Forms.TextBox SecondDetailBox { get { return ValueBox2; } }
+        public System.Windows.Forms.TextBox SingleValueText { get { return ValueBox1; } }
+        public System.Windows.Forms.TextBox ThirdExtraField { get { return ValueBox5; } }
+        public System.Windows.Forms.TextBox ThirdInputBox { get { return ValueBox1; } }
+        public System.Windows.Forms.TextBox ThirdText { get { return ValueBox1; } }
+        public System.Windows.Forms.TextBox ThirdTextBox { get { return ValueBox4; } }
         public System.Windows.Forms.TextBox ThirdValue { get { return ValueBox3; } }
-        public System.Windows.Forms.TextBox ThirdValueBox { get { return ValueBox3; } }
-        public System.Windows.Forms.TextBox pdata2 { get { return ValueBox3; } }
-        public System.Windows.Forms.TextBox txtReadingStartRange { get { return ValueBox3; } }
+        public System.Windows.Forms.TextBox ThirdValueBox { get { return ValueBox5; } }
+        public System.Windows.Forms.Label pdata2 { get { return Label2; } }
+        public System.Windows.Forms.Label txtReadingStartRange { get { return Label3; } }
         public System.Windows.Forms.TextBox txtSymbol { get { return ValueBox3; } }
         public System.Windows.Forms.TextBox ExtraControl3 { get { return ValueBox4; } }
-        public System.Windows.Forms.TextBox ExtraFieldA { get { return ValueBox4; } }
-        public System.Windows.Forms.TextBox FirstLevelTextBox { get { return ValueBox4; } }
-        public System.Windows.Forms.TextBox FooterValueBox { get { return ValueBox4; } }
-        public System.Windows.Forms.TextBox FourthInputBox { get { return ValueBox4; } }
-        public System.Windows.Forms.TextBox FourthTextBox { get { return ValueBox4; } }
-        public System.Windows.Forms.TextBox FourthValueBox { get { return ValueBox4; } }
-        public System.Windows.Forms.TextBox SecondExtraBox { get { return ValueBox4; } }
-        public System.Windows.Forms.TextBox ValueTextBox { get { return ValueBox4; } }
+        public System.Windows.Forms.Label ExtraFieldA { get { return Label11; } }
+        public System.Windows.Forms.TextBox FirstLevelTextBox { get { return ValueBox5; } }
+        public System.Windows.Forms.TextBox FooterValueBox { get { return ValueBox1; } }
+        public System.Windows.Forms.TextBox FourthInputBox { get { return ValueBox2; } }
+        public System.Windows.Forms.TextBox FourthTextBox { get { return ValueBox5; } }
+        public System.Windows.Forms.TextBox FourthValueBox { get { return ValueBox6; } }
+        public System.Windows.Forms.TextBox SecondExtraBox { get { return ValueBox5; } }
+        public System.Windows.Forms.TextBox ValueTextBox { get { return ValueBox1; } }
         public System.Windows.Forms.TextBox pdata17 { get { return ValueBox4; } }
         public System.Windows.Forms.TextBox pdata3 { get { return ValueBox4; } }
         public System.Windows.Forms.TextBox txtExchange { get { return ValueBox4; } }
-        public System.Windows.Forms.TextBox txtReadingStyleName { get { return ValueBox4; } }
+        public System.Windows.Forms.Label txtReadingStyleName { get { return Label4; } }
         public System.Windows.Forms.TextBox ExtraControl4 { get { return ValueBox5; } }
-        public System.Windows.Forms.TextBox ExtraFieldB { get { return ValueBox5; } }
+        public System.Windows.Forms.Label ExtraFieldB { get { return Label12; } }
         public System.Windows.Forms.TextBox ExtraInput { get { return ValueBox5; } }
         public System.Windows.Forms.TextBox FifthField { get { return ValueBox5; } }
-        public System.Windows.Forms.TextBox FifthInputBox { get { return ValueBox5; } }
-        public System.Windows.Forms.TextBox FifthValueBox { get { return ValueBox5; } }
-        public System.Windows.Forms.TextBox HintBox { get { return ValueBox5; } }
-        public System.Windows.Forms.TextBox SecondLevelTextBox { get { return ValueBox5; } }
-        public System.Windows.Forms.TextBox pdata4 { get { return ValueBox5; } }
+        public System.Windows.Forms.TextBox FifthInputBox { get { return ValueBox3; } }
+        public System.Windows.Forms.TextBox FifthValueBox { get { return ValueBox7; } }
+        public System.Windows.Forms.TextBox HintBox { get { return ValueBox1; } }
+        public System.Windows.Forms.TextBox SecondLevelTextBox { get { return ValueBox6; } }
+        public System.Windows.Forms.Label pdata4 { get { return Label3; } }
         public System.Windows.Forms.TextBox txtFilter { get { return ValueBox5; } }
-        public System.Windows.Forms.TextBox txtReadingRow { get { return ValueBox5; } }
-        public System.Windows.Forms.TextBox txtReadingTank { get { return ValueBox5; } }
-        public System.Windows.Forms.TextBox ExtraFieldC { get { return ValueBox6; } }
+        public System.Windows.Forms.TextBox txtReadingRow { get { return ValueBox1; } }
+        public System.Windows.Forms.TextBox txtReadingTank { get { return ValueBox2; } }
+        public System.Windows.Forms.TextBox ExtraFieldC { get { return ValueBox7; } }
         public System.Windows.Forms.TextBox FirstAuxControl { get { return ValueBox6; } }
         public System.Windows.Forms.TextBox SixthField { get { return ValueBox6; } }
-        public System.Windows.Forms.TextBox SixthInputBox { get { return ValueBox6; } }
-        public System.Windows.Forms.TextBox SixthValueBox { get { return ValueBox6; } }
-        public System.Windows.Forms.TextBox pdata5 { get { return ValueBox6; } }
-        public System.Windows.Forms.TextBox txtReadingMultiplier { get { return ValueBox6; } }
+        public System.Windows.Forms.TextBox SixthInputBox { get { return ValueBox4; } }
+        public System.Windows.Forms.TextBox SixthValueBox { get { return ValueBox8; } }
+        public System.Windows.Forms.TextBox pdata5 { get { return ValueBox1; } }
+        public System.Windows.Forms.TextBox txtReadingMultiplier { get { return ValueBox1; } }
         public System.Windows.Forms.TextBox txtSort { get { return ValueBox6; } }
-        public System.Windows.Forms.TextBox ExtraFieldD { get { return ValueBox7; } }
+        public System.Windows.Forms.TextBox ExtraFieldD { get { return ValueBox8; } }
         public System.Windows.Forms.TextBox FourthAuxControl { get { return ValueBox7; } }
-        public System.Windows.Forms.TextBox HeaderValueBox { get { return ValueBox7; } }
-        public System.Windows.Forms.TextBox SeventhInputBox { get { return ValueBox7; } }
-        public System.Windows.Forms.TextBox pdata6 { get { return ValueBox7; } }
+        public System.Windows.Forms.TextBox HeaderValueBox { get { return ValueBox2; } }
+        public System.Windows.Forms.TextBox SeventhInputBox { get { return ValueBox5; } }
+        public System.Windows.Forms.Label pdata6 { get { return Label4; } }
         public System.Windows.Forms.TextBox txtGroup { get { return ValueBox7; } }
-        public System.Windows.Forms.TextBox EighthInputBox { get { return ValueBox8; } }
-        public System.Windows.Forms.TextBox ExtraFieldE { get { return ValueBox8; } }
+        public System.Windows.Forms.TextBox EighthInputBox { get { return ValueBox6; } }
+        public System.Windows.Forms.TextBox ExtraFieldE { get { return ValueBox9; } }
         public System.Windows.Forms.TextBox SecondAuxControl { get { return ValueBox8; } }
-        public System.Windows.Forms.TextBox pdata16 { get { return ValueBox8; } }
+        public System.Windows.Forms.Label pdata16 { get { return Label7; } }
         public System.Windows.Forms.TextBox pdata7 { get { return ValueBox8; } }
         public System.Windows.Forms.TextBox txtColorScheme { get { return ValueBox8; } }
-        public System.Windows.Forms.TextBox ExtraFieldF { get { return ValueBox9; } }
+        public System.Windows.Forms.TextBox ExtraFieldF { get { return ValueBox10; } }
         public System.Windows.Forms.TextBox ThirdAuxControl { get { return ValueBox9; } }
-        public System.Windows.Forms.TextBox pdata14 { get { return ValueBox9; } }
+        public System.Windows.Forms.Label pdata14 { get { return Label6; } }
         public System.Windows.Forms.TextBox txtFont { get { return ValueBox9; } }
         public System.Windows.Forms.CheckBox OptionCheckBox { get { return ckAbsoluteRange; } }
         public System.Windows.Forms.ComboBox ModeCombo { get { return comboSeriesWidth; } }
@@ -356,18 +356,18 @@ namespace ColorPickerUi
             this.ColorIndex = new System.Windows.Forms.ComboBox();
             this.ChannelIndex = new System.Windows.Forms.ComboBox();
             this.NinthIndex = new System.Windows.Forms.ComboBox();
-            this.ValueBox1 = new System.Windows.Forms.TextBox();
-            this.ValueBox2 = new System.Windows.Forms.TextBox();
-            this.ValueBox3 = new System.Windows.Forms.TextBox();
-            this.ValueBox4 = new System.Windows.Forms.TextBox();
-            this.ValueBox5 = new System.Windows.Forms.TextBox();
-            this.ValueBox6 = new System.Windows.Forms.TextBox();
-            this.ValueBox7 = new System.Windows.Forms.TextBox();
-            this.ValueBox8 = new System.Windows.Forms.TextBox();
-            this.ValueBox9 = new System.Windows.Forms.TextBox();
-            this.ValueBox10 = new System.Windows.Forms.TextBox();
-            this.ValueBox11 = new System.Windows.Forms.TextBox();
-            this.ValueBox12 = new System.Windows.Forms.TextBox();
+            this.ValueBox1 = new PageTextBox();
+            this.ValueBox2 = new PageTextBox();
+            this.ValueBox3 = new PageTextBox();
+            this.ValueBox4 = new PageTextBox();
+            this.ValueBox5 = new PageTextBox();
+            this.ValueBox6 = new PageTextBox();
+            this.ValueBox7 = new PageTextBox();
+            this.ValueBox8 = new PageTextBox();
+            this.ValueBox9 = new PageTextBox();
+            this.ValueBox10 = new PageTextBox();
+            this.ValueBox11 = new PageTextBox();
+            this.ValueBox12 = new PageTextBox();
             this.ColorCombo = new TestColorPicker.ColorPicker();
             this.EnumComboBox = new System.Windows.Forms.ComboBox();
             this.comboSeriesWidth = new System.Windows.Forms.ComboBox();
@@ -907,5 +907,17 @@ namespace ColorPickerUi
             this.PerformLayout();
         }
         #endregion
+    }
+
+    // A value box that keeps whether its page shows it, also while the parameter tab is not the selected one.
+    class PageTextBox : System.Windows.Forms.TextBox
+    {
+        public bool Shown;
+
+        protected override void SetVisibleCore(bool value)
+        {
+            Shown = value;
+            base.SetVisibleCore(value);
+        }
     }
 }

@@ -107,6 +107,7 @@ namespace CalmeTra
             // sheetGridGroups
             // 
             this.sheetGridGroups.AllowUserToResizeRows=false;
+            this.sheetGridGroups.AllowUserToAddRows = false;
             this.sheetGridGroups.BackgroundColor = System.Drawing.Color.White;
             this.sheetGridGroups.CellBorderStyle = System.Windows.Forms.DataGridViewCellBorderStyle.Raised;
             dataGridViewCellStyle1.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleLeft;
@@ -298,6 +299,7 @@ namespace CalmeTra
         {
             try
             {
+                ComboBoxGroupCateChange(Sender);
                 sheetGridGroups.Select();
             }
 
@@ -314,7 +316,7 @@ namespace CalmeTra
             {
                 if (e.CloseReason == CloseReason.FormOwnerClosing)
                     return;
-                e.Cancel = true;
+                e.Cancel = !this.Modal;
                 this.Hide();
             }
 

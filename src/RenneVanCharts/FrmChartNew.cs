@@ -17,7 +17,7 @@ namespace CalmeTra
                 numArray = new float[this.Bars.Length];
                 float[] numArray2 = new float[this.Bars.Length];
 
-                var simpInd = this.Indicators[i].Styles[j];
+                ref var simpInd = ref this.Indicators[i].Styles[j];
                 simpInd.Widths = new float[this.Bars.Length];
                 int num3 = Math.Min(this.FNextRHSBarTick + 1, this.LastVisibleRecord);
 

@@ -184,9 +184,9 @@ namespace CalmeTra
 		{
 			string text = "";
 			if (side == 0)
-				text = "";
+				text = "BUY";
 			else
-				text = "";
+				text = "SELL";
 			return text;
 		}
 

@@ -67,6 +67,7 @@ namespace CalmeTra.Tests
             entries[2].Variant243H.OfferQty = -100000;
             entries[2].Variant243H.BidQty = 1;
             entries[2].Variant243H.BidRate = 100000f;
+            entries[2].Variant243H.Sequence = 1000000;
             entries[3].Int92 = (int)TNewStudies.Cut_Level_Up;
             entries[4].Int92 = (int)TNewStudies.Cut_Level_Down;
             for (int i = 3; i <= 4; i++)
@@ -214,6 +215,25 @@ namespace CalmeTra.Tests
             Assert.NotEmpty(signals);
             Assert.Equal(0, signals[0].Kind);
             Assert.Equal(groups[0].Trades[0].Bars[2].Id, signals[0].Width);
+        }
+
+        [Fact]
+        public void ExportedStrategyReportNamesTheSideOfEachTrade()
+        {
+            BroadCastConverterObj bc;
+            StrategyForm form = Window(out bc);
+            Call(form, "LoadDataFile", ProStrategyFile(EmbeddedStringTable.ReadString(2183) + "_REPORT.bin", 3f), 0);
+            ScripDetailRecord[] groups = Field<ScripDetailRecord[]>(form, "Groups");
+            groups[0].Trades[0].Bars = Bars(1f, 2f, 4f, 5f);
+            groups[0].Flags = RunState.RUNNING;
+            Field<CheckBox>(form, "HistoryArchiveCheck").Checked = true;
+            foreach (string old in Directory.GetFiles(BroadCastConverterObj.AlertDirectory, "*" + EmbeddedStringTable.ReadString(32073)))
+                File.Delete(old);
+
+            Call(form, "ExportReport", null, null);
+
+            string[] lines = File.ReadAllLines(Directory.GetFiles(BroadCastConverterObj.AlertDirectory, "*" + EmbeddedStringTable.ReadString(32073))[0]);
+            Assert.Equal("BUY", lines[1].Split(',')[2]);
         }
 
         [Fact]

@@ -55,6 +55,34 @@ namespace CalmeTra.Tests
         }
 
         [Fact]
+        public void ThePageDefaultsReachTheStudyInThePageOrderWithoutOpeningTheValuesTab()
+        {
+            FrmChartNew chart = new FrmChartNew('D', ChartTests.Converter());
+            chart.Bars = new SensorSample[40];
+            for (int i = 0; i < chart.Bars.Length; i++)
+                chart.Bars[i] = new SensorSample { Id = 45000 + i, Altitude = 100 + i % 7, Longitude = 102 + i % 7, Latitude = 98 + i % 5, Heading = 100 + i % 6, Ticks = 100 };
+            chart.FNextRHSBarTick = chart.Bars.Length - 1;
+            chart.LastVisibleRecord = chart.Bars.Length;
+            ColorPickerForm dialog = chart.ChartData;
+            System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            dialog.Show();
+            foreach (TNewStudies study in new[] { TNewStudies.Average, TNewStudies.Relative_Strength_Index, TNewStudies.MACD })
+            {
+                for (int row = 0; row < dialog.ResultsGrid.RowCount; row++)
+                    if ((string)dialog.ResultsGrid[0, row].Value == study.ToString().Replace('_', ' '))
+                        dialog.ResultsGrid.CurrentCell = dialog.ResultsGrid[0, row];
+                typeof(ColorPickerForm).GetMethod("HandleStudyCellClick", flags).Invoke(dialog, new object[] { dialog.ResultsGrid, null });
+                dialog.MainTabs.SelectedIndex = 0;
+                typeof(ColorPickerForm).GetMethod("ApplyButtonClick", flags).Invoke(dialog, new object[] { null, null });
+                dialog.Show();
+            }
+            Assert.Equal("Average (10,0)", chart.MakeStudyDesc(2));
+            Assert.NotEqual(0f, chart.Indicators[2].Styles[0].Widths[20]);
+            Assert.Equal("Relative Strength Index (14)", chart.MakeStudyDesc(3));
+            Assert.Equal("MACD (9,26,9)", chart.MakeStudyDesc(4));
+        }
+
+        [Fact]
         public void EveryStudyTheDialogOffersComputesALine()
         {
             FrmChartNew chart = new FrmChartNew('D', ChartTests.Converter());
@@ -72,9 +100,8 @@ namespace CalmeTra.Tests
             System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
             System.Reflection.MethodInfo click = typeof(ColorPickerForm).GetMethod("HandleStudyCellClick", flags);
             System.Reflection.MethodInfo apply = typeof(ColorPickerForm).GetMethod("ApplyButtonClick", flags);
-            // still open: no indicator method found for them, or their page gives no period (see the report)
-            TNewStudies[] stillOpen = { TNewStudies.Average, TNewStudies.Three_Averages, TNewStudies.Double_Exponential_Moving_Average, TNewStudies.Days_High, TNewStudies.Days_Low,
-                TNewStudies.Dynamic_Momentum_Index, TNewStudies.Volume_Weighted_Average_Price, TNewStudies.Signal_Reentry, TNewStudies.Saudagar_ATT, TNewStudies.RSquared,
+            // still open: no indicator method found for them; Last Two Signals To Rate needs signal lines as inputs (prices exit on every bar)
+            TNewStudies[] stillOpen = { TNewStudies.Dynamic_Momentum_Index, TNewStudies.Signal_Reentry, TNewStudies.Saudagar_ATT, TNewStudies.RSquared,
                 TNewStudies.Noise_Percent_Free_Rate, TNewStudies.Last_Two_Singals_To_Rate, TNewStudies.Volatility_Trail_StopLoss_in_Rs };
             System.Collections.Generic.List<string> idle = new System.Collections.Generic.List<string>();
             for (int row = 0; row < dialog.ResultsGrid.RowCount; row++)

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace CalmeTra.Tests
 {
-    // J14, J16, J20, J22, J23: the signal tracker, spread watch, AWACS publish and Subscription windows.
+    // J7, J14, J16, J20, J22, J23: the signal tracker, spread watch, AWACS publish and Subscription windows.
     public class WindowTests2
     {
         private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
@@ -65,8 +65,8 @@ namespace CalmeTra.Tests
             batch[0].TradeSignal.StopLoss = 95f;
             batch[0].TradeSignal.EntryStopLoss = 95f;
             batch[0].TradeSignal.PeakPrice = 100f;
-            batch[0].TradeSignal.Status = "Identify".PadRight(20).ToCharArray();
-            batch[0].TradeSignal.StatusLength = 8;
+            batch[0].TradeSignal.Status = EmbeddedStringTable.ReadString(14476).PadRight(20).ToCharArray();
+            batch[0].TradeSignal.StatusLength = (byte)EmbeddedStringTable.ReadString(14476).Length;
             batch[0].TradeSignal.SignalTime = 1300000000;
             batch[0].TradeSignal.Reserved1 = subRoute;
             return batch;
@@ -109,6 +109,25 @@ namespace CalmeTra.Tests
         }
 
         [Fact]
+        public void SignalTrackerClosesAnExitedPositionAndListsTheReversal()
+        {
+            BroadCastConverterObj bc = Converter();
+            LanmeNixSignalTracker tracker = new LanmeNixSignalTracker(bc);
+            Deliver(bc, 63, Signal('B', 22, 0));
+            CompositeRecord[] exit = Signal('B', 22, 0);
+            exit[0].TradeSignal.SignalTime += 120;
+            exit[0].TradeSignal.Status = EmbeddedStringTable.ReadString(9632).PadRight(20).ToCharArray();
+            Deliver(bc, 63, exit);
+            CompositeRecord[] reversal = Signal('S', 22, 0);
+            reversal[0].TradeSignal.SignalTime += 120;
+
+            Deliver(bc, 63, reversal);
+
+            Assert.Equal(2, tracker.dgv_Positional.RowCount);
+            Assert.Equal("SELL", tracker.dgv_Positional[0, 0].Value);
+        }
+
+        [Fact]
         public void OrderCellOfABuySignalReachesTheHostAsBuy()
         {
             BroadCastConverterObj bc = Converter();
@@ -145,6 +164,36 @@ namespace CalmeTra.Tests
             Assert.Equal("ACC", grid[2, 0].Value);
             float[] expected = { -5f, -10f, -5f, -7f, -2f };
             for (int c = 0; c < 5; c++) Assert.Equal(expected[c], Convert.ToSingle(grid[7 + c, 0].Value));
+        }
+
+        [Fact]
+        public void ASystemGroupPickedByItsCategoryFillsTheSpreadWatch()
+        {
+            BroadCastConverterObj bc = Converter();
+            TGroupRecord group = new TGroupRecord { GrType = 'N', GrCodeLength = 2, GrCode = "N1    ".ToCharArray(), GrNameLength = 5, GrName = "STOCK".PadRight(30).ToCharArray() };
+            TMemberRecord member = new TMemberRecord { Exch = 'N', ExchType = 'C', Code = 22, NameLength = 3, Name = "ACC".PadRight(50).ToCharArray(), GrType = 'N', GrCodeLength = 2, GrCode = "N1    ".ToCharArray() };
+            File.WriteAllBytes(BroadCastConverterObj.RootDirectory + "groups.dat", ErrorLogger.ToBytes(group));
+            File.WriteAllBytes(BroadCastConverterObj.RootDirectory + EmbeddedStringTable.ReadString(73845), ErrorLogger.ToBytes(member));
+            try
+            {
+                bc.UpdateGroups();
+                frmGroupSelect select = new frmGroupSelect(bc);
+                select.Show();
+                select.comboBoxGroupCate.SelectedIndex = 0;
+                Call(select, typeof(frmGroupSelect), "sheetGridGroups_CellClick", select, new DataGridViewCellEventArgs(0, 0));
+                Assert.Equal("N1", frmGroupSelect.FGrCode);
+                select.Dispose();
+
+                SpreadWatch watch = new SpreadWatch(bc);
+                Call(watch, typeof(SpreadWatch), "LoadGroup", (char)frmGroupSelect.FType, frmGroupSelect.FGrCode, true);
+                Assert.Equal("ACC", Field<DataGridView>(watch, "dgvSpread")[2, 0].Value);
+            }
+            finally
+            {
+                File.Delete(BroadCastConverterObj.RootDirectory + "groups.dat");
+                File.Delete(BroadCastConverterObj.RootDirectory + EmbeddedStringTable.ReadString(73845));
+                bc.UpdateGroups();
+            }
         }
 
         [Fact]

@@ -19,8 +19,8 @@ namespace ColorPickerUi
             this.Controls.FirstCaption.Text = ResourceText.ReadString(0x2a42);
             this.Controls.SecondCaption.Text = ResourceText.ReadString(0x2a6a);
             this.Controls.ThirdCaption.Text = ResourceText.ReadString(0xac08);
-            this.Controls.TitleLabel.Visible = true;
-            this.Controls.TitleLabel.Text = title;
+            this.Controls.SingleValueText.Visible = true;
+            this.Controls.SingleValueText.Text = title;
             this.Controls.FirstIndex.Visible = true;
             this.Controls.SecondIndex.Visible = true;
             this.Controls.FirstIndex.SelectedIndex = firstIndex;
@@ -43,8 +43,8 @@ namespace ColorPickerUi
             this.Controls.FirstCaption.Text = ResourceText.ReadString(0x2a42);
             this.Controls.SecondCaption.Text = ResourceText.ReadString(0x2a6a);
             this.Controls.ThirdCaption.Text = ResourceText.ReadString(0xac08);
-            this.Controls.TitleLabel.Visible = true;
-            this.Controls.TitleLabel.Text = title;
+            this.Controls.SingleValueText.Visible = true;
+            this.Controls.SingleValueText.Text = title;
             this.Controls.FirstIndex.Visible = true;
             this.Controls.SecondIndex.Visible = true;
             this.Controls.FirstIndex.SelectedIndex = firstIndex;
@@ -128,12 +128,12 @@ namespace ColorPickerUi
             this.Controls.FirstCaption.Visible = true;
             this.Controls.SecondCaption.Visible = true;
             this.Controls.ThirdCaption.Visible = true;
-            this.Controls.TitleLabel.Visible = true;
+            this.Controls.SingleValueText.Visible = true;
             this.Controls.FirstIndex.Visible = true;
             this.Controls.SecondIndex.Visible = true;
             this.Controls.FirstIndex.SelectedIndex = firstIndex;
             this.Controls.SecondIndex.SelectedIndex = secondIndex;
-            this.Controls.TitleLabel.Text = title;
+            this.Controls.SingleValueText.Text = title;
             this.Controls.ColorList.Items.Clear();
             this.Controls.ColorList.Items.Insert(0, new TestColorPicker.ColorPicker.ColorInfo(ResourceText.ReadString(0xaaf2), firstColor));
             this.Controls.ColorList.Items.Insert(1, new TestColorPicker.ColorPicker.ColorInfo(ResourceText.ReadString(0xab03), secondColor));

@@ -37,15 +37,15 @@ namespace CalmeTra
                 Direction = "";
                 if (Filter == 63)
                 {
-                    Direction = "Rapid";
+                    Direction = EmbeddedStringTable.ReadString(2183);
                 }
                 if (Filter == 64)
                 {
-                    Direction = "RapidTopGainers";
+                    Direction = EmbeddedStringTable.ReadString(2194);
                 }
                 if (Filter == 65)
                 {
-                    Direction = "RapidTopLoosers";
+                    Direction = EmbeddedStringTable.ReadString(2203);
                 }
 
                 string dirval = BuildSignalText(0, 0, 0, ActionName(token.Action), false);
