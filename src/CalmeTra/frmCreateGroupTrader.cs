@@ -228,7 +228,7 @@ namespace CalmeTra
             try
             {
                 if (e.CloseReason == CloseReason.FormOwnerClosing) return;
-                    e.Cancel = true;
+                    e.Cancel = !this.Modal;
                     this.Hide();                
             }
             catch (Exception ex)
