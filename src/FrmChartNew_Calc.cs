@@ -16,14 +16,14 @@ namespace CalmeTra
 			float[] trendDown = null;
 			
 			Indicators[pIndex].Styles[pTimeFrame].Widths = new float[highs.Length];
-			if (Series[pIndex].Header47.ChoiceNine == 0)
+			if (Series[pIndex].Header47.ActionSelector == 0)
 				trendUp = ExtraValueSeries[1];
-			else if (Series[pIndex].Header47.ChoiceNine == 1)
+			else if (Series[pIndex].Header47.ActionSelector == 1)
 				trendUp = ExtraValueSeries[0];
 
-			if (Series[pIndex].Header47.ChoiceTen == 0)
+			if (Series[pIndex].Header47.ColorIndex == 0)
 				trendDown = ExtraValueSeries2[1];
-			else if (Series[pIndex].Header47.ChoiceTen == 1)
+			else if (Series[pIndex].Header47.ColorIndex == 1)
 				trendDown = ExtraValueSeries2[0];
 
 			for (int y = 0; y < tickCnt; y++)
@@ -256,24 +256,24 @@ namespace CalmeTra
 			Indicators[pIndex].Styles[pTimeFrame].Widths = new float[highs.Length];
 			Indicators[pIndex].Styles[pTimeFrame + 1].Widths = new float[highs.Length];
 
-			if (Series[pIndex].Header47.ChoiceNine == 0)
+			if (Series[pIndex].Header47.ActionSelector == 0)
 				trendUp = ExtraValueSeries[1];
-			else if (Series[pIndex].Header47.ChoiceNine == 1)
+			else if (Series[pIndex].Header47.ActionSelector == 1)
 				trendUp = ExtraValueSeries[0];
 
-			if (Series[pIndex].Header47.ChoiceTen == 0)
+			if (Series[pIndex].Header47.ColorIndex == 0)
 				trendUpLow = ExtraValueSeries2[1];
-			else if (Series[pIndex].Header47.ChoiceTen == 1)
+			else if (Series[pIndex].Header47.ColorIndex == 1)
 				trendUpLow = ExtraValueSeries2[0];
 
-			if (Series[pIndex].Header47.ActionSelector == 0)
+			if (Series[pIndex].Header47.ChannelIndex == 0)
 				trendDown = ExtraValueSeries3[1];
-			else if (Series[pIndex].Header47.ActionSelector == 1)
+			else if (Series[pIndex].Header47.ChannelIndex == 1)
 				trendDown = ExtraValueSeries3[0];
 
-			if (Series[pIndex].Header47.ColorIndex == 0)
+			if (Series[pIndex].Header47.NinthIndex == 0)
 				trendDownLow = ExtraValueSeries4[1];
-			else if (Series[pIndex].Header47.ColorIndex == 1)
+			else if (Series[pIndex].Header47.NinthIndex == 1)
 				trendDownLow = ExtraValueSeries4[0];
 
 			for (int x = 0; x < tickCnt; x++)

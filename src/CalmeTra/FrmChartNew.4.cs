@@ -67,7 +67,7 @@ namespace CalmeTra
 			int bar = this.Series[indicatorIndex].Variant243F.Param1 - 1;
 			while (bar < barCount)
 			{
-				this.Indicators[indicatorIndex].Styles[lineIndex].Widths[bar] = alpha * (source[bar] - source[bar - lag]) + (1f - alpha) * this.Indicators[indicatorIndex].Styles[lineIndex].Widths[bar - 1];
+				this.Indicators[indicatorIndex].Styles[lineIndex].Widths[bar] = alpha * (2f * source[bar] - source[bar - lag]) + (1f - alpha) * this.Indicators[indicatorIndex].Styles[lineIndex].Widths[bar - 1];
 				bar++;
 			}
 		}

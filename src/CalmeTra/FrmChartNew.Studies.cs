@@ -87,19 +87,6 @@ namespace CalmeTra
             return t;
         }
 
-        private static int ParseValue(string text)
-        {
-            return (int)ParseFloat(text);
-        }
-
-        private static float ParseFloat(string text)
-        {
-            float value;
-            if (float.TryParse(text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out value))
-                return value;
-            return 0f;
-        }
-
         private static int StudyLineCount(TNewStudies study)
         {
             switch (study)
@@ -175,17 +162,6 @@ namespace CalmeTra
                 return;
             if (store)
                 field = v[k];
-            else
-                v[k] = field;
-        }
-
-        private void Bind(ref byte field, float[] v, int k, bool store)
-        {
-            boundCount = Math.Max(boundCount, k + 1);
-            if (k >= v.Length)
-                return;
-            if (store)
-                field = (byte)v[k];
             else
                 v[k] = field;
         }
@@ -313,6 +289,23 @@ namespace CalmeTra
                 case TNewStudies.Signal_Crossover:
                 case TNewStudies.Volatility_Trail_Stoploss_in_Pcnt:
                     Bind(ref Series[index].Variant243G.Multiplier, v, 0, store);
+                    break;
+                case TNewStudies.RSquared:
+                    Bind(ref Series[index].Variant243D.Minimum, v, 0, store);
+                    break;
+                case TNewStudies.Noise_Percent_Free_Rate:
+                    Bind(ref Series[index].Variant243F.Param1, v, 0, store);
+                    break;
+                case TNewStudies.Volatility_Trail_StopLoss_in_Rs:
+                    Bind(ref Series[index].Variant243G.Level1, v, 0, store);
+                    break;
+                case TNewStudies.Signal_Reentry:
+                    Bind(ref Series[index].Variant243G.Period, v, 0, store);
+                    Bind(ref Series[index].Variant243G.Level1, v, 1, store);
+                    break;
+                case TNewStudies.Dynamic_Momentum_Index:
+                case TNewStudies.Saudagar_ATT:
+                    // fixed periods in their methods: nothing to bind
                     break;
                 case TNewStudies.Last_Signal_To_Rate:
                 case TNewStudies.Last_Two_Singals_To_Rate:
@@ -982,6 +975,24 @@ namespace CalmeTra
                     break;
                 case TNewStudies.On_Balance_Volume:
                     CalculateOnBalanceVolume(index, 0);
+                    break;
+                case TNewStudies.RSquared:
+                    ComputeBandStatistics(index, 0, first, second);
+                    break;
+                case TNewStudies.Dynamic_Momentum_Index:
+                    ComputeWeightedAverage(index, 0, first);
+                    break;
+                case TNewStudies.Noise_Percent_Free_Rate:
+                    ExponentialSmooth(index, 0, first);
+                    break;
+                case TNewStudies.Volatility_Trail_StopLoss_in_Rs:
+                    FillSeriesWithDelta(index, 0, SignalPair(inp.FirstIndex, line.FirstIndex), SignalPair(inp.SecondIndex, line.SecondIndex), GetStudyInput(inp.ThirdIndex, line.ThirdIndex), GetStudyInput(inp.FourthIndex, line.FourthIndex));
+                    break;
+                case TNewStudies.Signal_Reentry:
+                    ComputeCrossoverSignals(index, 0, SignalPair(inp.FirstIndex, line.FirstIndex), SignalPair(inp.SecondIndex, line.SecondIndex), SignalPair(inp.ThirdIndex, line.ThirdIndex), SignalPair(inp.FourthIndex, line.FourthIndex), GetStudyInput(inp.FifthComboIndex, line.FifthComboIndex));
+                    break;
+                case TNewStudies.Saudagar_ATT:
+                    SetLines(index, TradeSimulator.ComputeSwingChannels(GetStudyInput(inp.FirstIndex, line.FirstIndex), GetStudyInput(inp.SecondIndex, line.SecondIndex), GetStudyInput(inp.FourthIndex, line.FourthIndex)));
                     break;
             }
         }

@@ -6,17 +6,7 @@ namespace nsoftware.IPWorks
 {
 	public class McastDataInEventArgs : EventArgs
 	{
-		private byte[] datagramB;
-
-		public McastDataInEventArgs(byte[] datagramB)
-		{
-			this.datagramB = datagramB;
-		}
-
-		public byte[] DatagramB
-		{
-			get { return datagramB; }
-		}
+		public byte[] DatagramB { get; }
 	}
 
 	public class McastErrorEventArgs : EventArgs

@@ -18,16 +18,7 @@ namespace CalmeTra.Tests
         private static StrategyForm Window(out BroadCastConverterObj bc)
         {
             Directory.CreateDirectory(BroadCastConverterObj.LayoutDirectory);
-            bc = new BroadCastConverterObj();
-            bc.Exchanges = new BroadcastConverter[12];
-            for (int i = 0; i < 12; i++)
-                bc.Exchanges[i] = new BroadcastConverter();
-            PairedRecord master = new PairedRecord();
-            master.Label.Code = 'N';
-            master.Label.Start = Code;
-            master.Label.Group = 8;
-            master.Label.Text = "RELIANCE";
-            bc.Exchanges[0].Initialize('N', "NSE", 'C', "NSECM", 26000, 26099, 50, new List<object> { master }, TNewExchangesMO.NSE);
+            bc = WindowTests1.Converter();
             return new StrategyForm(bc);
         }
 
@@ -118,7 +109,7 @@ namespace CalmeTra.Tests
             }
         }
 
-        private static T Field<T>(object owner, string name)
+        internal static T Field<T>(object owner, string name)
         {
             return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
         }

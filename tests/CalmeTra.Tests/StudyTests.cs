@@ -49,7 +49,6 @@ namespace CalmeTra.Tests
             Assert.Equal(3, chart.Series[2].Variant243C.Period);
             Assert.Equal("Relative Strength Index (3)", chart.MakeStudyDesc(2));
             float[] rsi = chart.Indicators[2].Styles[0].Widths;
-            System.Console.WriteLine(string.Join(" ", rsi));
             // bar 6: up moves over bars 4..6 = 1,0,2 -> 1; down moves = 0,1,0 -> 1/3; RSI = 100 - 100 / (1 + 3) = 75
             Assert.Equal(75f, rsi[6], 3);
         }
@@ -86,7 +85,7 @@ namespace CalmeTra.Tests
         public void EveryStudyTheDialogOffersComputesALine()
         {
             FrmChartNew chart = new FrmChartNew('D', ChartTests.Converter());
-            int n = 80;
+            int n = 120;
             chart.Bars = new SensorSample[n];
             for (int i = 0; i < n; i++)
             {
@@ -100,9 +99,8 @@ namespace CalmeTra.Tests
             System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
             System.Reflection.MethodInfo click = typeof(ColorPickerForm).GetMethod("HandleStudyCellClick", flags);
             System.Reflection.MethodInfo apply = typeof(ColorPickerForm).GetMethod("ApplyButtonClick", flags);
-            // still open: no indicator method found for them; Last Two Signals To Rate needs signal lines as inputs (prices exit on every bar)
-            TNewStudies[] stillOpen = { TNewStudies.Dynamic_Momentum_Index, TNewStudies.Signal_Reentry, TNewStudies.Saudagar_ATT, TNewStudies.RSquared,
-                TNewStudies.Noise_Percent_Free_Rate, TNewStudies.Last_Two_Singals_To_Rate, TNewStudies.Volatility_Trail_StopLoss_in_Rs };
+            // Last Two Signals To Rate needs signal lines as inputs (prices exit on every bar)
+            TNewStudies[] stillOpen = { TNewStudies.Last_Two_Singals_To_Rate };
             System.Collections.Generic.List<string> idle = new System.Collections.Generic.List<string>();
             for (int row = 0; row < dialog.ResultsGrid.RowCount; row++)
             {

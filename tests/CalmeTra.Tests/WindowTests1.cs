@@ -13,7 +13,7 @@ namespace CalmeTra.Tests
         private const int Code = 2885;
 
         // A converter with one NSE cash scrip loaded from its master, as LoadMasters leaves it.
-        private static BroadCastConverterObj Converter()
+        internal static BroadCastConverterObj Converter()
         {
             BroadCastConverterObj bc = new BroadCastConverterObj();
             bc.Exchanges = new BroadcastConverter[12];
@@ -52,18 +52,13 @@ namespace CalmeTra.Tests
             return new OverlayRecord { Selector = (byte)'A', TrailingInt = time, Scalar = ltp, Counter = ltq, Offset = cumQty, Weight = ltp };
         }
 
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
-        }
-
         [Fact]
         public void EventsTrackerListsANewDayHighFromTheTicks()
         {
             BroadCastConverterObj bc = Converter();
             EventsTracker tracker = new EventsTracker(bc);
             tracker.CheckBoxAtHighOfDay.Checked = true;
-            DataGridView grid = Field<DataGridView>(tracker, "grid");
+            DataGridView grid = StrategyTests.Field<DataGridView>(tracker, "grid");
 
             tracker.EvaluateAlerts(Feed(bc, Ohlc(100f, 105f, 99f, 101f)));
             Assert.Equal(0, grid.Rows.Count - (grid.AllowUserToAddRows ? 1 : 0));
@@ -78,8 +73,8 @@ namespace CalmeTra.Tests
         {
             BroadCastConverterObj bc = Converter();
             EventsTracker tracker = new EventsTracker(bc);
-            Field<CheckBox>(tracker, "openCheckBox").Checked = true;
-            DataGridView grid = Field<DataGridView>(tracker, "grid");
+            StrategyTests.Field<CheckBox>(tracker, "openCheckBox").Checked = true;
+            DataGridView grid = StrategyTests.Field<DataGridView>(tracker, "grid");
             Assert.NotEqual(IntPtr.Zero, grid.Handle);
 
             OrderRecord header = new OrderRecord { Route = 66, Tier = 1 };
@@ -100,8 +95,8 @@ namespace CalmeTra.Tests
         {
             BroadCastConverterObj bc = Converter();
             Condition_Tracker tracker = new Condition_Tracker(bc);
-            Field<CheckBox>(tracker, "chkStart").Checked = true;
-            Field<List<Tuple<char, int>>>(tracker, "exchScrcodes").Add(Tuple.Create('N', 0));
+            StrategyTests.Field<CheckBox>(tracker, "chkStart").Checked = true;
+            StrategyTests.Field<List<Tuple<char, int>>>(tracker, "exchScrcodes").Add(Tuple.Create('N', 0));
             tracker.AdvEditQty.Text = "0";
             tracker.AdvEditValue.Text = "0";
             tracker.chkConditions.Checked = true;
@@ -138,11 +133,11 @@ namespace CalmeTra.Tests
             }
 
             window.comboBox_Exch.SelectedItem = TNewExchangesIntellect.NSE;
-            Field<TextBox>(window, "tbox_code").Text = "RELIANCE\t|" + Code;
-            Field<TextBox>(window, "tbox_minutes").Text = "1";
+            StrategyTests.Field<TextBox>(window, "tbox_code").Text = "RELIANCE\t|" + Code;
+            StrategyTests.Field<TextBox>(window, "tbox_minutes").Text = "1";
             window.GetType().GetMethod("FillRows", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(window, new object[] { null, null });
 
-            DataGridView grid = Field<DataGridView>(window, "dataGridView_MarketMovement");
+            DataGridView grid = StrategyTests.Field<DataGridView>(window, "dataGridView_MarketMovement");
             Assert.Equal(2, grid.RowCount);
             Assert.Equal("101.00", grid[1, 0].Value);
             Assert.Equal("102.00", grid[2, 1].Value);
@@ -162,7 +157,7 @@ namespace CalmeTra.Tests
             foreach (BatchReplyHandler handler in bc.QuoteRecords)
                 if (handler != null) handler(header, body);
 
-            ListView list = Field<ListView>(chat, "listViewChatMessage");
+            ListView list = StrategyTests.Field<ListView>(chat, "listViewChatMessage");
             Assert.EndsWith("user2:hello", list.Items[0].Text);
         }
 
@@ -174,7 +169,7 @@ namespace CalmeTra.Tests
             EventsTracker tracker = new EventsTracker(bc);
             Assert.NotEqual(IntPtr.Zero, tracker.Handle);
             tracker.GetType().GetMethod("HandleFeedCheck", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tracker, new object[] { tracker, EventArgs.Empty });
-            Assert.Equal(1, Field<Subscription>(tracker, "subscription").Mode);
+            Assert.Equal(1, StrategyTests.Field<Subscription>(tracker, "subscription").Mode);
         }
     }
 }

@@ -21,11 +21,6 @@ namespace CalmeTra.Tests
             return type.GetMethod(name, Any, null, Array.ConvertAll(args, a => a.GetType()), null).Invoke(target, args);
         }
 
-        private static T Field<T>(object target, string name)
-        {
-            return (T)target.GetType().GetField(name, Any).GetValue(target);
-        }
-
         // Converter with an NSE cash scrip ACC (22, group 1) and its three futures (near/next/far expiry).
         private static BroadCastConverterObj Converter()
         {
@@ -90,7 +85,7 @@ namespace CalmeTra.Tests
             Assert.Equal("BUY", tracker.dgv_Positional[0, 0].Value);
             Assert.Equal("ACC", tracker.dgv_Positional[1, 0].Value);
             Assert.True(tracker.dgv_Positional.Rows[0].Visible);
-            DataGridView weekly = Field<DataGridView>(tracker, "dgvSecondary");
+            DataGridView weekly = StrategyTests.Field<DataGridView>(tracker, "dgvSecondary");
             Assert.Equal(1, weekly.RowCount);
             Assert.Equal("SELL", weekly[0, 0].Value);
 
@@ -136,7 +131,7 @@ namespace CalmeTra.Tests
             LanmeNixSignalTracker tracker = new LanmeNixSignalTracker(bc);
             Deliver(bc, 63, Signal('B', 22, 0));
 
-            Field<CheckBox>(tracker, "RiskCheckBox").Checked = true;
+            StrategyTests.Field<CheckBox>(tracker, "RiskCheckBox").Checked = true;
             tracker.chk_Long_Sig.Checked = true;
             Call(tracker.dgv_Positional, typeof(DataGridView), "OnCellClick", new DataGridViewCellEventArgs(0, 0));
 
@@ -160,7 +155,7 @@ namespace CalmeTra.Tests
             Call(watch, typeof(SpreadWatch), "LoadSavedGroup", 'G', "1", false);
             Call(watch, typeof(SpreadWatch), "btnRefresh_Click", watch, EventArgs.Empty);
 
-            DataGridView grid = Field<DataGridView>(watch, "dgvSpread");
+            DataGridView grid = StrategyTests.Field<DataGridView>(watch, "dgvSpread");
             Assert.Equal("ACC", grid[2, 0].Value);
             float[] expected = { -5f, -10f, -5f, -7f, -2f };
             for (int c = 0; c < 5; c++) Assert.Equal(expected[c], Convert.ToSingle(grid[7 + c, 0].Value));
@@ -186,7 +181,7 @@ namespace CalmeTra.Tests
 
                 SpreadWatch watch = new SpreadWatch(bc);
                 Call(watch, typeof(SpreadWatch), "LoadGroup", (char)frmGroupSelect.FType, frmGroupSelect.FGrCode, true);
-                Assert.Equal("ACC", Field<DataGridView>(watch, "dgvSpread")[2, 0].Value);
+                Assert.Equal("ACC", StrategyTests.Field<DataGridView>(watch, "dgvSpread")[2, 0].Value);
             }
             finally
             {
@@ -208,8 +203,8 @@ namespace CalmeTra.Tests
                 bc.DataFeed.ConnectIqs("127.0.0.1", ((IPEndPoint)server.LocalEndpoint).Port, null);
                 using (TcpClient peer = server.AcceptTcpClient())
                 {
-                    Field<TextBox>(publish, "textBoxMarketMessage").Text = "Circuit filter revised";
-                    Field<ComboBox>(publish, "comboBoxMo").SelectedIndex = 0;
+                    StrategyTests.Field<TextBox>(publish, "textBoxMarketMessage").Text = "Circuit filter revised";
+                    StrategyTests.Field<ComboBox>(publish, "comboBoxMo").SelectedIndex = 0;
                     Call(publish, typeof(AwacsMessagePublish), "buttonPublish_Click", publish, EventArgs.Empty);
 
                     byte[] text = Encoding.ASCII.GetBytes("Circuit filter revised");
