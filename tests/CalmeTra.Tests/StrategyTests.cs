@@ -187,7 +187,7 @@ namespace CalmeTra.Tests
             Assert.Equal(3, settings.ParamGrid[10, 1].Value);
             Assert.Equal(30, target[3, 0].Value);
         }
-            [Fact]
+        [Fact]
         public void RunningStrategyGivesABuySignalWhenTheCloseCrossesAboveTheLevel()
         {
             BroadCastConverterObj bc;
