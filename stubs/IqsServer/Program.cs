@@ -7,7 +7,7 @@
 //
 // Command line (every option may be left out; missing files serve nothing):
 //   IqsServer.exe --iqs 18001 --strat1 21001 --strat2 21002 --ticks ticks.csv --daily daily.csv
-//     --minute minute.csv --corpact corpact.csv --depth depth.csv --rights rights.csv [--date yyyy-MM-dd] [--heartbeat 5]
+//     --minute minute.csv --corpact corpact.csv --depth depth.csv [--date yyyy-MM-dd] [--heartbeat 5]
 //
 // File formats (comma separated, '#' lines and blank lines skipped):
 //   ticks   exch,code,time,ltp,ltq[,oi]       time HH:mm:ss on --date (default today) or seconds since 1980-01-01.
@@ -18,7 +18,8 @@
 //   corpact exch,code,exdate yyyy-MM-dd,type,ratioFrom,ratioTo,lot,factor,key
 //           = TickRecord {Code, Number, Bid=ExDate, Side=type B/S/R/M/D, Depth=RatioFrom, Spread=RatioTo, Lot, Fraction=Factor, Total=key}
 //   depth   exch,code,level 1..5,bidRate,bidQty,bidOrders,offerRate,offerQty,offerOrders   ('B'..'F' records)
-//   rights  login,<status byte of the route-101 reply>   and   <id 100..106>,<tag>,<text>   (route 102 NameRecord2 rows)
+// Feature rights: route 102 is answered with no rows, so every allowance stays 0 (a purchase check stays in force:
+// the Events tracker, Condition tracker and Spread watch show the Subscription placard, as for a user who has not bought them).
 // sample/ holds a small set of each, and master.txt, the client's scrip master (UpdateMasters reads <zip name>.txt
 // from a password zip: cd sample && zip -P secret master.zip master.txt).
 using System;
@@ -66,8 +67,6 @@ namespace IqsServer
 		public static List<Bar> Minute = new List<Bar>();
 		public static List<byte[]> CorpActs = new List<byte[]>();
 		public static Dictionary<string, float[][]> Depth = new Dictionary<string, float[][]>();
-		public static byte LoginStatus = 1;
-		public static List<byte[]> Rights = new List<byte[]>();
 		static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
 
 		public static string Key(char exch, int code)
@@ -189,19 +188,6 @@ namespace IqsServer
 					Depth[key] = new float[5][];
 				Depth[key][I(f[2]) - 1] = f.Skip(3).Take(6).Select(F).ToArray();
 			}
-			foreach (string[] f in Rows(a.ContainsKey("rights") ? a["rights"] : null))
-			{
-				if (f[0] == "login")
-				{
-					LoginStatus = (byte)I(f[1]);
-					continue;
-				}
-				byte[] r = new byte[66];
-				Wire.Put(r, 0, I(f[0]));
-				Wire.Put(r, 4, (ushort)I(f[1]));
-				Wire.Text(r, 6, f.Length > 2 ? f[2] : "", 60, (byte)0);
-				Rights.Add(r);
-			}
 		}
 	}
 
@@ -212,12 +198,6 @@ namespace IqsServer
 		public static void Put(byte[] b, int o, short v) { BitConverter.GetBytes(v).CopyTo(b, o); }
 		public static void Put(byte[] b, int o, ushort v) { BitConverter.GetBytes(v).CopyTo(b, o); }
 		public static void Put(byte[] b, int o, float v) { BitConverter.GetBytes(v).CopyTo(b, o); }
-
-		public static void Text(byte[] b, int o, string s, int len, byte pad)
-		{
-			for (int i = 0; i < len; i++)
-				b[o + i] = i < s.Length ? (byte)s[i] : pad;
-		}
 
 		public static byte[] Read(Socket s, int n)
 		{
@@ -247,8 +227,8 @@ namespace IqsServer
 			Listen(a.ContainsKey("iqs") ? int.Parse(a["iqs"]) : 18001, s => new IqsSession(s, hb).Run());
 			Listen(a.ContainsKey("strat1") ? int.Parse(a["strat1"]) : 21001, s => new StratSession(s, 1).Run());
 			Listen(a.ContainsKey("strat2") ? int.Parse(a["strat2"]) : 21002, s => new StratSession(s, 2).Run());
-			Console.WriteLine("ready: {0} scrips with ticks, {1} daily bars, {2} minute bars, {3} corporate actions, {4} rights",
-				Market.Ticks.Count, Market.Daily.Count, Market.Minute.Count, Market.CorpActs.Count, Market.Rights.Count);
+			Console.WriteLine("ready: {0} scrips with ticks, {1} daily bars, {2} minute bars, {3} corporate actions",
+				Market.Ticks.Count, Market.Daily.Count, Market.Minute.Count, Market.CorpActs.Count);
 			while (true)
 			{
 				Thread.Sleep(1000);

@@ -376,12 +376,12 @@ namespace IqsServer
 			{
 				case 101:
 					user = Encoding.ASCII.GetString(req, 22, Math.Min((int)req[21], 15)).Trim();
-					byte[] login = Reply(101, 1, 1, new byte[] { Market.LoginStatus }, req, ' ', 0);
+					byte[] login = Reply(101, 1, 1, new byte[] { 1 }, req, ' ', 0);
 					login[2] = (byte)'P'; // Venue 'P': this user may publish (PublishSignals waits for it)
 					Send(login);
 					login[2] = (byte)'A'; // one reply per subscribed kind: Venue 'A' enables AwacsMessagePublish
 					Send(login);
-					Send(Reply(102, 66, Market.Rights.Count, Market.Rights.SelectMany(x => x).ToArray(), req, ' ', 0));
+					Send(Reply(102, 66, 0, new byte[0], req, ' ', 0));
 					Send(Reply(2, 22, Market.CorpActs.Count, Market.CorpActs.SelectMany(x => x).ToArray(), req, ' ', 0));
 					break;
 				case 20:
