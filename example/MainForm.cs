@@ -2,7 +2,9 @@
 using System;
 using System.ComponentModel;
 using System.IO;
+using System.Net.Sockets;
 using System.Runtime.InteropServices;
+using System.Threading;
 using System.Windows.Forms;
 using CalmeTra;
 using WeifenLuo.WinFormsUI.Docking;
@@ -18,6 +20,7 @@ namespace CalmeTraHost
 		private PublishSignals publisher;
 		private AwacsMessagePublish awacs;
 		private LanmeNixSignalTracker signalTracker;
+		private NetworkStream pointerLink;
 		private readonly ListBox log = new ListBox();
 		private readonly ComboBox exchBox = new ComboBox();
 		private readonly TextBox codeBox = new TextBox();
@@ -50,7 +53,10 @@ namespace CalmeTraHost
 			scripBar.Height = 30;
 			scripBar.Controls.AddRange(new Control[] { Caption("Exchange"), exchBox, Caption("Code"), codeBox, Caption("Name"), nameBox, Caption("Period"), periodBox });
 			MenuStrip menu = new MenuStrip();
-			menu.Items.Add(Menu("&File", Item("Load masters", LoadMasters), Item("Connect", Connect), Item("Exit", (s, e) => Close())));
+			menu.Items.Add(Menu("&File", Item("Load masters", LoadMasters), Item("Connect", Connect),
+				Item("Listen UDP", (s, e) => bc.UdpConnectToIQS(int.Parse(Setting("UdpPort")), DataOut, bc.IQSIP, IqsPort(), Login())),
+				Item("Join multicast", (s, e) => bc.McastConnectToIQS(Setting("McastIP"), int.Parse(Setting("McastPort")), DataOut, bc.IQSIP, IqsPort(), Login())),
+				Item("Connect in pointer mode", PointerConnect), Item("Exit", (s, e) => Close())));
 			menu.Items.Add(Menu("&Chart", Item("Open chart (scrip search)", (s, e) => bc.ShowChartFor()),
 				Item("Open chart for scrip", (s, e) => bc.GetChart(ExchChar(), Code(), nameBox.Text, periodBox.Text[0], -2)),
 				Item("Bring chart to front", (s, e) => bc.GetChart()), Item("Focus chart", (s, e) => bc.GetFocus()),
@@ -154,7 +160,8 @@ namespace CalmeTraHost
 			return next;
 		}
 
-		private void Connect(object sender, EventArgs e)
+		// The login record, for Connect, the datagram feeds and pointer mode.
+		private IClientInfoToIQSRecord Login()
 		{
 			string user = Setting("User");
 			IClientInfoToIQSRecord login = new IClientInfoToIQSRecord();
@@ -172,8 +179,53 @@ namespace CalmeTraHost
 			login.AllScripsBseCash = 1;
 			login.AllowTotalBuySellQty = 1;
 			login.Junk = new byte[43];
-			bc.TcpConnectToIQS(bc.IQSIP, int.Parse(Setting("IQSPort")), login, DataOut);
-			Log("Connecting to " + bc.IQSIP + ":" + Setting("IQSPort") + " as " + user);
+			return login;
+		}
+
+		private int IqsPort()
+		{
+			return int.Parse(Setting("IQSPort"));
+		}
+
+		private void Connect(object sender, EventArgs e)
+		{
+			bc.TcpConnectToIQS(bc.IQSIP, IqsPort(), Login(), DataOut);
+			Log("Connecting to " + bc.IQSIP + ":" + IqsPort() + " as " + Setting("User"));
+		}
+
+		// Pointer mode: the terminal owns the IQS socket; the library's requests come out through MsgOut(IQS) and what the
+		// socket reads is handed to IQSSoc_OnDataInPointer.
+		private void PointerConnect(object sender, EventArgs e)
+		{
+			IClientInfoToIQSRecord login = Login();
+			bc.WithPointer = true;
+			bc.ConnectStategyserver(login);
+			pointerLink = new TcpClient(bc.IQSIP, IqsPort()).GetStream();
+			byte[] bytes = new byte[Marshal.SizeOf(login)];
+			GCHandle pinned = GCHandle.Alloc(bytes, GCHandleType.Pinned);
+			Marshal.StructureToPtr(login, pinned.AddrOfPinnedObject(), false);
+			pinned.Free();
+			MsgOut(TNewMsgTypeOut.IQS, bytes);
+			new Thread(ReadPointerLink) { IsBackground = true }.Start();
+		}
+
+		private void ReadPointerLink()
+		{
+			byte[] buffer = new byte[8192];
+			int n;
+			try
+			{
+				while ((n = pointerLink.Read(buffer, 0, buffer.Length)) > 0)
+				{
+					byte[] data = new byte[n];
+					Array.Copy(buffer, data, n);
+					BeginInvoke(new Action<byte[]>(bc.IQSSoc_OnDataInPointer), data);
+				}
+			}
+			catch (IOException)
+			{
+			}
+			Log("Pointer link closed");
 		}
 
 		private void DataOut(IBcastCompleteRec[] records, TNewErrors error)
@@ -187,11 +239,28 @@ namespace CalmeTraHost
 			{
 				Log(string.Format("DataOut: {0} {1} {2} LTP={3} LTQ={4} Qty={5} O={6} H={7} L={8} ATP={9} depth={10} {11}", rec.ExchChar, rec.ScripCode,
 					rec.Time, rec.LTP, rec.LTQ, rec.CumQty, rec.Open, rec.High, rec.Low, rec.ATP, rec.BidOffer == null ? 0 : rec.BidOffer.Length, error));
+				foreach (TMArketSummaryIQSRecord row in rec.MarketSummary ?? new TMArketSummaryIQSRecord[0])
+				{
+					Log(string.Format("  summary: {0} LTP={1} turnover={2} change={3}", row.ScCode, row.LTP, row.Turnover, row.PChg));
+				}
+				IBcastBidOfferRec[] levels = Array.FindAll(rec.BidOffer ?? new IBcastBidOfferRec[0], level => level.BidQty != 0 || level.OfferQty != 0);
+				if (levels.Length > 0)
+				{
+					Log("  depth: " + string.Join(" | ", Array.ConvertAll(levels, level => string.Format("bid {0} ({1}) @ {2}, offer {3} ({4}) @ {5}",
+						level.BidQty, level.BidOrder, level.BidRate, level.OfferQty, level.OfferOrder, level.OfferRate))));
+				}
 			}
 		}
 
 		private void MsgOut(TNewMsgTypeOut type, object message)
 		{
+			if (type == TNewMsgTypeOut.IQS && pointerLink != null)
+			{
+				byte[] bytes = (byte[])message;
+				pointerLink.Write(bytes, 0, bytes.Length);
+				Log("MsgOut: IQS '" + (char)bytes[0] + "' " + bytes.Length + " bytes written to the IQS socket");
+				return;
+			}
 			Log("MsgOut: " + type + " " + message);
 		}
 

@@ -8,6 +8,7 @@
 // Command line (every option may be left out; missing files serve nothing):
 //   IqsServer.exe --iqs 18001 --strat1 21001 --strat2 21002 --ticks ticks.csv --daily daily.csv
 //     --minute minute.csv --corpact corpact.csv --depth depth.csv [--date yyyy-MM-dd] [--heartbeat 5]
+//     [--udp 127.0.0.1:17001] [--mcast 239.1.1.1:17002]   (the datagram feed, DatagramFeed.cs)
 //
 // File formats (comma separated, '#' lines and blank lines skipped):
 //   ticks   exch,code,time,ltp,ltq[,oi]       time HH:mm:ss on --date (default today) or seconds since 1980-01-01.
@@ -229,10 +230,16 @@ namespace IqsServer
 			Listen(a.ContainsKey("strat2") ? int.Parse(a["strat2"]) : 21002, s => new StratSession(s, 2).Run());
 			Console.WriteLine("ready: {0} scrips with ticks, {1} daily bars, {2} minute bars, {3} corporate actions",
 				Market.Ticks.Count, Market.Daily.Count, Market.Minute.Count, Market.CorpActs.Count);
+			List<DatagramFeed> feeds = new List<DatagramFeed>();
+			if (a.ContainsKey("udp"))
+				feeds.Add(new DatagramFeed(a["udp"], false));
+			if (a.ContainsKey("mcast"))
+				feeds.Add(new DatagramFeed(a["mcast"], true));
 			while (true)
 			{
 				Thread.Sleep(1000);
 				IqsSession.Pulse();
+				feeds.ForEach(f => f.Pulse());
 			}
 		}
 

@@ -35,6 +35,20 @@ namespace IqsServer
 			return r;
 		}
 
+		// 'Y' status (open) for each exchange and segment that has ticks.
+		public static List<byte[]> StatusRecords()
+		{
+			List<byte[]> status = new List<byte[]>();
+			int now = Market.LatestTime();
+			foreach (var g in Market.Ticks.Values.Select(l => l[0]).GroupBy(t => t.Exch + (t.Exch == 'N' ? (t.Code < 35000 ? "C" : "D") : t.Exch == 'B' ? (t.Code >= 500000 && t.Code <= 999999 ? "C" : "D") : "")))
+			{
+				byte[] r = Rec(g.First().Exch, g.First().Code, now, 'Y');
+				r[10] = 1;
+				status.Add(r);
+			}
+			return status;
+		}
+
 		void Send(List<byte[]> recs)
 		{
 			byte[] all = recs.SelectMany(x => x).ToArray();
@@ -49,15 +63,7 @@ namespace IqsServer
 				throw new Exception("no login");
 			byte[] login = Wire.Read(sock, 111);
 			Console.WriteLine("IQS login '{0}' user {1}", (char)h[0], Encoding.ASCII.GetString(login, 1, Math.Min((int)login[0], 15)));
-			List<byte[]> status = new List<byte[]>();
-			int now = Market.LatestTime();
-			foreach (var g in Market.Ticks.Values.Select(l => l[0]).GroupBy(t => t.Exch + (t.Exch == 'N' ? (t.Code < 35000 ? "C" : "D") : t.Exch == 'B' ? (t.Code >= 500000 && t.Code <= 999999 ? "C" : "D") : "")))
-			{
-				byte[] r = Rec(g.First().Exch, g.First().Code, now, 'Y');
-				r[10] = 1;
-				status.Add(r);
-			}
-			Send(status);
+			Send(StatusRecords());
 			lock (sessions)
 				sessions.Add(this);
 			try
@@ -262,29 +268,32 @@ namespace IqsServer
 					List<Tick> list = Market.Ticks.ContainsKey(key) ? Market.Ticks[key] : null;
 					int n = Market.Released(key);
 					for (int i = next[key]; i < n; i++)
-					{
-						Tick t = list[i];
-						bool index = Market.IsIndex(t.Exch, t.Code);
-						byte[] r = Rec(t.Exch, t.Code, t.Time, index ? 'H' : 'A');
-						Wire.Put(r, 10, t.Ltp);
-						Wire.Put(r, 14, t.Ltq);
-						Wire.Put(r, 18, t.Cum);
-						Wire.Put(r, 22, index ? (float)t.Value : (float)(t.Value / t.Cum));
-						if (!index)
-							Wire.Put(r, 26, t.Oi);
-						recs.Add(r);
-						byte[] g = Rec(t.Exch, t.Code, t.Time, 'G');
-						Wire.Put(g, 10, list[0].Ltp);
-						Wire.Put(g, 14, list.Take(i + 1).Max(x => x.Ltp));
-						Wire.Put(g, 18, list.Take(i + 1).Min(x => x.Ltp));
-						Wire.Put(g, 22, Market.PrevClose(t.Exch, t.Code));
-						recs.Add(g);
-					}
+						TickRecords(recs, list, i);
 					next[key] = Math.Max(next[key], n);
 				}
 			}
 			if (recs.Count > 0)
 				Send(recs);
+		}
+
+		public static void TickRecords(List<byte[]> recs, List<Tick> list, int i)
+		{
+			Tick t = list[i];
+			bool index = Market.IsIndex(t.Exch, t.Code);
+			byte[] r = Rec(t.Exch, t.Code, t.Time, index ? 'H' : 'A');
+			Wire.Put(r, 10, t.Ltp);
+			Wire.Put(r, 14, t.Ltq);
+			Wire.Put(r, 18, t.Cum);
+			Wire.Put(r, 22, index ? (float)t.Value : (float)(t.Value / t.Cum));
+			if (!index)
+				Wire.Put(r, 26, t.Oi);
+			recs.Add(r);
+			byte[] g = Rec(t.Exch, t.Code, t.Time, 'G');
+			Wire.Put(g, 10, list[0].Ltp);
+			Wire.Put(g, 14, list.Take(i + 1).Max(x => x.Ltp));
+			Wire.Put(g, 18, list.Take(i + 1).Min(x => x.Ltp));
+			Wire.Put(g, 22, Market.PrevClose(t.Exch, t.Code));
+			recs.Add(g);
 		}
 
 		public static void Pulse()

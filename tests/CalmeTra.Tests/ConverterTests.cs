@@ -10,6 +10,7 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using ColorPickerUi;
+using ICSharpCode.SharpZipLib.BZip2;
 using ICSharpCode.SharpZipLib.Zip;
 using Xunit;
 
@@ -216,6 +217,34 @@ namespace CalmeTra.Tests
             Assert.Equal(21500.5f, Received('H')[0].IndexValue);
             Assert.Equal(TNewExchangeStatus.nesOpen, Received('Y')[0].Exchstatus);
             iqs.Close();
+        }
+
+        [Fact]
+        public void ARecordSplitOverTwoCompressedDatagramsIsJoined()
+        {
+            BroadCastConverterObj bc = LoadedConverter();
+            UdpClient feed = new UdpClient(0);
+            int port = ((IPEndPoint)feed.Client.LocalEndPoint).Port;
+            feed.Close();
+            bc.UdpConnectToIQS(port, (recs, err) => { if (recs != null) lock (received) received.AddRange(recs); }, "127.0.0.1", 0, Login());
+            OverlayRecord status = new OverlayRecord();
+            status.Marker = (byte)'N';
+            status.Selector = (byte)'Y';
+            status.BitsA = 1;
+            byte[] records = Record(status).Concat(Record(Trade(2885, 1000, 1141.95f, 495, 495, 1141.95f))).ToArray();
+            feed = new UdpClient();
+            foreach (byte[] part in new[] { records.Take(42).ToArray(), records.Skip(42).ToArray() })
+            {
+                MemoryStream packed = new MemoryStream();
+                BZip2.Compress(new MemoryStream(part), packed, true, 9);
+                byte[] datagram = packed.ToArray();
+                feed.Send(datagram, datagram.Length, "127.0.0.1", port);
+            }
+
+            WaitFor(() => Received('A').Length == 1);
+            Assert.Equal(1141.95f, Received('A')[0].LTP);
+            Assert.Single(Received('Y'));
+            feed.Close();
         }
 
         [Fact]
