@@ -52,6 +52,7 @@ namespace ColorPickerUi
 			this.Controls.ExtraFieldG.Visible = false;
 			this.Controls.ExtraFieldH.Visible = false;
 			this.Controls.DatePicker.Visible = false;
+			this.Controls.EndDatePicker.Visible = false;
 			this.Controls.DatePicker.ShowUpDown = false;
 			this.Controls.DatePicker.CustomFormat = ResourceText.ReadString(45032);
 			this.Controls.DatePicker.Format = DateTimePickerFormat.Custom;

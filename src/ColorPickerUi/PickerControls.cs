@@ -2,6 +2,7 @@ namespace ColorPickerUi
 {
     using System;
     using System.Drawing;
+    using System.Linq;
     using System.Windows.Forms;
     using CalmeTra;
 
@@ -115,11 +116,11 @@ namespace ColorPickerUi
         public System.Windows.Forms.Label FirstCaption { get { return Label1; } }
         public System.Windows.Forms.Label FirstCaptionLabel { get { return Label1; } }
         public System.Windows.Forms.Label FirstExtraCaption { get { return Label1; } }
-        public System.Windows.Forms.Label FirstFieldLabel { get { return Label5; } }
+        public System.Windows.Forms.Label FirstFieldLabel { get { return Label2; } }
         public System.Windows.Forms.Label FirstLabel { get { return Label1; } }
         public System.Windows.Forms.Label PrimaryLabelTop { get { return Label1; } }
         public System.Windows.Forms.Label MeasureLabelG { get { return Label8; } }
-        public System.Windows.Forms.Label TenthLabel { get { return Label10; } }
+        public System.Windows.Forms.Label TenthLabel { get { return Label8; } }
         public System.Windows.Forms.Label ExtraLabelA { get { return Label9; } }
         public System.Windows.Forms.Label FooterLabel { get { return Label11; } }
         public System.Windows.Forms.Label ExtraLabelB { get { return Label10; } }
@@ -128,17 +129,17 @@ namespace ColorPickerUi
         public System.Windows.Forms.Label SecondCaption { get { return Label2; } }
         public System.Windows.Forms.Label SecondCaptionLabel { get { return Label2; } }
         public System.Windows.Forms.Label SecondExtraCaption { get { return Label2; } }
-        public System.Windows.Forms.Label SecondFieldLabel { get { return Label2; } }
+        public System.Windows.Forms.Label SecondFieldLabel { get { return Label3; } }
         public System.Windows.Forms.Label SecondLabel { get { return Label2; } }
         public System.Windows.Forms.Label PrimaryLabelMid { get { return Label3; } }
         public System.Windows.Forms.Label ThirdCaption { get { return Label3; } }
         public System.Windows.Forms.Label ThirdCaptionLabel { get { return Label3; } }
-        public System.Windows.Forms.Label ThirdFieldLabel { get { return Label3; } }
+        public System.Windows.Forms.Label ThirdFieldLabel { get { return Label4; } }
         public System.Windows.Forms.Label ThirdLabel { get { return Label3; } }
         public System.Windows.Forms.Label ExtraOptionLabel { get { return Label4; } }
         public System.Windows.Forms.Label FourthCaption { get { return Label4; } }
         public System.Windows.Forms.Label FourthCaptionLabel { get { return Label4; } }
-        public System.Windows.Forms.Label FourthFieldLabel { get { return Label4; } }
+        public System.Windows.Forms.Label FourthFieldLabel { get { return Label5; } }
         public System.Windows.Forms.Label FourthLabel { get { return Label4; } }
         public System.Windows.Forms.Label OptionLabel { get { return Label4; } }
         public System.Windows.Forms.Label PrimaryLabelLow { get { return Label4; } }
@@ -150,7 +151,7 @@ namespace ColorPickerUi
         public System.Windows.Forms.TextBox MessageLabel { get { return ValueBox1; } }
         public System.Windows.Forms.Label NoteLabel { get { return Label5; } }
         public System.Windows.Forms.Label SecondaryLabelTop { get { return Label5; } }
-        public System.Windows.Forms.Label TitleLabel { get { return Label5; } }
+        public System.Windows.Forms.Label TitleLabel { get { return Label9; } }
         public System.Windows.Forms.TextBox ColorLabel { get { return ValueBox1; } }
         public System.Windows.Forms.TextBox FirstDetailLabel { get { return ValueBox1; } }
         public System.Windows.Forms.Label FirstExtraLabel { get { return Label6; } }
@@ -164,12 +165,12 @@ namespace ColorPickerUi
         public System.Windows.Forms.TextBox SecondValueLabel { get { return ValueBox2; } }
         public System.Windows.Forms.TextBox SecondaryLabelMid { get { return ValueBox5; } }
         public System.Windows.Forms.Label SeventhCaption { get { return Label7; } }
-        public System.Windows.Forms.Label SeventhLabel { get { return Label7; } }
-        public System.Windows.Forms.Label EighthLabel { get { return Label8; } }
+        public System.Windows.Forms.Label SeventhLabel { get { return Label5; } }
+        public System.Windows.Forms.Label EighthLabel { get { return Label6; } }
         public System.Windows.Forms.TextBox SecondaryLabelLow { get { return ValueBox6; } }
         public System.Windows.Forms.TextBox ThirdDetailLabel { get { return ValueBox3; } }
         public System.Windows.Forms.Label MeasureLabelC { get { return Label7; } }
-        public System.Windows.Forms.Label NinthLabel { get { return Label9; } }
+        public System.Windows.Forms.Label NinthLabel { get { return Label7; } }
         public System.Windows.Forms.ComboBox NinthCombo { get { return NinthIndex; } }
         public System.Windows.Forms.GroupBox AlphaGroup { get { return OptionGroup; } }
         public System.Windows.Forms.GroupBox BorderStyleGroup { get { return OptionGroup; } }
@@ -221,7 +222,7 @@ namespace ColorPickerUi
         public System.Windows.Forms.TextBox PromptValueBox { get { return ValueBox1; } }
         public System.Windows.Forms.TextBox ValueText { get { return ValueBox1; } }
         public System.Windows.Forms.Label pdata0 { get { return Label1; } }
-        public System.Windows.Forms.Label txtReadingPrecision { get { return Label1; } }
+        public System.Windows.Forms.Label txtReadingPrecision { get { return Label3; } }
         public System.Windows.Forms.TextBox txtStartDate { get { return ValueBox1; } }
         public System.Windows.Forms.TextBox ExtraFieldG { get { return ValueBox11; } }
         public System.Windows.Forms.TextBox pdata9 { get { return ValueBox2; } }
@@ -262,7 +263,7 @@ namespace ColorPickerUi
         public System.Windows.Forms.TextBox ThirdValue { get { return ValueBox3; } }
         public System.Windows.Forms.TextBox ThirdValueBox { get { return ValueBox5; } }
         public System.Windows.Forms.Label pdata2 { get { return Label2; } }
-        public System.Windows.Forms.Label txtReadingStartRange { get { return Label3; } }
+        public System.Windows.Forms.Label txtReadingStartRange { get { return Label1; } }
         public System.Windows.Forms.TextBox txtSymbol { get { return ValueBox3; } }
         public System.Windows.Forms.TextBox ExtraControl3 { get { return ValueBox4; } }
         public System.Windows.Forms.Label ExtraFieldA { get { return Label11; } }
@@ -317,6 +318,37 @@ namespace ColorPickerUi
         public System.Windows.Forms.ComboBox ModeCombo { get { return comboSeriesWidth; } }
         public System.Windows.Forms.ComboBox ModeSelector { get { return comboSeriesWidth; } }
         public System.Windows.Forms.DateTimePicker EndDatePicker { get { return txtDateTo; } }
+
+        // The page builders pair a caption with a box by name and order. Each combo keeps its row; the value and date
+        // boxes the page shows take, in box order (those the page gave a value first), the caption rows without a combo,
+        // then the rows below the captions. Caption rows: First..Fourth, Footer, Header, then the others; a page that
+        // shows the title caption has it first, its First..Third captions below it and its Fourth after the Header.
+        protected override void OnLayout(LayoutEventArgs e)
+        {
+            base.OnLayout(e);
+            if (!Visible)
+                return;
+            Label[] captions = { Label1, Label2, Label3, Label4, Label11, Label12, Label5, Label6, Label7, Label8, Label9, Label10 };
+            int[] titleRows = { 1, 2, 3, 6, 4, 5, 7, 8, 9, 10, 0, 11 };
+            for (int i = 0; i < captions.Length; i++)
+                captions[i].Top = 10 + 26 * (Label9.Visible ? titleRows[i] : i);
+            Control[] combos = { FirstIndex, SecondIndex, ThirdIndex, FourthIndex, FifthComboIndex, AlignSelector, BarSpacing, ChoiceEight, ChoiceNine, ChoiceTen, ActionSelector, ColorIndex, ChannelIndex, NinthIndex };
+            Control[] boxes = new Control[] { ValueBox1, ValueBox2, ValueBox3, ValueBox4, ValueBox5, ValueBox6, ValueBox7, ValueBox8, ValueBox9, ValueBox10, ValueBox11, ValueBox12, DateIndex, txtDateTo }.OrderBy(b => b is PageTextBox && !((PageTextBox)b).Filled).ToArray();
+            int last = 0;
+            foreach (Label caption in captions)
+                if (caption.Visible)
+                    last = Math.Max(last, caption.Top - 2);
+            int next = 0;
+            for (int top = 8; top < 8 + 26 * combos.Length; top += 26)
+            {
+                if (Array.Exists(combos, c => c.Visible && c.Top == top) || top <= last && !Array.Exists(captions, c => c.Visible && c.Top == top + 2))
+                    continue;
+                while (next < boxes.Length && !boxes[next].Visible)
+                    next++;
+                if (next < boxes.Length)
+                    boxes[next++].Location = new Point(165, top);
+            }
+        }
 
         protected override void Dispose(bool disposing)
         {
@@ -909,14 +941,23 @@ namespace ColorPickerUi
         #endregion
     }
 
-    // A value box that keeps whether its page shows it, also while the parameter tab is not the selected one.
+    // A value box that keeps whether its page shows it, also while the parameter tab is not the selected one, and
+    // whether the page gave it a value since it was last hidden.
     class PageTextBox : System.Windows.Forms.TextBox
     {
         public bool Shown;
+        public bool Filled;
+
+        public override string Text
+        {
+            get { return base.Text; }
+            set { Filled = !string.IsNullOrEmpty(value); base.Text = value; }
+        }
 
         protected override void SetVisibleCore(bool value)
         {
             Shown = value;
+            Filled &= value;
             base.SetVisibleCore(value);
         }
     }

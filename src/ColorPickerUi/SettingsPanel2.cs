@@ -52,6 +52,26 @@ namespace ColorPickerUi
             StrategyPanel = owner;
             this.BackColor = CalmeTra.Constants.MODULE_BACK_COLOR;
             this.ForeColor = CalmeTra.Constants.MODULE_FORE_COLOR;
+            // Each box gets its caption on its left: what the first commit's back-test does with its value (the long and
+            // short entry, entry filter and exit signals, stop lines and their columns of TradeSimulator.SimulateTrades2
+            // and BuildChartSeries, the trade prices, and the _SystemOption settings these fields hold), in the string
+            // table's words where it has them.
+            Control[] boxes = { PrimaryComboFirst, PrimaryComboSub, PrimaryComboAlt, PrimaryComboLow, PrimaryComboTop, PrimaryComboHigh, PrimaryComboMid,
+                SecondaryComboFirst, SecondaryComboBottom, SecondaryComboSub, SecondaryComboLow, SecondaryComboTop, SecondaryComboMid, SecondaryComboAlt,
+                MeasureComboB, MeasureComboA, OptionComboB, OptionComboA, MeasureUpDownHiddenB, MeasureUpDownD, MeasureUpDownC, MeasureUpDownB,
+                MeasureUpDownHidden, MeasureUpDownA, OptionUpDownB, OptionUpDownA, OptionUpDownC, ModeUpDown,
+                ShowLabels, ShowLines, ShowMarkers, PathTextBox, SecretLabel, SecretTextBox, SettingsButton };
+            string[] captions = { EmbeddedStringTable.ReadString(11437), "Long Entry Filter", EmbeddedStringTable.ReadString(9632), EmbeddedStringTable.ReadString(9613),
+                "Long Entry Column", "Long Filter Column", "Long Exit Column", EmbeddedStringTable.ReadString(11485), "Short Entry Filter",
+                EmbeddedStringTable.ReadString(9562), EmbeddedStringTable.ReadString(9685), "Short Entry Column", "Short Filter Column", "Short Exit Column",
+                "Stops In", "Entry At", "Entry Price", "Exit Price", "Stop Loss", "Profit Target", "Trail Activation", "Trailing Stop",
+                "Stop Buffer", "Slippage %", "Entry Delay", "Exit Delay", "Re-entry Distance", "Market Close Time" };
+            for (int i = 0; i < boxes.Length; i++)
+            {
+                boxes[i].SetBounds(124 + 284 * (boxes[i].Left / 210), boxes[i].Top, Math.Min(boxes[i].Width, 160), boxes[i].Height);
+                if (i < captions.Length)
+                    Controls.Add(new Label { Text = captions[i], Location = new Point(boxes[i].Left - 116, boxes[i].Top + 3), Size = new Size(112, 18) });
+            }
         }
 
         // PopulateControls names the same controls differently.
@@ -377,7 +397,7 @@ namespace ColorPickerUi
             // 
             // ShowLabels
             // 
-            this.ShowLabels.Text = "ShowLabels";
+            this.ShowLabels.Text = "Re-entry";
             this.ShowLabels.Location = new System.Drawing.Point(428, 112);
             this.ShowLabels.Name = "ShowLabels";
             this.ShowLabels.Size = new System.Drawing.Size(200, 21);
@@ -385,7 +405,7 @@ namespace ColorPickerUi
             // 
             // ShowLines
             // 
-            this.ShowLines.Text = "ShowLines";
+            this.ShowLines.Text = "Re-entry in Points";
             this.ShowLines.Location = new System.Drawing.Point(428, 138);
             this.ShowLines.Name = "ShowLines";
             this.ShowLines.Size = new System.Drawing.Size(200, 21);
@@ -393,7 +413,7 @@ namespace ColorPickerUi
             // 
             // ShowMarkers
             // 
-            this.ShowMarkers.Text = "ShowMarkers";
+            this.ShowMarkers.Text = "Result in %";
             this.ShowMarkers.Location = new System.Drawing.Point(428, 164);
             this.ShowMarkers.Name = "ShowMarkers";
             this.ShowMarkers.Size = new System.Drawing.Size(200, 21);

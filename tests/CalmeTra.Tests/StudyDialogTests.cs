@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Windows.Forms;
 using ColorPickerUi;
 using Xunit;
@@ -22,6 +23,34 @@ namespace CalmeTra.Tests
             Assert.False(dialog.Visible);
             Assert.True(chart.Enabled);
             chart.Close();
+        }
+
+        [Fact]
+        public void EveryBoxOfEveryPageStandsBesideACaptionOrBelowThemAll()
+        {
+            ColorPickerForm dialog = new FrmChartNew('D', ChartTests.Converter()).ChartData;
+            System.Reflection.MethodInfo click = typeof(ColorPickerForm).GetMethod("HandleStudyCellClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            dialog.Show();
+            for (int row = 0; row < dialog.ResultsGrid.RowCount; row++)
+            {
+                // the two strategy pages are pages of their own (Strategy Basic needs studies on the chart to open)
+                if (dialog.ResultsGrid[0, row].Value.ToString().StartsWith("Strategy"))
+                    continue;
+                dialog.MainTabs.SelectedIndex = 0;
+                dialog.ResultsGrid.CurrentCell = dialog.ResultsGrid[0, row];
+                click.Invoke(dialog, new object[] { dialog.ResultsGrid, null });
+                dialog.MainTabs.SelectedIndex = 1;
+                // the caption and box columns (right of them: colour, plot style and pane, the same on every page)
+                Control[] shown = dialog.Controls.Controls.Cast<Control>().Where(c => c.Visible && c.Left < 475).ToArray();
+                int belowCaptions = shown.Where(c => c is Label).Select(c => c.Bottom).DefaultIfEmpty(0).Max();
+                bool everyCaptionHasABox = shown.Where(c => c is Label).All(l => shown.Any(c => !(c is Label) && c.Top == l.Top - 2));
+                foreach (Control box in shown.Where(c => !(c is Label)))
+                {
+                    string where = dialog.StudyKind + ": " + box.Name + " at " + box.Top;
+                    Assert.True(shown.Count(c => !(c is Label) && c.Top == box.Top) == 1, where + " shares its row");
+                    Assert.True(shown.Any(c => c is Label && c.Top - 2 == box.Top) || box.Top >= belowCaptions && everyCaptionHasABox, where + " has no caption");
+                }
+            }
         }
     }
 }
