@@ -309,7 +309,7 @@ namespace ColorPickerUi
         {
             float[] result;
             int length, i;
-            if (source.Length < level) return null;
+            if (source.Length == 0) return null;
             length = source.Length;
             result = new float[source.Length];
             for (i = 1; i < length; i++)
@@ -326,7 +326,7 @@ namespace ColorPickerUi
         {
             float[] result;
             int length, i;
-            if (source.Length < level) return null;
+            if (source.Length == 0) return null;
             length = source.Length;
             result = new float[source.Length];
             for (i = 1; i < length; i++)

@@ -36,7 +36,7 @@ namespace CalmeTra
                     chartForm.SecondaryGrid[10, a].Value = Math.Round((double)((barSeries[i].Rate - barSeries[i].Scale) / barSeries[i].Scale * 100F), 2);
                     tStart = (barSeries[i].Rate - barSeries[i].Scale) / barSeries[i].Scale * 100F;
                     chartForm.SecondaryGrid[11, a].Value =
-                        Math.Round(dopt - barSeries[i].Scale * barSeries[i].Ticks * Series[seriesIndex].Variant243H.Tolerance * 0.01, 2);
+                        Math.Round(dopt - barSeries[i].Scale * barSeries[i].Ticks * Series[seriesIndex].Variant243H.Limit * 0.01, 2);
                     chartForm.SecondaryGrid[20, a].Value = Math.Round((double)((barSeries[i].Scale - barSeries[i].Bottom) / barSeries[i].Scale * 100F), 2);
                     dtPmDop = (barSeries[i].Scale - barSeries[i].Bottom) / barSeries[i].Scale * 100F;
                     chartForm.SecondaryGrid[13, a].Value = Math.Round((double)((barSeries[i].Left - barSeries[i].Scale) * barSeries[i].Ticks), 2);
@@ -53,7 +53,7 @@ namespace CalmeTra
                     chartForm.SecondaryGrid[11, a].Value =
                         Math.Round(ddav -
                                    barSeries[i].Scale * barSeries[i].Ticks *
-                                    Series[seriesIndex].Variant243H.Tolerance * 0.01, 2);
+                                    Series[seriesIndex].Variant243H.Limit * 0.01, 2);
                     chartForm.SecondaryGrid[20, a].Value = Math.Round((double)((barSeries[i].Bottom - barSeries[i].Scale) / barSeries[i].Scale * 100F), 2);
                     dtPmDop = (barSeries[i].Bottom - barSeries[i].Scale) / barSeries[i].Scale * 100F;
                     chartForm.SecondaryGrid[13, a].Value = Math.Round((double)((barSeries[i].Scale - barSeries[i].Top) * barSeries[i].Ticks), 2);
@@ -65,7 +65,7 @@ namespace CalmeTra
                 if (barSeries[i].Revision - barSeries[i].Version >= 0)
                     chartForm.SecondaryGrid[12, a].Value = barSeries[i].Revision - barSeries[i].Version;
                 else chartForm.SecondaryGrid[12, a].Value = 1;
-                chartForm.SecondaryGrid[17, a].Value = Math.Round(barSeries[i].Scale * barSeries[i].Ticks * Series[seriesIndex].Variant243H.Tolerance * 0.01, 2);
+                chartForm.SecondaryGrid[17, a].Value = Math.Round(barSeries[i].Scale * barSeries[i].Ticks * Series[seriesIndex].Variant243H.Limit * 0.01, 2);
                 chartForm.SecondaryGrid[18, a].Value = File.GetLastWriteTime(activeElementName);
                 chartForm.SecondaryGrid[19, a].Value = Math.Round((double)barSeries[i].Bottom);
                 chartForm.SecondaryGrid[21, a].Value = Math.Round((double)barSeries[i].Right);

@@ -56,6 +56,10 @@ namespace CalmeTra.Tests
                 Assert.Equal(System.Math.Round((double)expected[i].Scale, 2), grid[5, i].Value);
                 Assert.Equal(System.Math.Round((double)expected[i].Rate, 2), grid[6, i].Value);
                 Assert.Equal(new string(expected[i].Label, 0, expected[i].Status), grid[8, i].Value);
+                // brokerage (0.1 % of the entry value) and net P/L = gross P/L - brokerage
+                double gross = (double)grid[9, i].Value, brokerage = (double)grid[17, i].Value;
+                Assert.Equal(System.Math.Round(expected[i].Scale * expected[i].Ticks * 0.001, 2), brokerage, 2);
+                Assert.Equal(gross - brokerage, (double)grid[11, i].Value, 0.011);
             }
         }
     }

@@ -80,10 +80,10 @@ namespace CalmeTra.Tests
             Assert.Equal(105f, chart.Bars[1].Altitude);
         }
 
-        [Fact]
-        public void SevenDayChartBuildsMinuteBarsFromTheChartServerFile()
+        // three minute bars from 09:15 on 2024-03-11 in the chart server's file, opened as a '7' chart
+        private static FrmChartNew MinuteChart(out int start)
         {
-            int start = (int)(new DateTime(2024, 3, 11, 9, 15, 0) - BaseDate).TotalSeconds;
+            start = (int)(new DateTime(2024, 3, 11, 9, 15, 0) - BaseDate).TotalSeconds;
             RawQuote[] minutes = new RawQuote[3];
             for (int i = 0; i < 3; i++)
                 minutes[i] = new RawQuote { Level = start + 60 * i, Open = 200 + i, High = 202 + i, Low = 199 + i, Close = 201 + i, Volume = 10 };
@@ -91,6 +91,14 @@ namespace CalmeTra.Tests
             BroadCastConverterObj bc = Converter();
             FrmChartNew chart = new FrmChartNew('7', bc);
             chart.Configure('N', Code, "RELIANCE", 'N', 0, bc.Exchanges[0].FindScripIndex(Code));
+            return chart;
+        }
+
+        [Fact]
+        public void SevenDayChartBuildsMinuteBarsFromTheChartServerFile()
+        {
+            int start;
+            FrmChartNew chart = MinuteChart(out start);
             Assert.Equal(2, chart.FNextRHSBarTick);
             Assert.True(chart.Bars.Length >= chart.LastVisibleRecord);
             Assert.Equal(start + 120, chart.Bars[2].Id);
@@ -113,6 +121,24 @@ namespace CalmeTra.Tests
             Assert.Equal(130f, chart.Bars[5].Longitude);
             Assert.Equal(130f, chart.Bars[5].Heading);
             Assert.Equal(6050L, chart.Bars[5].Ticks);
+        }
+
+        [Fact]
+        public void OneMinuteChartStartsANewBarForTicksOfTheNextMinute()
+        {
+            int start;
+            FrmChartNew chart = MinuteChart(out start);
+            int[] seconds = { 180, 210, 240 };
+            float[] prices = { 205f, 207f, 204f };
+            for (int i = 0; i < seconds.Length; i++)
+                chart.UpdateBarsFromBroadcast(new IBcastCompleteRec { ZJunk3 = (byte)'A', ExchChar = 'N', ScripCode = Code, Time = start + seconds[i], LTP = prices[i], CumQty = 10 * (i + 1) });
+
+            // 09:18:00 and 09:18:30 make one bar, 09:19:00 the next; the 09:17 history bar keeps its close
+            Assert.Equal(4, chart.FNextRHSBarTick);
+            Assert.Equal(203f, chart.Bars[2].Heading);
+            Assert.Equal(205f, chart.Bars[3].Altitude);
+            Assert.Equal(207f, chart.Bars[3].Heading);
+            Assert.Equal(204f, chart.Bars[4].Altitude);
         }
 
         [Fact]

@@ -80,7 +80,7 @@ namespace CalmeTra.Tests
             return port;
         }
 
-        private static byte[] Read(Socket s, int n)
+        internal static byte[] Read(Socket s, int n)
         {
             byte[] b = new byte[n];
             s.ReceiveTimeout = 5000;

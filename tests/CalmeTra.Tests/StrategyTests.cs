@@ -192,13 +192,13 @@ namespace CalmeTra.Tests
         {
             BroadCastConverterObj bc;
             StrategyForm form = Window(out bc);
-            Call(form, "LoadDataFile", ProStrategyFile(EmbeddedStringTable.ReadString(2183) + "_PRO.bin", 3f), 0);
+            Call(form, "LoadDataFile", ProStrategyFile(EmbeddedStringTable.ReadString(2183) + "_PRO.bin", 4100f), 0);
             ScripDetailRecord[] groups = Field<ScripDetailRecord[]>(form, "Groups");
-            groups[0].Trades[0].Bars = Bars(1f, 2f, 4f, 5f);
+            groups[0].Trades[0].Bars = Bars(4090f, 4095f, 4105f, 4110f);
             groups[0].Flags = RunState.RUNNING;
 
             // the first tick of a new minute closes the bar before it and runs the strategy
-            IBcastCompleteRec tick = new IBcastCompleteRec { ZJunk3 = 65, ExchChar = 'N', ScripCode = Code, Time = groups[0].Trades[0].Bars[3].Id + 60, LTP = 6f, CumQty = 500 };
+            IBcastCompleteRec tick = new IBcastCompleteRec { ZJunk3 = 65, ExchChar = 'N', ScripCode = Code, Time = groups[0].Trades[0].Bars[3].Id + 60, LTP = 4112f, CumQty = 500 };
             form.ApplyCompleteRecord(tick);
 
             LongRecord[] signals = groups[0].Trades[0].Signals;
@@ -213,9 +213,9 @@ namespace CalmeTra.Tests
         {
             BroadCastConverterObj bc;
             StrategyForm form = Window(out bc);
-            Call(form, "LoadDataFile", ProStrategyFile(EmbeddedStringTable.ReadString(2183) + "_REPORT.bin", 3f), 0);
+            Call(form, "LoadDataFile", ProStrategyFile(EmbeddedStringTable.ReadString(2183) + "_REPORT.bin", 4100f), 0);
             ScripDetailRecord[] groups = Field<ScripDetailRecord[]>(form, "Groups");
-            groups[0].Trades[0].Bars = Bars(1f, 2f, 4f, 5f);
+            groups[0].Trades[0].Bars = Bars(4090f, 4095f, 4105f, 4110f);
             groups[0].Flags = RunState.RUNNING;
             Field<CheckBox>(form, "HistoryArchiveCheck").Checked = true;
             foreach (string old in Directory.GetFiles(BroadCastConverterObj.AlertDirectory, "*" + EmbeddedStringTable.ReadString(32073)))

@@ -91,6 +91,32 @@ namespace CalmeTra.Tests
         }
 
         [Fact]
+        public void EventsTrackerListsTheNoBuyersEventPublishSignalsSends()
+        {
+            BroadCastConverterObj bc = Converter();
+            PublishSignals publisher = new PublishSignals(bc);
+            StrategyTests.Field<CheckBox>(publisher, "chkAllAHighBse").Checked = true;
+            Feed(bc, new OverlayRecord { Selector = (byte)'Y', BitsA = (byte)TNewExchangeStatus.nesOpen });
+            IBcastCompleteRec tick = Feed(bc, Trade(2000, 105f, 10, 10));
+            CodeRecord head;
+            ExtendedBlock sent = WindowTests2.SentFrame(bc, () => publisher.IndirectDataOut(tick), out head);
+            Assert.Equal(66, head.Priority);
+
+            // the server relays the block on route 66; the tracker watches "no buyers"
+            EventsTracker tracker = new EventsTracker(bc);
+            StrategyTests.Field<CheckBox>(tracker, "optionCheckBox10").Checked = true;
+            DataGridView grid = StrategyTests.Field<DataGridView>(tracker, "grid");
+            Assert.NotEqual(IntPtr.Zero, grid.Handle);
+            CompositeRecord[] events = new CompositeRecord[1];
+            events[0].Extended = sent;
+            foreach (BatchReplyHandler handler in bc.QuoteRecords)
+                if (handler != null) handler(new OrderRecord { Route = 66, Tier = 1 }, events);
+
+            Assert.Equal(Code.ToString(), grid[1, 0].Value);
+            Assert.Equal(new string(sent.Notes).Trim(), grid[7, 0].Value);
+        }
+
+        [Fact]
         public void ConditionTrackerListsOnlyTicksThatMeetTheCondition()
         {
             BroadCastConverterObj bc = Converter();

@@ -191,41 +191,25 @@ namespace CalmeTra.Tests
             }
         }
 
-        [Fact]
-        public void AwacsPublishSendsARoute62MarketMessage()
+        // The ExtendedBlock message (and its CodeRecord header) the converter sends to the quote server while `send` runs.
+        internal static ExtendedBlock SentFrame(BroadCastConverterObj bc, Action send, out CodeRecord head)
         {
             TcpListener server = new TcpListener(IPAddress.Loopback, 0);
             server.Start();
             try
             {
-                BroadCastConverterObj bc = Converter();
-                AwacsMessagePublish publish = new AwacsMessagePublish(bc);
                 bc.DataFeed.ConnectIqs("127.0.0.1", ((IPEndPoint)server.LocalEndpoint).Port, null);
-                using (TcpClient peer = server.AcceptTcpClient())
+                using (Socket peer = server.AcceptSocket())
                 {
-                    StrategyTests.Field<TextBox>(publish, "textBoxMarketMessage").Text = "Circuit filter revised";
-                    StrategyTests.Field<ComboBox>(publish, "comboBoxMo").SelectedIndex = 0;
-                    Call(publish, typeof(AwacsMessagePublish), "buttonPublish_Click", publish, EventArgs.Empty);
-
-                    byte[] text = Encoding.ASCII.GetBytes("Circuit filter revised");
-                    List<byte> got = new List<byte>();
-                    peer.ReceiveTimeout = 5000;
-                    byte[] buffer = new byte[4096];
-                    int at = -1;
-                    while (at < 0 || got.Count < at + 250 + 4)
+                    send();
+                    int size = System.Runtime.InteropServices.Marshal.SizeOf(typeof(ExtendedBlock));
+                    while (true)
                     {
-                        int n = peer.GetStream().Read(buffer, 0, buffer.Length);
-                        Assert.True(n > 0);
-                        for (int i = 0; i < n; i++) got.Add(buffer[i]);
-                        at = IndexOf(got.ToArray(), text);
+                        head = ErrorLogger.RawMemoryToStructure<CodeRecord>(new MemoryStream(ConverterTests.Read(peer, 40)));
+                        byte[] block = ConverterTests.Read(peer, head.Rank);
+                        if (head.Rank == size)
+                            return ErrorLogger.RawMemoryToStructure<ExtendedBlock>(new MemoryStream(block));
                     }
-                    byte[] all = got.ToArray();
-                    int start = at - 74 - 40;
-                    CodeRecord head = ErrorLogger.RawMemoryToStructure<CodeRecord>(new MemoryStream(all, start, 40));
-                    ExtendedBlock body = ErrorLogger.RawMemoryToStructure<ExtendedBlock>(new MemoryStream(all, start + 40, all.Length - start - 40));
-                    Assert.Equal(62, head.Priority);
-                    Assert.Equal(22, body.Index);
-                    Assert.Equal("Circuit filter revised", new string(body.Notes).Trim());
                 }
             }
             finally
@@ -234,15 +218,18 @@ namespace CalmeTra.Tests
             }
         }
 
-        private static int IndexOf(byte[] data, byte[] part)
+        [Fact]
+        public void AwacsPublishSendsARoute62MarketMessage()
         {
-            for (int i = 0; i + part.Length <= data.Length; i++)
-            {
-                int k = 0;
-                while (k < part.Length && data[i + k] == part[k]) k++;
-                if (k == part.Length) return i;
-            }
-            return -1;
+            BroadCastConverterObj bc = Converter();
+            AwacsMessagePublish publish = new AwacsMessagePublish(bc);
+            StrategyTests.Field<TextBox>(publish, "textBoxMarketMessage").Text = "Circuit filter revised";
+            StrategyTests.Field<ComboBox>(publish, "comboBoxMo").SelectedIndex = 0;
+            CodeRecord head;
+            ExtendedBlock body = SentFrame(bc, () => Call(publish, typeof(AwacsMessagePublish), "buttonPublish_Click", publish, EventArgs.Empty), out head);
+            Assert.Equal(62, head.Priority);
+            Assert.Equal(22, body.Index);
+            Assert.Equal("Circuit filter revised", new string(body.Notes).Trim());
         }
 
         [Fact]

@@ -271,7 +271,7 @@ namespace CalmeTra
                     }
                     else
                     {
-                        if (CarryOverBar)
+                        if (CarryOverBar || DataBufferTime != ExchTimeStamp)
                         {
                             CarryOverBar = false;
                             FNextRHSBarTick++;
