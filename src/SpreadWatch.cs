@@ -142,7 +142,7 @@ namespace CalmeTra
 
         private void SpreadWatch_FormClosed(object sender, FormClosedEventArgs e)
         {
-            if (broadcastConverter.BarCount == 0)
+            if (broadcastConverter.TickCount == 0)
             {
                 if (this.subscription.Visible)
                 {
@@ -783,6 +783,7 @@ namespace CalmeTra
 
         private void SpreadWatch_FormClosing(object sender, FormClosingEventArgs e)
         {
+            if (broadcastConverter.TickCount == 0) return;
             this.Hide();
             e.Cancel = true;
         }

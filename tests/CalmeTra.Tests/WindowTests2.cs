@@ -162,6 +162,26 @@ namespace CalmeTra.Tests
         }
 
         [Fact]
+        public void SpreadWatchWithoutItsRightClosesToThePlacardAndWithItOnlyHides()
+        {
+            BroadCastConverterObj bc = Converter();
+            bc.BarCount = 1;
+            SpreadWatch watch = new SpreadWatch(bc);
+            watch.Show();
+            Application.DoEvents();
+            Subscription placard = StrategyTests.Field<Subscription>(watch, "subscription");
+            Assert.True(watch.IsDisposed && placard.Visible && placard.Mode == 3);
+            placard.Dispose();
+
+            bc.TickCount = 1;
+            watch = new SpreadWatch(bc);
+            watch.Show();
+            watch.Close();
+            Assert.False(watch.IsDisposed || watch.Visible);
+            watch.Dispose();
+        }
+
+        [Fact]
         public void ASystemGroupPickedByItsCategoryFillsTheSpreadWatch()
         {
             BroadCastConverterObj bc = Converter();
