@@ -220,10 +220,10 @@ namespace ColorPickerUi
             Controls.ColorComboBox.Items.Insert(0, new global::TestColorPicker.ColorPicker.ColorInfo(EmbeddedStringTable.ReadString(43762), firstColor));
             Controls.ColorComboBox.Items.Insert(1, new global::TestColorPicker.ColorPicker.ColorInfo(EmbeddedStringTable.ReadString(43779), secondColor));
             Controls.ColorComboBox.SelectedIndex = 0;
-            Controls.FifthLabel.Visible = true;
-            Controls.SixthLabel.Visible = true;
-            Controls.FifthValueBox.Text = fifthText;
-            Controls.SixthValueBox.Text = sixthText;
+            Controls.FirstLevelPanel.Visible = true;
+            Controls.SecondLevelPanel.Visible = true;
+            Controls.FirstLevelTextBox.Text = fifthText;
+            Controls.SecondLevelTextBox.Text = sixthText;
             CheckRadioByIndex(Controls.RadioPanel, radioIndex);
         }
 

@@ -49,6 +49,9 @@ namespace CalmeTra
             Series[index].Variant243H = new LegacyQuoteRecord();
             Series[index].Int92 = (int)StudyType;
             BindStudyValues(index, DialogValues(), true);
+            // the page's (Short Avg.) type box: CalculateMACD takes one type for both averages, CalculateMacdDifference also for its signal
+            if (StudyType == TNewStudies.MACD || StudyType == TNewStudies.MACD_Histogram || StudyType == TNewStudies.ATR_Band)
+                Series[index].Variant243A.MaType = (byte)a[1];
             if (StudyType == TNewStudies.Summation_between_Dates || StudyType == TNewStudies.Highest_between_Dates || StudyType == TNewStudies.Lowest_between_Dates)
             {
                 // the page's date pickers (OLE dates); intraday bar times are seconds from 1980
@@ -572,7 +575,7 @@ namespace CalmeTra
                         break;
                     case TNewStudies.MACD:
                         CalculateMACD(index, 0, first);
-                        CalculateMovingAverage(index, 1, Series[index].Variant243A.SignalPeriod, Series[index].Variant243A.MaType, 0, (float[])Indicators[index].Styles[0].Widths.Clone());
+                        CalculateMovingAverage(index, 1, Series[index].Variant243A.SignalPeriod, (byte)inp.AlignSelector, 0, (float[])Indicators[index].Styles[0].Widths.Clone());
                         break;
                     case TNewStudies.MACD_Histogram:
                         CalculateMacdDifference(index, 0, first);

@@ -57,6 +57,11 @@ namespace ColorPickerUi
         public System.Windows.Forms.CheckBox ckAbsoluteRange;
         public System.Windows.Forms.ListBox EntryList;
         public System.Windows.Forms.Panel OptionalPanel;
+        public System.Windows.Forms.Panel LevelPanel;
+        public System.Windows.Forms.Label LevelLabel1;
+        public System.Windows.Forms.Label LevelLabel2;
+        public System.Windows.Forms.TextBox LevelBox1;
+        public System.Windows.Forms.TextBox LevelBox2;
         public System.Windows.Forms.TextBox PathTextBox;
         public System.Windows.Forms.TextBox SecretTextBox;
         public System.Windows.Forms.Label SecretLabel;
@@ -136,7 +141,7 @@ namespace ColorPickerUi
         public System.Windows.Forms.Label ThirdCaptionLabel { get { return Label3; } }
         public System.Windows.Forms.Label ThirdFieldLabel { get { return Label4; } }
         public System.Windows.Forms.Label ThirdLabel { get { return Label3; } }
-        public System.Windows.Forms.Label ExtraOptionLabel { get { return Label4; } }
+        public System.Windows.Forms.Panel ExtraOptionLabel { get { return LevelPanel; } }
         public System.Windows.Forms.Label FourthCaption { get { return Label4; } }
         public System.Windows.Forms.Label FourthCaptionLabel { get { return Label4; } }
         public System.Windows.Forms.Label FourthFieldLabel { get { return Label5; } }
@@ -154,14 +159,14 @@ namespace ColorPickerUi
         public System.Windows.Forms.Label TitleLabel { get { return Label9; } }
         public System.Windows.Forms.TextBox ColorLabel { get { return ValueBox1; } }
         public System.Windows.Forms.TextBox FirstDetailLabel { get { return ValueBox1; } }
-        public System.Windows.Forms.Label FirstExtraLabel { get { return Label6; } }
+        public System.Windows.Forms.Panel FirstExtraLabel { get { return LevelPanel; } }
         public System.Windows.Forms.TextBox FirstValueLabel { get { return ValueBox1; } }
         public System.Windows.Forms.TextBox SecondaryLabelHigh { get { return ValueBox1; } }
         public System.Windows.Forms.Label SecondaryLabelSub { get { return Label6; } }
         public System.Windows.Forms.Label SixthCaption { get { return Label6; } }
         public System.Windows.Forms.Label SixthLabel { get { return Label6; } }
         public System.Windows.Forms.TextBox SecondDetailLabel { get { return ValueBox2; } }
-        public System.Windows.Forms.Label SecondExtraLabel { get { return Label7; } }
+        public System.Windows.Forms.Panel SecondExtraLabel { get { return OptionalPanel; } }
         public System.Windows.Forms.TextBox SecondValueLabel { get { return ValueBox2; } }
         public System.Windows.Forms.TextBox SecondaryLabelMid { get { return ValueBox5; } }
         public System.Windows.Forms.Label SeventhCaption { get { return Label7; } }
@@ -185,10 +190,10 @@ namespace ColorPickerUi
         public System.Windows.Forms.GroupBox textSizeGroup { get { return OptionGroup; } }
         public System.Windows.Forms.Panel BorderGroup { get { return OptionalPanel; } }
         public System.Windows.Forms.Panel ExtraOptionPanel { get { return OptionalPanel; } }
-        public System.Windows.Forms.Panel FirstExtraPanel { get { return OptionalPanel; } }
-        public System.Windows.Forms.Panel FirstLevelPanel { get { return OptionalPanel; } }
-        public System.Windows.Forms.Panel GroupMeasures { get { return OptionalPanel; } }
-        public System.Windows.Forms.Panel OptionPanelA { get { return OptionalPanel; } }
+        public System.Windows.Forms.Panel FirstExtraPanel { get { return LevelPanel; } }
+        public System.Windows.Forms.Panel FirstLevelPanel { get { return LevelPanel; } }
+        public System.Windows.Forms.Panel GroupMeasures { get { return LevelPanel; } }
+        public System.Windows.Forms.Panel OptionPanelA { get { return LevelPanel; } }
         public System.Windows.Forms.Panel OptionPanelB { get { return OptionalPanel; } }
         public System.Windows.Forms.Panel SecondExtraPanel { get { return OptionalPanel; } }
         public System.Windows.Forms.Panel SecondLevelPanel { get { return OptionalPanel; } }
@@ -206,18 +211,18 @@ namespace ColorPickerUi
         public System.Windows.Forms.TextBox DurationBox { get { return ValueBox1; } }
         public System.Windows.Forms.TextBox ExtraControl1 { get { return ValueBox1; } }
         public System.Windows.Forms.TextBox FirstExtraField { get { return ValueBox3; } }
-        public System.Windows.Forms.TextBox FirstExtraText { get { return ValueBox2; } }
+        public System.Windows.Forms.TextBox FirstExtraText { get { return LevelBox1; } }
         public System.Windows.Forms.TextBox FirstExtraTextBox { get { return ValueBox3; } }
         public System.Windows.Forms.TextBox FirstInputBox { get { return ValueBox1; } }
         public System.Windows.Forms.TextBox FirstTextBox { get { return ValueBox2; } }
         public System.Windows.Forms.TextBox FirstTextField { get { return ValueBox1; } }
         public System.Windows.Forms.TextBox FirstValue { get { return ValueBox1; } }
         public System.Windows.Forms.TextBox FirstValueBox { get { return ValueBox1; } }
-        public System.Windows.Forms.TextBox HighlightWidthBox { get { return ValueBox8; } }
+        public System.Windows.Forms.TextBox HighlightWidthBox { get { return LevelBox2; } }
         public System.Windows.Forms.TextBox NumberBox { get { return ValueBox1; } }
-        public System.Windows.Forms.TextBox OptionTextA { get { return ValueBox4; } }
+        public System.Windows.Forms.TextBox OptionTextA { get { return LevelBox1; } }
         public System.Windows.Forms.TextBox ParameterTextBox { get { return ValueBox1; } }
-        public System.Windows.Forms.TextBox PrefixBox { get { return ValueBox3; } }
+        public System.Windows.Forms.TextBox PrefixBox { get { return LevelBox1; } }
         public System.Windows.Forms.TextBox PrimaryValueBox { get { return ValueBox1; } }
         public System.Windows.Forms.TextBox PromptValueBox { get { return ValueBox1; } }
         public System.Windows.Forms.TextBox ValueText { get { return ValueBox1; } }
@@ -234,22 +239,22 @@ namespace ColorPickerUi
         public System.Windows.Forms.TextBox ExtraControl2 { get { return ValueBox2; } }
         public System.Windows.Forms.TextBox ExtraTextBox { get { return ValueBox1; } }
         public System.Windows.Forms.TextBox FirstDetailBox { get { return ValueBox1; } }
-        public System.Windows.Forms.TextBox FirstExtraBox { get { return ValueBox4; } }
-        public System.Windows.Forms.TextBox NormalWidthBox { get { return ValueBox7; } }
+        public System.Windows.Forms.TextBox FirstExtraBox { get { return LevelBox1; } }
+        public System.Windows.Forms.TextBox NormalWidthBox { get { return LevelBox1; } }
         public System.Windows.Forms.TextBox NoteBox { get { return ValueBox9; } }
         public System.Windows.Forms.TextBox NoteTextBox { get { return ValueBox1; } }
-        public System.Windows.Forms.TextBox OptionTextB { get { return ValueBox5; } }
+        public System.Windows.Forms.TextBox OptionTextB { get { return LevelBox2; } }
         public System.Windows.Forms.TextBox ParameterField { get { return ValueBox2; } }
         public System.Windows.Forms.TextBox SecondCaptionBox { get { return ValueBox3; } }
         public System.Windows.Forms.TextBox SecondExtraField { get { return ValueBox4; } }
-        public System.Windows.Forms.TextBox SecondExtraText { get { return ValueBox3; } }
+        public System.Windows.Forms.TextBox SecondExtraText { get { return LevelBox2; } }
         public System.Windows.Forms.TextBox SecondExtraTextBox { get { return ValueBox4; } }
         public System.Windows.Forms.TextBox SecondInputBox { get { return ValueBox2; } }
         public System.Windows.Forms.TextBox SecondTextBox { get { return ValueBox3; } }
         public System.Windows.Forms.TextBox SecondTextField { get { return ValueBox2; } }
         public System.Windows.Forms.TextBox SecondValue { get { return ValueBox2; } }
         public System.Windows.Forms.TextBox SecondValueBox { get { return ValueBox4; } }
-        public System.Windows.Forms.TextBox SuffixBox { get { return ValueBox4; } }
+        public System.Windows.Forms.TextBox SuffixBox { get { return LevelBox2; } }
         public System.Windows.Forms.TextBox pdata1 { get { return ValueBox2; } }
         public System.Windows.Forms.TextBox txtEndDate { get { return ValueBox2; } }
         public System.Windows.Forms.Label txtReadingRangeStyleEnd { get { return Label2; } }
@@ -267,12 +272,12 @@ namespace ColorPickerUi
         public System.Windows.Forms.TextBox txtSymbol { get { return ValueBox3; } }
         public System.Windows.Forms.TextBox ExtraControl3 { get { return ValueBox4; } }
         public System.Windows.Forms.Label ExtraFieldA { get { return Label11; } }
-        public System.Windows.Forms.TextBox FirstLevelTextBox { get { return ValueBox5; } }
+        public System.Windows.Forms.TextBox FirstLevelTextBox { get { return LevelBox1; } }
         public System.Windows.Forms.TextBox FooterValueBox { get { return ValueBox1; } }
         public System.Windows.Forms.TextBox FourthInputBox { get { return ValueBox2; } }
         public System.Windows.Forms.TextBox FourthTextBox { get { return ValueBox5; } }
         public System.Windows.Forms.TextBox FourthValueBox { get { return ValueBox6; } }
-        public System.Windows.Forms.TextBox SecondExtraBox { get { return ValueBox5; } }
+        public System.Windows.Forms.TextBox SecondExtraBox { get { return LevelBox2; } }
         public System.Windows.Forms.TextBox ValueTextBox { get { return ValueBox1; } }
         public System.Windows.Forms.TextBox pdata17 { get { return ValueBox4; } }
         public System.Windows.Forms.TextBox pdata3 { get { return ValueBox4; } }
@@ -285,7 +290,7 @@ namespace ColorPickerUi
         public System.Windows.Forms.TextBox FifthInputBox { get { return ValueBox3; } }
         public System.Windows.Forms.TextBox FifthValueBox { get { return ValueBox7; } }
         public System.Windows.Forms.TextBox HintBox { get { return ValueBox1; } }
-        public System.Windows.Forms.TextBox SecondLevelTextBox { get { return ValueBox6; } }
+        public System.Windows.Forms.TextBox SecondLevelTextBox { get { return LevelBox2; } }
         public System.Windows.Forms.Label pdata4 { get { return Label3; } }
         public System.Windows.Forms.TextBox txtFilter { get { return ValueBox5; } }
         public System.Windows.Forms.TextBox txtReadingRow { get { return ValueBox1; } }
@@ -321,7 +326,7 @@ namespace ColorPickerUi
 
         // The page builders pair a caption with a box by name and order. Each combo keeps its row; the value and date
         // boxes the page shows take, in box order (those the page gave a value first), the caption rows without a combo,
-        // then the rows below the captions. Caption rows: First..Fourth, Footer, Header, then the others; a page that
+        // then the rows below the captions; last, below the captions, the two level panels (each a caption and its box). Caption rows: First..Fourth, Footer, Header, then the others; a page that
         // shows the title caption has it first, its First..Third captions below it and its Fourth after the Header.
         protected override void OnLayout(LayoutEventArgs e)
         {
@@ -333,7 +338,7 @@ namespace ColorPickerUi
             for (int i = 0; i < captions.Length; i++)
                 captions[i].Top = 10 + 26 * (Label9.Visible ? titleRows[i] : i);
             Control[] combos = { FirstIndex, SecondIndex, ThirdIndex, FourthIndex, FifthComboIndex, AlignSelector, BarSpacing, ChoiceEight, ChoiceNine, ChoiceTen, ActionSelector, ColorIndex, ChannelIndex, NinthIndex };
-            Control[] boxes = new Control[] { ValueBox1, ValueBox2, ValueBox3, ValueBox4, ValueBox5, ValueBox6, ValueBox7, ValueBox8, ValueBox9, ValueBox10, ValueBox11, ValueBox12, DateIndex, txtDateTo }.OrderBy(b => b is PageTextBox && !((PageTextBox)b).Filled).ToArray();
+            Control[] boxes = new Control[] { ValueBox1, ValueBox2, ValueBox3, ValueBox4, ValueBox5, ValueBox6, ValueBox7, ValueBox8, ValueBox9, ValueBox10, ValueBox11, ValueBox12, DateIndex, txtDateTo, LevelPanel, OptionalPanel }.OrderBy(b => b is Panel ? 2 : b is PageTextBox && !((PageTextBox)b).Filled ? 1 : 0).ToArray();
             int last = 0;
             foreach (Label caption in captions)
                 if (caption.Visible)
@@ -345,8 +350,11 @@ namespace ColorPickerUi
                     continue;
                 while (next < boxes.Length && !boxes[next].Visible)
                     next++;
-                if (next < boxes.Length)
-                    boxes[next++].Location = new Point(165, top);
+                if (next < boxes.Length && (top > last || !(boxes[next] is Panel)))
+                {
+                    boxes[next].Location = new Point(boxes[next] is Panel ? 8 : 165, top);
+                    next++;
+                }
             }
         }
 
@@ -409,6 +417,11 @@ namespace ColorPickerUi
             this.ckAbsoluteRange = new System.Windows.Forms.CheckBox();
             this.EntryList = new System.Windows.Forms.ListBox();
             this.OptionalPanel = new System.Windows.Forms.Panel();
+            this.LevelPanel = new System.Windows.Forms.Panel();
+            this.LevelLabel1 = new System.Windows.Forms.Label();
+            this.LevelLabel2 = new System.Windows.Forms.Label();
+            this.LevelBox1 = new System.Windows.Forms.TextBox();
+            this.LevelBox2 = new System.Windows.Forms.TextBox();
             this.PathTextBox = new System.Windows.Forms.TextBox();
             this.SecretTextBox = new System.Windows.Forms.TextBox();
             this.SecretLabel = new System.Windows.Forms.Label();
@@ -822,10 +835,34 @@ namespace ColorPickerUi
             // OptionalPanel
             // 
             this.OptionalPanel.Visible = false;
-            this.OptionalPanel.Location = new System.Drawing.Point(475, 298);
+            this.OptionalPanel.Location = new System.Drawing.Point(8, 298);
             this.OptionalPanel.Name = "OptionalPanel";
-            this.OptionalPanel.Size = new System.Drawing.Size(160, 30);
+            this.OptionalPanel.Size = new System.Drawing.Size(250, 23);
             this.OptionalPanel.TabIndex = 48;
+            this.OptionalPanel.Controls.Add(this.LevelLabel2);
+            this.OptionalPanel.Controls.Add(this.LevelBox2);
+            // 
+            // LevelPanel: the first of the two level boxes a page shows, with its caption (OptionalPanel: the second)
+            // 
+            this.LevelPanel.Visible = false;
+            this.LevelPanel.Location = new System.Drawing.Point(8, 272);
+            this.LevelPanel.Name = "LevelPanel";
+            this.LevelPanel.Size = new System.Drawing.Size(250, 23);
+            this.LevelPanel.TabIndex = 50;
+            this.LevelPanel.Controls.Add(this.LevelLabel1);
+            this.LevelPanel.Controls.Add(this.LevelBox1);
+            this.LevelLabel1.Text = EmbeddedStringTable.ReadString(10898);
+            this.LevelLabel1.Location = new System.Drawing.Point(0, 2);
+            this.LevelLabel1.Size = new System.Drawing.Size(150, 21);
+            this.LevelLabel2.Text = EmbeddedStringTable.ReadString(10913);
+            this.LevelLabel2.Location = new System.Drawing.Point(0, 2);
+            this.LevelLabel2.Size = new System.Drawing.Size(150, 21);
+            this.LevelBox1.Location = new System.Drawing.Point(157, 0);
+            this.LevelBox1.Name = "LevelBox1";
+            this.LevelBox1.Size = new System.Drawing.Size(90, 20);
+            this.LevelBox2.Location = new System.Drawing.Point(157, 0);
+            this.LevelBox2.Name = "LevelBox2";
+            this.LevelBox2.Size = new System.Drawing.Size(90, 20);
             this.OptionGroup.Controls.Add(this.PaneRadio0);
             this.OptionGroup.Controls.Add(this.PaneRadio1);
             this.OptionGroup.Controls.Add(this.PaneRadio2);
@@ -929,6 +966,7 @@ namespace ColorPickerUi
             this.Controls.Add(this.ckAbsoluteRange);
             this.Controls.Add(this.EntryList);
             this.Controls.Add(this.OptionalPanel);
+            this.Controls.Add(this.LevelPanel);
             this.Controls.Add(this.PathTextBox);
             this.Controls.Add(this.SecretTextBox);
             this.Controls.Add(this.SecretLabel);

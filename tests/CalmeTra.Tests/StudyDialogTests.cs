@@ -26,7 +26,7 @@ namespace CalmeTra.Tests
         }
 
         [Fact]
-        public void EveryBoxOfEveryPageStandsBesideACaptionOrBelowThemAll()
+        public void EveryBoxOfEveryPageStandsBesideItsCaptionOrBelowThemAll()
         {
             ColorPickerForm dialog = new FrmChartNew('D', ChartTests.Converter()).ChartData;
             System.Reflection.MethodInfo click = typeof(ColorPickerForm).GetMethod("HandleStudyCellClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
@@ -37,12 +37,16 @@ namespace CalmeTra.Tests
                 if (dialog.ResultsGrid[0, row].Value.ToString().StartsWith("Strategy"))
                     continue;
                 dialog.MainTabs.SelectedIndex = 0;
+                // a caption the page shows without giving it its words would show an earlier page's
+                foreach (Label caption in dialog.Controls.Controls.OfType<Label>())
+                    caption.Text = "";
                 dialog.ResultsGrid.CurrentCell = dialog.ResultsGrid[0, row];
                 click.Invoke(dialog, new object[] { dialog.ResultsGrid, null });
                 dialog.MainTabs.SelectedIndex = 1;
                 // the caption and box columns (right of them: colour, plot style and pane, the same on every page)
                 Control[] shown = dialog.Controls.Controls.Cast<Control>().Where(c => c.Visible && c.Left < 475).ToArray();
                 int belowCaptions = shown.Where(c => c is Label).Select(c => c.Bottom).DefaultIfEmpty(0).Max();
+                Assert.True(shown.OfType<Label>().All(l => l.Text != ""), dialog.StudyKind + ": a caption without its page's words");
                 bool everyCaptionHasABox = shown.Where(c => c is Label).All(l => shown.Any(c => !(c is Label) && c.Top == l.Top - 2));
                 foreach (Control box in shown.Where(c => !(c is Label)))
                 {

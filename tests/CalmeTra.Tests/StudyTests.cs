@@ -54,6 +54,37 @@ namespace CalmeTra.Tests
         }
 
         [Fact]
+        public void MacdAndAtrBandAveragesFollowTheirPagesTypeBoxes()
+        {
+            FrmChartNew chart = new FrmChartNew('D', ChartTests.Converter());
+            float[] closes = { 10, 12, 11, 14 };
+            chart.Bars = new SensorSample[closes.Length];
+            for (int i = 0; i < closes.Length; i++)
+                chart.Bars[i] = new SensorSample { Id = 45000 + i, Altitude = closes[i], Longitude = closes[i] + 1, Latitude = closes[i] - 1, Heading = closes[i], Ticks = 100 };
+            chart.FNextRHSBarTick = closes.Length - 1;
+            chart.LastVisibleRecord = closes.Length;
+            ColorPickerForm dialog = chart.ChartData;
+            dialog.FirstIndex = 1;       // input: close
+            dialog.StartDateText = "1";  // short period
+            dialog.EndDateText = "3";    // long period
+            dialog.SymbolText = "2";     // signal period
+            dialog.SecondIndex = 1;      // Short Avg.: exponential
+            dialog.AlignSelector = 0;    // signal Avg. Type: simple
+            chart.Create_StudiesChart(TNewStudies.MACD, 2, Color.Red, Color.Blue, 0, 0);
+
+            // EMA3 of the closes: 10, 11, 11, 12.5; the line at bar 3 = 14 - 12.5; its simple 2-bar signal = (0 + 1.5) / 2
+            Assert.Equal(1.5f, chart.Indicators[2].Styles[0].Widths[3], 3);
+            Assert.Equal(0.75f, chart.Indicators[2].Styles[1].Widths[3], 3);
+
+            dialog.StartDateText = "2";
+            chart.Create_StudiesChart(TNewStudies.ATR_Band, 0, Color.Red, Color.Blue, 0, 0);
+            float exponential = chart.Indicators[3].Styles[0].Widths[3];
+            dialog.SecondIndex = 0;
+            chart.Create_StudiesChart(TNewStudies.ATR_Band, 0, Color.Red, Color.Blue, 0, 0);
+            Assert.NotEqual(exponential, chart.Indicators[4].Styles[0].Widths[3]);
+        }
+
+        [Fact]
         public void ThePageDefaultsReachTheStudyInThePageOrderWithoutOpeningTheValuesTab()
         {
             FrmChartNew chart = new FrmChartNew('D', ChartTests.Converter());
