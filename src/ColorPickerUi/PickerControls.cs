@@ -326,8 +326,9 @@ namespace ColorPickerUi
 
         // The page builders pair a caption with a box by name and order. Each combo keeps its row; the value and date
         // boxes the page shows take, in box order (those the page gave a value first), the caption rows without a combo,
-        // then the rows below the captions; last, below the captions, the two level panels (each a caption and its box). Caption rows: First..Fourth, Footer, Header, then the others; a page that
-        // shows the title caption has it first, its First..Third captions below it and its Fourth after the Header.
+        // then the rows below the captions; last, below the captions, the two level panels (each a caption and its box).
+        // Caption rows: First..Fourth, Footer, Header, then the others; a page that shows the title caption has it first,
+        // its First..Third captions below it and its Fourth after the Header.
         protected override void OnLayout(LayoutEventArgs e)
         {
             base.OnLayout(e);
