@@ -297,16 +297,22 @@ namespace CalmeTra
         {
             if (limitCheckBox.Checked)
             {
-                lowLimit = Convert.ToSingle(lowLimitTextBox.Text);
-                highLimit = Convert.ToSingle(highLimitTextBox.Text);
+                if (!float.TryParse(lowLimitTextBox.Text, out lowLimit) || !float.TryParse(highLimitTextBox.Text, out highLimit))
+                {
+                    MessageBox.Show(Constants.strAWSRepAlphanumsg, Constants.strMsgCaption, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    return;
+                }
                 if (highLimit <= lowLimit)
                 {
                     MessageBox.Show("High price can not be greater than low price , Please modify before start session.", "Message", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return;
                 }
             }
-            if (alertEnableCheckBox.Checked)
-                alertValue = Convert.ToSingle(alertValueTextBox.Text);
+            if (alertEnableCheckBox.Checked && !float.TryParse(alertValueTextBox.Text, out alertValue))
+            {
+                MessageBox.Show(Constants.strAWSRepAlphanumsg, Constants.strMsgCaption, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                return;
+            }
             priceGroupBox.Enabled = true;
             resultGroupBox.Enabled = true;
             stopButton.Enabled = false;
