@@ -291,7 +291,7 @@ namespace CalmeTra
 							longSignal = true;
 							longCancelled = false;
 						}
-						if (noLongExits == false && longSignal == true && shortActive == true)
+						if (noShortExits == false && longSignal == true && shortActive == true)
 						{
 							if (shortExitSignals[shortExitColumn][bar] == 1)
 							{
@@ -646,7 +646,7 @@ namespace CalmeTra
 							}
 							else
 							{
-								if (noLongStops == false)
+								if (noLongStops == true)
 								{
 									Indicators[chartIndex].Styles[marginSeries].Widths[entryBar] = stopPrice;
 									barSeries[tradeIndex].Bottom = stopPrice;
@@ -783,7 +783,7 @@ namespace CalmeTra
 							}
 							else
 							{
-								if (noLongStops == false)
+								if (noLongStops == true)
 								{
 									if (Series[chartIndex]._SystemOption.OptPercentStops == 0)
 									{
@@ -827,7 +827,7 @@ namespace CalmeTra
 									}
 									else
 									{
-										if (noLongStops == false)
+										if (noLongStops == true)
 										{
 											breakEvenBase = Indicators[chartIndex].Styles[stopSeries].Widths[entryBar];
 										}
@@ -1165,9 +1165,9 @@ namespace CalmeTra
 						{
 							Indicators[chartIndex].Styles[exitSeries].Widths[exitBar] = tradePrices[1][exitBar];
 							slippage = tradePrices[1][exitBar] * Series[chartIndex]._SystemOption.OptSlippage / 100;
-							tradePrices[1][exitBar] += slippage;
-							if (tradePrices[1][exitBar] > Bars[exitBar].Longitude) tradePrices[1][exitBar] = Bars[exitBar].Longitude;
-							profit = quantity * (tradePrices[1][exitBar] - entryPrice);
+							float exitPrice = tradePrices[1][exitBar] - slippage;
+							if (exitPrice < Bars[exitBar].Latitude) exitPrice = Bars[exitBar].Latitude;
+							profit = quantity * (exitPrice - entryPrice);
 							profitPercent = profit / capital * 100;
 							if (Series[chartIndex]._SystemOption.OptPercentResult == 1)
 							{
@@ -1214,11 +1214,12 @@ namespace CalmeTra
 						}
 						if (timeExit == true)
 						{
+							exitBar = bar;
 							Indicators[chartIndex].Styles[exitSeries].Widths[exitBar] = tradePrices[1][exitBar];
 							slippage = tradePrices[1][exitBar] * Series[chartIndex]._SystemOption.OptSlippage / 100;
-							tradePrices[1][exitBar] += slippage;
-							if (tradePrices[1][exitBar] > Bars[exitBar].Longitude) tradePrices[1][exitBar] = Bars[exitBar].Longitude;
-							profit = quantity * (tradePrices[1][exitBar] - entryPrice);
+							float exitPrice = tradePrices[1][exitBar] - slippage;
+							if (exitPrice < Bars[exitBar].Latitude) exitPrice = Bars[exitBar].Latitude;
+							profit = quantity * (exitPrice - entryPrice);
 							profitPercent = profit / capital * 100;
 							if (Series[chartIndex]._SystemOption.OptPercentResult == 1)
 							{
@@ -1298,7 +1299,7 @@ namespace CalmeTra
 							shortSignal = true;
 							shortCancelled = false;
 						}
-						if (noShortExits == false && shortSignal == true && longActive == true)
+						if (noLongExits == false && shortSignal == true && longActive == true)
 						{
 							if (longExitSignals[longExitColumn][bar] == 1)
 							{
@@ -1503,7 +1504,7 @@ namespace CalmeTra
 							{
 								if (Series[chartIndex]._SystemOption.OptStopMode == 0)
 								{
-									if (lows[bar] > stopLevels[1][bar])
+									if (highs[bar] > stopLevels[1][bar])
 									{
 										Indicators[chartIndex].Styles[equitySeries].Widths[bar] = equity - cost;
 										shortSignal = false;
@@ -1654,7 +1655,7 @@ namespace CalmeTra
 							}
 							else
 							{
-								if (noShortStops == false)
+								if (noShortStops == true)
 								{
 									Indicators[chartIndex].Styles[marginSeries].Widths[bar] = stopPrice;
 									barSeries[tradeIndex].Bottom = stopPrice;
@@ -1792,7 +1793,7 @@ namespace CalmeTra
 							}
 							else
 							{
-								if (noShortStops == false)
+								if (noShortStops == true)
 								{
 									if (Series[chartIndex]._SystemOption.OptPercentStops == 0)
 									{
@@ -1807,7 +1808,7 @@ namespace CalmeTra
 								{
 									if (Series[chartIndex]._SystemOption.OptStopLoss == 0)
 									{
-										riskDistance = tradePrices[0][entryBar] - stopLevels[1][entryBar];
+										riskDistance = stopLevels[1][entryBar] - tradePrices[0][entryBar];
 									}
 									else
 									{
@@ -1823,7 +1824,7 @@ namespace CalmeTra
 								{
 									breakEvenPrice = lows[bar];
 									breakEvenTriggered = true;
-									if (noLongStops == false && Series[chartIndex]._SystemOption.OptStopLoss != 0)
+									if (noShortStops == false && Series[chartIndex]._SystemOption.OptStopLoss != 0)
 									{
 										if (Series[chartIndex]._SystemOption.OptStopMode == 0)
 										{
@@ -1836,7 +1837,7 @@ namespace CalmeTra
 									}
 									else
 									{
-										if (noLongStops == false)
+										if (noShortStops == true)
 										{
 											breakEvenBase = Indicators[chartIndex].Styles[stopSeries].Widths[entryBar];
 										}
@@ -1885,7 +1886,7 @@ namespace CalmeTra
 							}
 							profit = quantity * (entryPrice - highs[bar]);
 							profitPercent = profit / capital * 100;
-							stopPrice += Series[chartIndex]._SystemOption.OptStopBuffer;
+							stopPrice -= Series[chartIndex]._SystemOption.OptStopBuffer;
 							if (stopPrice > Indicators[chartIndex].Styles[stopSeries].Widths[bar - 1]) stopPrice = Indicators[chartIndex].Styles[stopSeries].Widths[bar - 1];
 							Indicators[chartIndex].Styles[stopSeries].Widths[bar] = stopPrice;
 							Indicators[chartIndex].Styles[targetSeries].Widths[bar] = targetPrice;
@@ -2177,9 +2178,9 @@ namespace CalmeTra
 						{
 							Indicators[chartIndex].Styles[exitSeries].Widths[exitBar] = tradePrices[1][exitBar];
 							slippage = tradePrices[1][exitBar] * Series[chartIndex]._SystemOption.OptSlippage / 100;
-							tradePrices[1][exitBar] -= slippage;
-							if (tradePrices[1][exitBar] < Bars[exitBar].Latitude) tradePrices[1][exitBar] = Bars[exitBar].Latitude;
-							profit = quantity * (entryPrice - tradePrices[1][exitBar]);
+							float exitPrice = tradePrices[1][exitBar] + slippage;
+							if (exitPrice > Bars[exitBar].Longitude) exitPrice = Bars[exitBar].Longitude;
+							profit = quantity * (entryPrice - exitPrice);
 							profitPercent = profit / capital * 100;
 							if (Series[chartIndex]._SystemOption.OptPercentResult == 1)
 							{
@@ -2225,11 +2226,12 @@ namespace CalmeTra
 						}
 						if (timeExit == true)
 						{
+							exitBar = bar;
 							Indicators[chartIndex].Styles[exitSeries].Widths[exitBar] = tradePrices[1][exitBar];
 							slippage = tradePrices[1][exitBar] * Series[chartIndex]._SystemOption.OptSlippage / 100;
-							tradePrices[1][exitBar] -= slippage;
-							if (tradePrices[1][exitBar] < Bars[exitBar].Latitude) tradePrices[1][exitBar] = Bars[exitBar].Latitude;
-							profit = quantity * (entryPrice - tradePrices[1][exitBar]);
+							float exitPrice = tradePrices[1][exitBar] + slippage;
+							if (exitPrice > Bars[exitBar].Longitude) exitPrice = Bars[exitBar].Longitude;
+							profit = quantity * (entryPrice - exitPrice);
 							profitPercent = profit / capital * 100;
 							if (Series[chartIndex]._SystemOption.OptPercentResult == 1)
 							{
