@@ -218,7 +218,7 @@ namespace CalmeTra
                     Exchanges[i] = new BroadcastConverter(); 
             }
 
-            Exchanges[ExchPos].Initialize(Iexch, IExchType, IExchTypeShort, IMasterFileName, 26000, 26099, 50);           
+            Exchanges[ExchPos].Initialize(Iexch, IExchType, IExchTypeShort, IMasterFileName, ICodeStart, ICodeEndint, 50);           
             Exchanges[0].SpareCounter = 888800;
             Exchanges[1].SpareCounter = 888820;
             Exchanges[2].SpareCounter = 888840;
