@@ -34,8 +34,11 @@ namespace CalmeTra
 
                     tMsgHeader.Meta.Compression = 0;
                     tMsgHeader.Quantity = CmdData.Length;
+                    byte[] PendingData = new byte[openBuffer.Available];
+                    openBuffer.Read(PendingData, PendingData.Length);
                     openBuffer.WriteExpanding(ErrorLogger.ToBytes(tMsgHeader), Marshal.SizeOf(typeof(OrderRecord)));
                     openBuffer.WriteExpanding(CmdData, CmdData.Length);
+                    openBuffer.WriteExpanding(PendingData, PendingData.Length);
                     Array.Clear(ZipData, 0, ZipData.Length);
                     Array.Clear(CmdData, 0, CmdData.Length);
                     continue;
@@ -74,7 +77,8 @@ namespace CalmeTra
                                 openBuffer.Read(temp, tMsgHeader.Depth);
                                 BarRecords[i].Flags = ErrorLogger.RawMemoryToStructure<FlagPair>(temp);
                             }
-                            LastDate = BarRecords[0].Flags.Rank;
+                            if (tMsgHeader.Tier > 0)
+                                LastDate = BarRecords[0].Flags.Rank;
                         }
                         break;
                     case 5:
@@ -253,11 +257,11 @@ namespace CalmeTra
                         {
                             byte[] FileName = new byte[20];
                             openBuffer.Read(FileName, 20);
-                            string s = Encoding.ASCII.GetString(FileName);
+                            string s = Path.GetFileName(Encoding.ASCII.GetString(FileName).TrimEnd('\0'));
                             int SizeOfFile = tMsgHeader.Quantity - 20;
                             byte[] FileData = new byte[SizeOfFile];
                             openBuffer.Read(FileData, SizeOfFile);
-                            FileStream aFile = new FileStream(PluginDirectory + s, FileMode.OpenOrCreate, FileAccess.Write);
+                            FileStream aFile = new FileStream(PluginDirectory + s, FileMode.Create, FileAccess.Write);
                             aFile.Write(FileData, 0, SizeOfFile);
                             aFile.Close();
                             break;
