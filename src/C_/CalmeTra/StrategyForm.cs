@@ -92,7 +92,7 @@ namespace CalmeTra
                 Environment.NewLine + "strategies that are currently in a Validation status to a Production status?"
                 , "Confirm to Promote", MessageBoxButtons.YesNo);
 
-            if (result == DialogResult.Yes)
+            if (result == DialogResult.Yes && !ReportWorker.IsBusy)
             {
                 ReportWorker.RunWorkerAsync();
             }
@@ -100,7 +100,8 @@ namespace CalmeTra
 
         private void OnRunClicked(object sender, EventArgs e)
         {
-            ReportWorker.RunWorkerAsync();
+            if (!ReportWorker.IsBusy)
+                ReportWorker.RunWorkerAsync();
         }
 
         private void HandleExportClick(object sender, DataGridViewCellEventArgs e)
@@ -145,6 +146,7 @@ namespace CalmeTra
                                 strpbopnllvl[x].ToString(StringLookup.EmbeddedStringTable.ReadString(9258)) + "," +
                                 strpnl[x].ToString(StringLookup.EmbeddedStringTable.ReadString(9258)) + "," +
                                 strpnlpct[x].ToString(StringLookup.EmbeddedStringTable.ReadString(9258)) + "," +
+                                strperiod[x] + "," +
                                 strpec[x]);
                             }
 
