@@ -680,9 +680,10 @@ namespace ColorPickerUi {
             try {
                 int i, k, size;
                 System.IO.FileStream fs;
-                if (System.IO.File.Exists("groups.dat"))
-                    System.IO.File.Delete("groups.dat");
-                fs = new System.IO.FileStream("groups.dat", System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.ReadWrite);
+                string fp = CalmeTra.BroadCastConverterObj.RootDirectory + "groups.dat";
+                if (System.IO.File.Exists(fp))
+                    System.IO.File.Delete(fp);
+                fs = new System.IO.FileStream(fp, System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.ReadWrite);
 
                 size = System.Runtime.InteropServices.Marshal.SizeOf(new CalmeTra.TGroupRecord());
                 k = Groups.Length;
@@ -702,7 +703,7 @@ namespace ColorPickerUi {
             try {
                 int i, k, size;
                 System.IO.FileStream fs;
-                string fp = EmbeddedStringTable.ReadString(73845);
+                string fp = CalmeTra.BroadCastConverterObj.RootDirectory + EmbeddedStringTable.ReadString(73845);
                 if (System.IO.File.Exists(fp))
                     System.IO.File.Delete(fp);
                 fs = new System.IO.FileStream(fp, System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.ReadWrite);
