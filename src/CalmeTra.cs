@@ -433,6 +433,7 @@ namespace RpnParser {
 			isNull = false;
 			strValue = value;
 			isString = true;
+			isNumeric = false;
 			if (Double.TryParse(strValue, out numValue))
 				isNumeric = true;
 			else
