@@ -81,7 +81,7 @@ namespace ColorPickerUi {
 			int count=prices.Length;
 			float offsetPercent=0;
 			float[] result=new float[prices.Length+shift];
-			if (direction==1){offsetPercent=percent;}if(direction==2){offsetPercent=-percent;}for (int i=0;i<count;i=i+1){if(signalMode==0){if(signals[1][i]!=0){active=true;sourceIndex=i+shift;}}else if(signalMode==1){if(signals[0][i]!=0){active=true;sourceIndex=i+shift;}}else if(signalMode==2){if(signals[0][i]!=0){active=true;sourceIndex=i+shift;}}if(active){if(sourceIndex>=prices.Length){return(result);}result[i+shift]=prices[sourceIndex]+prices[sourceIndex]*(offsetPercent/100.0f);}if(result[i]==0){result[i]=float.NaN;}}return(result);
+			if (direction==1){offsetPercent=percent;}if(direction==2){offsetPercent=-percent;}for (int i=0;i<count;i=i+1){if(signalMode==0){if(signals[1][i]!=0){active=true;sourceIndex=i+shift;}}else if(signalMode==1){if(signals[0][i]!=0){active=true;sourceIndex=i+shift;}}else if(signalMode==2){if(signals[1][i]!=0){active=true;sourceIndex=i+shift;}else if(signals[0][i]!=0){active=true;sourceIndex=i+shift;}}if(active){if(sourceIndex>=prices.Length){return(result);}result[i+shift]=prices[sourceIndex]+prices[sourceIndex]*(offsetPercent/100.0f);}if(result[i]==0){result[i]=float.NaN;}}return(result);
 		}
 		internal static float[] ApplyFilteredSignalOffset (  ushort entryMode,ushort exitMode,ushort direction,int shift,float percent,float[][] entrySignals,float[] prices,float[][] exitSignals)
 		{
