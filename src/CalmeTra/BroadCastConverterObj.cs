@@ -304,7 +304,7 @@ namespace CalmeTra
                     }
                     FormChart = ChartForms[index];
                     FormChart.firstTime = true;
-                    if (!(ChartForms[index].FExch != CR_Exch && ChartForms[index].FCode != ReconnectCount))
+                    if (!(ChartForms[index].FExch == CR_Exch && ChartForms[index].FCode == CR_Code))
                     {
                         FormChart.tradeMarkers = new RawQuote[0];
                         FormChart.Bars = new SensorSample[0];
