@@ -246,7 +246,7 @@ namespace CalmeTra
                         if (bar < Period - 1 - offset)
                         {
                             Indicators[Index].Styles[OutCol].Widths[bar] = 0f;
-                            sum /= (float)bar;
+                            sum = 0f;
                         }
                         else
                         {
