@@ -41,8 +41,8 @@ namespace ColorPickerUi
             FillStudyList(this.Controls.cmbReadingRangeStyleEnd, 0, streamDefaultVersion);
             this.Controls.txtReadingStartRange.Text = ResourceText.ReadString(44160);
             this.Controls.txtReadingRangeStyleEnd.Text = ResourceText.ReadString(44185);
-            this.Controls.cmbReadingRangeStart.SelectedIndex = 3;
-            this.Controls.cmbReadingRangeStyleEnd.SelectedIndex = 4;
+            this.Controls.cmbReadingRangeStart.SelectedIndex = startRange;
+            this.Controls.cmbReadingRangeStyleEnd.SelectedIndex = srRange;
             this.Controls.cmbReadingColor.Items.Clear();
             this.Controls.cmbReadingColor.Items.Insert(0, new TestColorPicker.ColorPicker.ColorInfo(ResourceText.ReadString(43762), selectedStyleForeColor));
             this.Controls.cmbReadingColor.Items.Insert(1, new TestColorPicker.ColorPicker.ColorInfo(ResourceText.ReadString(43779), alternateStyleForeColor));
