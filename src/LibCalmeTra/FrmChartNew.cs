@@ -44,7 +44,8 @@ namespace CalmeTra
 					int startY = PriceToY(series[selectedIndex].RightSpread.Offer.Price, series[selectedIndex].Count);
 					int endY = PriceToY(series[selectedIndex].RightSpread.BidDeep.Price, series[selectedIndex].Count);
 
-					series[selectedIndex].RightSpread.OfferDeep.BarId = Bars[FindBarIndex2(series[selectedIndex].RightSpread.Offer.BarId) - (FindBarIndex2(series[selectedIndex].RightSpread.Bid.BarId) - FindBarIndex2(series[selectedIndex].RightSpread.BidDeep.BarId))].Id;
+					int deepIndex = FindBarIndex2(series[selectedIndex].RightSpread.Offer.BarId) - (FindBarIndex2(series[selectedIndex].RightSpread.Bid.BarId) - FindBarIndex2(series[selectedIndex].RightSpread.BidDeep.BarId));
+					series[selectedIndex].RightSpread.OfferDeep.BarId = Bars[Math.Max(0, Math.Min(deepIndex, Bars.Length - 1))].Id;
 					series[selectedIndex].RightSpread.OfferDeep.Price = ConvertToPrice(startY - (anchorY - endY), series[selectedIndex].Count);
 					chartPanel.Invalidate();
 				}

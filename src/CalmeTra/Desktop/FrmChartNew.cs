@@ -32,7 +32,9 @@ namespace CalmeTra
 			int a = PriceToY(series[selectedIndex].RightSpread.Bid.Price, series[selectedIndex].Count);
 			int b = PriceToY(series[selectedIndex].RightSpread.Offer.Price, series[selectedIndex].Count);
 			int c = PriceToY(series[selectedIndex].RightSpread.BidDeep.Price, series[selectedIndex].Count);
-			series[selectedIndex].RightSpread.OfferDeep.BarId = Bars[FindBarIndex2(series[selectedIndex].RightSpread.Offer.BarId) - (FindBarIndex2(series[selectedIndex].RightSpread.Bid.BarId) - FindBarIndex2(series[selectedIndex].RightSpread.BidDeep.BarId))].Id;
+			int deepIndex = FindBarIndex2(series[selectedIndex].RightSpread.Offer.BarId) - (FindBarIndex2(series[selectedIndex].RightSpread.Bid.BarId) - FindBarIndex2(series[selectedIndex].RightSpread.BidDeep.BarId));
+			deepIndex = Math.Max(0, Math.Min(deepIndex, Bars.Length - 1));
+			series[selectedIndex].RightSpread.OfferDeep.BarId = Bars[deepIndex].Id;
 			series[selectedIndex].RightSpread.OfferDeep.Price = ConvertToPrice(b - (a - c), series[selectedIndex].Count);
 			series[selectedIndex].RightSpread.Levels = series[selectedIndex].RightSpread.Levels + 1;
 			selectedIndex = -1;
