@@ -117,7 +117,7 @@ namespace CalmeTra
                     {
                         try
                         {
-                            dr[i] = dataGridViewRow.Cells[i].Value.ToString();
+                            dr[i] = Convert.ToString(dataGridViewRow.Cells[i].Value);
                             writeLine = writeLine + dr[i].ToString() + StringLookup.EmbeddedStringTable.ReadString(330);
                         }
                         catch (Exception e3)
