@@ -55,13 +55,13 @@ namespace CalmeTra
 
 		private void ExponentialSmooth(int indicatorIndex, int lineIndex, float[] source)
 		{
-			if (this.FNextRHSBarTick < this.Series[indicatorIndex].Variant243F.Param1)
+			if (this.Series[indicatorIndex].Variant243F.Param1 < 2 || this.FNextRHSBarTick < this.Series[indicatorIndex].Variant243F.Param1)
 			{
 				return;
 			}
 			int barCount = this.FNextRHSBarTick + 1;
 			this.Indicators[indicatorIndex].Styles[lineIndex].Widths = new float[source.Length];
-			float alpha = 2f / (float)(this.Series[indicatorIndex].Variant243F.Param1 - 1);
+			float alpha = 2f / (float)(this.Series[indicatorIndex].Variant243F.Param1 + 1);
 			int lag = (int)Math.Round((double)(this.Series[indicatorIndex].Variant243F.Param1 - 1) / 2.0);
 			this.Indicators[indicatorIndex].Styles[lineIndex].Widths[this.Series[indicatorIndex].Variant243F.Param1 - 2] = source[this.Series[indicatorIndex].Variant243F.Param1 - 2];
 			int bar = this.Series[indicatorIndex].Variant243F.Param1 - 1;
