@@ -182,8 +182,8 @@ namespace CalmeTra
 
                     // True Range
                     float tr1 = trueLow - trueHigh;
-                    float tr2 = trueLow - Bars[idx - 1].Heading;
-                    float tr3 = trueHigh - Bars[idx - 1].Heading;
+                    float tr2 = System.Math.Abs(trueLow - Bars[idx - 1].Heading);
+                    float tr3 = System.Math.Abs(trueHigh - Bars[idx - 1].Heading);
                     float trueRange = System.Math.Max(tr1, tr2);
                     trueRange = System.Math.Max(trueRange, tr3);
 
@@ -230,6 +230,7 @@ namespace CalmeTra
                     }
                     else if (remainingPeriods > 0)
                     {
+                        if (Series[indicatorIndex].Variant243F.Period * 2 >= adx.Length) break;
                         adx[Series[indicatorIndex].Variant243F.Period * 2] =
                             adx[Series[indicatorIndex].Variant243F.Period * 2] + diffOverSumDI[idx];
 

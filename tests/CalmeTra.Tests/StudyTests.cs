@@ -85,6 +85,26 @@ namespace CalmeTra.Tests
         }
 
         [Fact]
+        public void DirectionalRatingTrueRangeTakesAGapDownFromThePreviousClose()
+        {
+            FrmChartNew chart = new FrmChartNew('D', ChartTests.Converter());
+            // bar 1 gaps down: high 92, low 88 under the previous close 100
+            float[] closes = { 100, 90, 91 };
+            chart.Bars = new SensorSample[closes.Length];
+            for (int i = 0; i < closes.Length; i++)
+                chart.Bars[i] = new SensorSample { Id = 45000 + i, Altitude = closes[i], Longitude = closes[i] + 2, Latitude = closes[i] - 2, Heading = closes[i], Ticks = 100 };
+            chart.FNextRHSBarTick = closes.Length - 1;
+            chart.LastVisibleRecord = closes.Length;
+
+            ColorPickerForm dialog = chart.ChartData;
+            dialog.StartDateText = "1"; // period
+            chart.Create_StudiesChart(TNewStudies.Directional_Movement_Index_Rating, 2, Color.Red, Color.Blue, 0, 0);
+
+            // bar 1: -DM = 98 - 88 = 10, true range = 100 - 88 = 12 (not the bar's own range 4); -DI = 10 / 12 * 100
+            Assert.Equal(1000f / 12f, chart.Indicators[2].Styles[1].Widths[1], 3);
+        }
+
+        [Fact]
         public void ThePageDefaultsReachTheStudyInThePageOrderWithoutOpeningTheValuesTab()
         {
             FrmChartNew chart = new FrmChartNew('D', ChartTests.Converter());
