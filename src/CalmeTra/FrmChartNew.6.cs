@@ -40,10 +40,10 @@ namespace CalmeTra
                     return;
                 lPivotPoint = (lowPrice + highPrice + closePrice) / 3;
                 R1 = (lPivotPoint * 2) - lowPrice;
-                R2 = (lPivotPoint * 2) - highPrice;
+                R2 = lPivotPoint + (highPrice - lowPrice);
                 yPointPivot = PriceToY(lPivotPoint, 0);
-                S1 = lPivotPoint + (R1 - R2);
-                S2 = lPivotPoint - (R1 - R2);
+                S1 = (lPivotPoint * 2) - highPrice;
+                S2 = lPivotPoint - (highPrice - lowPrice);
 
                 xPointPivot = Convert.ToInt32((axes[0].Bounds.Width - g.MeasureString("Pivot:" + lPivotPoint.ToString("0.00"), Font).Width));
 

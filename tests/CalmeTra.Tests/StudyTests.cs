@@ -105,6 +105,43 @@ namespace CalmeTra.Tests
         }
 
         [Fact]
+        public void PivotLevelsFromThePreviousBarAreDrawnAtTheirPrices()
+        {
+            BroadCastConverterObj bc = ChartTests.Converter();
+            // daily file of RELIANCE (2885, as ChartTests.Converter() lists it); the previous bar: high 110, low 90, close 100
+            // -> P 100, R1 110, R2 120, S1 90, S2 80
+            QuoteFloats[] quotes =
+            {
+                new QuoteFloats { Level = (ushort)new System.DateTime(2024, 3, 6).ToOADate(), Open = 100, High = 105, Low = 95, Close = 100, Volume = 1000 },
+                new QuoteFloats { Level = (ushort)new System.DateTime(2024, 3, 7).ToOADate(), Open = 100, High = 110, Low = 90, Close = 100, Volume = 1000 },
+                new QuoteFloats { Level = (ushort)new System.DateTime(2024, 3, 8).ToOADate(), Open = 100, High = 125, Low = 75, Close = 100, Volume = 1000 },
+            };
+            using (System.IO.FileStream fs = new System.IO.FileStream(ErrorLogger._EODFilePath('N', 2885), System.IO.FileMode.Create))
+                foreach (QuoteFloats q in quotes)
+                    fs.Write(ErrorLogger.ToBytes(q), 0, System.Runtime.InteropServices.Marshal.SizeOf(typeof(QuoteFloats)));
+            FrmChartNew chart = new FrmChartNew('D', bc);
+            chart.LoadChart('N', 2885, "RELIANCE", 'D');
+            chart.isLogScale = true; // the settings' pivot box
+            chart.Size = new Size(600, 500);
+            Bitmap bmp = new Bitmap(chart.chartPanel.Width, chart.chartPanel.Height);
+            chart.chartPanel.DrawToBitmap(bmp, new Rectangle(0, 0, bmp.Width, bmp.Height));
+
+            System.Reflection.MethodInfo toY = typeof(FrmChartNew).GetMethod("PriceToY", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            System.Func<float, Color, bool> lineAt = (price, color) =>
+            {
+                int y = (int)toY.Invoke(chart, new object[] { price, 0 });
+                for (int x = 0; x < 50; x++)
+                    if (bmp.GetPixel(x, y).ToArgb() == color.ToArgb())
+                        return true;
+                return false;
+            };
+            Assert.True(lineAt(120f, chart.downPen2.Color), "R2 line at 120");
+            Assert.True(lineAt(90f, Color.Yellow), "S1 line at 90");
+            Assert.True(lineAt(80f, Color.Blue), "S2 line at 80");
+            Assert.False(lineAt(120f, Color.Yellow), "S1 line at 120");
+        }
+
+        [Fact]
         public void ThePageDefaultsReachTheStudyInThePageOrderWithoutOpeningTheValuesTab()
         {
             FrmChartNew chart = new FrmChartNew('D', ChartTests.Converter());
