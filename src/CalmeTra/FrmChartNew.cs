@@ -161,7 +161,9 @@ namespace CalmeTra
 
             if (System.IO.File.Exists(BroadCastConverterObj.IniFolder + @"\Intellect.ini"))
             {
-                optionsPanel.ShowDataLabels.Checked = Convert.ToBoolean(IntellectReadServer1.IniReadValue("Trade", "ShowBorder"));
+                String showBorder = Convert.ToString(IntellectReadServer1.IniReadValue("Trade", "ShowBorder"));
+                if (showBorder != "")
+                    optionsPanel.ShowDataLabels.Checked = Convert.ToBoolean(showBorder);
             }
             if (optionsPanel.ShowFloatingData.Checked == true)
             {

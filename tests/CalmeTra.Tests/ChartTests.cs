@@ -68,6 +68,30 @@ namespace CalmeTra.Tests
         }
 
         [Fact]
+        public void DailyChartOpensWhenItsIntellectIniHasNoShowBorder()
+        {
+            string folder = BroadCastConverterObj.IniFolder;
+            BroadCastConverterObj.IniFolder = Path.Combine(Path.GetTempPath(), "chartini" + Guid.NewGuid().ToString("N")) + "/";
+            try
+            {
+                // the name the chart checks for and the one it reads (the same file on Windows)
+                string ini = BroadCastConverterObj.IniFolder + @"\Intellect.ini";
+                Directory.CreateDirectory(BroadCastConverterObj.IniFolder);
+                foreach (string path in new[] { ini, new Ini.IniFile(ini).path })
+                    File.WriteAllText(path, "[Trade]\r\nChartType=OHLC\r\n");
+
+                FrmChartNew chart = DailyChart(Converter(), 'D');
+                Assert.Equal(6, chart.Bars.Length);
+                Assert.False(StrategyTests.Field<ChartSettingsForm>(chart, "optionsPanel").ShowDataLabels.Checked);
+            }
+            finally
+            {
+                Directory.Delete(BroadCastConverterObj.IniFolder, true);
+                BroadCastConverterObj.IniFolder = folder;
+            }
+        }
+
+        [Fact]
         public void WeeklyChartAggregatesTheDaysOfEachWeek()
         {
             FrmChartNew chart = DailyChart(Converter(), 'W');
