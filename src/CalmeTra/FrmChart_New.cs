@@ -533,9 +533,9 @@ namespace CalmeTra
                         {
                             exitValues[exitBar] = prices[1][exitBar];
                             slippage = prices[1][exitBar] * set.Open / 100f;
-                            prices[1][exitBar] += slippage;
-                            if (prices[1][exitBar] > Bars[exitBar].Longitude) prices[1][exitBar] = Bars[exitBar].Longitude;
-                            BookExit(quantity * (prices[1][exitBar] - entryPrice), capital, commission, showPercent, commissionPercent, equityValues, bar, ref equity);
+                            float exitPrice = prices[1][exitBar] - slippage;
+                            if (exitPrice < Bars[exitBar].Latitude) exitPrice = Bars[exitBar].Latitude;
+                            BookExit(quantity * (exitPrice - entryPrice), capital, commission, showPercent, commissionPercent, equityValues, bar, ref equity);
                             barSeries[trade].Height = Bars[bar].Id;
                             barSeries[trade].Rate = Bars[bar].Heading;
                             SetTradeCaption(trade, captionDown);
@@ -554,11 +554,12 @@ namespace CalmeTra
                         // Maximum bars in trade reached
                         if (maxBarsHit)
                         {
+                            exitBar = bar;
                             exitValues[exitBar] = prices[1][exitBar];
                             slippage = prices[1][exitBar] * set.Open / 100f;
-                            prices[1][exitBar] += slippage;
-                            if (prices[1][exitBar] > Bars[exitBar].Longitude) prices[1][exitBar] = Bars[exitBar].Longitude;
-                            BookExit(quantity * (prices[1][exitBar] - entryPrice), capital, commission, showPercent, commissionPercent, equityValues, bar, ref equity);
+                            float exitPrice = prices[1][exitBar] - slippage;
+                            if (exitPrice < Bars[exitBar].Latitude) exitPrice = Bars[exitBar].Latitude;
+                            BookExit(quantity * (exitPrice - entryPrice), capital, commission, showPercent, commissionPercent, equityValues, bar, ref equity);
                             barSeries[trade].Height = Bars[bar].Id;
                             barSeries[trade].Rate = Bars[bar].Heading;
                             SetTradeCaption(trade, captionTime);
@@ -637,7 +638,7 @@ namespace CalmeTra
                         {
                             shortBreakoutEntry = false;
                             shortJustEntered = true;
-                            if (!noShortStops && set.Flag1 == 0 && lows[bar] > stopLines[1][bar])
+                            if (!noShortStops && set.Flag1 == 0 && highs[bar] > stopLines[1][bar])
                             {
                                 equityValues[bar] = equity - commission;
                                 shortSignal = false;
@@ -805,7 +806,7 @@ namespace CalmeTra
                             else if (noShortStops)
                                 trailDistance = set.Lane == 0 ? set.StopPrice : set.StopPrice * prices[0][entryBar] / 100f;
                             else
-                                trailDistance = prices[0][entryBar] - stopLines[1][entryBar];
+                                trailDistance = stopLines[1][entryBar] - prices[0][entryBar];
 
                             if (set.IsStop == 1)
                             {
@@ -844,7 +845,7 @@ namespace CalmeTra
                             }
 
                             float profit = quantity * (entryPrice - highs[bar]);
-                            stopPrice += set.Price;
+                            stopPrice -= set.Price;
                             if (stopPrice > stopValues[bar - 1]) stopPrice = stopValues[bar - 1];
                             stopValues[bar] = stopPrice;
                             targetValues[bar] = targetPrice;
@@ -977,9 +978,9 @@ namespace CalmeTra
                         {
                             exitValues[exitBar] = prices[1][exitBar];
                             slippage = prices[1][exitBar] * set.Open / 100f;
-                            prices[1][exitBar] -= slippage;
-                            if (prices[1][exitBar] < Bars[exitBar].Latitude) prices[1][exitBar] = Bars[exitBar].Latitude;
-                            BookExit(quantity * (entryPrice - prices[1][exitBar]), capital, commission, showPercent, commissionPercent, equityValues, bar, ref equity);
+                            float exitPrice = prices[1][exitBar] + slippage;
+                            if (exitPrice > Bars[exitBar].Longitude) exitPrice = Bars[exitBar].Longitude;
+                            BookExit(quantity * (entryPrice - exitPrice), capital, commission, showPercent, commissionPercent, equityValues, bar, ref equity);
                             barSeries[trade].Height = Bars[bar].Id;
                             barSeries[trade].Rate = Bars[bar].Heading;
                             SetTradeCaption(trade, captionUp);
@@ -998,11 +999,12 @@ namespace CalmeTra
                         // Maximum bars in trade reached
                         if (maxBarsHit)
                         {
+                            exitBar = bar;
                             exitValues[exitBar] = prices[1][exitBar];
                             slippage = prices[1][exitBar] * set.Open / 100f;
-                            prices[1][exitBar] -= slippage;
-                            if (prices[1][exitBar] < Bars[exitBar].Latitude) prices[1][exitBar] = Bars[exitBar].Latitude;
-                            BookExit(quantity * (entryPrice - prices[1][exitBar]), capital, commission, showPercent, commissionPercent, equityValues, bar, ref equity);
+                            float exitPrice = prices[1][exitBar] + slippage;
+                            if (exitPrice > Bars[exitBar].Longitude) exitPrice = Bars[exitBar].Longitude;
+                            BookExit(quantity * (entryPrice - exitPrice), capital, commission, showPercent, commissionPercent, equityValues, bar, ref equity);
                             barSeries[trade].Height = Bars[bar].Id;
                             barSeries[trade].Rate = Bars[bar].Heading;
                             SetTradeCaption(trade, captionTime);
