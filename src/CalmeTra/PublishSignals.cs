@@ -873,7 +873,7 @@ namespace CalmeTra
 			if ((chkAllAverageBse.Checked) &&
 				(ExchSegment[uIndex].ScripRecords[Index].BidOffer.RollValue >= ExchSegment[uIndex].ScripRecords[Index].Rho) &&
 				(ExchSegment[uIndex].ScripRecords[Index].AveragePrice != ExchSegment[uIndex].ScripRecords[Index].BidOffer.YawValue) &&
-				(ExchSegment[uIndex].ScripRecords[Index].Fee != 0F) &&
+				(ExchSegment[uIndex].ScripRecords[Index].Rho != 0F) &&
 				(System.Array.IndexOf<int>(intExchIndexes, uIndex) > -1) && (!IsIndexScrip(bcr)) && (bcr.ZJunk3 != 'G'))
 			{
 				strCompMessage = "F&O Gainers" + ":" + ExchSegment[uIndex].ScripRecords[Index].Rho;
@@ -1008,8 +1008,15 @@ namespace CalmeTra
 			}
 
 			Obj.Code = btExchange;
-			Obj.Index = Convert.ToInt32(txtNseTickerID.Text);
-			Obj.Scale = Convert.ToSingle(txtNseTickerPort.Text);
+			int iSigID;
+			float fScale;
+			if (!Int32.TryParse(txtNseTickerID.Text, out iSigID) || !Single.TryParse(txtNseTickerPort.Text, out fScale))
+			{
+				MessageBox.Show("SigID and Port should be valid numerics !", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				return;
+			}
+			Obj.Index = iSigID;
+			Obj.Scale = fScale;
 			Obj.Flag1 = 0;
 			Obj.Timestamp = Convert.ToInt32((DateTime.Now - _dtMarketTickerStartTime).TotalSeconds);
 			Obj.Comment = "Ticker".PadRight(20).ToCharArray();
