@@ -158,7 +158,7 @@ namespace CalmeTra
                 odq[yi].Volume = (int)((long)converter.Exchanges[vtint].ScripRecords[qtint].IntradayChart[i].Qty - qqcnt);
                 qqcnt = converter.Exchanges[vtint].ScripRecords[qtint].IntradayChart[i].Qty;
             }
-            Array.Resize(ref odq, yi);
+            Array.Resize(ref odq, yi + 1);
             return true;
         }
         private void ReloadRecords(char exchange, int productCode)
