@@ -489,7 +489,7 @@ namespace RpnParser
         CompGreater = '>',
         CompGreaterEqual = '¾',
         CompLessThan = '<',
-        CompLessThanEqual = 'ü',
+        CompLessThanEqual = '¼',
         Plus = '+',
         Minus = '-',
         Multiply = '*',
