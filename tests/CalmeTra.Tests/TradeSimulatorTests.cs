@@ -60,6 +60,16 @@ namespace CalmeTra.Tests
         }
 
         [Fact]
+        public void ExitSlippageLowersTheSalePrice()
+        {
+            LegacyQuoteRecord settings = Settings();
+            settings.Price = 1;
+            LongRecord[] trades;
+            float[][] result = Simulate(new float[] { 0, 1, 0, 0, 0, 0 }, new float[] { 0, 0, 0, 1, 0, 0 }, settings, out trades);
+            Assert.Equal(2960.0, result[4][3], 1);
+        }
+
+        [Fact]
         public void StopLossClosesTheTradeAtTheStopPrice()
         {
             LegacyQuoteRecord settings = Settings();

@@ -1148,10 +1148,10 @@ namespace ColorPickerUi
       {
        result[exitColumn][exitBar] = referencePrices[1][exitBar];
        slippage = referencePrices[1][exitBar] * settings.Price / 100f;
-       referencePrices[1][exitBar] += slippage;
-       if (referencePrices[1][exitBar] > highs[exitBar])
-        referencePrices[1][exitBar] = highs[exitBar];
-       tradePnl = positionSize * (referencePrices[1][exitBar] - entryPrice);
+       float longExitPrice = referencePrices[1][exitBar] - slippage;
+       if (longExitPrice < lows[exitBar])
+        longExitPrice = lows[exitBar];
+       tradePnl = positionSize * (longExitPrice - entryPrice);
        pnlPercent = tradePnl / capital * 100f;
        if (settings.Exchange == 1)
        {
@@ -1198,12 +1198,13 @@ namespace ColorPickerUi
       }
       if (timeExit)
       {
+       exitBar = bar;
        result[exitColumn][exitBar] = referencePrices[1][exitBar];
        slippage = referencePrices[1][exitBar] * settings.Price / 100f;
-       referencePrices[1][exitBar] += slippage;
-       if (referencePrices[1][exitBar] > highs[exitBar])
-        referencePrices[1][exitBar] = highs[exitBar];
-       tradePnl = positionSize * (referencePrices[1][exitBar] - entryPrice);
+       float longExitPrice = referencePrices[1][exitBar] - slippage;
+       if (longExitPrice < lows[exitBar])
+        longExitPrice = lows[exitBar];
+       tradePnl = positionSize * (longExitPrice - entryPrice);
        pnlPercent = tradePnl / capital * 100f;
        if (settings.Exchange == 1)
        {
@@ -1407,7 +1408,7 @@ namespace ColorPickerUi
        {
         if (settings.IsClosing == 0)
         {
-         if (triggerLows[bar] > stopLines[1][bar])
+         if (triggerHighs[bar] > stopLines[1][bar])
          {
           result[equityColumn][bar] = totalPnl - commission;
           shortActive = false;
@@ -1718,7 +1719,7 @@ namespace ColorPickerUi
         }
         else
         {
-         lockDistance = referencePrices[0][entryBar] - stopLines[1][entryBar];
+         lockDistance = stopLines[1][entryBar] - referencePrices[0][entryBar];
         }
        }
        if (settings.Qualifier == 1)
@@ -1792,7 +1793,7 @@ namespace ColorPickerUi
        }
        tradePnl = positionSize * (entryPrice - triggerHighs[bar]);
        pnlPercent = tradePnl / capital * 100f;
-       stopPrice += settings.StopPrice;
+       stopPrice -= settings.StopPrice;
        if (stopPrice > result[stopColumn][bar - 1])
         stopPrice = result[stopColumn][bar - 1];
        result[stopColumn][bar] = stopPrice;
@@ -2085,10 +2086,10 @@ namespace ColorPickerUi
       {
        result[exitColumn][exitBar] = referencePrices[1][exitBar];
        slippage = referencePrices[1][exitBar] * settings.Price / 100f;
-       referencePrices[1][exitBar] -= slippage;
-       if (referencePrices[1][exitBar] < lows[exitBar])
-        referencePrices[1][exitBar] = lows[exitBar];
-       tradePnl = positionSize * (entryPrice - referencePrices[1][exitBar]);
+       float shortExitPrice = referencePrices[1][exitBar] + slippage;
+       if (shortExitPrice > highs[exitBar])
+        shortExitPrice = highs[exitBar];
+       tradePnl = positionSize * (entryPrice - shortExitPrice);
        pnlPercent = tradePnl / capital * 100f;
        if (settings.Exchange == 1)
        {
@@ -2134,12 +2135,13 @@ namespace ColorPickerUi
       }
       if (timeExit)
       {
+       exitBar = bar;
        result[exitColumn][exitBar] = referencePrices[1][exitBar];
        slippage = referencePrices[1][exitBar] * settings.Price / 100f;
-       referencePrices[1][exitBar] -= slippage;
-       if (referencePrices[1][exitBar] < lows[exitBar])
-        referencePrices[1][exitBar] = lows[exitBar];
-       tradePnl = positionSize * (entryPrice - referencePrices[1][exitBar]);
+       float shortExitPrice = referencePrices[1][exitBar] + slippage;
+       if (shortExitPrice > highs[exitBar])
+        shortExitPrice = highs[exitBar];
+       tradePnl = positionSize * (entryPrice - shortExitPrice);
        pnlPercent = tradePnl / capital * 100f;
        if (settings.Exchange == 1)
        {
