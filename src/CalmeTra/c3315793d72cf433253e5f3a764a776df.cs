@@ -55,7 +55,7 @@ string filePath = state.Title;
 string[] fileLines = System.IO.File.ReadAllLines(filePath);
 string headerStr = fileLines[0];
 string[] headers = headerStr.Split('|');
-resultLines.Add(headerStr + @",% Winning Trades,% Losing Trades,Profit Factor,Avg. Profit per Trade");
+resultLines.Add(headerStr + @",Total Trades,Winning Trades,Losing Trades,% Winning Trades,% Losing Trades,Net Profit,Profit Factor,Avg. Profit per Trade");
 for (int lineIndex = 1; lineIndex < fileLines.Length; lineIndex++)
 {
 string line = fileLines[lineIndex];
@@ -168,7 +168,7 @@ break;
 }
 IndicatorResult tradeStatistics = BuildIndicatorResult(state.JobId, 0);
 float fLastTradePcnt = ((float)(tradeStatistics.WinningTrades + tradeStatistics.LosingTrades));
-headerStr = line + "," + (tradeStatistics.WinningTrades + tradeStatistics.LosingTrades) + "," + (tradeStatistics.WinningTrades) + "," + (tradeStatistics.LosingTrades) + "," + Math.Round(tradeStatistics.WinningRatio * 100, MidpointRounding.AwayFromZero) + "," + Math.Round(tradeStatistics.LosingRatio * 100, MidpointRounding.AwayFromZero) + "," + Math.Truncate(tradeStatistics.NetProfit) + "," + Math.Truncate(tradeStatistics.ProfitFactor) + "," + Math.Truncate((tradeStatistics.NetProfit / fLastTradePcnt));
+headerStr = line + "," + (tradeStatistics.WinningTrades + tradeStatistics.LosingTrades) + "," + (tradeStatistics.WinningTrades) + "," + (tradeStatistics.LosingTrades) + "," + Math.Round(tradeStatistics.WinningRatio * 100, MidpointRounding.AwayFromZero) + "," + Math.Round(tradeStatistics.LosingRatio * 100, MidpointRounding.AwayFromZero) + "," + Math.Truncate(tradeStatistics.NetProfit) + "," + Math.Truncate(tradeStatistics.ProfitFactor) + "," + Math.Truncate((fLastTradePcnt == 0 ? 0 : tradeStatistics.NetProfit / fLastTradePcnt));
 resultLines.Add(headerStr);
 reportedCount++;
 state.Worker.ReportProgress((int)reportedCount, state);
@@ -180,7 +180,7 @@ private void AssignFileToTask(WorkerState state)
 string filePath = state.Title;
 string[] fileLines = System.IO.File.ReadAllLines(filePath);
 string headerStr = fileLines[0];
-state.Messages.Add(headerStr + @",% Winning Trades,% Losing Trades,Profit Factor,Avg. Profit per Trade");
+state.Messages.Add(headerStr + @",Total Trades,Winning Trades,Losing Trades,% Winning Trades,% Losing Trades,Net Profit,Profit Factor,Avg. Profit per Trade");
 for (int itemIndex = 0; itemIndex < ReportItems.Length; itemIndex++)
 {
 if (ReportItems[itemIndex].Major == state.JobId)
