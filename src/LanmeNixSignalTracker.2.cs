@@ -137,7 +137,8 @@ namespace CalmeTra
         {
             try
             {
-                if (e.CloseReason == CloseReason.FormOwnerClosing) return;
+                if (e.CloseReason == CloseReason.FormOwnerClosing || e.CloseReason == CloseReason.ApplicationExitCall ||
+                    e.CloseReason == CloseReason.WindowsShutDown || e.CloseReason == CloseReason.TaskManagerClosing) return;
                 e.Cancel = true;
                 Hide();
                 if (Owner != null)

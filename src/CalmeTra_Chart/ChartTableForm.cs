@@ -91,7 +91,8 @@ namespace ColorPickerUi
 
         private void FrmChart_FormClosing(object sender, FormClosingEventArgs e)
         {
-            if (e.CloseReason == CloseReason.FormOwnerClosing)
+            if (e.CloseReason == CloseReason.FormOwnerClosing || e.CloseReason == CloseReason.ApplicationExitCall ||
+                e.CloseReason == CloseReason.WindowsShutDown || e.CloseReason == CloseReason.TaskManagerClosing)
             {
                 return;
             }
@@ -234,13 +235,15 @@ namespace ColorPickerUi
 
         private void mnuDeleteRow_Click(object sender, EventArgs e)
         {
-            this.dgData.Rows.RemoveAt(this.iColumnPosition);
+            if (this.iColumnPosition >= 0 && this.iColumnPosition < this.dgData.Rows.Count)
+                this.dgData.Rows.RemoveAt(this.iColumnPosition);
         }
 
         private void cmbBar_SelectedIndexChanged(object sender, EventArgs e)
         {
             int pozBar = this.cmbBar.SelectedIndex;
-            long pozPrice = System.Convert.ToInt64(this.txtPrice.Text);
+            long pozPrice;
+            if (!long.TryParse(this.txtPrice.Text, out pozPrice)) return;
             int numrow = 0;
             this.iRowPosition = this.objHistory.FNextRHSBarTick;
             for (int i = 0; i <= this.objHistory.FNextRHSBarTick; i++)
