@@ -319,7 +319,7 @@ namespace CalmeTra
 				Point position2 = Cursor.Position;
 				int barIndex2 = this.XToRecordIndex(position2.X) + 1;
 				position2.X = this.RecordToX(barIndex2);
-				Cursor.Position = position2;
+				Cursor.Position = this.chartPanel.PointToScreen(position2);
 			}
 			else if (e.KeyCode == Keys.Right)
 			{
