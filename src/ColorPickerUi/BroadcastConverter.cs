@@ -145,6 +145,8 @@ namespace ColorPickerUi
                         if ( ScripGroups[ count ].Id == ScripRecords[ I ].Trades )
                             break;
                     }
+                    if ( count < ScripGroups.Length )
+                        continue;
 
                     tCount = ScripGroups == null ? 0 : ScripGroups.Length;
                     Array.Resize( ref ScripGroups, tCount + 1 );
@@ -385,7 +387,7 @@ namespace ColorPickerUi
             BottomPercentChange = new TMArketSummaryIQSRecord[ 20 ];
 
             int groupIndex = 0;
-            IEnumerable<LegacyCompleteRecord> groupedRecords = ScripRecords.AsEnumerable().Where( rec => rec.Trades != 0 ).OrderBy( rec => rec.Trades ).Distinct();
+            IEnumerable<LegacyCompleteRecord> groupedRecords = ScripRecords.AsEnumerable().Where( rec => rec.Trades != 0 ).OrderBy( rec => rec.Trades ).GroupBy( rec => rec.Trades ).Select( grp => grp.First() );
             ScripGroups = new MarketSummaryListRecord[ groupedRecords.Count() ];
             foreach ( LegacyCompleteRecord rec in groupedRecords )
             {
@@ -891,7 +893,7 @@ namespace ColorPickerUi
                             ScripRecords[ mainIndex ].IntradayChart[ ScripRecords[ mainIndex ].Mode ].Qty = ( UInt32 )( ScripRecords[ mainIndex ].Hour + packet.FloatCount );
                             ScripRecords[ mainIndex ].Hour = ( int )ScripRecords[ mainIndex ].IntradayChart[ ScripRecords[ mainIndex ].Mode ].Qty;
 
-                            if ( packet.FloatFlags > 0 )
+                            if ( packet.FloatFlags > 0 && ScripRecords[ mainIndex ].Mode + 1 < ScripRecords[ mainIndex ].Sequence )
                             {
                                 ScripRecords[ mainIndex ].Mode++;
                                 ScripRecords[ mainIndex ].IntradayChart[ ScripRecords[ mainIndex ].Mode ].DtTm = packet.FloatTail;
