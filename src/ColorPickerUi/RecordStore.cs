@@ -38,6 +38,7 @@ namespace CalmeTra
             this.GroupsArray = BCastObj.Exchanges;
             this.AppObj = this.BCastObj.groupManager;
             this.sheetGridGroups.MouseWheel += new System.Windows.Forms.MouseEventHandler(sheetGridGroups_MouseWheel);
+            this.sheetGridGroups.KeyDown += new System.Windows.Forms.KeyEventHandler(this.sheetGridGroups_KeyDown);
             FormStartFormPosition();
 
             panelGroupCate.BackColor = Constants.MODULE_BACK_COLOR;
@@ -264,13 +265,14 @@ namespace CalmeTra
                         return;
                     }
         			
-			        sheetGridGroups.RowCount=NoOfGroups;
+			        int off = (GrTyp=='D') ? 1 : 0;
+			        sheetGridGroups.RowCount=NoOfGroups + off;
 
 			        for(i=0;i < NoOfGroups;i++)
                     {
-                        sheetGridGroups.Rows[i].Cells[0].Value = new String(AppObj.GroupResults[i].GrName).Substring(0, (int)AppObj.GroupResults[i].GrNameLength);
-                        sheetGridGroups.Rows[i].Cells[1].Value = Convert.ToString(AppObj.GroupResults[i].GrType);
-                        sheetGridGroups.Rows[i].Cells[2].Value = new String(AppObj.GroupResults[i].GrCode).Substring(0, (int)AppObj.GroupResults[i].GrCodeLength);
+                        sheetGridGroups.Rows[i + off].Cells[0].Value = new String(AppObj.GroupResults[i].GrName).Substring(0, (int)AppObj.GroupResults[i].GrNameLength);
+                        sheetGridGroups.Rows[i + off].Cells[1].Value = Convert.ToString(AppObj.GroupResults[i].GrType);
+                        sheetGridGroups.Rows[i + off].Cells[2].Value = new String(AppObj.GroupResults[i].GrCode).Substring(0, (int)AppObj.GroupResults[i].GrCodeLength);
                     }
             }
 
@@ -370,16 +372,16 @@ namespace CalmeTra
                     return;
 
                 DataGridView dgv = (DataGridView)Sender;
-                if (sheetGridGroups[0, dgv.CurrentRow.Index - 1].Value == null)
+                if (sheetGridGroups[0, dgv.CurrentRow.Index].Value == null)
                     return;
 
-                Char GrTp = Convert.ToChar(sheetGridGroups[1, dgv.CurrentRow.Index - 1].Value);
+                Char GrTp = Convert.ToChar(sheetGridGroups[1, dgv.CurrentRow.Index].Value);
 
                 // Explicitly Cast a byte
                 FType = Convert.ToByte(GrTp);
 
-                FGrCode = Convert.ToString(sheetGridGroups[2, dgv.CurrentRow.Index - 1].Value);
-                FGrName = Convert.ToString(sheetGridGroups[0, dgv.CurrentRow.Index - 1].Value);
+                FGrCode = Convert.ToString(sheetGridGroups[2, dgv.CurrentRow.Index].Value);
+                FGrName = Convert.ToString(sheetGridGroups[0, dgv.CurrentRow.Index].Value);
                 AppObj.FilterMembersByGroup((Char)FType, FGrCode);
                 this.DialogResult = DialogResult.OK;
 
@@ -390,6 +392,12 @@ namespace CalmeTra
 			}
 		}
 
+
+		private void sheetGridGroups_KeyDown(Object Sender, KeyEventArgs e)
+		{
+			if (e.KeyCode == Keys.Enter)
+				e.Handled = true;
+		}
 
 		private void sheetGridGroups_MouseWheel(System.Object sender, System.Windows.Forms.MouseEventArgs e )
 		{
@@ -403,6 +411,7 @@ namespace CalmeTra
 				} else if (e.Delta > 0 ) {
 				if (e.Delta != 0 ) {
 					WindowSelected = WindowSelected - System.Windows.Forms.SystemInformation.MouseWheelScrollLines;
+					if (WindowSelected > sheetGridGroups.RowCount - 1) WindowSelected = sheetGridGroups.RowCount - 1;
 					if (WindowSelected < 0 ) WindowSelected = 0;
 					sheetGridGroups.Rows[WindowSelected].Cells[0].Selected = true;
 					
@@ -425,8 +434,8 @@ namespace CalmeTra
                 {
                     if (this.GroupsArray[count].ScripGroups == null)
                         continue;
-                    MaxGroupCate = this.GroupsArray[count].ScripGroups.Length;    
-                    for (int i = 0; i < MaxGroupCate; i++)
+                    int groupCount = this.GroupsArray[count].ScripGroups.Length;    
+                    for (int i = 0; i < groupCount; i++)
                     {
                         k++; int rowIndex = sheetGridGroups.Rows.Add();
                         sheetGridGroups.Rows[k].Cells[0].Value = (this.GroupsArray[count].ScripGroups[i].Label);
