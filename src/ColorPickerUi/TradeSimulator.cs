@@ -57,7 +57,7 @@ namespace ColorPickerUi
             float maximum = 0.0f;
             for (int i = 0; i < length; i++)
             {
-                if (startFound == false && data[i] == 1f || priceData[i] == 1f)
+                if (startFound == false && (data[i] == 1f || priceData[i] == 1f))
                 {
                     startIndex = i;
                     startFound = true;
@@ -167,7 +167,7 @@ namespace ColorPickerUi
             float minimum = 0.0f;
             for (int i = 0; i < length; i++)
             {
-                if (startFound == false && data[i] == 1f || priceData[i] == 1f)
+                if (startFound == false && (data[i] == 1f || priceData[i] == 1f))
                 {
                     startIndex = i;
                     startFound = true;
@@ -410,6 +410,7 @@ namespace ColorPickerUi
             GEHMA = new float[source.Length];
             q = (float)(float)(Convert.ToDecimal(2) / (period + 1));
             CMO = UpDownBalance(source, 9);
+            if (CMO == null) return null;
             int j = source.Length;
             for (int i = 0; i < j; i++)
             {
