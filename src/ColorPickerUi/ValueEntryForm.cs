@@ -212,6 +212,7 @@ namespace ColorPickerUi
 			{
 				ErrorLogger.LogError(ex);
 				DialogResult result = MessageBox.Show("Scale values must be numeric only");
+				return;
 			}
 			this.DialogResult = DialogResult.OK;
 		}
