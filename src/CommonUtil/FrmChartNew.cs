@@ -96,6 +96,8 @@ namespace CalmeTra
             temparray = new float[Bars.Length];
             factor = (float)(Convert.ToDecimal(2) / (decimal)(APeriod + 1));
             
+            if (FNextRHSBarTick < 9) return;
+
             CalculateMomentumOscillator(AIndex, ARegressionType, AVariance, 9);
             Array.Copy(Indicators[AIndex].Styles[ARegressionType].Widths, temparray, Bars.Length);
             var length = FNextRHSBarTick + 1;
