@@ -214,6 +214,7 @@ namespace CalmeTra
                         axes[zIter].OffsetX = (float)1;
                     axes[zIter].OffsetY = 0;
                 }
+                TotalPix = axes[zIter].OffsetX - axes[zIter].OffsetY;
                 SizeF textSize = TextRenderer.MeasureText(EmbeddedStringTable.ReadString(9811), this.Font);
                 divisions = Math.Truncate((axes[zIter].Bounds.Bottom - axes[zIter].Bounds.Top) / (1.5 * textSize.Height));
                 divisions = Math.Max(1d, divisions);
