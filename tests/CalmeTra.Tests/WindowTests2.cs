@@ -141,6 +141,27 @@ namespace CalmeTra.Tests
         }
 
         [Fact]
+        public void LongExitOrderReachesTheHostAsSellWithTheFixedQuantity()
+        {
+            BroadCastConverterObj bc = Converter();
+            List<KeyValuePair<TNewMsgTypeOut, object>> sent = new List<KeyValuePair<TNewMsgTypeOut, object>>();
+            bc.MsgOut = (type, msg) => sent.Add(new KeyValuePair<TNewMsgTypeOut, object>(type, msg));
+            LanmeNixSignalTracker tracker = new LanmeNixSignalTracker(bc);
+            tracker.chk_ShwQuantity.Checked = true;
+            tracker.rdQtyonRisk.Checked = true;
+            tracker.numQtyonRisk.Value = 50;
+            LanmeNixSignalRecord exit = Signal('B', 22, 0)[0].TradeSignal;
+            exit.Status = EmbeddedStringTable.ReadString(9632).PadRight(20).ToCharArray();
+            exit.StatusLength = (byte)EmbeddedStringTable.ReadString(9632).Length;
+
+            tracker.PlaceOrder(exit);
+
+            Assert.Single(sent);
+            Assert.Equal(TNewMsgTypeOut.SELL, sent[0].Key);
+            Assert.Equal("N;22;0;100;0;50;0", sent[0].Value);
+        }
+
+        [Fact]
         public void SpreadWatchComputesCashAndCalendarSpreadsFromTicks()
         {
             BroadCastConverterObj bc = Converter();
@@ -207,6 +228,34 @@ namespace CalmeTra.Tests
             {
                 File.Delete(BroadCastConverterObj.RootDirectory + "groups.dat");
                 File.Delete(BroadCastConverterObj.RootDirectory + EmbeddedStringTable.ReadString(73845));
+                bc.UpdateGroups();
+            }
+        }
+
+        [Fact]
+        public void EnterOnTheOnlyGroupRowPicksThatGroup()
+        {
+            BroadCastConverterObj bc = Converter();
+            TGroupRecord group = new TGroupRecord { GrType = 'N', GrCodeLength = 2, GrCode = "N1    ".ToCharArray(), GrNameLength = 5, GrName = "STOCK".PadRight(30).ToCharArray() };
+            File.WriteAllBytes(BroadCastConverterObj.RootDirectory + "groups.dat", ErrorLogger.ToBytes(group));
+            try
+            {
+                bc.UpdateGroups();
+                frmGroupSelect select = new frmGroupSelect(bc);
+                select.Show();
+                select.comboBoxGroupCate.SelectedIndex = 0;
+                DataGridView grid = StrategyTests.Field<DataGridView>(select, "sheetGridGroups");
+                Assert.Equal(1, grid.RowCount);
+
+                Call(grid, typeof(DataGridView), "OnKeyDown", new KeyEventArgs(Keys.Enter));
+                Call(grid, typeof(DataGridView), "OnKeyPress", new KeyPressEventArgs('\r'));
+                Assert.Equal("N1", frmGroupSelect.FGrCode);
+                Assert.Equal("STOCK", frmGroupSelect.FGrName);
+                select.Dispose();
+            }
+            finally
+            {
+                File.Delete(BroadCastConverterObj.RootDirectory + "groups.dat");
                 bc.UpdateGroups();
             }
         }

@@ -214,9 +214,9 @@ namespace CalmeTra
                         fQty = Convert.ToInt32(numCurrentMonth.Value);
                     }
                 }
-                calculatedQuantity = (int)fQty / (int)signalprice;
+                if (!(chk_ShwQuantity.Checked && rdQtyonInvest.Checked)) calculatedQuantity = (int)fQty;
                 string strmsg1 = exch.ToString() + Utilities.GlobalDelimiter + code + Utilities.GlobalDelimiter + "0" + Utilities.GlobalDelimiter + signalprice + Utilities.GlobalDelimiter + "0" + Utilities.GlobalDelimiter + calculatedQuantity + Utilities.GlobalDelimiter + "0";
-                if (TradeSignalRec.Action == 'B' || ((strStatus.Trim() != "") && (TradeSignalRec.Action == 'S')))
+                if ((TradeSignalRec.Action == 'B' && strStatus.Trim() == "") || ((strStatus.Trim() != "") && (TradeSignalRec.Action == 'S')))
                 {
                     broadCastConverter.MsgOut(TNewMsgTypeOut.BUY, strmsg1);
                 }
