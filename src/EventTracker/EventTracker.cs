@@ -63,7 +63,7 @@ namespace CalmeTra
 
                     if (!(optionCheckBox12.Checked || optionCheckBox11.Checked || optionCheckBox10.Checked || optionCheckBox08.Checked
             || optionCheckBox07.Checked || optionCheckBox04.Checked || optionCheckBox03.Checked || alertCheckBox08.Checked
-            || detailCheckBox02.Checked || detailCheckBox01.Checked || openCheckBox.Checked || optionCheckBox13.Checked))
+            || detailCheckBox02.Checked || detailCheckBox01.Checked || openCheckBox.Checked || optionCheckBox13.Checked || optionCheckBox09.Checked))
                         return;
 
                     chCategory = Convert.ToChar(arg_Records[0].Extended.Code);
@@ -188,11 +188,14 @@ namespace CalmeTra
             {
                 if (e.CellValue1.ToString() == "" || e.CellValue2.ToString() == "")
                     return;
-                if (DateTime.Parse(e.CellValue1.ToString()) > DateTime.Parse(e.CellValue2.ToString()))
+                string[] formats = { IQConstants.strDateTFormat, "dd MMM HH:mm:ss" };
+                DateTime time1 = DateTime.ParseExact(e.CellValue1.ToString(), formats, null, System.Globalization.DateTimeStyles.None);
+                DateTime time2 = DateTime.ParseExact(e.CellValue2.ToString(), formats, null, System.Globalization.DateTimeStyles.None);
+                if (time1 > time2)
                 {
                     e.SortResult = 1;
                 }
-                else if (DateTime.Parse(e.CellValue1.ToString()) < DateTime.Parse(e.CellValue2.ToString()))
+                else if (time1 < time2)
                 {
                     e.SortResult = -1;
                 }
