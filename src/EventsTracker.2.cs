@@ -179,7 +179,7 @@ namespace CalmeTra
                                     continue;
 
                                 charOffsets.Add(new Tuple<char, int>(Convert.ToChar(exchangeBooks[i].ExchangeChar), k1));
-                                broadCastConverter.SendScripCodeToIQSIfSelective(exchangeBooks[k].ScripRecords[k1].Exchange, exchangeBooks[k].ScripRecords[k1].ScripCode, true);
+                                broadCastConverter.SendScripCodeToIQSIfSelective(exchangeBooks[i].ScripRecords[k1].Exchange, exchangeBooks[i].ScripRecords[k1].ScripCode, true);
 
                             }
                             IsDone = true;
