@@ -57,8 +57,11 @@ namespace CalmeTra
 
             if (limitCheckBox.Checked)
             {
-                lowLimit = Convert.ToSingle(lowLimitTextBox.Text);
-                highLimit = Convert.ToSingle(highLimitTextBox.Text);
+                float parsedLow, parsedHigh;
+                if (!float.TryParse(lowLimitTextBox.Text, out parsedLow) || !float.TryParse(highLimitTextBox.Text, out parsedHigh))
+                    return;
+                lowLimit = parsedLow;
+                highLimit = parsedHigh;
                 if (highLimit <= lowLimit)
                 {
                     DialogResult dialogResult;
@@ -73,7 +76,10 @@ namespace CalmeTra
 
             if (alertEnableCheckBox.Checked)
             {
-                alertValue = Convert.ToSingle(alertValueTextBox.Text);
+                float parsedAlert;
+                if (!float.TryParse(alertValueTextBox.Text, out parsedAlert))
+                    return;
+                alertValue = parsedAlert;
                 priceStep = Convert.ToSingle(Math.Round((double)(exchangeBooks[indexForExchange].ScripRecords[indexProduct].AverageVolume * exchangeBooks[indexForExchange].ScripRecords[indexProduct].LastPrice / 1e+07f), 2));
 
                 if (alertValue >= priceStep)
@@ -99,7 +105,7 @@ namespace CalmeTra
                 message = AppResources.EmbeddedStringTable.ReadString(48919) + exchangeBooks[indexForExchange].ScripRecords[indexProduct].BidOffer.RollValue;
                 AddQuoteRow(true, message, indexForExchange, indexProduct);
 
-                if (optionCheckBox08.Checked && exchangeBooks[indexForExchange].ScripRecords[indexProduct].BidOffer.RollValue >= exchangeBooks[indexForExchange].ScripRecords[indexProduct].Rho && exchangeBooks[indexForExchange].ScripRecords[indexProduct].AveragePrice != exchangeBooks[indexForExchange].ScripRecords[indexProduct].BidOffer.YawValue && exchangeBooks[indexForExchange].ScripRecords[indexProduct].Fee != 0f && absoluteValue.Contains(indexForExchange) && (!IsExcludedScrip(ibcastData)) && ibcastData.ZJunk3 == 'G')
+                if (optionCheckBox08.Checked && exchangeBooks[indexForExchange].ScripRecords[indexProduct].BidOffer.RollValue >= exchangeBooks[indexForExchange].ScripRecords[indexProduct].Rho && exchangeBooks[indexForExchange].ScripRecords[indexProduct].AveragePrice != exchangeBooks[indexForExchange].ScripRecords[indexProduct].BidOffer.YawValue && exchangeBooks[indexForExchange].ScripRecords[indexProduct].Rho != 0f && absoluteValue.Contains(indexForExchange) && (!IsExcludedScrip(ibcastData)) && ibcastData.ZJunk3 == 'G')
                 {
                     message = AppResources.EmbeddedStringTable.ReadString(48942) + exchangeBooks[indexForExchange].ScripRecords[indexProduct].Rho + AppResources.EmbeddedStringTable.ReadString(48989) + exchangeBooks[indexForExchange].ScripRecords[indexProduct].PriceChange;
                     AddQuoteRow(true, message, indexForExchange, indexProduct);
