@@ -60,7 +60,7 @@ namespace CalmeTra
                             DrawMarker(Color.White, Di, FOffset, g, "City Index Close");
 
                 // doji
-                if (Math.Abs(Bars[Di].Altitude - Bars[Di].Heading) == 0.1)
+                if (Math.Abs(Bars[Di].Altitude - Bars[Di].Heading) <= 0.1)
                     DrawMarker(Color.DeepPink, Di, FOffset, g, "Doji");
 
                 // head and shoulders breakout
@@ -174,7 +174,7 @@ namespace CalmeTra
                 }
 
                 // now form of trough by next one
-                if (Di != LastVisibleRecord && FLowPrice == Bars[Di].Longitude &&
+                if (Di != LastVisibleRecord - 1 && FLowPrice == Bars[Di].Longitude &&
                     Bars[Di + 1].Longitude < FLowPrice)
                 {
                     Point[] FPoints = new Point[4];
