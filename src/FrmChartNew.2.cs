@@ -66,7 +66,7 @@ namespace CalmeTra
                 fileStream.Close();
                 return;
             }
-            Array.Resize<PackedRecord>(ref this.Series, num + 2);
+            Array.Resize<PackedRecord>(ref this.Series, Math.Max(this.Series.Length, num + 2));
             for (int i = 0; i < num; i++)
             {
                 fileStream.Read(array, 0, 4);
