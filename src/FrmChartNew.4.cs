@@ -44,7 +44,7 @@ namespace CalmeTra
       /* y out chart region */
       if (endY < axes[axisIndex].Bounds.Top || endY > axes[axisIndex].Bounds.Bottom)
       {
-        if (y1 > y2)
+        if (y1 > endY)
           endY = axes[axisIndex].Bounds.Top;
         else
           endY = axes[axisIndex].Bounds.Bottom;
@@ -111,7 +111,7 @@ namespace CalmeTra
 
     private int XToRecordIndex(float x)
     {
-      int index = Convert.ToInt32(Math.Truncate((x - axes[0].Bounds.X) * (LastVisibleRecord - FirstVisibleRecord)) / axes[0].Bounds.Width + FirstVisibleRecord);
+      int index = Convert.ToInt32(Math.Truncate((x - axes[0].Bounds.X) * (LastVisibleRecord - FirstVisibleRecord) / axes[0].Bounds.Width) + FirstVisibleRecord);
 
       if (index >= LastVisibleRecord)
         return (LastVisibleRecord - 1);
