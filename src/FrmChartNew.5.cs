@@ -54,7 +54,7 @@ namespace CalmeTra
             start = FNextRHSBarTick + Series[seriesIndex].Variant243H.Reference + 1;
             end = FNextRHSBarTick - Series[seriesIndex].Variant243H.FillCount + 1;
             
-            if (start < 0)
+            if (start < 1)
                 start = 1;
             if (end < 0)
                 return;
@@ -99,9 +99,18 @@ namespace CalmeTra
                         }
                         longSize = Convert.ToInt32(Math.Truncate(capital / Indicators[seriesIndex].Styles[lineIndex + 1].Widths[bar]));
                         longSize -= longSize % 5;
+                        tradeIndex++;
+                        Array.Resize(ref barSeries, tradeIndex + 1);
+                        barSeries[tradeIndex].Sequence = tradeIndex + 1;
+                        barSeries[tradeIndex].Kind = 0;
+                        barSeries[tradeIndex].Ticks = longSize;
+                        barSeries[tradeIndex].Scale = Bars[bar].Heading;
+                        barSeries[tradeIndex].Width = Bars[bar].Id;
+                        barSeries[tradeIndex].Left = Bars[bar].Longitude;
+                        barSeries[tradeIndex].Top = Bars[bar].Latitude;
                         Indicators[seriesIndex].Styles[lineIndex + 5].Widths[bar] = longSize;
 
-                        activationLevel = entryPrices[1][bar] + (entryPrices[1][bar] - shortStop) * Series[seriesIndex].Variant243H.OfferRate;
+                        activationLevel = entryPrices[1][bar] + (entryPrices[1][bar] - longStop) * Series[seriesIndex].Variant243H.OfferRate;
                         trailArmed = false;
                         if (Series[seriesIndex].Variant243H.IsStop == 1)
                         {
@@ -109,6 +118,9 @@ namespace CalmeTra
                         }
                         continue;
                     }
+
+                    if (bar - signalBar < Series[seriesIndex].Variant243H.Latency)
+                        continue;
 
                     if (trailArmed && Series[seriesIndex].Variant243H.Flag1 == 1 && !trailPending || trailArmed && Series[seriesIndex].Variant243H.Flag1 == 0)
                     {
@@ -304,6 +316,15 @@ namespace CalmeTra
 
                             shortSize = Convert.ToInt32(Math.Truncate(capital / Indicators[seriesIndex].Styles[lineIndex].Widths[bar]));
                             shortSize -= shortSize % 5;
+                            tradeIndex++;
+                            Array.Resize(ref barSeries, tradeIndex + 1);
+                            barSeries[tradeIndex].Sequence = tradeIndex + 1;
+                            barSeries[tradeIndex].Kind = 1;
+                            barSeries[tradeIndex].Ticks = shortSize;
+                            barSeries[tradeIndex].Scale = Bars[bar].Heading;
+                            barSeries[tradeIndex].Width = Bars[bar].Id;
+                            barSeries[tradeIndex].Left = Bars[bar].Longitude;
+                            barSeries[tradeIndex].Top = Bars[bar].Latitude;
                             Indicators[seriesIndex].Styles[lineIndex + 5].Widths[bar] = -shortSize;
                             trailArmed = false;
                             if (Series[seriesIndex].Variant243H.IsStop == 1)
@@ -513,7 +534,7 @@ namespace CalmeTra
                         barSeries[tradeIndex].Top = Bars[bar].Latitude;
 
                         Indicators[seriesIndex].Styles[lineIndex + 5].Widths[bar] = longSize;
-                        activationLevel = entryPrices[1][bar] + (entryPrices[1][bar] - shortStop) * Series[seriesIndex].Variant243H.OfferRate;
+                        activationLevel = entryPrices[1][bar] + (entryPrices[1][bar] - longStop) * Series[seriesIndex].Variant243H.OfferRate;
                         trailArmed = false;
                         if (Series[seriesIndex].Variant243H.IsStop == 1)
                         {
