@@ -50,13 +50,15 @@ namespace CalmeTra
                     }
                     else if (Series[seriesIndex].Header47.SixteenthIndex == 2)
                     {
-                            if (pivots[0][i] != 0)
+                            if (pivots[1][i] != 0 || pivots[0][i] != 0)
                             {
                                     found = true;
                                     sourceIndex = i + shift;
                             }
                     }
 
+                    if (found && sourceIndex >= prices.Length)
+                        return;
                     if (found)
                         this.Indicators[seriesIndex].Styles[styleIndex].Widths[i + shift] = prices[sourceIndex] + prices[sourceIndex] * (offset / 100f);
                     if (this.Indicators[seriesIndex].Styles[styleIndex].Widths[i] == 0.0)
@@ -231,7 +233,7 @@ namespace CalmeTra
 			ComputeStochasticSeries(seriesIndex, styleIndex);
 
 			Array.Copy(this.Indicators[seriesIndex].Styles[styleIndex].Widths, kLine, kLine.Length);
-			CalculateMovingAverage(seriesIndex, this.Indicators[seriesIndex].Count, Series[seriesIndex].Variant243D.Maximum, (char)Series[seriesIndex].Variant243D.Scale, 0, kLine);
+			CalculateMovingAverage(seriesIndex, styleIndex, Series[seriesIndex].Variant243D.Maximum, (char)Series[seriesIndex].Variant243D.Scale, 0, kLine);
 			Array.Copy(this.Indicators[seriesIndex].Styles[styleIndex].Widths, dLine, dLine.Length);
 			
 			for (i = 1; i < count; i++)
