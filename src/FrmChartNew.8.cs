@@ -64,7 +64,7 @@ namespace CalmeTra
                     this.CalculateSMA(theExchPos, theScripPos, Series[theExchPos].Variant243F.Period, 0, theWilliamPosBig);
                     this.CalculateSMA(theExchPos, theScripPos + 1, Series[theExchPos].Variant243F.Period, 0, theWilliamPosSmall);
                     for (int i = 0; i < NoofDay; i++)
-                        Indicators[theExchPos].Styles[theScripPos + 2].Widths[i] = (Indicators[theExchPos].Styles[theScripPos].Widths[i] - Indicators[theExchPos].Styles[theScripPos + 1].Widths[i]) / (Indicators[theExchPos].Styles[theScripPos].Widths[i] + Indicators[theExchPos].Styles[theScripPos + 1].Widths[i]) * 100;
+                        Indicators[theExchPos].Styles[theScripPos + 2].Widths[i] = (Indicators[theExchPos].Styles[theScripPos].Widths[i] + Indicators[theExchPos].Styles[theScripPos + 1].Widths[i]) == 0 ? 0 : (Indicators[theExchPos].Styles[theScripPos].Widths[i] - Indicators[theExchPos].Styles[theScripPos + 1].Widths[i]) / (Indicators[theExchPos].Styles[theScripPos].Widths[i] + Indicators[theExchPos].Styles[theScripPos + 1].Widths[i]) * 100;
                 }
             }
         }
