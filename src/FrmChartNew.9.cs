@@ -128,6 +128,7 @@ namespace CalmeTra
             this.fiboSequence.Add(item);
             for (int i = 1; i < num; i++)
             {
+                if (num3 > int.MaxValue - num4) break;
                 item = num3 + num4;
                 num4 = num3;
                 num3 = item;
