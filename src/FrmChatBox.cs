@@ -145,7 +145,8 @@ namespace CalmeTra
         {
             try
             {
-                if (e.CloseReason == CloseReason.FormOwnerClosing)
+                if (e.CloseReason == CloseReason.FormOwnerClosing || e.CloseReason == CloseReason.ApplicationExitCall ||
+                    e.CloseReason == CloseReason.WindowsShutDown || e.CloseReason == CloseReason.TaskManagerClosing)
                     return;
                 e.Cancel = true;
                 this.Hide();
