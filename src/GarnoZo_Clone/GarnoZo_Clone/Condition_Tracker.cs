@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
 using System.IO;
+using System.Globalization;
 using Ini;
 using WeifenLuo.WinFormsUI.Docking;
 using RpnParser;
@@ -937,11 +938,11 @@ namespace CalmeTra
 
             if (e.Column.Index == 2)
             {
-                if (DateTime.Parse(e.CellValue1.ToString()) > DateTime.Parse(e.CellValue2.ToString()))
+                if (DateTime.ParseExact(e.CellValue1.ToString(), "dd/MM/yyyy HH:mm:ss", CultureInfo.CurrentCulture) > DateTime.ParseExact(e.CellValue2.ToString(), "dd/MM/yyyy HH:mm:ss", CultureInfo.CurrentCulture))
                 {
                     e.SortResult = 1;
                 }
-                else if (DateTime.Parse(e.CellValue1.ToString()) < DateTime.Parse(e.CellValue2.ToString()))
+                else if (DateTime.ParseExact(e.CellValue1.ToString(), "dd/MM/yyyy HH:mm:ss", CultureInfo.CurrentCulture) < DateTime.ParseExact(e.CellValue2.ToString(), "dd/MM/yyyy HH:mm:ss", CultureInfo.CurrentCulture))
                 {
                     e.SortResult = -1;
                 }
@@ -993,7 +994,7 @@ namespace CalmeTra
                     long Value = Convert.ToInt32(Math.Truncate((double)(ltp * qty / 100000f)));
                     MathParser Parser = new MathParser();
 
-                    if (!((qty >= Convert.ToInt32(AdvEditQty.Text)))) return;
+                    if (!RadioButtonOr.Checked && !((qty >= Convert.ToInt32(AdvEditQty.Text)))) return;
 
                     if (RadioButtonOr.Checked == true)
                     {
@@ -1417,7 +1418,11 @@ namespace CalmeTra
 
 
                 default:
-                    break;
+                    {
+                        char vc = keyname.Length == 1 ? char.ToLower(keyname[0]) : ' ';
+                        OpObject = new RpnOperand((vc >= 'a' && vc <= 'z') ? XAssignIntervar[vc - 'a'] : 0.0);
+                        break;
+                    }
             }
 
             OpObject.FieldName = keyname;
@@ -1813,7 +1818,7 @@ namespace CalmeTra
 
             if (SaveFileDialog1.ShowDialog() == DialogResult.OK)
             {
-                IniFile Condition_Tracker_Configuration = new IniFile(Path.GetDirectoryName(BroadCastConverterObj.BackupDirectory) + "\\" + filename + "_CONFIG.ini");
+                IniFile Condition_Tracker_Configuration = new IniFile(SaveFileDialog1.FileName);
                 Condition_Tracker_Configuration.IniWriteValue("Condition_Tracker", "AdvEditQty", AdvEditQty.Text);
                 Condition_Tracker_Configuration.IniWriteValue("Condition_Tracker", "AdvEditValue", AdvEditValue.Text);
                 Condition_Tracker_Configuration.IniWriteValue("Condition_Tracker", "RadioButtonAnd", RadioButtonAnd.Checked.ToString());
