@@ -17,8 +17,8 @@ namespace CalmeTra
       for (int i = 0; i < num2; i++)
       {
         float num3 = this.Bars[i].Longitude - this.Bars[i].Latitude;
-        float num4 = this.Bars[i].Longitude - this.Bars[i].Heading;
-        float num5 = this.Bars[i].Latitude - this.Bars[i].Heading;
+        float num4 = (i > 0) ? Math.Abs(this.Bars[i].Longitude - this.Bars[i - 1].Heading) : num3;
+        float num5 = (i > 0) ? Math.Abs(this.Bars[i].Latitude - this.Bars[i - 1].Heading) : num3;
         num[i] = Math.Max(Math.Max(num3, num4), num5);
       }
       return num;
