@@ -39,8 +39,10 @@ namespace CalmeTra {
                         IEnumerable<AppResources.SensorSample> tdfAccuQty = Groups[Selected_StragetyIndex].Trades[0].Bars.AsEnumerable();
                         Groups[Selected_StragetyIndex].Trades[0].Ticks = tdfAccuQty.Select(loop => loop.Ticks).ToArray(); ;
                     }
-                    FirstDatetime = BaseTime.AddSeconds(Groups[Selected_StragetyIndex].Trades[0].Bars[0].Id);
-                    LastDatetime = BaseTime.AddSeconds(Groups[Selected_StragetyIndex].Trades[0].Bars[Groups[Selected_StragetyIndex].Trades[0].Bars.Length - 1].Id);
+                    if (Groups[Selected_StragetyIndex].Trades[0].Bars != null && Groups[Selected_StragetyIndex].Trades[0].Bars.Length > 0) {
+                        FirstDatetime = BaseTime.AddSeconds(Groups[Selected_StragetyIndex].Trades[0].Bars[0].Id);
+                        LastDatetime = BaseTime.AddSeconds(Groups[Selected_StragetyIndex].Trades[0].Bars[Groups[Selected_StragetyIndex].Trades[0].Bars.Length - 1].Id);
+                    }
                     String Status = "";
                     if (Groups[Selected_StragetyIndex].Series == (char)63) Status = AppResources.EmbeddedStringTable.ReadString(2183);
                     if (Groups[Selected_StragetyIndex].Series == (char)64) Status = AppResources.EmbeddedStringTable.ReadString(2194);
@@ -63,6 +65,7 @@ namespace CalmeTra {
         private void TrimRecordArray(int groupIndex, int seriesIndex) {
             int removeCount = 0;
             AppResources.SensorSample[] samples = Groups[groupIndex].Trades[seriesIndex].Bars;
+            if (samples.Length == 0) return;
             int lastDay = samples[samples.Length - 1].Id / 86400;
             for (int i = samples.Length - 1; i >= 0; i--) {
                 if (samples[i].Id / 86400 != lastDay) break;
