@@ -85,7 +85,7 @@ namespace CalmeTra
                 {
                     for (i = 1; i <= lEndIndex; i++)
                     {
-                        if (aaProfit[i] == 0)
+                        if (aaLoss[i] == 0)
                             this.Indicators[aPaneNum].Styles[aRefNum].Widths[i] = 1;
                     }
                 }
