@@ -61,7 +61,13 @@ namespace CalmeTra
                 
                 if (_Owner.InvokeRequired)
                 {
-                    object o=_Owner.Invoke(_onDataAvailable, new object[2] { readArray, n });
+                    try
+                    {
+                        object o=_Owner.Invoke(_onDataAvailable, new object[2] { readArray, n });
+                    }
+                    catch
+                    {
+                    }
                 }
                 else
                 {
