@@ -40,7 +40,7 @@ namespace CalmeTra
 
                 if (_Owner.InvokeRequired)
                 {
-                    _Owner.Invoke(_onDataAvailable, new object[2] { readArray, n });
+                    try{_Owner.Invoke(_onDataAvailable, new object[2] { readArray, n });}catch{}
                 }
                 else
                 {
@@ -67,10 +67,13 @@ namespace CalmeTra
             try
             {
                 _sock.Shutdown(SocketShutdown.Both);
-                _sock.Close();
             }
             catch
             {
+            }
+            finally
+            {
+                _sock.Close();
             }
             Array.Clear(readArray, 0, readArray.Length);
             // Clear receive buffer
