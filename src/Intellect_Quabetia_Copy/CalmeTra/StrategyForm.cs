@@ -154,7 +154,7 @@ namespace CalmeTra
                         WriteSignalBatch(pIntellectUserAccount, pPortfolioIndex, pArrowsArray);
                         ProcessSignalRows();
                     }
-                    else if (Groups[pIntellectUserAccount].Trades[pPortfolioIndex].Signals.Length > 0)
+                    else if (Groups[pIntellectUserAccount].Trades[pPortfolioIndex].Signals.Length > 0 && pArrowsArray.Length >= Groups[pIntellectUserAccount].Trades[pPortfolioIndex].Signals.Length)
                     {
                         int cnLI = Groups[pIntellectUserAccount].Trades[pPortfolioIndex].Signals.Length - 1;
                         string tmplstsignal = new string(Groups[pIntellectUserAccount].Trades[pPortfolioIndex].Signals[cnLI].Label, 0, (int)Groups[pIntellectUserAccount].Trades[pPortfolioIndex].Signals[cnLI].Status);
