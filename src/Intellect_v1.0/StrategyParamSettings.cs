@@ -20,22 +20,21 @@ namespace CalmeTra
                 return;
             }
             if (e.ColumnIndex != 3 && e.ColumnIndex < 6 || e.ColumnIndex > 9) return;
-            if (!(bool)ParamGrid[3, e.RowIndex].Value)
-            {
-                return;
-            }
-            decimal px2 = Convert.ToDecimal(ParamGrid[6, e.RowIndex].Value);
-            decimal px2last = Convert.ToDecimal(ParamGrid[7, e.RowIndex].Value);
-            decimal pxstp = Convert.ToDecimal(ParamGrid[8, e.RowIndex].Value);
-            bool stopMD = Convert.ToBoolean(ParamGrid[9, e.RowIndex].Value);
-            int counterRow = 0;
             int MultiOG = 1;
-
-            for (decimal lastpxPivot = px2; lastpxPivot <= px2last; lastpxPivot += stopMD ? pxstp * 2 : pxstp)
+            if ((bool)ParamGrid[3, e.RowIndex].Value)
             {
-                counterRow++;
+                decimal px2 = Convert.ToDecimal(ParamGrid[6, e.RowIndex].Value);
+                decimal px2last = Convert.ToDecimal(ParamGrid[7, e.RowIndex].Value);
+                decimal pxstp = Convert.ToDecimal(ParamGrid[8, e.RowIndex].Value);
+                bool stopMD = Convert.ToBoolean(ParamGrid[9, e.RowIndex].Value);
+                int counterRow = 0;
+
+                for (decimal lastpxPivot = px2; lastpxPivot <= px2last; lastpxPivot += stopMD ? pxstp * 2 : pxstp)
+                {
+                    counterRow++;
+                }
+                ParamGrid[10, e.RowIndex].Value = counterRow;
             }
-            ParamGrid[10, e.RowIndex].Value = counterRow;
 
             for (int i = 0; i < ParamGrid.RowCount; i++)
             {
