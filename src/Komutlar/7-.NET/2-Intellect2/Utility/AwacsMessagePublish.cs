@@ -17,7 +17,7 @@ namespace CalmeTra
 
         private BroadcastConverter[] _Exchs;
         private DateTime _ServerStartTime = new DateTime(1980,1,1);
-        private bool _awacs_connected = false;
+        private volatile bool _awacs_connected = false;
 
         public AwacsMessagePublish(BroadCastConverterObj BCastObj)
         {
@@ -62,6 +62,8 @@ namespace CalmeTra
             if (dummy != 101) return;
             if (b.Venue != 'A') return;
             _awacs_connected = true;
+            if (IsHandleCreated)
+                BeginInvoke((MethodInvoker)delegate { base.Enabled = true; });
         }
                
         
@@ -108,8 +110,11 @@ namespace CalmeTra
             int no;
             if ((substring[1].Trim() == "") || (substring[1].Trim() == "0") || (substring[1].Trim() == null))
                 no = 0;
-            else
-                no = Convert.ToInt32(substring[1].Trim());
+            else if (!int.TryParse(substring[1].Trim(), out no))
+            {
+                MessageBox.Show("Please input valid market message. Valid format: Message|MONo");
+                return;
+            }
 
             am.Index = no;
 
