@@ -87,7 +87,7 @@ namespace CalmeTra
                         case "Exch": outputBuffer += LanmeNixSignal.Exch.ToString() + "\n"; break;
                         case "Code": outputBuffer += LanmeNixSignal.Code.ToString() + "\n"; break;
                         case "Price": outputBuffer += Groups[groupIndex].Trades[tradeIndex].strategyName.ToString() + "\n"; break;
-                        case "Ask1": outputBuffer += Groups[groupIndex].Trades[tradeIndex].Signals[i].Kind.ToString() + "\n"; break;
+                        case "Ask1": outputBuffer += record.Kind.ToString() + "\n"; break;
                         case "SignalTime": outputBuffer += LanmeNixSignal.SignalTime.ToString() + "\n"; break;
                         case "SignalRate": outputBuffer += LanmeNixSignal.SignalRate.ToString() + "\n"; break;
                         case "DateTime": outputBuffer += LanmeNixSignal.SignalTime.ToString() + "\n"; break;

@@ -86,7 +86,7 @@ namespace CalmeTra
                             outputBuffer += Groups[idx].Trades[jdx].strategyName.ToString() + ",";
                             break;
                         case "Symbol":
-                            outputBuffer += Groups[idx].Trades[jdx].Signals[kdx].Kind.ToString() + ",";
+                            outputBuffer += tSignalInfo.Kind.ToString() + ",";
                             break;
                         case "TimeTh":
                             outputBuffer += buySignal.SignalTime.ToString() + ",";
