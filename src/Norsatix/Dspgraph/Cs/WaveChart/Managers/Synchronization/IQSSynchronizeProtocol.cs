@@ -143,7 +143,7 @@ namespace ColorPickerUi
         public void JoinMulticast(string host, int port, BytesOutDelegate dataOut)
         {
             multicastDataOut = dataOut;
-            if (multicast.Active)
+            if (mcastSocket.Active)
             {
                 mcastSocket.Disconnect();
             }
@@ -185,7 +185,7 @@ namespace ColorPickerUi
         {
             get
             {
-                return multicast.Active;
+                return mcastSocket.Active;
             }
         }
 
