@@ -216,8 +216,8 @@ namespace ColorPickerUi
         {
             int seriesIndex;
             bool anyPositive;
-            float[] result = new float[signals.Length];
-            int length = signals.Length;
+            float[] result = new float[signals[0].Length];
+            int length = signals[0].Length;
             for (int i = 1; i < length; i++)
             {
                 anyPositive = false;
@@ -473,6 +473,7 @@ namespace ColorPickerUi
             smoothed = new float[close.Length];
             range = new float[close.Length];
             smoothed = ComputeSmoothedPrice(period, high, low, close);
+            if (smoothed == null) return bands;
             range = smoothed;
             for (i = 0; i < range.Length; i++)
             {
