@@ -320,8 +320,10 @@ namespace RpnParser {
             if (type == ElementType.UCLiteral) jump = 4; //unicode characters are 4 hex = 1 unicode character
             length = hexlit.Length / jump;
             pos = 0;
-            if (length * jump != hexlit.Length)
+            if (length * jump != hexlit.Length) {
                 pos = hexlit.Length % jump - jump;
+                length++; //count the short leading part as a chunk
+            }
             part = hexlit.Substring(0, jump + pos);
             while (int.TryParse(part, System.Globalization.NumberStyles.AllowHexSpecifier, null, out value) && length > 0) {
                 buffer.Append((char)value); //build string one hex token at a time
@@ -357,7 +359,7 @@ namespace RpnParser {
                 op.OpGroup = OperatorGroup.Comparison;
                 op.OpType = (OperatorType)token.StrValue[0];
                 string compop = token.StrValue;
-                if (compop == EmbeddedStringTable.ReadString(263) || compop == EmbeddedStringTable.ReadString(268)) op.OpType = OperatorType.LogicalOr;
+                if (compop == EmbeddedStringTable.ReadString(263) || compop == EmbeddedStringTable.ReadString(268)) op.OpType = OperatorType.CompLessThanEqual;
                 else if (compop == EmbeddedStringTable.ReadString(275) || compop == EmbeddedStringTable.ReadString(280)) op.OpType = OperatorType.CompGreaterEqual;
                 if (token.Negate) {
                     op.Negate(); //compute opposite boolean
