@@ -311,8 +311,11 @@ namespace CalmeTra
                     }
                 }
 
-                Indicators[p].Styles[j].Widths[cutoffIndex] = float.NaN;
-                Indicators[p].Styles[j].Widths[cutoffIndex + 1] = float.NaN;
+                if (cutoffIndex >= 0)
+                {
+                    Indicators[p].Styles[j].Widths[cutoffIndex] = float.NaN;
+                    Indicators[p].Styles[j].Widths[cutoffIndex + 1] = float.NaN;
+                }
 
                 ShiftSeries(p, j, originalIndex);
             }
