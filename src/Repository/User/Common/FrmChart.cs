@@ -154,9 +154,9 @@ namespace CalmeTra
                 highToLow[curSeria] = maxValue - minValue;
             }
             CalculateSMA(paneIndex, iGroupDigit, Series[paneIndex].Variant243D.Offset, 0, closeToLow);
-            Array.Copy(closeToLow, smoothedCloseToLow, smoothedCloseToLow.Length);
+            Array.Copy(Indicators[paneIndex].Styles[iGroupDigit].Widths, smoothedCloseToLow, smoothedCloseToLow.Length);
             CalculateSMA(paneIndex, iGroupDigit, Series[paneIndex].Variant243D.Offset, 0, highToLow);
-            Array.Copy(highToLow, smoothedHighToLow, smoothedHighToLow.Length);
+            Array.Copy(Indicators[paneIndex].Styles[iGroupDigit].Widths, smoothedHighToLow, smoothedHighToLow.Length);
             for (int i = 0; i < num; i++)
                 Indicators[paneIndex].Styles[iGroupDigit].Widths[i] = 100f * (smoothedCloseToLow[i] / smoothedHighToLow[i]);
         }
