@@ -88,7 +88,7 @@ namespace RpnParser
                             throw new ApplicationException("Malformed function arguments (missing open-bracket?)");
 
 
-                        while (conditionalOperators.Count > 0)
+                        while (conditionalOperators.Count > context.StackBase)
                         {
                             token = conditionalOperators.Pop();
 
@@ -148,6 +148,8 @@ namespace RpnParser
                         }
 
                     case ElementType.GroupStart:
+                        defaultHandler();
+
                         operators.Push(token);
 
                         //Save the state

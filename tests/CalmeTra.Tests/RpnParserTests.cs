@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using RpnParser;
 using Xunit;
 
@@ -15,6 +16,13 @@ namespace CalmeTra.Tests
         private static string Rpn(List<RpnElement> elements)
         {
             return string.Join(" ", elements.Select(e => e.StrValue));
+        }
+
+        // Evaluates the parsed expression the way the Condition tracker does for its condition box.
+        private static double Evaluate(string expression)
+        {
+            MethodInfo evaluate = typeof(Condition_Tracker).GetMethod("Evaluate", BindingFlags.Instance | BindingFlags.NonPublic);
+            return ((RpnOperand)evaluate.Invoke(new Condition_Tracker(WindowTests1.Converter()), new object[] { Parse(expression) })).NumValue;
         }
 
         [Fact]
@@ -47,6 +55,16 @@ namespace CalmeTra.Tests
         }
 
         [Fact]
+        public void ParenthesisedArgumentIsCounted()
+        {
+            List<RpnElement> rpn = Parse("MYMAX(1,(2+3))");
+            Assert.Equal("1 2 3 + MYMAX", Rpn(rpn));
+            Assert.Equal(5.0, Evaluate("MYMAX(1,(2+3))"));
+            Assert.Equal(4.0, Evaluate("MYMAX((4),1)"));
+            Assert.Equal(2, ((RpnFunction)rpn[4]).ArgCount);
+        }
+
+        [Fact]
         public void ConditionalJumpsPastEachBranch()
         {
             List<RpnElement> rpn = Parse("LTP>100?1:2");
@@ -57,6 +75,16 @@ namespace CalmeTra.Tests
             Assert.Equal(6, condTrue.CondGoto);
             Assert.Equal(ElementType.CondFalse, condFalse.ElementType);
             Assert.Equal(7, condFalse.CondGoto);
+        }
+
+        [Fact]
+        public void ConditionalJumpsPastAFunctionCallInTheFalseBranch()
+        {
+            List<RpnElement> rpn = Parse("2>1?1:MYMAX(2,3)");
+            Assert.Equal("2 1 > ? 1 : 2 3 MYMAX", Rpn(rpn));
+            Assert.Equal(1.0, Evaluate("2>1?1:MYMAX(2,3)"));
+            Assert.Equal(3.0, Evaluate("1>2?1:MYMAX(2,3)"));
+            Assert.Equal(9, ((RpnOperator)rpn[5]).CondGoto);
         }
 
         [Fact]
@@ -87,5 +115,6 @@ namespace CalmeTra.Tests
             Assert.Equal("!>", notGreater.StrValue);
             Assert.Equal(OperatorType.CompLessThanEqual, notGreater.OpType);
         }
+
     }
 }
