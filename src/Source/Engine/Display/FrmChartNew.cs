@@ -127,7 +127,7 @@ namespace CalmeTra
                     chartAxisPainter.ElementList.Items.Add(s);
             }
 
-            if (s != null)
+            if (chartAxisPainter.ElementList.Items.Count > 0)
                 chartAxisPainter.ShowDialog(this);
 
         }
@@ -249,7 +249,7 @@ namespace CalmeTra
                     chartAxisPainter.ElementList.Items.Add(s);
             }
 
-            if (s != null)
+            if (chartAxisPainter.ElementList.Items.Count > 0)
                 chartAxisPainter.ShowDialog(this);
 
         }
