@@ -144,6 +144,7 @@ namespace CalmeTra
                 baseValue = MaxPositiveFrom(calcModels, 0);
             else
                 baseValue = MinPositiveFrom(calcModels, 0);
+            if (baseValue == 0) return;
             for (i = 0; i < M; i++)
             {
                 Indicators[index_in_indexs].Styles[index_in_host].Widths[i] = 100.0F * calcModels[i] / baseValue;
@@ -155,7 +156,7 @@ namespace CalmeTra
             float result = 0;
             IEnumerable<float> values = calcModels.Skip(start).AsEnumerable();
             IEnumerable<float> filtered = values.Where(v => v > 0f);
-            result = filtered.Min();
+            result = filtered.DefaultIfEmpty(0f).Min();
             return result;
         }
 
@@ -164,7 +165,7 @@ namespace CalmeTra
             float result = 0;
             IEnumerable<float> values = calcModels.Skip(start).AsEnumerable();
             IEnumerable<float> filtered = values.Where(v => v > 0f);
-            result = filtered.Max();
+            result = filtered.DefaultIfEmpty(0f).Max();
             return result;
         }
 
