@@ -492,7 +492,7 @@ namespace ColorPickerUi
             record.OrderBooks[studyIndex].IsEnabled = true;
             for (int k = 0; k < record.OrderBooks.Length; k++)
             {
-                if (record.OrderBooks[k].Info.Int92 != (int)studyType)
+                if (k != studyIndex)
                     record.OrderBooks[k].IsEnabled = false;
             }
         }

@@ -30,6 +30,8 @@ namespace CalmeTra
                         Groups[MDINo].Trades[ndx].Averages = new float[Val[0].Length];
                         Array.Copy(Val[0], Groups[MDINo].Trades[ndx].Averages, Val[0].Length);
                         Groups[MDINo].OrderBooks[cc].IsEnabled = true;
+                        for (int k = 0; k < Groups[MDINo].OrderBooks.Length; k++)
+                            if (k != cc && Groups[MDINo].OrderBooks[k].Info.Int92 == Def.Int92) Groups[MDINo].OrderBooks[k].IsEnabled = false;
                     }
                     break;
 
@@ -56,6 +58,8 @@ namespace CalmeTra
                         Groups[MDINo].Trades[ndx].AtrBandCache = new float[Val[0].Length];
                         Array.Copy(Val[0], Groups[MDINo].Trades[ndx].AtrBandCache, Val[0].Length);
                         Groups[MDINo].OrderBooks[cc].IsEnabled = true;
+                        for (int k = 0; k < Groups[MDINo].OrderBooks.Length; k++)
+                            if (k != cc && Groups[MDINo].OrderBooks[k].Info.Int92 == Def.Int92) Groups[MDINo].OrderBooks[k].IsEnabled = false;
                     }
                     break;
 
@@ -203,6 +207,8 @@ namespace CalmeTra
                         Groups[MDINo].Trades[ndx].SuperTrendCache = new float[Val[0].Length];
                         Array.Copy(Val[0], Groups[MDINo].Trades[ndx].SuperTrendCache, Val[0].Length);
                         Groups[MDINo].OrderBooks[cc].IsEnabled = true;
+                        for (int k = 0; k < Groups[MDINo].OrderBooks.Length; k++)
+                            if (k != cc && Groups[MDINo].OrderBooks[k].Info.Int92 == Def.Int92) Groups[MDINo].OrderBooks[k].IsEnabled = false;
                     }
                     break;
 
@@ -219,6 +225,8 @@ namespace CalmeTra
                         Groups[MDINo].Trades[ndx].Prices = new float[Val[0].Length];
                         Array.Copy(Val[0], Groups[MDINo].Trades[ndx].Prices, Val[0].Length);
                         Groups[MDINo].OrderBooks[cc].IsEnabled = true;
+                        for (int k = 0; k < Groups[MDINo].OrderBooks.Length; k++)
+                            if (k != cc && Groups[MDINo].OrderBooks[k].Info.Int92 == Def.Int92) Groups[MDINo].OrderBooks[k].IsEnabled = false;
                     }
                     break;
 
@@ -241,6 +249,8 @@ namespace CalmeTra
                         Array.Copy(Val[0], Company.UpperBands[0], Val[0].Length);
                         Array.Copy(Val[1], Company.UpperBands[1], Val[1].Length);
                         Groups[MDINo].OrderBooks[cc].IsEnabled = true;
+                        for (int k = 0; k < Groups[MDINo].OrderBooks.Length; k++)
+                            if (k != cc && Groups[MDINo].OrderBooks[k].Info.Int92 == Def.Int92) Groups[MDINo].OrderBooks[k].IsEnabled = false;
                     }
                     break;
 
@@ -549,6 +559,8 @@ namespace CalmeTra
                             Array.Copy(Val[0], Company.LowerBands[0], Val[0].Length);
                             Array.Copy(Val[1], Company.LowerBands[1], Val[1].Length);
                             Groups[MDINo].OrderBooks[cc].IsEnabled = true;
+                            for (int k = 0; k < Groups[MDINo].OrderBooks.Length; k++)
+                                if (k != cc && Groups[MDINo].OrderBooks[k].Info.Int92 == Def.Int92) Groups[MDINo].OrderBooks[k].IsEnabled = false;
                         }
                     }
                     break;
