@@ -400,6 +400,7 @@ namespace CalmeTra
             this.groupCode = code;
             this.groupName = frmGroupSelect.FGrName;
             this.dgvSpread.Rows.Clear();
+            this.spreadRows = new SpreadWatch.ScripRow[0];
             int num2 = 0;
             int i = 0;
             while (i < this.exchanges.Length)
@@ -411,7 +412,7 @@ namespace CalmeTra
                     {
                         if (this.exchanges[i].ScripGroups[j].Label == frmGroupSelect.FGrName || Convert.ToString(this.exchanges[i].ScripGroups[j].Id) == this.groupCode)
                         {
-                            int num3 = this.exchanges[i].ScripGroups[j].Total;
+                            int num3 = i;
                             if (this.exchanges[i].ScripGroups[j].Codes == null)
                             {
                                 MessageBox.Show(EmbeddedStringTable.ReadString(23748), EmbeddedStringTable.ReadString(2443), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -783,7 +784,8 @@ namespace CalmeTra
 
         private void SpreadWatch_FormClosing(object sender, FormClosingEventArgs e)
         {
-            if (broadcastConverter.TickCount == 0) return;
+            if (broadcastConverter.TickCount == 0 || e.CloseReason == CloseReason.FormOwnerClosing || e.CloseReason == CloseReason.ApplicationExitCall ||
+                e.CloseReason == CloseReason.WindowsShutDown || e.CloseReason == CloseReason.TaskManagerClosing) return;
             this.Hide();
             e.Cancel = true;
         }
