@@ -87,7 +87,7 @@ namespace CalmeTra
                 }
 
                 if (legs[legIndex].Bars == null)
-                    return;
+                    continue;
 
                 int last = legs[legIndex].Bars.Length - 1;
                 int interval = Groups[groupIndex].Code;
@@ -102,7 +102,7 @@ namespace CalmeTra
 
                     for (int k = 0; k < slots.Count; k++)
                     {
-                        if (slots[k] <= lastTime.TimeOfDay && slots[k + 1] > lastTime.TimeOfDay)
+                        if (slots[k] <= lastTime.TimeOfDay && (k + 1 == slots.Count || slots[k + 1] > lastTime.TimeOfDay))
                         {
                             SelectedRowIndex = k;
                             break;
@@ -111,7 +111,7 @@ namespace CalmeTra
 
                     for (int k = 0; k < slots.Count; k++)
                     {
-                        if (slots[k] <= tickTime.TimeOfDay && slots[k + 1] > tickTime.TimeOfDay)
+                        if (slots[k] <= tickTime.TimeOfDay && (k + 1 == slots.Count || slots[k + 1] > tickTime.TimeOfDay))
                         {
                             if (k > SelectedRowIndex && tickTime.ToString(EmbeddedStringTable.ReadString(17050)) != lastTime.ToString(EmbeddedStringTable.ReadString(17050)))
                                 IsSaving = true;
