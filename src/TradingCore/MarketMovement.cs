@@ -193,7 +193,9 @@ namespace CalmeTra
             List<string> CompanyNameList = new List<string>();
             CompanyNameList.Clear();
             tbox_code.Text = "";
-            int ex_val = comboBox_Exch.SelectedIndex;
+            if (comboBox_Exch.SelectedIndex < 0)
+                return;
+            int ex_val = (int)(TNewExchangesIntellect)comboBox_Exch.SelectedItem;
 
             for (int i = 0; i < StkInfo[ex_val].RecordCount; i++)
             {
@@ -309,7 +311,7 @@ namespace CalmeTra
                     startCount = StkInfo[nex].ScripRecords[nCode].IntradayChart[0].DtTm;
 
                 stkmo.Header.MsgType = 'r';
-                stkmo.Header.MsgLen = (ushort)(Marshal.SizeOf(typeof(ExtendedHeader)) - Marshal.SizeOf(typeof(THeaderRecord)));
+                stkmo.Header.MsgLen = (ushort)(Marshal.SizeOf(typeof(HeaderedStatusRecord)) - Marshal.SizeOf(typeof(THeaderRecord)));
                 stkmo.Exchange = cExchange;
                 stkmo.Count = startCount;
                 stkmo.Code = Code;
@@ -549,7 +551,7 @@ namespace CalmeTra
                     volSum += qty;
                 }
 
-                for (i = 0; i < scrip.Mode; i++)
+                for (i = 0; i <= scrip.Mode; i++)
                 {
                     if (fromMarketOpen && scrip.IntradayChart[i].DtTm % 86400 < StartTime)
                         continue;
@@ -657,6 +659,7 @@ namespace CalmeTra
                     move_data[i].Offset = scrip.MarketMovement[i].Value;
                     move_data[i].Gain = scrip.MarketMovement[i].ATP;
                 }
+                count = i - 1;
             }
 
             for (i = 0; i <= scrip.Mode; i++)
@@ -681,6 +684,11 @@ namespace CalmeTra
             {
                 tot_list = count + no_of_items;
                 no_of_rows_in_grid = count;
+            }
+            else
+            {
+                tot_list = count + no_of_items;
+                no_of_rows_in_grid = -1;
             }
             return true;
         }

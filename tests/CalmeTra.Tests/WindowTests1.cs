@@ -171,6 +171,21 @@ namespace CalmeTra.Tests
         }
 
         [Fact]
+        public void MarketMovementOffersTheScripsOfAnExchangeListedAfterTheOmittedOnes()
+        {
+            BroadCastConverterObj bc = Converter();
+            PairedRecord master = new PairedRecord();
+            master.Label = new LabelRecord { Code = 'B', Start = 1101, Group = 6, Text = "SENSEX" };
+            bc.Exchanges[(int)TNewExchangesIntellect.BSEFO].Initialize('B', "NSE", 'C', "BSEFO", 0, 0, 50, new List<object> { master }, TNewExchangesMO.BSEFO);
+            MarketMovement window = new MarketMovement(bc);
+
+            window.comboBox_Exch.SelectedItem = TNewExchangesIntellect.BSEFO;
+
+            TextBox code = StrategyTests.Field<TextBox>(window, "tbox_code");
+            Assert.Equal(new[] { "SENSEX\t" + Helper.RATE_MULTIPLIER + "|1101" }, code.AutoCompleteCustomSource.Cast<string>());
+        }
+
+        [Fact]
         public void ChatListsARoute74MessageFromAnotherUser()
         {
             BroadCastConverterObj bc = Converter();
