@@ -504,7 +504,6 @@ namespace ColorPickerUi
             {
                 DialogResult result = MessageBox.Show("Слишком много точек, это может сильно замедлить быстродействие.");
             }
-            else
             {
                 Constants.USER_CHART_DAY_COUNT = kk;
                 this.Hide();
