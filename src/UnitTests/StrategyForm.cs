@@ -245,7 +245,7 @@ namespace CalmeTra
                     }
                 }
 
-                CurrentScanState.Reset();
+                CurrentScanState.Read(new Byte[totalLength], totalLength);
                 ProcessPendingGroups();
             }
         }

@@ -280,12 +280,19 @@ namespace CalmeTra.Tests
             frame[70] = (byte)'N';
             BitConverter.GetBytes(Code).CopyTo(frame, 71);
             bars.CopyTo(frame, 76);
+            // in the same chunk behind an empty reply for another scrip
+            byte[] chunk = new byte[76 + frame.Length];
+            chunk[0] = 5;
+            chunk[70] = (byte)'N';
+            BitConverter.GetBytes(Code + 1).CopyTo(chunk, 71);
+            frame.CopyTo(chunk, 76);
             nsoftware.IPWorks.Ipport link = bc.DataFeed.mirrorConnection;
             Delegate dataIn = (Delegate)typeof(nsoftware.IPWorks.Ipport).GetField("OnDataIn", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(link);
             foreach (Delegate handler in dataIn.GetInvocationList())
                 if (handler.Target == form)
-                    handler.DynamicInvoke(link, new nsoftware.IPWorks.IpportDataInEventArgs(frame));
+                    handler.DynamicInvoke(link, new nsoftware.IPWorks.IpportDataInEventArgs(chunk));
 
+            Assert.NotNull(groups[0].Trades[0].Bars);
             Assert.Equal(3, groups[0].Trades[0].Bars.Length);
             Assert.Equal(4f, groups[0].Trades[0].Bars[2].Heading);
             Assert.True(groups[0].Trades[0].Processed);
