@@ -128,7 +128,7 @@ namespace CalmeTra
 				if (float.IsNaN(tmpData.Longitude) || float.IsNaN(tmpData.Latitude) || float.IsNaN(tmpData.Heading) || float.IsNaN(tmpData.Altitude)) {
 				} else {
 					
-					if (iSubGraph == 0 & FScaleType == 'L' & !(tmpData.Heading == 0 & tmpData.Longitude == 0 & tmpData.Latitude == 0 & tmpData.Altitude == 0)) {
+					if (iSubGraph == 0 & FScaleType == 'L' & tmpData.Heading > 0 & tmpData.Longitude > 0 & tmpData.Latitude > 0 & tmpData.Altitude > 0) {
 						ConvertPriceToPixelsLog(tmpData, iSubGraph, out iOpen, out iHigh, out iLow, out iClose);
 						return;
 					}
@@ -296,7 +296,7 @@ namespace CalmeTra
 						}
 					} else {
 						if (ctype == chartTypes.LineChart | ctype == chartTypes.Kagi) {
-							if (jT == FirstVisibleRecord) {
+							if (jT == FirstVisibleRecord || (lastPlotPoint.X == 0 && lastPlotPoint.Y == 0)) {
 								lastPlotPoint.X = iX;
 								lastPlotPoint.Y = iClose;
 							} else {
