@@ -55,6 +55,8 @@ namespace ColorPickerUi
             float[] Tarry = InterpolateLevels(Slim, high, low);
             float[] Trlow = null, Trhigh = null;
             float[] Tdrry = ComputeSmoothedAverage(NN1, high, low, close);
+            if (Tdrry == null)
+                return new float[4][] { new float[high.Length], new float[high.Length], new float[high.Length], new float[high.Length] };
             Trhigh = ComputeAdaptiveBands(Tdrry, Total, high, low, close);
             Trlow = InterpolateLevels(Llim, high, low);
             float[][] RWBkny = new float[4][];
@@ -507,6 +509,7 @@ namespace ColorPickerUi
 
             //计算TR tr = pre close-low,high-low,high-pre close的最大值
             calcul = SmoothedDifferenceAverage(atrPeriod, high, low, close);
+            if (middle == null || calcul == null) return result;
 
             //计算平均TR值
             atr = ComputeMovingAverage(1, averageType, 0, calcul);
