@@ -47,8 +47,11 @@ namespace CalmeTra
 
                         header.Meta.Compression = 0;
                         header.Quantity = decompressedData.Length;
+                        var pendingBuff = new byte[closeBuffer.Available];
+                        closeBuffer.Read(pendingBuff, pendingBuff.Length);
                         closeBuffer.WriteExpanding(ErrorLogger.ToBytes(header), Marshal.SizeOf(typeof(OrderRecord)));
                         closeBuffer.WriteExpanding(decompressedData, decompressedData.Length);
+                        closeBuffer.WriteExpanding(pendingBuff, pendingBuff.Length);
                         Array.Clear(compressedBuff, 0, compressedBuff.Length);
                         Array.Clear(decompressedData, 0, decompressedData.Length);
 
@@ -391,9 +394,11 @@ namespace CalmeTra
             return objList;
         }
 
+        private TNewExchangesIntellect lastSymbolExchange;
+
         private int FindSymbolIndex(string searchKey, TNewExchangesIntellect _Exch)
         {
-            if (searchKey == lastSymbol) return cachedIndex;
+            if (searchKey == lastSymbol && _Exch == lastSymbolExchange) return cachedIndex;
 
             int contractCount;
             for (contractCount = 0; contractCount < Exchanges[(int)_Exch].RecordCount; contractCount++)
@@ -404,6 +409,7 @@ namespace CalmeTra
 
 
                 lastSymbol = searchKey;
+                lastSymbolExchange = _Exch;
                 cachedIndex = Exchanges[(int)_Exch].ScripRecords[contractCount].Token;
                 return cachedIndex;
             }
