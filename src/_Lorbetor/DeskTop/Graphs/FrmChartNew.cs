@@ -51,12 +51,14 @@ namespace CalmeTra
 			List<float> l_ListDenomarrator = l_FloatSDI.ToList();
 
 			int indexOfIntendedValue = l_ListDenomarrator.FindIndex(v => v != 0f);
+			if (indexOfIntendedValue < 0) return;
 
 			int innerCounter = indexOfIntendedValue;
 
 			for (innerCounter = indexOfIntendedValue; innerCounter < l_intNextRHSbarTick; innerCounter++)
 			{
 				l_FloatADX[innerCounter] *= l_FloatSDI[innerCounter];
+				Indicators[pTintVar].Styles[pTintCount].Widths[innerCounter] = 0f;
 
 				for (l_intSMAVar = 0; l_intSMAVar < Series[pTintVar].Variant243D.Minimum; l_intSMAVar++)
 					Indicators[pTintVar].Styles[pTintCount].Widths[innerCounter] += l_FloatPositiveMA[l_intSMAVar][innerCounter];
@@ -244,7 +246,7 @@ namespace CalmeTra
 						case 2: l_StringArray[counter] = openValues; break;
 						case 3: l_StringArray[counter] = highPrices; break;
 						case 4: l_StringArray[counter] = lowPrices; break;
-						default: l_StringArray[counter] = Indicators[pTintCount - 4].Styles[0].Widths; break;
+						default: l_StringArray[counter] = Indicators[types[counter] - 4].Styles[0].Widths; break;
 					}
 				}
 				catch (Exception) { }
