@@ -159,7 +159,7 @@ namespace CalmeTra
                                         outputBuffer += (formatData.SignalRate + "A");
                                         break;
                                     case "StrategyStatus":
-                                        outputBuffer += (formatData.Status + "A");
+                                        outputBuffer += (new string(formatData.Status) + "A");
                                         break;
                                     case "StrategyEveryTimeLoss":
                                         outputBuffer += (formatData.StopLoss + "A");
