@@ -32,7 +32,7 @@ namespace CalmeTra
 
             maxDDAmount = ttype.WinningTrades + ttype.LosingTrades;
             
-            instrument.Status = instrument.Status + "," + maxDDAmount + "," + ttype.WinningTrades + "," + ttype.LosingTrades + "," + Math.Round((double)(ttype.WinningRatio * 100f), MidpointRounding.AwayFromZero) + "," + Math.Round((double)(ttype.LosingRatio * 100f), MidpointRounding.AwayFromZero) + "," + Math.Truncate((double)ttype.NetProfit) + "," + Math.Truncate((double)ttype.ProfitFactor) + "," + Math.Truncate((double)(ttype.NetProfit / maxDDAmount));
+            instrument.Status = instrument.Status + "," + maxDDAmount + "," + ttype.WinningTrades + "," + ttype.LosingTrades + "," + Math.Round((double)(ttype.WinningRatio * 100f), MidpointRounding.AwayFromZero) + "," + Math.Round((double)(ttype.LosingRatio * 100f), MidpointRounding.AwayFromZero) + "," + Math.Truncate((double)ttype.NetProfit) + "," + Math.Truncate((double)ttype.ProfitFactor) + "," + Math.Truncate((double)(maxDDAmount == 0 ? 0 : ttype.NetProfit / maxDDAmount));
             instrument.Messages.Add(instrument.Status);
             instrument.Progress = instrument.Messages.Count - 1;
             instrument.Worker.ReportProgress(instrument.Progress, instrument);
