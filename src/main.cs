@@ -262,7 +262,7 @@ namespace ColorPickerUi {
 							longSignal=true;
 							longRerouted=false;
 						}
-						if(!noLongExit) {
+						if(!noShortExit) {
 							if(longSignal&&shortActive) {
 								if(shortExitSignals[shortExitRow][bar]==1) {
 									exitBar=bar;
@@ -947,9 +947,9 @@ namespace ColorPickerUi {
 						if(longExitSignal) {
 							series[exitCol][exitBar]=fills[1][exitBar];
 							slippage=fills[1][exitBar]*settings.Price/100;
-							fills[1][exitBar]+=slippage;
-							if(fills[1][exitBar]>rangeHighs[exitBar]) fills[1][exitBar]=rangeHighs[exitBar];
-							profit=size*(fills[1][exitBar]-entryPrice);
+							float exitPrice=fills[1][exitBar]-slippage;
+							if(exitPrice<rangeLows[exitBar]) exitPrice=rangeLows[exitBar];
+							profit=size*(exitPrice-entryPrice);
 							profitPercent=profit/capital*100;
 							if(settings.Exchange==1) {
 								series[equityCol][bar]=profitPercent-settings.Limit;
@@ -989,11 +989,12 @@ namespace ColorPickerUi {
 							resetLongBar=false;
 						}
 						if(barLimitHit) {
+							exitBar=bar;
 							series[exitCol][exitBar]=fills[1][exitBar];
 							slippage=fills[1][exitBar]*settings.Price/100;
-							fills[1][exitBar]+=slippage;
-							if(fills[1][exitBar]>rangeHighs[exitBar]) fills[1][exitBar]=rangeHighs[exitBar];
-							profit=size*(fills[1][exitBar]-entryPrice);
+							float exitPrice=fills[1][exitBar]-slippage;
+							if(exitPrice<rangeLows[exitBar]) exitPrice=rangeLows[exitBar];
+							profit=size*(exitPrice-entryPrice);
 							profitPercent=profit/capital*100;
 							if(settings.Exchange==1) {
 								series[equityCol][bar]=profitPercent-settings.Limit;
@@ -1061,7 +1062,7 @@ namespace ColorPickerUi {
 							shortSignal=true;
 							shortRerouted=false;
 						}
-						if(!noShortExit) {
+						if(!noLongExit) {
 							if(shortSignal&&longActive) {
 								if(longExitSignals[longExitRow][bar]==1) {
 									exitBar=bar;
@@ -1236,7 +1237,7 @@ namespace ColorPickerUi {
 							shortEntered=true;
 							if(!noUpperBand) {
 								if(settings.IsClosing==0) {
-									if(lows[bar]>bands[1][bar]) {
+									if(highs[bar]>bands[1][bar]) {
 										series[equityCol][bar]=equity-commission;
 										shortSignal=false;
 										continue;
@@ -1456,7 +1457,7 @@ namespace ColorPickerUi {
 									}
 								} else {
 									if(settings.High==0) {
-										trailStep=fills[0][entryBar]-bands[1][entryBar];
+										trailStep=bands[1][entryBar]-fills[0][entryBar];
 									} else {
 										settings.Qualifier=0;
 									}
@@ -1515,7 +1516,7 @@ namespace ColorPickerUi {
 							}
 							profit=size*(entryPrice-highs[bar]);
 							profitPercent=profit/capital*100;
-							stop+=settings.StopPrice;
+							stop-=settings.StopPrice;
 							if(stop>series[stopCol][bar-1]) stop=series[stopCol][bar-1];
 							series[stopCol][bar]=stop;
 							series[targetCol][bar]=target;
@@ -1744,9 +1745,9 @@ namespace ColorPickerUi {
 						if(shortExitSignal) {
 							series[exitCol][exitBar]=fills[1][exitBar];
 							slippage=fills[1][exitBar]*settings.Price/100;
-							fills[1][exitBar]-=slippage;
-							if(fills[1][exitBar]<rangeLows[exitBar]) fills[1][exitBar]=rangeLows[exitBar];
-							profit=size*(entryPrice-fills[1][exitBar]);
+							float exitPrice=fills[1][exitBar]+slippage;
+							if(exitPrice>rangeHighs[exitBar]) exitPrice=rangeHighs[exitBar];
+							profit=size*(entryPrice-exitPrice);
 							profitPercent=profit/capital*100;
 							if(settings.Exchange==1) {
 								series[equityCol][bar]=profitPercent-settings.Limit;
@@ -1785,11 +1786,12 @@ namespace ColorPickerUi {
 							resetShortBar=false;
 						}
 						if(barLimitHit) {
+							exitBar=bar;
 							series[exitCol][exitBar]=fills[1][exitBar];
 							slippage=fills[1][exitBar]*settings.Price/100;
-							fills[1][exitBar]-=slippage;
-							if(fills[1][exitBar]<rangeLows[exitBar]) fills[1][exitBar]=rangeLows[exitBar];
-							profit=size*(entryPrice-fills[1][exitBar]);
+							float exitPrice=fills[1][exitBar]+slippage;
+							if(exitPrice>rangeHighs[exitBar]) exitPrice=rangeHighs[exitBar];
+							profit=size*(entryPrice-exitPrice);
 							profitPercent=profit/capital*100;
 							if(settings.Exchange==1) {
 								series[equityCol][bar]=profitPercent-settings.Limit;
