@@ -1,269 +1,264 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Drawing;
-using System.Linq;
 using System.Windows.Forms;
+using ColorPickerUi;
+using System.IO;
+
 
 namespace CalmeTra
 {
     public partial class LanmeNixSignalTracker : Form
     {
-		private void ProcessSignal(LanmeNixSignalRecord record)
-		{
-			try
-			{
-				DateTime signalTime;
-				DateTime parsedTime;
-				float lastRate;
-				int rowIndex = -1;
-				int compareResult = -1;
-				char exchange = System.Convert.ToChar(record.Exch);
-				int exchangeIndex = ColorPickerUi.ErrorLogger.GetExchangeIndex(exchange, record.Code);
-				int scripIndex = this.TradeSymbols[exchangeIndex].FindScripIndex(record.Code);
-				string scripName = System.Convert.ToString(this.TradeSymbols[exchangeIndex].GetScripName(record.Code));
-				this.isActiveSignal = this.activeKeys.Contains(new Tuple<char, int>(exchange, record.Code));
-				signalTime = this.baseTime.AddSeconds(record.SignalTime);
-				string signalinfo = new string(record.Status).Trim();
-				bool duplicate = false;
-				foreach (Tuple<char, char, char, int, DateTime, DateTime> entry in this.positionHistory)
-				{
-					if (entry.Item1 == 'D' && entry.Item2 == record.Action && entry.Item3 == record.Exch && entry.Item4 == record.Code)
-					{
-						if (this.activeStatuses.Contains(signalinfo))
-						{
-							if (entry.Item5 == signalTime)
-							{
-								duplicate = true;
-							}
-						}
-						else if (entry.Item6 == signalTime)
-						{
-							duplicate = true;
-						}
-						if (duplicate)
-						{
-							return;
-						}
-					}
-				}
-				if (!this.activeStatuses.Contains(signalinfo))
-				{
-					DateTime rowTime = new DateTime(1980, 1, 1, 0, 0, 0);
-					string actionName = this.ActionName(record.Action);
-					int timeCompare = 0;
-					signalinfo = this.BuildSignalText(0f, 0f, 0f, actionName, false);
-					DateTime signalMoment = rowTime.AddSeconds(record.SignalTime);
-					for (int i = 0; i < this.dgvSecondary.Rows.Count; i++)
-					{
-						int code = System.Convert.ToInt32(this.dgvSecondary[15, i].Value);
-						if (this.activeStatuses.Contains(this.dgvSecondary[10, i].Value.ToString()))
-						{
-							bool result = DateTime.TryParse(this.dgvSecondary[11, i].Value.ToString(), out rowTime);
-							timeCompare = DateTime.Compare(signalMoment, rowTime);
-							if (code == record.Code && timeCompare > 0 && actionName == this.dgvSecondary[0, i].Value.ToString())
-							{
-								this.dgvSecondary.Rows[i].DefaultCellStyle.ForeColor = System.Drawing.Color.White;
-								this.dgvSecondary.Rows[i].Cells[10].Value = signalinfo;
-								this.dgvSecondary.Rows[i].Cells[12].Value = this.baseTime.AddSeconds(record.SignalTime).ToString();
-								this.dgvSecondary.Rows[i].Cells[4].Value = record.SignalRate;
-								float spread = this.CalculateSpreadPercent(record.SignalRate, System.Convert.ToSingle(this.dgvSecondary.Rows[i].Cells[2].Value), record.Action);
-								float ratio = this.SafeDivide(spread, System.Convert.ToSingle(this.dgvSecondary.Rows[i].Cells[13].Value));
-								this.dgvSecondary.Rows[i].Cells[7].Value = spread;
-								this.dgvSecondary.Rows[i].Cells[8].Value = ratio;
-								this.dgvSecondary.Rows[i].Cells[0].Value = this.ActionName(record.Action) + ColorPickerUi.EmbeddedStringTable.ReadString(56766);
-								this.dgvSecondary.Rows[i].Cells[1].Style.BackColor = this.dgvSecondary.Rows[i].Cells[2].Style.BackColor;
-								this.dgvSecondary.Rows[i].Cells[1].Style.ForeColor = System.Drawing.Color.White;
-								if (this.autoTradeCheck.Checked)
-								{
-									this.dgvSecondary.Rows[i].Visible = false;
-								}
-								DateTime historyTime = default(DateTime);
-								this.ProcessSignal(record, 64);
-								for (int j = 0; j < this.historyGrid.Rows.Count; j++)
-								{
-									if (DateTime.TryParse(this.historyGrid[12, j].Value.ToString(), out historyTime) && this.historyGrid[10, j].Value.ToString().Trim() == this.dgvSecondary[10, i].Value.ToString().Trim() && record.SignalTime == this.SecondsSinceSessionStart(historyTime) && this.historyGrid[16, j].Value.ToString().Trim() == ColorPickerUi.EmbeddedStringTable.ReadString(2194) && System.Convert.ToInt32(this.historyGrid[15, j].Value) == record.Code)
-									{
-										this.historyGrid.Rows[j].Cells[11].Value = this.dgvSecondary.Rows[i].Cells[11].Value;
-										this.historyGrid.Rows[j].Cells[2].Value = this.dgvSecondary.Rows[i].Cells[2].Value.ToString();
-										this.historyGrid.Rows[j].Cells[3].Value = this.dgvSecondary.Rows[i].Cells[3].Value;
-										this.historyGrid.Rows[j].Cells[4].Value = record.SignalRate;
-										this.historyGrid.Rows[j].Cells[5].Value = this.dgvSecondary.Rows[i].Cells[5].Value;
-										this.historyGrid.Rows[j].Cells[6].Value = this.dgvSecondary.Rows[i].Cells[6].Value;
-										this.historyGrid.Rows[j].Cells[7].Value = spread;
-										this.historyGrid.Rows[j].Cells[8].Value = ratio;
-										this.historyGrid.Rows[j].Cells[9].Value = this.dgvSecondary.Rows[i].Cells[9].Value;
-										this.historyGrid.Rows[j].Cells[13].Value = this.dgvSecondary.Rows[i].Cells[13].Value;
-										this.activeKeys.Remove(new Tuple<char, int>(exchange, record.Code));
-									}
-								}
-								this.positionHistory.Add(new Tuple<char, char, char, int, DateTime, DateTime>('D', System.Convert.ToChar(record.Action), System.Convert.ToChar(record.Exch), record.Code, System.Convert.ToDateTime(this.dgvSecondary.Rows[i].Cells[11].Value), System.Convert.ToDateTime(this.dgvSecondary.Rows[i].Cells[12].Value)));
-								return;
-							}
-						}
-					}
-					return;
-				}
-				lastRate = this.TradeSymbols[exchangeIndex].ScripRecords[scripIndex].PriceChange;
-				if (lastRate == 0f)
-				{
-					lastRate = this.TradeSymbols[exchangeIndex].ScripRecords[scripIndex].ClosePrice;
-				}
-				float signalRate = record.SignalRate;
-				float gain = this.CalculateSpreadPercent(lastRate, signalRate, record.Action);
-				float peakGain = this.CalculateGainPercent(record.PeakPrice, signalRate, record.Action);
-				float entryLoss = this.CalculateLossPercent(record.EntryStopLoss, signalRate, record.Action);
-				float painRate = this.SafeDivide(gain, entryLoss);
-				float gainMax = this.SafeRatio(peakGain, entryLoss);
-				if (this.isActiveSignal)
-				{
-					for (int i = 0; i < this.dgvSecondary.Rows.Count; i++)
-					{
-						bool result = DateTime.TryParse(this.dgvSecondary[11, i].Value.ToString(), out parsedTime);
-						if (result)
-						{
-							compareResult = DateTime.Compare(signalTime, parsedTime);
-							if (System.Convert.ToChar(this.dgvSecondary[14, i].Value) == exchange && System.Convert.ToInt32(this.dgvSecondary[15, i].Value) == record.Code && compareResult == 0)
-							{
-								rowIndex = i;
-								break;
-							}
-						}
-					}
-					if (rowIndex < 0)
-					{
-						return;
-					}
-					float currentStop = System.Convert.ToSingle(this.dgvSecondary[3, rowIndex].Value);
-					float stopLoss = (float)record.StopLoss;
-					if (currentStop != stopLoss && this.activeStatuses.Contains(this.dgvSecondary[10, rowIndex].Value.ToString()))
-					{
-						this.dgvSecondary[3, rowIndex].Value = record.StopLoss;
-						this.dgvSecondary[10, rowIndex].Value = this.BuildSignalText((float)record.SignalRate, (float)record.EntryStopLoss, (float)record.StopLoss, this.ActionName(record.Action), true);
-					}
-					this.dgvSecondary.ClearSelection();
-					return;
-				}
-				LanmeNixSignalTracker.FirstMirrorRowInserter inserter = new LanmeNixSignalTracker.FirstMirrorRowInserter();
-				inserter.form = this;
-				float signalPrice = 0f;
-				string entryTime;
-				string exitTime;
-				if (this.activeStatuses.Contains(signalinfo.Trim()))
-				{
-					entryTime = this.baseTime.AddSeconds(record.SignalTime).ToString();
-					exitTime = "";
-					signalPrice = record.SignalRate;
-				}
-				else
-				{
-					entryTime = "";
-					exitTime = this.baseTime.AddSeconds(record.SignalTime).ToString();
-					signalPrice = 0f;
-				}
-				if (this.activeStatuses.Contains(new string(record.Status).Trim()))
-				{
-					signalinfo = this.BuildSignalText((float)record.SignalRate, (float)record.EntryStopLoss, (float)record.StopLoss, this.ActionName(record.Action), true);
-				}
-				else
-				{
-					signalinfo = this.BuildSignalText(0f, 0f, 0f, this.ActionName(record.Action), false);
-				}
-				string actionStatus = this.ActionName(record.Action);
-				string stockname = scripName;
-				float stopLevel = (float)record.StopLoss;
-				float peakPrice = (float)record.PeakPrice;
-				float gainEval = gain;
-				float painRate2 = painRate;
-				float gainMax2 = gainMax;
-				float entryRate = entryLoss;
-				char exchangeCode = exchange;
-				int scripCode = record.Code;
-				object[] array = new object[16];
-				array[0] = actionStatus;
-				array[1] = stockname;
-				array[2] = signalPrice;
-				array[3] = stopLevel;
-				array[4] = lastRate;
-				array[5] = peakPrice;
-				array[6] = peakGain;
-				array[7] = gainEval;
-				array[8] = painRate2;
-				array[9] = gainMax2;
-				array[10] = signalinfo;
-				array[11] = entryTime;
-				array[12] = exitTime;
-				array[13] = entryRate;
-				array[14] = exchangeCode;
-				array[15] = scripCode;
-				inserter.rowValues = array;
-				this.dgvSecondary.Invoke(new System.Action(inserter.InsertRow));
-				if (!this.activeStatuses.Contains(signalinfo) && this.autoTradeCheck.Checked)
-				{
-					this.dgvSecondary.Rows[0].Visible = false;
-				}
-				this.activeKeys.Add(new Tuple<char, int>(exchange, record.Code));
-				if (this.NotifyCheckBox.Checked)
-				{
-					string header = ColorPickerUi.EmbeddedStringTable.ReadString(2194);
-					string actionText = this.ActionName(record.Action);
-					string statusPart = new string(record.Status);
-					string scripText = System.Convert.ToString(this.TradeSymbols[exchangeIndex].GetScripName(record.Code));
-					if (statusPart.Trim() != ColorPickerUi.EmbeddedStringTable.ReadString(14476))
-					{
-						actionText += ColorPickerUi.EmbeddedStringTable.ReadString(56777);
-					}
-					this.notificationText = string.Concat(new string[]
-					{
-						header,
-						ColorPickerUi.EmbeddedStringTable.ReadString(239),
-						scripText,
-						ColorPickerUi.EmbeddedStringTable.ReadString(239),
-						actionText
-					});
-					this.lastNotification = this.notificationText;
-					this.taskbarNotifier.Invoke(new MethodInvoker(this.ShowPendingAlert));
-				}
-				if (this.SoundCheckBox.Checked)
-				{
-					System.Media.SystemSounds.Exclamation.Play();
-				}
-				string finalStatus = new string(record.Status).Trim();
-				if (this.activeStatuses.Contains(finalStatus))
-				{
-					if (actionStatus == ColorPickerUi.EmbeddedStringTable.ReadString(15295))
-					{
-						this.dgvSecondary.Rows[0].DefaultCellStyle.ForeColor = LanmeNixSignalTracker.activeColor;
-						this.dgvSecondary[1, 0].Style.ForeColor = System.Drawing.Color.Black;
-						this.dgvSecondary[1, 0].Style.BackColor = LanmeNixSignalTracker.activeColor;
-					}
-					else
-					{
-						this.dgvSecondary.Rows[0].DefaultCellStyle.ForeColor = LanmeNixSignalTracker.downColor;
-						this.dgvSecondary[1, 0].Style.ForeColor = System.Drawing.Color.Black;
-						this.dgvSecondary[1, 0].Style.BackColor = LanmeNixSignalTracker.downColor;
-					}
-				}
-				else
-				{
-					if (actionStatus == ColorPickerUi.EmbeddedStringTable.ReadString(15295))
-					{
-						this.dgvSecondary[0, 0].Value = ColorPickerUi.EmbeddedStringTable.ReadString(56788);
-					}
-					if (actionStatus == ColorPickerUi.EmbeddedStringTable.ReadString(15302))
-					{
-						this.dgvSecondary[0, 0].Value = ColorPickerUi.EmbeddedStringTable.ReadString(56805);
-					}
-					for (int i = 0; i < this.dgvSecondary.Columns.Count; i++)
-					{
-						this.dgvSecondary.Rows[0].DefaultCellStyle.ForeColor = System.Drawing.Color.White;
-					}
-				}
-				this.dgvSecondary.ClearSelection();
-			}
-			catch (Exception ex)
-			{
-				ColorPickerUi.ErrorLogger.LogError(ex);
-			}
-		}
+        static int instanceCount = 0;
+        static Color activeColor = ColorTranslator.FromHtml("#009900");
+        static Color downColor = ColorTranslator.FromHtml("#ff0000");
+        static NativeBeeper defaultMode = NativeBeeper.Instance;
+        List<string> activeStatuses = new List<string> { "Identify", "KalkiOption_New", "KalkiOption_New", "TGSignalLastUpdateAll", "TGSignalLastUpdateAll_Advance", "TGSignalLastUpdateAll_Swing", "TGSignalLastUpdateAll_Positional", "VN_", "KV_", "ML_BL", "M_BL", "BL_KL", "ML_KL" };
+        private BroadCastConverterObj broadCastConverter;
+        private BroadcastConverter[] TradeSymbols;
+        private DateTime baseTime = new DateTime(1980, 1, 1, 0, 0, 0);
+        bool highlightEnabled = true;
+        bool isPaused = false;
+        bool isTrading = false;
+        bool isSoundEnabled = false;
+        bool isAlertShown = false;
+        bool isLoaded = false;
+        bool historyCollapsed = true;
+        bool detailCollapsed = true;
+        bool fourthSectionOpen = true;
+        bool chartCollapsed = true;
+        bool isOrderPending = false;
+        bool isSquaredOff = false;
+        bool isReconnecting = false;
+        bool isClosing = false;
+        int savedUpperHeight = 0;
+        int errorCount = 0;
+        int pendingCount = 0;
+        int hitCount = 0;
+        int cancelCount = 0;
+        int alertCounter = 0;
+        int skipCount = 0;
+        int eventCount = 0;
+        internal CompleteRecordDelegate feedClient;
+        private double entryPrice;
+        private double targetPrice;
+        private double stopPrice;
+        private double trailPrice;
+        private double lastPrice;
+        private double averagePrice;
+        int lotSize;
+        int maxOrders;
+        int orderCount;
+        int retryLimit;
+        int pageSize;
+        int rowLimit;
+        int refreshSeconds;
+        int selectedIndex;
+        int lastSignalIndex;
+
+        int baseLayoutHeight = Screen.PrimaryScreen.WorkingArea.Width;
+        int screenHeight = Screen.PrimaryScreen.WorkingArea.Height;
+        int layoutOffset = 0;
+        int calculatedQuantity = 0;
+        List<string> logLines = new List<string>();
+        List<Tuple<char, int>> activeSignalKeys = new List<Tuple<char, int>>();
+        List<Tuple<char, int>> activeKeys = new List<Tuple<char, int>>();
+        List<Tuple<char, int>> activeSignals = new List<Tuple<char, int>>();
+        List<Tuple<char, int>> pendingLevels = new List<Tuple<char, int>>();
+        List<Tuple<char, char, char, int, DateTime, DateTime>> positionHistory = new List<Tuple<char, char, char, int, DateTime, DateTime>>();
+        List<char> separators = new List<char>();
+        List<string> pendingMessages = new List<string>();
+        List<string> dailyLogLines = new List<string>();
+        bool isDirty = false,isActiveSignal=false,isKnownSymbol=false,alreadySignalled=false, isDisconnected = false, isBusy = false;
+        string notificationText = "";
+        char[] delimiterChars = new char[2];
+        List<string> symbolNames = new List<string>();
+        int blinkCounter = 0;
+        bool flashing = false;
+        int alertDelaySeconds = 15;
+        int displayDurationSeconds = 10;
+        List<int> orderIds = new List<int> { };
+        private IContainer components = null;
+
+        private Panel topPanel;
+        private TabControl mainTabs;
+        private TabPage signalsTab;
+        private TabPage positionalTab;
+        private Panel settingsPanel;
+        private SplitContainer mainSplit;
+        private Panel headerPanel;
+        private CheckBox autoTradeCheck;
+        private Panel buttonPanel;
+        private Button btnRefresh;
+        private Button ActionButton;
+        private Button btnReset;
+        private Button btnApply;
+        private GroupBox QuantityGroup;
+        private GroupBox RiskGroup;
+        private Label statusLabel;
+        private CheckBox NotifyCheckBox;
+        private CheckBox SoundCheckBox;
+        private CheckBox RiskCheckBox;
+        private Panel DetailPanel;
+        private Panel gridPanel;
+        private Button DetailToggle;
+        private Button btnFirstSectionTwo;
+        private Button btnFirstSectionThree;
+        private Splitter DetailSplitter;
+        private Panel HistoryPanel;
+        private Panel footerRightPanel;
+        private Button btnSecondSectionOne;
+        private Button HistoryToggle;
+        private Button btnSecondSectionThree;
+        private Splitter HistorySplitter;
+        private Panel ChartPanel;
+        private Panel logHostPanel;
+        private Button btnThirdSectionOne;
+        private Button ChartToggle;
+        private Button btnThirdSectionThree;
+        private Splitter ChartSplitter;
+        private Panel signalsPanel;
+        private DataGridView dgvMirrorA;
+        private Panel LogPanel;
+        private Panel optionsPanel;
+        private Button applyButton;
+        private Button LogToggle;
+        private Button helpButton;
+        private Panel actionPanel;
+        private Button btnFourthSectionThree;
+        private Button btnFourthSectionFour;
+        private Button btnFourthSectionFive;
+        private Panel rightPanel;
+        private Label TickerLabel;
+        private Timer filterTimer;
+        private Button btnCancel;
+        private ToolTip toolTip;
+        private Label AlertLabel;
+        private DataGridView historyGrid;
+        private DataGridView dgvSecondary;
+        private DataGridView dgvArchive;
+        private GroupBox qtyGroup;
+        private RadioButton rdModeOne;
+        private RadioButton investModeRadio;
+        private Button HeaderButton;
+        private PictureBox logoPicture;
+        private PictureBox chartPicture;
+        private PictureBox iconPicture;
+        private PictureBox bannerPicture;
+        private PictureBox headerPicture;
+        private Label IndicatorLabel;
+        private Label InfoLabel;
+        private Label stockTotalLabel;
+        private Label indexTotalLabel;
+        private Label derivativeTotalLabel;
+        private Label headerLabel;
+        private RadioButton marketRadio;
+        private NumericUpDown numStopLoss;
+        private NumericUpDown investAmountUpDown;
+        private RadioButton limitRadio;
+        private RadioButton marketOrderRadio;
+        private GroupBox grpShortOptions;
+        private Button btnSettings;
+        private CheckBox autoStartCheck;
+        private Label indexValueLabel;
+        private Label indexCountLabel;
+        private Label clockLabel;
+        private Label balanceLabel;
+        private Label marginLabel;
+        private Label exposureLabel;
+        private Label dayPnlLabel;
+        private Label openPnlLabel;
+        private Label maxLossLabel;
+        private PictureBox buyIconPicture;
+        private PictureBox sellIconPicture;
+        private PictureBox alertIconPicture;
+        private PictureBox soundIconPicture;
+        private PictureBox refreshIconPicture;
+        private PictureBox exitIconPicture;
+        private PictureBox helpIconPicture;
+        private PictureBox settingsIconPicture;
+        private PictureBox closeIconPicture;
+        public NumericUpDown numQtyonInvest;
+        public CheckBox chk_Short_Sig;
+        public CheckBox chk_Long_Sig;
+        public CheckBox chk_Lomg_Short;
+        public CheckBox chk_LimitRate;
+        public NumericUpDown num_LimitRate;
+        public CheckBox chk_ShwQuantity;
+        public RadioButton rdQtyonRisk;
+        public RadioButton rdQtyonInvest;
+        public NumericUpDown numQtyonRisk;
+        public RadioButton rd_CurrentMonth;
+        public NumericUpDown numCurrentMonth;
+        public DataGridView dgv_Positional;
+
+
+        #region Status & Inputs
+        string lastNotification = "";
+        public string Status;
+        public string ScripName;
+        public int SrcipCode;
+        public int PeakPrice;
+        public int EntryStopLoss;
+        public int EntryRate;
+        public int Entrytime;
+        public int StopLoss;
+        public char Exchange;
+        public char Action;
+        #endregion
+        FrmTaskbarNotifier taskbarNotifier = new FrmTaskbarNotifier();
+
+        #region Forms UI Controls
+
+        public LanmeNixSignalTracker(BroadCastConverterObj BCastObj)
+        {
+            try
+            {
+                instanceCount++;
+                InitializeComponent();
+                broadCastConverter = BCastObj;
+                TradeSymbols = BCastObj.Exchanges;
+                BatchReplyHandler replyHandler = new BatchReplyHandler(ProcessSignalBatch);
+                broadCastConverter.AddSubscription(replyHandler);
+                ApplyTheme();
+                WireScrollHandlers();
+                separators.AddRange(EmbeddedStringTable.ReadString(64102).ToCharArray());
+                this.CreateHandle();
+                for (int i = 0; i < this.Controls.Count; i++)
+                {
+                    EnsureControlCreated(this.Controls[i]);
+                }
+                dttblini();
+                Control.CheckForIllegalCrossThreadCalls = false;
+                taskbarNotifier.SetBackgroundBitmap(Resources2.searchactive001, Color.FromArgb(255, 153, 3));
+                taskbarNotifier.ContentRectangle = new Rectangle(3, 3, 200, 100);
+
+                feedClient = new CompleteRecordDelegate(ProcessBroadcastRecord);
+                broadCastConverter.LanmeNixTracker = this;
+                dailyLogLines.Add("*********************************************************************************************************");
+                System.IO.File.AppendAllLines(BroadCastConverterObj.LayoutDirectory + "Application_PTMA_RuleLog_" + DateTime.Today.ToString("dd-MM-yyyy") + ".txt", dailyLogLines);
+                dailyLogLines.Clear();
+
+                if (broadCastConverter.TrackedObjects.Count >= 2)
+                    ProcessSignalBatch((OrderRecord)broadCastConverter.TrackedObjects[0], (CompositeRecord[])broadCastConverter.TrackedObjects[1]);
+                    
+                broadCastConverter.TrackedObjects.Clear();  // Prevent memory overflow
+                
+
+            }
+            catch (Exception ex) { ErrorLogger.LogError(ex); }
+        }
+
+
+        // Create Handle For Control
+        void EnsureControlCreated(Control con)
+        {
+            if (!con.IsHandleCreated) con.CreateControl();
+        }
+
+
+        #endregion
     }
 }
