@@ -632,10 +632,10 @@ namespace CalmeTra
                         SetLine(index, 0, TradeSimulator.ShiftSeries(first, p.Period));
                         break;
                     case TNewStudies.Highest_Of_Lines:
-                        SetLine(index, 0, TradeSimulator.ElementwiseMin(first, second));
+                        SetLine(index, 0, TradeSimulator.ElementwiseMax(first, second));
                         break;
                     case TNewStudies.Lowest_Of_Lines:
-                        SetLine(index, 0, TradeSimulator.ElementwiseMax(first, second));
+                        SetLine(index, 0, TradeSimulator.ElementwiseMin(first, second));
                         break;
                     case TNewStudies.Sum_Of_Lines:
                         SetLine(index, 0, CombineLines(first, second, '+'));
@@ -864,7 +864,7 @@ namespace CalmeTra
                     float[][] signals = SignalLines(index, inp, line);
                     float[] any = signals[0];
                     for (int k = 1; k < signals.Length; k++)
-                        any = TradeSimulator.ElementwiseMin(any, signals[k]);
+                        any = TradeSimulator.ElementwiseMax(any, signals[k]);
                     SetLine(index, 0, any);
                     break;
                 case TNewStudies.Not_Of_Signal:

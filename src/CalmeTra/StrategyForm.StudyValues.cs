@@ -185,9 +185,9 @@ namespace CalmeTra
                             Val2 = SelectSeries(MDINo, cc, ndx, Def.Header47.SecondIndex);
                         XX = 1;
                         if (Func == TNewStudies.Highest_Of_Lines)
-                            Val[0] = TradeSimulator.ElementwiseMin(Val1, Val2);
-                        else if (Func == TNewStudies.Lowest_Of_Lines)
                             Val[0] = TradeSimulator.ElementwiseMax(Val1, Val2);
+                        else if (Func == TNewStudies.Lowest_Of_Lines)
+                            Val[0] = TradeSimulator.ElementwiseMin(Val1, Val2);
                         else
                             Val[0] = TradeSimulator.PercentChangeLagged(Def.Variant243F.Param1, Def.Variant243F.Period, Val1, Val2);
                     }

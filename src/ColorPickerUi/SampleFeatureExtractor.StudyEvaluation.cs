@@ -105,7 +105,7 @@ namespace ColorPickerUi
                     float[] first = ResolveLine(record, studyIndex, tradeIndex, lines.FirstIndex, outputs.FirstIndex, ref results, ref outputCount);
                     float[] second = ResolveLine(record, studyIndex, tradeIndex, lines.SecondIndex, outputs.SecondIndex, ref results, ref outputCount);
                     outputCount = 1;
-                    results[0] = TradeSimulator.ElementwiseMin(first, second);
+                    results[0] = TradeSimulator.ElementwiseMax(first, second);
                     break;
                 }
                 case CalmeTra.TNewStudies.Lowest_Of_Lines:
@@ -113,7 +113,7 @@ namespace ColorPickerUi
                     float[] first = ResolveLine(record, studyIndex, tradeIndex, lines.FirstIndex, outputs.FirstIndex, ref results, ref outputCount);
                     float[] second = ResolveLine(record, studyIndex, tradeIndex, lines.SecondIndex, outputs.SecondIndex, ref results, ref outputCount);
                     outputCount = 1;
-                    results[0] = TradeSimulator.ElementwiseMax(first, second);
+                    results[0] = TradeSimulator.ElementwiseMin(first, second);
                     break;
                 }
                 case CalmeTra.TNewStudies.Move_Down:

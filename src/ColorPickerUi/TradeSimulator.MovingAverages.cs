@@ -109,7 +109,7 @@ namespace ColorPickerUi
             }
             return dataArray;
         }
-        internal static float[] ElementwiseMin(float[] first, float[] second)
+        internal static float[] ElementwiseMax(float[] first, float[] second)
         {
             float[] dataArray = new float[second.Length];
             int length = second.Length;
@@ -219,7 +219,7 @@ namespace ColorPickerUi
             }
             return dataArray;
         }
-        internal static float[] ElementwiseMax(float[] first, float[] second)
+        internal static float[] ElementwiseMin(float[] first, float[] second)
         {
             float[] dataArray = new float[second.Length];
             int length = second.Length;
