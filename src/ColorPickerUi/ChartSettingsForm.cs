@@ -504,14 +504,12 @@ namespace ColorPickerUi
             {
                 DialogResult result = MessageBox.Show("Слишком много точек, это может сильно замедлить быстродействие.");
             }
+            Constants.USER_CHART_DAY_COUNT = kk;
+            this.Hide();
+            SaveSettings();
+            if (this.Owner != null)
             {
-                Constants.USER_CHART_DAY_COUNT = kk;
-                this.Hide();
-                SaveSettings();
-                if (this.Owner != null)
-                {
-                    this.Owner.Focus();
-                }
+                this.Owner.Focus();
             }
         }
         private void ShowAxisLabels_Click(object sender, System.EventArgs e)
