@@ -9,7 +9,7 @@ namespace CalmeTra
 		// with the settings record (Variant243H); the trades go to barSeries (the trade list), the 7 result lines to the study.
 		private bool ComputeBacktestStudy(int index)
 		{
-			if ((TNewStudies)Series[index].Int92 != TNewStudies.Strategy_Pro)
+			if ((TNewStudies)Series[index].StudyType != TNewStudies.Strategy_Pro)
 				return false;
 			UshortTable inp = Series[index].Header47;
 			UshortTable line = Series[index].Header108;

@@ -138,7 +138,7 @@ namespace CalmeTra
                             continue;
 
                         string stdLabel = MakeStudyDesc(i);
-                        if (!this.IsSignalCategory(Series[i].Int92))
+                        if (!this.IsSignalCategory(Series[i].StudyType))
                             continue;
                         for (int j = 0; j < Indicators[i].Count; j++)
                         {
@@ -211,7 +211,7 @@ namespace CalmeTra
                             continue;
 
                         string stdLabel = MakeStudyDesc(i);
-                        if (this.IsSignalCondition(Series[i].Int92))
+                        if (this.IsSignalCondition(Series[i].StudyType))
                             c.Items.Add(i + "_" + stdLabel);
                     }
                     catch (Exception)

@@ -146,7 +146,7 @@ namespace CalmeTra
 									break;
 								}
 								SolidBrush myb = new SolidBrush ((Indicators [myctr1].Styles [myctr2].ForeColor));
-								if (valid_arr.Contains (Series [myctr1].Int92))
+								if (valid_arr.Contains (Series [myctr1].StudyType))
 								{
 									if (Indicators [myctr1].Styles [myctr2].Widths [i1] > 0)
 									{
@@ -159,7 +159,7 @@ namespace CalmeTra
 									}
 								} else
 								{
-									if (Series [myctr1].Int92 == 32002)
+									if (Series [myctr1].StudyType == 32002)
 									{
 										cntr++;
 										switch (cntr)

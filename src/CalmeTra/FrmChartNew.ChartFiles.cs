@@ -396,7 +396,7 @@ namespace CalmeTra
                     {
                         if (this.Series[i].Flag14)
                         {
-                            if (this.Series[i].Int92 == 32002)
+                            if (this.Series[i].StudyType == 32002)
                             {
                                 num2 = i;
                                 break;

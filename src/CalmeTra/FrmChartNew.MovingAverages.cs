@@ -69,7 +69,7 @@ namespace CalmeTra
                 axes[Index].Selected.Add(OutCol);
                 }
             Series[OutCol].Byte8 = (byte)Index;
-            Series[OutCol].Int92 = (int)StudyType;
+            Series[OutCol].StudyType = (int)StudyType;
             Series[OutCol].Byte2 = OutColColor.R;
             Series[OutCol].Byte3 = OutColColor.G;
             Series[OutCol].Byte4 = OutColColor.B;

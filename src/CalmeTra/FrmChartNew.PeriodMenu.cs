@@ -100,7 +100,7 @@ namespace CalmeTra
                         if (Indicators[plt].Styles[i].Widths == null) break;
                         b = new SolidBrush(Indicators[plt].Styles[i].ForeColor);
 
-                        if (Enumerable.Contains(PlotPriceTypes, Series[plt].Int92))
+                        if (Enumerable.Contains(PlotPriceTypes, Series[plt].StudyType))
                         {
                             if (Indicators[plt].Styles[i].Widths[barIndex] > 0)
                             {
@@ -114,7 +114,7 @@ namespace CalmeTra
 
                             }
                         }
-                        else if (Series[plt].Int92 == 32002)
+                        else if (Series[plt].StudyType == 32002)
                         {
                             rowY++;
                             switch (rowY)

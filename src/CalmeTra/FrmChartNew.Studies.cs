@@ -47,7 +47,7 @@ namespace CalmeTra
             Series[index].Header47 = ToTable(a);
             Series[index].Header108 = ToTable(b);
             Series[index].Variant243H = new LegacyQuoteRecord();
-            Series[index].Int92 = (int)StudyType;
+            Series[index].StudyType = (int)StudyType;
             BindStudyValues(index, DialogValues(), true);
             // the page's (Short Avg.) type box: CalculateMACD takes one type for both averages, CalculateMacdDifference also for its signal
             if (StudyType == TNewStudies.MACD || StudyType == TNewStudies.MACD_Histogram || StudyType == TNewStudies.ATR_Band)
@@ -174,7 +174,7 @@ namespace CalmeTra
         private int BindStudyValues(int index, float[] v, bool store)
         {
             boundCount = 0;
-            switch ((TNewStudies)Series[index].Int92)
+            switch ((TNewStudies)Series[index].StudyType)
             {
                 case TNewStudies.Average:
                     Bind(ref Series[index].Variant243G.Period, v, 0, store);
@@ -513,7 +513,7 @@ namespace CalmeTra
             {
                 // the line a method writes to is the study's line count so far (Count), as ConfigureSeries counts them
                 Indicators[index].Count = 0;
-                switch ((TNewStudies)Series[index].Int92)
+                switch ((TNewStudies)Series[index].StudyType)
                 {
                     case TNewStudies.Average:
                         ComputeAverage(index, 0, inp.SecondIndex, p.Period, p.Length, first);
@@ -690,7 +690,7 @@ namespace CalmeTra
             int[] times = new int[Bars.Length];
             for (int i = 0; i < Bars.Length; i++)
                 times[i] = Bars[i].Id;
-            switch ((TNewStudies)Series[index].Int92)
+            switch ((TNewStudies)Series[index].StudyType)
             {
                 case TNewStudies.Average_Chande_Vidya:
                     ApplyAdaptiveMovingAverage(index, 0, first);
@@ -956,7 +956,7 @@ namespace CalmeTra
                     foreach (int t in times)
                         if (!days.Contains(t / 86400))
                             days.Add(t / 86400);
-                    if ((TNewStudies)Series[index].Int92 == TNewStudies.Days_High)
+                    if ((TNewStudies)Series[index].StudyType == TNewStudies.Days_High)
                         SetLine(index, 0, TradeSimulator.FilterBySessionTime(p.Period, first, times, days.ToArray()));
                     else
                         SetLine(index, 0, TradeSimulator.SampleAtTimeOfDay(p.Period, first, times, days.ToArray()));
@@ -1087,7 +1087,7 @@ namespace CalmeTra
             int n = BindStudyValues(Index, v, false);
             Array.Resize(ref v, n);
             modifyStudyIndex = Index;
-            ChartData.LoadStudyPage((TNewStudies)Series[Index].Int92, Series[Index].Header47, v);
+            ChartData.LoadStudyPage((TNewStudies)Series[Index].StudyType, Series[Index].Header47, v);
             ChartData.ShowChartDialog(this);
             modifyStudyIndex = -1;
         }
@@ -1117,9 +1117,9 @@ namespace CalmeTra
         {
             for (int i = 2; i < Series.Length; i++)
             {
-                if (!Series[i].Flag14 || Series[i].Int92 == 0)
+                if (!Series[i].Flag14 || Series[i].StudyType == 0)
                     continue;
-                Indicators[i].Count = StudyLineCount((TNewStudies)Series[i].Int92);
+                Indicators[i].Count = StudyLineCount((TNewStudies)Series[i].StudyType);
                 if (Indicators[i].Styles == null || Indicators[i].Styles.Length < Indicators[i].Count)
                 {
                     Indicators[i].Styles = new ColorStyle[Indicators[i].Count];

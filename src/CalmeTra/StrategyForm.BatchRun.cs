@@ -65,7 +65,7 @@ for (int headerIndex = 0; headerIndex < headers.Length; headerIndex++)
 {
 string[] studyAndIndex = headers[headerIndex].Split('.');
 int studyIndex = System.Convert.ToInt32(studyAndIndex[1]);
-TNewStudies studyName = (TNewStudies)Groups[state.JobId].OrderBooks[studyIndex].Info.Int92;
+TNewStudies studyName = (TNewStudies)Groups[state.JobId].OrderBooks[studyIndex].Info.StudyType;
 switch (studyName)
 {
 case TNewStudies.Above_Line:

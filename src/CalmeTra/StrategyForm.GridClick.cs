@@ -43,7 +43,7 @@ namespace CalmeTra
 			int rowNumber = 0;
 			for (int bookIndex = 0; bookIndex < Groups[groupIndex].OrderBooks.Length; bookIndex++) 
 			{
-				TNewStudies study = (TNewStudies)Groups[groupIndex].OrderBooks[bookIndex].Info.Int92;
+				TNewStudies study = (TNewStudies)Groups[groupIndex].OrderBooks[bookIndex].Info.StudyType;
 				switch (study) 
 				{
 					case TNewStudies.ATR_Percent:

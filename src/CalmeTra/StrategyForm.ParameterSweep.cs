@@ -32,7 +32,7 @@ namespace CalmeTra
                     while (index1 < strategyParamSettings.ParamGrid.RowCount)
                     {
                         int int32 = Convert.ToInt32(strategyParamSettings.ParamGrid[1, index1].Value);
-                        TNewStudies thisType = (TNewStudies)Groups[num1].OrderBooks[int32].Info.Int92;
+                        TNewStudies thisType = (TNewStudies)Groups[num1].OrderBooks[int32].Info.StudyType;
                         string str2 = thisType.ToString();
                         DataTable table1;
                         switch (thisType)

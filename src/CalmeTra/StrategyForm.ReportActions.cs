@@ -266,7 +266,7 @@ namespace CalmeTra
 
                 file.Read(sInstCode1, 0, sInstCode1.Length - 4);
                 structInfo = ErrorLogger.RawMemoryToStructure<PackedRecord>(sInstCode1);
-                if (structInfo.Int92 == 32002 || structInfo.Int92 == 29017)
+                if (structInfo.StudyType == 32002 || structInfo.StudyType == 29017)
                 {
                     Groups[newIdx].ExchangeInfo = structInfo;
                 }

@@ -12,7 +12,7 @@ namespace CalmeTra
         {
             TNewStudies i_NewStudies;
             ContractRecord[] pContracts = new ContractRecord[0];
-            i_NewStudies = (TNewStudies)Groups[pIntellectUserAccount].ExchangeInfo.Int92;
+            i_NewStudies = (TNewStudies)Groups[pIntellectUserAccount].ExchangeInfo.StudyType;
             int pResizeArrow = -1;
             int iIndex;
             int i_Period1, i_Period2, i_Period3, i_Period4, i_Period5, i_Period6, i_Period7, i_Period8, i_TriggerPeriod1, i_TriggerPeriod2;
@@ -31,7 +31,7 @@ namespace CalmeTra
                     iIndex = 0;
                     for (int lp = 2; lp < Groups[pIntellectUserAccount].OrderBooks.Length; lp++)
                     {
-                        if (Groups[pIntellectUserAccount].OrderBooks[lp].Info.Int92 == (int)i_NewStudies)
+                        if (Groups[pIntellectUserAccount].OrderBooks[lp].Info.StudyType == (int)i_NewStudies)
                         {
                             iIndex = lp;
                             break;

@@ -12,7 +12,7 @@ namespace CalmeTra
         {
             var Def = Groups[MDINo].OrderBooks[cc].Info;
             var Company = Groups[MDINo].Trades[ndx];
-            TNewStudies Func = (TNewStudies)Def.Int92;
+            TNewStudies Func = (TNewStudies)Def.StudyType;
             float[][] Val = new float[2][];
             XX = 0;
             switch (Func)
@@ -31,7 +31,7 @@ namespace CalmeTra
                         Array.Copy(Val[0], Groups[MDINo].Trades[ndx].Averages, Val[0].Length);
                         Groups[MDINo].OrderBooks[cc].IsEnabled = true;
                         for (int k = 0; k < Groups[MDINo].OrderBooks.Length; k++)
-                            if (k != cc && Groups[MDINo].OrderBooks[k].Info.Int92 == Def.Int92) Groups[MDINo].OrderBooks[k].IsEnabled = false;
+                            if (k != cc && Groups[MDINo].OrderBooks[k].Info.StudyType == Def.StudyType) Groups[MDINo].OrderBooks[k].IsEnabled = false;
                     }
                     break;
 
@@ -59,7 +59,7 @@ namespace CalmeTra
                         Array.Copy(Val[0], Groups[MDINo].Trades[ndx].AtrBandCache, Val[0].Length);
                         Groups[MDINo].OrderBooks[cc].IsEnabled = true;
                         for (int k = 0; k < Groups[MDINo].OrderBooks.Length; k++)
-                            if (k != cc && Groups[MDINo].OrderBooks[k].Info.Int92 == Def.Int92) Groups[MDINo].OrderBooks[k].IsEnabled = false;
+                            if (k != cc && Groups[MDINo].OrderBooks[k].Info.StudyType == Def.StudyType) Groups[MDINo].OrderBooks[k].IsEnabled = false;
                     }
                     break;
 
@@ -208,7 +208,7 @@ namespace CalmeTra
                         Array.Copy(Val[0], Groups[MDINo].Trades[ndx].SuperTrendCache, Val[0].Length);
                         Groups[MDINo].OrderBooks[cc].IsEnabled = true;
                         for (int k = 0; k < Groups[MDINo].OrderBooks.Length; k++)
-                            if (k != cc && Groups[MDINo].OrderBooks[k].Info.Int92 == Def.Int92) Groups[MDINo].OrderBooks[k].IsEnabled = false;
+                            if (k != cc && Groups[MDINo].OrderBooks[k].Info.StudyType == Def.StudyType) Groups[MDINo].OrderBooks[k].IsEnabled = false;
                     }
                     break;
 
@@ -226,7 +226,7 @@ namespace CalmeTra
                         Array.Copy(Val[0], Groups[MDINo].Trades[ndx].Prices, Val[0].Length);
                         Groups[MDINo].OrderBooks[cc].IsEnabled = true;
                         for (int k = 0; k < Groups[MDINo].OrderBooks.Length; k++)
-                            if (k != cc && Groups[MDINo].OrderBooks[k].Info.Int92 == Def.Int92) Groups[MDINo].OrderBooks[k].IsEnabled = false;
+                            if (k != cc && Groups[MDINo].OrderBooks[k].Info.StudyType == Def.StudyType) Groups[MDINo].OrderBooks[k].IsEnabled = false;
                     }
                     break;
 
@@ -250,7 +250,7 @@ namespace CalmeTra
                         Array.Copy(Val[1], Company.UpperBands[1], Val[1].Length);
                         Groups[MDINo].OrderBooks[cc].IsEnabled = true;
                         for (int k = 0; k < Groups[MDINo].OrderBooks.Length; k++)
-                            if (k != cc && Groups[MDINo].OrderBooks[k].Info.Int92 == Def.Int92) Groups[MDINo].OrderBooks[k].IsEnabled = false;
+                            if (k != cc && Groups[MDINo].OrderBooks[k].Info.StudyType == Def.StudyType) Groups[MDINo].OrderBooks[k].IsEnabled = false;
                     }
                     break;
 
@@ -511,10 +511,10 @@ namespace CalmeTra
                         Boolean CrossoverBothLines_Is_Signal = false;
                         Int32 Sig1 = Def.Header47.FirstIndex - HeaderSize;
                         Int32 Sig2 = Def.Header47.SecondIndex - HeaderSize;
-                        if ((Sig1 >= 0 && Groups[MDINo].OrderBooks[Sig1].Info.Int92 == (Int32)TNewStudies.Super_Trend) ||
-                            (Sig2 >= 0 && Groups[MDINo].OrderBooks[Sig2].Info.Int92 == (Int32)TNewStudies.Super_Trend) ||
-                            (Sig1 >= 0 && Groups[MDINo].OrderBooks[Sig1].Info.Int92 == (Int32)TNewStudies.Super_Trend_Buy_Sell_Lines) ||
-                            (Sig2 >= 0 && Groups[MDINo].OrderBooks[Sig2].Info.Int92 == (Int32)TNewStudies.Super_Trend_Buy_Sell_Lines))
+                        if ((Sig1 >= 0 && Groups[MDINo].OrderBooks[Sig1].Info.StudyType == (Int32)TNewStudies.Super_Trend) ||
+                            (Sig2 >= 0 && Groups[MDINo].OrderBooks[Sig2].Info.StudyType == (Int32)TNewStudies.Super_Trend) ||
+                            (Sig1 >= 0 && Groups[MDINo].OrderBooks[Sig1].Info.StudyType == (Int32)TNewStudies.Super_Trend_Buy_Sell_Lines) ||
+                            (Sig2 >= 0 && Groups[MDINo].OrderBooks[Sig2].Info.StudyType == (Int32)TNewStudies.Super_Trend_Buy_Sell_Lines))
                         {
                             CrossoverBothLines_Is_Signal = true;
                             if (Groups[MDINo].OrderBooks[cc].IsEnabled)
@@ -560,7 +560,7 @@ namespace CalmeTra
                             Array.Copy(Val[1], Company.LowerBands[1], Val[1].Length);
                             Groups[MDINo].OrderBooks[cc].IsEnabled = true;
                             for (int k = 0; k < Groups[MDINo].OrderBooks.Length; k++)
-                                if (k != cc && Groups[MDINo].OrderBooks[k].Info.Int92 == Def.Int92) Groups[MDINo].OrderBooks[k].IsEnabled = false;
+                                if (k != cc && Groups[MDINo].OrderBooks[k].Info.StudyType == Def.StudyType) Groups[MDINo].OrderBooks[k].IsEnabled = false;
                         }
                     }
                     break;

@@ -15,7 +15,7 @@ namespace CalmeTra
 			int studyCount;
 
 			TNewStudies studyType =
-				(TNewStudies)Groups[layoutIndex].ExchangeInfo.Int92;
+				(TNewStudies)Groups[layoutIndex].ExchangeInfo.StudyType;
 
 			if (Groups[layoutIndex].Trades[displayIndex].Bars == null)
 			{
@@ -32,7 +32,7 @@ namespace CalmeTra
 			#region Get System Position Index
 			for (int i = 2; i < Groups[layoutIndex].OrderBooks.Length; i++)
 			{
-				if (Groups[layoutIndex].OrderBooks[i].Info.Int92 == (int)studyType)
+				if (Groups[layoutIndex].OrderBooks[i].Info.StudyType == (int)studyType)
 				{
 					systemPosIndex = i;
 					break;

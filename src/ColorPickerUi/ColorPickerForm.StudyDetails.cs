@@ -17,7 +17,7 @@ namespace ColorPickerUi
             FillStudyList(this.Details.FirstSpacing, 0, strategyIndex);
             DateTime now;
             string str;
-            if (chartForm.Series[strategyIndex].Int92 > 0)
+            if (chartForm.Series[strategyIndex].StudyType > 0)
             {
                 if (OptionValues.Header47.SecondIndex < 5)
                 {
@@ -46,7 +46,7 @@ namespace ColorPickerUi
             FillStudyList(this.Details.SecondField, 0, strategyIndex);
             FillStudyList(this.Details.SecondChannel, 0, strategyIndex);
             FillStudyList(this.Details.SecondSpacing, 0, strategyIndex);
-            if (chartForm.Series[strategyIndex].Int92 > 0)
+            if (chartForm.Series[strategyIndex].StudyType > 0)
             {
                 if (OptionValues.Header47.ChoiceNine < 5)
                 {
@@ -80,12 +80,12 @@ namespace ColorPickerUi
             this.Details.PriceHini.Value = (decimal)(float)OptionValues.Variant243H.Price;
             this.Details.LenSI.SelectedIndex = (int)OptionValues.Variant243H.IsMarket;
             FillStudyList(this.Details.ScriptSignals, 0, strategyIndex);
-            if (chartForm.Series[strategyIndex].Int92 > 0)
+            if (chartForm.Series[strategyIndex].StudyType > 0)
             {
                 this.Details.ScriptSignals.SelectedIndex = (int)OptionValues.Header47.FifteenthIndex;
             }
             FillStudyList(this.Details.TradeFilter, 0, strategyIndex);
-            if (chartForm.Series[strategyIndex].Int92 > 0)
+            if (chartForm.Series[strategyIndex].StudyType > 0)
             {
                 this.Details.TradeFilter.SelectedIndex = (int)OptionValues.Header47.SixteenthIndex;
             }

@@ -134,7 +134,7 @@ namespace ColorPickerUi
             {
                 str = EmbeddedStringTable.ReadString(0xfec);
             }
-            switch ((TNewStudies) this.chartForm.Series[seriesIndex].Int92)
+            switch ((TNewStudies) this.chartForm.Series[seriesIndex].StudyType)
             {
                 case TNewStudies.Two_Averages:
                 case TNewStudies.Three_Averages:

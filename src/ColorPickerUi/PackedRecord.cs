@@ -29,7 +29,7 @@ namespace ColorPickerUi
         [FieldOffset(47)] public UshortTable Header47;
         [FieldOffset(87)] public byte Byte87;
         [FieldOffset(88)] public int Int88;
-        [FieldOffset(92)] public int Int92;
+        [FieldOffset(92)] public int StudyType;
         [FieldOffset(96)] public byte Byte96;
         [FieldOffset(97)] public byte Byte97;
         [FieldOffset(98)] public byte Byte98;

@@ -8,7 +8,7 @@ namespace ColorPickerUi
         private float[][] EvaluateStudy(ScripDetailRecord record, int studyIndex, int tradeIndex, out int outputCount)
         {
             var study = record.OrderBooks[studyIndex].Info;
-            CalmeTra.TNewStudies studyType = (CalmeTra.TNewStudies)study.Int92;
+            CalmeTra.TNewStudies studyType = (CalmeTra.TNewStudies)study.StudyType;
             float[][] results = new float[2][];
             outputCount = 0;
             var lines = study.Header47;

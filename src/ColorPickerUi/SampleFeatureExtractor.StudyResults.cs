@@ -6,7 +6,7 @@ namespace ColorPickerUi {
             int startIndex = record.Trades[tradeIndex].StartIndex;
             int endIndex = record.Trades[tradeIndex].EndIndex;
             int resultLength;
-            CalmeTra.TNewStudies studyType = (CalmeTra.TNewStudies)record.ExchangeInfo.Int92;
+            CalmeTra.TNewStudies studyType = (CalmeTra.TNewStudies)record.ExchangeInfo.StudyType;
             if (record.Trades[tradeIndex].Bars == null)
                 return default(IndicatorResult);
             this.segmentBuffers = new float[2][];
@@ -14,7 +14,7 @@ namespace ColorPickerUi {
                 return default(IndicatorResult);
             int bookIndex = 0;
             for (int w2 = 2; w2 < record.OrderBooks.Length; ++w2) {
-                if (record.OrderBooks[w2].Info.Int92 == (int)studyType) {
+                if (record.OrderBooks[w2].Info.StudyType == (int)studyType) {
                     bookIndex = w2;
                     break;
                 }

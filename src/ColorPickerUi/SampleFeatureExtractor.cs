@@ -139,7 +139,7 @@ namespace ColorPickerUi
 					'.'
 				});
 				int index = Convert.ToInt32(array2[1]);
-				TNewStudies studyType = (TNewStudies)workItem.OrderBooks[index].Info.Int92;
+				TNewStudies studyType = (TNewStudies)workItem.OrderBooks[index].Info.StudyType;
 				switch (studyType)
 				{
 				case TNewStudies.Binary_Operations:

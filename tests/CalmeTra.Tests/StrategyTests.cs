@@ -46,7 +46,7 @@ namespace CalmeTra.Tests
         private static string ProStrategyFile(string name, float level)
         {
             PackedRecord[] entries = new PackedRecord[6];
-            entries[2].Int92 = (int)TNewStudies.Strategy_Pro;
+            entries[2].StudyType = (int)TNewStudies.Strategy_Pro;
             entries[2].Header47.FirstIndex = 3 + 4;
             entries[2].Header47.FifthComboIndex = 4 + 4;
             entries[2].Header47.ChoiceNine = 3;
@@ -59,15 +59,15 @@ namespace CalmeTra.Tests
             entries[2].Variant243H.BidQty = 1;
             entries[2].Variant243H.BidRate = 100000f;
             entries[2].Variant243H.Sequence = 1000000;
-            entries[3].Int92 = (int)TNewStudies.Cut_Level_Up;
-            entries[4].Int92 = (int)TNewStudies.Cut_Level_Down;
+            entries[3].StudyType = (int)TNewStudies.Cut_Level_Up;
+            entries[4].StudyType = (int)TNewStudies.Cut_Level_Down;
             for (int i = 3; i <= 4; i++)
             {
                 entries[i].Header47.FirstIndex = 5;
                 entries[i].Byte97 = 3;
                 entries[i].Variant243F.Level = level;
             }
-            entries[5].Int92 = (int)TNewStudies.Super_Trend;
+            entries[5].StudyType = (int)TNewStudies.Super_Trend;
             List<byte> b = new List<byte>();
             b.AddRange(BitConverter.GetBytes(3));
             b.AddRange(Encoding.ASCII.GetBytes("PRO"));
@@ -80,7 +80,7 @@ namespace CalmeTra.Tests
             {
                 b.AddRange(BitConverter.GetBytes(i));
                 b.AddRange(ErrorLogger.ToBytes(entries[i]));
-                b.AddRange(Encoding.ASCII.GetBytes(((TNewStudies)entries[i].Int92).ToString().PadRight(50)));
+                b.AddRange(Encoding.ASCII.GetBytes(((TNewStudies)entries[i].StudyType).ToString().PadRight(50)));
                 b.AddRange(new byte[20]);
             }
             File.WriteAllBytes(name, b.ToArray());

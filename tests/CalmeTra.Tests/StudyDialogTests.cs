@@ -19,7 +19,7 @@ namespace CalmeTra.Tests
             apply.Start();
             dialog.ShowChartDialog(chart);
 
-            Assert.Equal((int)TNewStudies.Average, chart.Series[2].Int92);
+            Assert.Equal((int)TNewStudies.Average, chart.Series[2].StudyType);
             Assert.False(dialog.Visible);
             Assert.True(chart.Enabled);
             chart.Close();

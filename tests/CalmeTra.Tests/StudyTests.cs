@@ -23,7 +23,7 @@ namespace CalmeTra.Tests
             dialog.EndDateText = "0";   // shift
             chart.Create_StudiesChart(TNewStudies.Average, 0, Color.Red, Color.Blue, 0, 0);
 
-            Assert.Equal((int)TNewStudies.Average, chart.Series[2].Int92);
+            Assert.Equal((int)TNewStudies.Average, chart.Series[2].StudyType);
             Assert.True(chart.Series[2].Flag14);
             float[] sma = chart.Indicators[2].Styles[0].Widths;
             Assert.Equal(11f, sma[2], 3);
