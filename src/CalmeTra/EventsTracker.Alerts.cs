@@ -65,6 +65,7 @@ namespace CalmeTra
                 if (highLimit <= lowLimit)
                 {
                     DialogResult dialogResult;
+                    ToggleRunState(this, EventArgs.Empty);
                     dialogResult = MessageBox.Show(AppResources.EmbeddedStringTable.ReadString(48210), AppResources.EmbeddedStringTable.ReadString(2293), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return;
                 }

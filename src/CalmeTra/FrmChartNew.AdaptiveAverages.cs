@@ -27,7 +27,7 @@ namespace CalmeTra
             //First calculate increments
             for (int day = period - 1; day < Max; day++)
             {
-                price = PriceVals[day - period + 1] - PriceVals[day];
+                price = PriceVals[day] - PriceVals[day - period + 1];
                 if (price > 0) { increase[day] = price; }
             }
             
@@ -71,7 +71,7 @@ namespace CalmeTra
             //First calculate increments
             for (int day = period - 1; day < Max; day++)
             {
-                price = PriceVals[day] - PriceVals[day - period + 1];
+                price = PriceVals[day - period + 1] - PriceVals[day];
                 if (price > 0) { increase[day] = price; }
             }
 
@@ -188,6 +188,7 @@ namespace CalmeTra
                             continue;
                         }
 
+                        Indicators[trendIndex].Styles[TrendOutputPort].Widths[i] = Indicators[trendIndex].Styles[TrendOutputPort].Widths[i - 1];
                         continue;
                     }
 

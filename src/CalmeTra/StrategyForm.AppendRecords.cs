@@ -26,7 +26,7 @@ namespace CalmeTra
             barIndex = -1;
             lastDay = quotes[0].Level / 86400;
             day = quotes[0].Level / 86400;
-            dayLimit = Convert.ToInt32(limitTextBox.Text);
+            int.TryParse(limitTextBox.Text, out dayLimit);
 
             GroupTradesByMinute(groupIndex, tradeIndex);
 

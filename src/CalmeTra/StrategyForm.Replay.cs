@@ -21,7 +21,7 @@ namespace CalmeTra
             bool b3;
             bool b4 = false;
             RawQuote[] loaded;
-            ProgressValue = Convert.ToInt32(limitTextBox.Text);
+            int.TryParse(limitTextBox.Text, out ProgressValue);
 
             for (int i = 0; i < Groups.Length; i++)
             {

@@ -286,6 +286,8 @@ namespace CalmeTra.Tests
             chunk[70] = (byte)'N';
             BitConverter.GetBytes(Code + 1).CopyTo(chunk, 71);
             frame.CopyTo(chunk, 76);
+            // while the user is clearing the day limit to type another
+            Field<TextBox>(form, "limitTextBox").Text = "";
             nsoftware.IPWorks.Ipport link = bc.DataFeed.mirrorConnection;
             Delegate dataIn = (Delegate)typeof(nsoftware.IPWorks.Ipport).GetField("OnDataIn", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(link);
             foreach (Delegate handler in dataIn.GetInvocationList())

@@ -105,6 +105,22 @@ namespace CalmeTra.Tests
         }
 
         [Fact]
+        public void OnBalanceVolumeCarriesItsTotalOverAnUnchangedClose()
+        {
+            FrmChartNew chart = new FrmChartNew('D', ChartTests.Converter());
+            float[] closes = { 10, 10, 11 };
+            chart.Bars = new SensorSample[closes.Length];
+            for (int i = 0; i < closes.Length; i++)
+                chart.Bars[i] = new SensorSample { Id = 45000 + i, Altitude = closes[i], Longitude = closes[i] + 1, Latitude = closes[i] - 1, Heading = closes[i], Ticks = 100 };
+            chart.FNextRHSBarTick = closes.Length - 1;
+            chart.LastVisibleRecord = closes.Length;
+            chart.Create_StudiesChart(TNewStudies.On_Balance_Volume, 2, Color.Red, Color.Blue, 0, 0);
+
+            // bar 1 closes unchanged: the total stays 100; bar 2 closes up: 100 + 100
+            Assert.Equal(200f, chart.Indicators[2].Styles[0].Widths[2]);
+        }
+
+        [Fact]
         public void PivotLevelsFromThePreviousBarAreDrawnAtTheirPrices()
         {
             BroadCastConverterObj bc = ChartTests.Converter();

@@ -66,6 +66,17 @@ namespace CalmeTra.Tests
             tracker.EvaluateAlerts(Feed(bc, Ohlc(100f, 107f, 99f, 101f)));
             Assert.Equal(Code.ToString(), grid[1, 0].Value);
             Assert.EndsWith("107", (string)grid[7, 0].Value);
+
+            // the price range turned on while its boxes hold 0 and 0: one warning, and the session stops
+            int warnings = 0;
+            Timer dismiss = new Timer { Interval = 100 };
+            dismiss.Tick += (s, e) => { foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToArray()) { warnings++; box.Close(); } };
+            dismiss.Start();
+            StrategyTests.Field<CheckBox>(tracker, "limitCheckBox").Checked = true;
+            tracker.EvaluateAlerts(Feed(bc, Ohlc(100f, 108f, 99f, 101f)));
+            tracker.EvaluateAlerts(Feed(bc, Ohlc(100f, 109f, 99f, 101f)));
+            dismiss.Stop();
+            Assert.Equal(1, warnings);
         }
 
         [Fact]
